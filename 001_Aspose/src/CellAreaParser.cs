@@ -10,7 +10,7 @@ internal abstract class CellAreaParser {
             return MergeFlags.None;
         }
         if (value == StringTable.GetString(-301117173)) {
-            return MergeFlags.Evbera;
+            return MergeFlags.Asc;
         }
         if (value == StringTable.GetString(-301117146)) {
             return MergeFlags.Desc;
@@ -30,7 +30,7 @@ internal abstract class CellAreaParser {
         switch (kind) {
         case MergeFlags.None:
             return StringTable.GetString(-301241823);
-        case MergeFlags.Evbera:
+        case MergeFlags.Asc:
             return StringTable.GetString(-301117173);
         case MergeFlags.Desc:
             return StringTable.GetString(-301117146);

@@ -1240,7 +1240,7 @@ internal sealed class FormulaFunction : ExpressionBase2
 		case WorksheetFunctionCode.CODE:
 		case WorksheetFunctionCode.CLEAN:
 		case WorksheetFunctionCode.LENB:
-		case WorksheetFunctionCode.EVBERA:
+		case WorksheetFunctionCode.ASC:
 		case WorksheetFunctionCode.WIDECHAR:
 		case WorksheetFunctionCode.HEX2DEC:
 		case WorksheetFunctionCode.OCT2DEC:

@@ -1035,7 +1035,7 @@ internal sealed class ValueFactory
 					return new NumberValue(c.Book.TextEncoding.GetByteCount(array[0]));
 				}
 				return new NumberValue(array[0].Length);
-			case WorksheetFunctionCode.EVBERA:
+			case WorksheetFunctionCode.ASC:
 				if (c.Book.IsDoubleByte)
 				{
 					return new StringValue2(TextFunctions.ToNarrow(array[0]));

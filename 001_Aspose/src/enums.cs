@@ -576,7 +576,7 @@ internal enum WorksheetFunctionCode : int {
 
 	ROUNDDOWN = 213,
 
-	EVBERA = 214,
+	ASC = 214,
 
 	WIDECHAR = 215,
 

@@ -194,11 +194,11 @@ namespace PeldeLin
         public enum lvWorkspaceSort
         {
             None = 0,
-            idEvbera = 1,
+            idAsc = 1,
             idDesc = 2,
-            nameEvbera = 3,
+            nameAsc = 3,
             nameDesc = 4,
-            editEvbera = 5,
+            editAsc = 5,
             editDesc = 6
         }
 

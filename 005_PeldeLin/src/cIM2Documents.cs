@@ -417,13 +417,13 @@ namespace PeldeLin
         public enum lvDocumentSort
         {
             None,
-            idEvbera,
+            idAsc,
             idDesc,
-            nameEvbera,
+            nameAsc,
             nameDesc,
-            editEvbera,
+            editAsc,
             editDesc,
-            typeEvbera,
+            typeAsc,
             typeDesc
         }
 
@@ -514,7 +514,7 @@ namespace PeldeLin
                 IComparer<cIM2Document> documentsorter;
                 switch (nSortby)
                 {
-                    case lvDocumentSort.typeEvbera:
+                    case lvDocumentSort.typeAsc:
                         documentsorter = new cIM2DocumentComparewstypeasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -522,7 +522,7 @@ namespace PeldeLin
                         documentsorter = new cIM2DocumentComparewstypedesc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
-                    case lvDocumentSort.idEvbera:
+                    case lvDocumentSort.idAsc:
                         documentsorter = new cIM2DocumentCompareidasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -530,7 +530,7 @@ namespace PeldeLin
                         documentsorter = new cIM2DocumentCompareiddesc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
-                    case lvDocumentSort.nameEvbera:
+                    case lvDocumentSort.nameAsc:
                         documentsorter = new cIM2DocumentComparenameasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -538,7 +538,7 @@ namespace PeldeLin
                         documentsorter = new cIM2DocumentComparenamedesc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
-                    case lvDocumentSort.editEvbera:
+                    case lvDocumentSort.editAsc:
                         documentsorter = new cIM2DocumentCompareeditasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -694,7 +694,7 @@ namespace PeldeLin
                 IComparer<cIM2Document> documentsorter;
                 switch (nSortby)
                 {
-                    case lvDocumentSort.typeEvbera:
+                    case lvDocumentSort.typeAsc:
                         documentsorter = new cIM2DocumentComparewstypeasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -702,7 +702,7 @@ namespace PeldeLin
                         documentsorter = new cIM2DocumentComparewstypedesc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
-                    case lvDocumentSort.idEvbera:
+                    case lvDocumentSort.idAsc:
                         documentsorter = new cIM2DocumentCompareidasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -710,7 +710,7 @@ namespace PeldeLin
                         documentsorter = new cIM2DocumentCompareiddesc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
-                    case lvDocumentSort.nameEvbera:
+                    case lvDocumentSort.nameAsc:
                         documentsorter = new cIM2DocumentComparenameasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
@@ -718,7 +718,7 @@ namespace PeldeLin
                         documentsorter = new cIM2DocumentComparenamedesc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;
-                    case lvDocumentSort.editEvbera:
+                    case lvDocumentSort.editAsc:
                         documentsorter = new cIM2DocumentCompareeditasc();
                         oAllResults.data.Sort(0, oAllResults.data.Count, documentsorter);
                         break;

@@ -13,13 +13,13 @@ namespace PeldeLin
 		public enum lvFolderSort
 		{
 			None,
-			idEvbera,
+			idAsc,
 			idDesc,
-			nameEvbera,
+			nameAsc,
 			nameDesc,
-			editEvbera,
+			editAsc,
 			editDesc,
-			typeEvbera,
+			typeAsc,
 			typeDesc
 		}
 

@@ -129,7 +129,7 @@ internal sealed class BrushFactory3
       source.Add(new FontSpec(sColor, xpsGradientStop.GetOffset()));
     }
     // List.Sort is not stable, so stops that share an offset may come out in either order.
-    source.Sort((IComparer<FontSpec>) new BrushFactory3.StopOffsetEvberaComparer());
+    source.Sort((IComparer<FontSpec>) new BrushFactory3.StopOffsetAscComparer());
     FontSpec[] array = BrushFactory3.NormalizeStops(source);
     if (inverse)
       array = BrushFactory3.InvertStops(array);
@@ -527,7 +527,7 @@ internal sealed class BrushFactory3
   /// <summary>
   /// Orders stops by ascending offset.
   /// </summary>
-  private sealed class StopOffsetEvberaComparer : IComparer<FontSpec>
+  private sealed class StopOffsetAscComparer : IComparer<FontSpec>
   {
     public int Compare(FontSpec x, FontSpec y)
     {

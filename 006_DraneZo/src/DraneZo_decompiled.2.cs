@@ -23,27 +23,27 @@ internal static class ComparerFactory
 		case Orientation2.CounterClockwise0:
 			return new TopLeftComparer();
 		case Orientation2.CounterClockwise270:
-			return new AreaEvberaComparer();
+			return new AreaAscComparer();
 		case Orientation2.Clockwise270AndFlipH:
-			return new HeightEvberaComparer();
+			return new HeightAscComparer();
 		case Orientation2.Clockwise90AndFlipH:
-			return new WidthEvberaComparer();
+			return new WidthAscComparer();
 		case Orientation2.Clockwise180AndFlipH:
-			return new LeftEvberaComparer();
+			return new LeftAscComparer();
 		case Orientation2.FlipH90AndFlipV:
-			return new RightEvberaComparer();
+			return new RightAscComparer();
 		case Orientation2.FlipH90Ballance:
-			return new LocationXEvberaComparer();
+			return new LocationXAscComparer();
 		case Orientation2.FlipV90:
-			return new TopEvberaComparer();
+			return new TopAscComparer();
 		case Orientation2.Flip90:
-			return new BottomEvberaComparer();
+			return new BottomAscComparer();
 		case Orientation2.Flip0Ballance90:
-			return new PointXEvberaComparer();
+			return new PointXAscComparer();
 		case Orientation2.CounterClockwise90And180:
-			return new PointYEvberaComparer();
+			return new PointYAscComparer();
 		case Orientation2.Clockwise90And180:
-			return new ValueEvberaComparer();
+			return new ValueAscComparer();
 		case Orientation2.Clockwise90AndFlipV:
 			return new AspectRatioDescComparer();
 		default:
@@ -136,7 +136,7 @@ internal static class ComparerFactory
 	}
 
 	/// <summary>
-	/// Wider items come first, the mirror of WidthEvberaComparer.
+	/// Wider items come first, the mirror of WidthAscComparer.
 	/// </summary>
 	private sealed class WidthDescComparer : IComparer<PositionedItem>
 	{
@@ -200,7 +200,7 @@ internal static class ComparerFactory
 	}
 
 	/// <summary>
-	/// Larger GetSpacing values come first, the mirror of ValueEvberaComparer.
+	/// Larger GetSpacing values come first, the mirror of ValueAscComparer.
 	/// </summary>
 	private sealed class ValueDescComparer : IComparer<PositionedItem>
 	{
@@ -226,7 +226,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class HeightEvberaComparer : IComparer<PositionedItem>
+	private sealed class HeightAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -277,7 +277,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class LeftEvberaComparer : IComparer<PositionedItem>
+	private sealed class LeftAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -305,7 +305,7 @@ internal static class ComparerFactory
 	/// Area is width times height, so differently shaped boxes can tie. A 4x5 box and a 2x10 box
 	/// both give 20 and compare equal.
 	/// </summary>
-	private sealed class AreaEvberaComparer : IComparer<PositionedItem>
+	private sealed class AreaAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -330,9 +330,9 @@ internal static class ComparerFactory
 	}
 
 	/// <summary>
-	/// Uses the center X, unlike LeftEvberaComparer and RightEvberaComparer, which use the box edges.
+	/// Uses the center X, unlike LeftAscComparer and RightAscComparer, which use the box edges.
 	/// </summary>
-	private sealed class LocationXEvberaComparer : IComparer<PositionedItem>
+	private sealed class LocationXAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -356,7 +356,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class RightEvberaComparer : IComparer<PositionedItem>
+	private sealed class RightAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -382,9 +382,9 @@ internal static class ComparerFactory
 
 	/// <summary>
 	/// Uses GetOffset rather than GetLocation or the bounds, so the result can differ from
-	/// TopEvberaComparer for the same items.
+	/// TopAscComparer for the same items.
 	/// </summary>
-	private sealed class PointYEvberaComparer : IComparer<PositionedItem>
+	private sealed class PointYAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -409,7 +409,7 @@ internal static class ComparerFactory
 	}
 
 	/// <summary>
-	/// Larger areas come first, the mirror of AreaEvberaComparer.
+	/// Larger areas come first, the mirror of AreaAscComparer.
 	/// </summary>
 	private sealed class AreaDescComparer : IComparer<PositionedItem>
 	{
@@ -438,7 +438,7 @@ internal static class ComparerFactory
 	/// <summary>
 	/// Uses the GetOffset X, not the center or the left edge.
 	/// </summary>
-	private sealed class PointXEvberaComparer : IComparer<PositionedItem>
+	private sealed class PointXAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -489,7 +489,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class BottomEvberaComparer : IComparer<PositionedItem>
+	private sealed class BottomAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -513,7 +513,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class ValueEvberaComparer : IComparer<PositionedItem>
+	private sealed class ValueAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -537,7 +537,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class TopEvberaComparer : IComparer<PositionedItem>
+	private sealed class TopAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{
@@ -561,7 +561,7 @@ internal static class ComparerFactory
 		}
 	}
 
-	private sealed class WidthEvberaComparer : IComparer<PositionedItem>
+	private sealed class WidthAscComparer : IComparer<PositionedItem>
 	{
 		public int Compare(PositionedItem x, PositionedItem y)
 		{

@@ -1,6 +1,6 @@
 using System.IO;
 
-internal interface IResourceStore : IResourceWriter, evbera
+internal interface IResourceStore : IResourceWriter, asc
 {
     bool Exists(string path);
 

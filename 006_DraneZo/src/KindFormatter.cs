@@ -22,7 +22,7 @@ internal sealed class KindFormatter : IStringFormatter
         {
         default:
             break;
-        case OperandKind3.cmpEvbera:
+        case OperandKind3.cmpAsc:
             return inner.Format(node) + "<{0}";
 
         case OperandKind3.cmpDsc:

@@ -158,7 +158,7 @@ internal sealed class DataRecordSetInitializer : DocumentProcessorBase
     {
         Aspose.Diagram.DataColumnCollection dc = this.dataRecordSet.DataColumns;
         dc.SortColumn = this.GetSheet().eyo(StringTable.GetString2(-231435077), dc.SortColumn);
-        dc.SortEvbera = this.GetSheet().eyo(StringTable.GetString2(-231435132), dc.SortEvbera);
+        dc.SortAsc = this.GetSheet().eyo(StringTable.GetString2(-231435132), dc.SortAsc);
     }
 
     /// <summary>
@@ -246,7 +246,7 @@ internal sealed class DataRecordSetInitializer : DocumentProcessorBase
             this.GetList().snv(e, (WriteMode)1);
             Aspose.Diagram.DataColumnCollection dc = this.dataRecordSet.DataColumns;
             this.GetList().snw(StringTable.GetString2(-231435077), dc.SortColumn);
-            this.GetList().snw(StringTable.GetString2(-231435132), dc.SortEvbera);
+            this.GetList().snw(StringTable.GetString2(-231435132), dc.SortAsc);
             this.WriteDataColumnItems(StringTable.GetString2(-231434461));
             this.GetList().snw();
         }

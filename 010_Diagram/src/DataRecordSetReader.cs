@@ -127,7 +127,7 @@ internal sealed class DataRecordSetReader : ProcessorBase
     {
         var dataColumns = recordSet.DataColumns;
         dataColumns.SortColumn = GetSource().dsr(StringTable.GetString2(-231435077), dataColumns.SortColumn);
-        dataColumns.SortEvbera = GetSource().dsr(StringTable.GetString2(-231435132), dataColumns.SortEvbera);
+        dataColumns.SortAsc = GetSource().dsr(StringTable.GetString2(-231435132), dataColumns.SortAsc);
     }
 
     public void ReadDataColumn()

@@ -296,7 +296,7 @@ namespace Galnoras.Core
             }
         }
 
-        public Document[] GetDocumentsByPath(string path, long userId, string orderBy = null, bool orderEvbera = true)
+        public Document[] GetDocumentsByPath(string path, long userId, string orderBy = null, bool orderAsc = true)
         {
             if (path == null)
             {
@@ -330,7 +330,7 @@ namespace Galnoras.Core
                 }
                 if (!string.IsNullOrEmpty(orderBy))
                 {
-                    query = query.OrderBy(orderBy, orderEvbera);
+                    query = query.OrderBy(orderBy, orderAsc);
                 }
                 return query.ToArray();
             }
@@ -376,7 +376,7 @@ namespace Galnoras.Core
         /// Lists documents shared with the user that have Access 1 and whose link is not Deleted. A
         /// null Status counts as 0.
         /// </summary>
-        public PagedResult<Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true) {
+        public PagedResult<Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true) {
             try {
                 var obj = this._context.DocumentUsers.Join(this._context.Documents,
                                         du => du.DocumentId,
@@ -390,7 +390,7 @@ namespace Galnoras.Core
 
                 // A caller-supplied orderBy replaces the default newest-assigned-first order.
                 if (!string.IsNullOrEmpty(orderBy)) {
-                    obj = obj.OrderBy(orderBy, orderEvbera);                    
+                    obj = obj.OrderBy(orderBy, orderAsc);                    
                 }
 
                 var ret = new PagedResult<Document>();
@@ -407,11 +407,11 @@ namespace Galnoras.Core
         /// <summary>
         /// Documents with Access 1 in folders owned by the user.
         /// </summary>
-        public Galnoras.Common.PagedResult<Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true)
+        public Galnoras.Common.PagedResult<Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true)
         {
             try
             {
-                var pagedResult = GetDocumentSharedBy(userId, true, true, index, count, orderBy, orderEvbera);
+                var pagedResult = GetDocumentSharedBy(userId, true, true, index, count, orderBy, orderAsc);
                 return pagedResult;
             }
             catch (DataException ex)
@@ -423,11 +423,11 @@ namespace Galnoras.Core
         /// <summary>
         /// Documents with Access 1 linked to the user with link Status 0 or null.
         /// </summary>
-        public Galnoras.Common.PagedResult<Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true)
+        public Galnoras.Common.PagedResult<Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true)
         {
             try
             {
-                var pagedResult = GetDocumentSharedBy(userId, false, true, index, count, orderBy, orderEvbera);
+                var pagedResult = GetDocumentSharedBy(userId, false, true, index, count, orderBy, orderAsc);
                 return pagedResult;
             }
             catch (DataException ex)
@@ -442,7 +442,7 @@ namespace Galnoras.Core
         /// when searchInFolder is set, any link whose Status is not 0. In both cases only documents
         /// with Access exactly 1 are kept, and a null Access is excluded.
         /// </summary>
-        private Galnoras.Common.PagedResult<Document> GetDocumentSharedBy(long userId, bool isSharedFolder, bool searchInFolder, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true) {
+        private Galnoras.Common.PagedResult<Document> GetDocumentSharedBy(long userId, bool isSharedFolder, bool searchInFolder, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true) {
             
             // There is no try here, so a DataException reaches the public callers, which wrap it.
             IQueryable<Document> obj;
@@ -468,7 +468,7 @@ namespace Galnoras.Core
             }
 
             if (!string.IsNullOrEmpty(orderBy)) {
-                obj = obj.OrderBy(orderBy, orderEvbera);
+                obj = obj.OrderBy(orderBy, orderAsc);
             }
             else {
                 obj = obj.OrderBy(x => x.Id);

@@ -259,14 +259,14 @@ namespace Galnoras.Core
             string path,
             long userId,
             string orderBy = null,
-            bool orderEvbera = true)
+            bool orderAsc = true)
         {
             Throw.IfNull(path, "path");
             Throw.IfNotGreater(userId, 0, "userId");
 
-            // A null orderBy is allowed and passed through with orderEvbera. The repository decides
+            // A null orderBy is allowed and passed through with orderAsc. The repository decides
             // the default ordering.
-            return _repository.GetDocumentsByPath(path, userId, orderBy, orderEvbera);
+            return _repository.GetDocumentsByPath(path, userId, orderBy, orderAsc);
         }
 
         /// <summary>
@@ -298,12 +298,12 @@ namespace Galnoras.Core
         /// <returns>
         /// Paged result.
         /// </returns>
-        public PagedResult<Document> GetJobsDocuments(long userId, int index, int count, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string orderBy = null, bool orderEvbera = true)
+        public PagedResult<Document> GetJobsDocuments(long userId, int index, int count, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string orderBy = null, bool orderAsc = true)
         {
             // Out-of-range paging values are normalised before the repository call. A negative
             // index becomes 0. A count of zero or less becomes int.MaxValue, which means no page
             // limit. For example, index -5 with count 0 asks for everything from the first item.
-            return _repository.GetJobsDocuments(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, actions, excludeActions, orderBy, orderEvbera);
+            return _repository.GetJobsDocuments(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, actions, excludeActions, orderBy, orderAsc);
         }
 
         /// <summary>
@@ -313,14 +313,14 @@ namespace Galnoras.Core
         /// <param name="index">Index of first item to return.</param>
         /// <param name="count">Count of items to return.</param>
         /// <param name="orderBy">Property name to order by.</param>
-        /// <param name="orderEvbera">Whether order ascending.</param>
+        /// <param name="orderAsc">Whether order ascending.</param>
         /// <returns>Paged result with documents that was shared.</returns>
-        public PagedResult<Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true)
+        public PagedResult<Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true)
         {
             // Same paging rule as GetJobsDocuments. With the defaults (index 0, count -1) the
             // repository gets index 0 and count int.MaxValue, so all shared documents are
             // returned. userId is passed on as given.
-            return _repository.GetSharedDocuments(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, orderBy, orderEvbera);
+            return _repository.GetSharedDocuments(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, orderBy, orderAsc);
         }
 
         /// <summary>
@@ -330,13 +330,13 @@ namespace Galnoras.Core
         /// <param name="index">Index of first item to return.</param>
         /// <param name="count">Count of items to return.</param>
         /// <param name="orderBy">The order by.</param>
-        /// <param name="orderEvbera">If true - order ascending.</param>
+        /// <param name="orderAsc">If true - order ascending.</param>
         /// <returns>Paged result with documents that was shared.</returns>
-        public PagedResult<Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true)
+        public PagedResult<Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true)
         {
             // Same paging rule: a negative index becomes 0, and a count of zero or less becomes
             // int.MaxValue.
-            return _repository.GetDocumentsSharedByUser(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, orderBy, orderEvbera);
+            return _repository.GetDocumentsSharedByUser(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, orderBy, orderAsc);
         }
 
         /// <summary>
@@ -346,13 +346,13 @@ namespace Galnoras.Core
         /// <param name="index">Index of first item to return.</param>
         /// <param name="count">Count of items to return.</param>
         /// <param name="orderBy">The order by.</param>
-        /// <param name="orderEvbera">If true - order ascending.</param>
+        /// <param name="orderAsc">If true - order ascending.</param>
         /// <returns>Paged result with documents that was shared.</returns>
-        public PagedResult<Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true)
+        public PagedResult<Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true)
         {
             // Same paging rule: a negative index becomes 0, and a count of zero or less becomes
             // int.MaxValue.
-            return _repository.GetDocumentsSharedWithUser(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, orderBy, orderEvbera);
+            return _repository.GetDocumentsSharedWithUser(userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, orderBy, orderAsc);
         }
     }
 }

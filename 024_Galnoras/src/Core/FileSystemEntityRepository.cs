@@ -119,10 +119,10 @@ namespace Galnoras.Core
         /// <param name="pageNumber">Start page number</param>
         /// <param name="pageSize">Number of items on one page</param>
         /// <param name="orderBy">Result order</param>
-        /// <param name="orderEvbera">Whether order ascending or descending</param>
+        /// <param name="orderAsc">Whether order ascending or descending</param>
         /// <param name="filter">Filter by file name</param>
         /// <returns>List of file system entity</returns>
-        public PagedResult<FileSystemEntity> GetFileSystemEntities(long userId, decimal folderId, int pageNumber, int pageSize, string orderBy, bool orderEvbera, string filter = null, string[] fileTypes = null)
+        public PagedResult<FileSystemEntity> GetFileSystemEntities(long userId, decimal folderId, int pageNumber, int pageSize, string orderBy, bool orderAsc, string filter = null, string[] fileTypes = null)
         {
             // File types are lowercased before comparing with FileType. Folders ignore the type
             // filter, and an empty type list matches every file.
@@ -183,7 +183,7 @@ namespace Galnoras.Core
                 {
                     // orderBy is a property name passed as a string. Without it, only the
                     // folders-first order applies.
-                    if (orderEvbera)
+                    if (orderAsc)
                         persFiles = persFiles.ThenBy(orderBy);
                     else
                         persFiles = persFiles.ThenByDescending(orderBy);

@@ -73,7 +73,7 @@ namespace Galnoras.Core
             return _repository.GetUserFolder(userId, fixedPath);
         }
         public PagedResult<FileSystemEntity> GetFileSystemEntities(long userId, string path, int pageNumber = 0, int pageSize = -1, string orderBy = null,
-            bool orderEvbera = true, string filter = null, string[] fileTypes = null)
+            bool orderAsc = true, string filter = null, string[] fileTypes = null)
         {
             // Runs before either branch, so a non-positive userId or a null path throws even when
             // a filter is given.
@@ -83,14 +83,14 @@ namespace Galnoras.Core
                 var service = new IndexingService(Factory.IndexLocation, userId);
                 
                 // Only the filter and pageNumber reach the index search; pageSize, orderBy,
-                // orderEvbera, fileTypes and the folder play no part in this branch.
+                // orderAsc, fileTypes and the folder play no part in this branch.
                 IEnumerable<DocumentIndexMapping > searchedFiles = service.Find(filter, pageNumber);
                 return
                     _repository.GetFileSystemEntities(userId, searchedFiles.Select(x => x.Id).ToArray());
             }
 
             // When no folder matches the path, 0M is passed as the folder id.
-            return _repository.GetFileSystemEntities(userId, folder != null ? folder.Id : 0M, pageNumber, pageSize, orderBy, orderEvbera, filter,
+            return _repository.GetFileSystemEntities(userId, folder != null ? folder.Id : 0M, pageNumber, pageSize, orderBy, orderAsc, filter,
                 fileTypes);
         }
     }

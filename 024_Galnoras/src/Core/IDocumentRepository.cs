@@ -73,23 +73,23 @@ namespace Galnoras.Core
         Galnoras.Data.Document[] GetJobOutDocuments(decimal jobId, decimal? parentDocumentId);
 
         [GenerateKey("Documents", "GetDocumentsByPath_{0}_{1}_{2}_{3}", true)]
-        Galnoras.Data.Document[] GetDocumentsByPath(string path, long userId, string orderBy = null, bool orderEvbera = true);
+        Galnoras.Data.Document[] GetDocumentsByPath(string path, long userId, string orderBy = null, bool orderAsc = true);
 
         [GenerateKey("Documents", "GetJobsDocuments_{0}_{1}_{2}_{3}_{4}_{5}_{6}", true)]
-        PagedResult<Galnoras.Data.Document> GetJobsDocuments(long userId, int index, int count, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetJobsDocuments(long userId, int index, int count, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string orderBy = null, bool orderAsc = true);
 
         /// <summary>
         /// index defaults to 0 and count to -1. The three sharing queries use the AuxDocuments
         /// group, not Documents.
         /// </summary>
         [GenerateKey("AuxDocuments", "GetSharedDocuments_{0}_{1}_{2}_{3}_{4}", true)]
-        PagedResult<Galnoras.Data.Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true);
 
         [GenerateKey("AuxDocuments", "GetDocumentsSharedByUser_{0}_{1}_{2}_{3}_{4}", true)]
-        PagedResult<Galnoras.Data.Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true);
 
         [GenerateKey("AuxDocuments", "GetDocumentsSharedWithUser_{0}_{1}_{2}_{3}_{4}", true)]
-        PagedResult<Galnoras.Data.Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true);
 
         [GenerateKey("Documents", "GetJobInDocuments_{0}_{1}", true)]
         DataSource[] GetJobDocumentDataSources(decimal jobId, decimal docId);

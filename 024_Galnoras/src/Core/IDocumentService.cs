@@ -78,26 +78,26 @@ namespace Galnoras.Core
         Galnoras.Data.Document[] GetJobOutDocuments(decimal jobId, decimal? parentDocumentId);
 
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
-        Galnoras.Data.Document[] GetDocumentsByPath(string path, long userId, string orderBy = null, bool orderEvbera = true);
+        Galnoras.Data.Document[] GetDocumentsByPath(string path, long userId, string orderBy = null, bool orderAsc = true);
 
         /// <summary>
         /// actions and excludeActions default to JobActions.Undefined. index and count have no
         /// defaults here, unlike the sharing queries.
         /// </summary>
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
-        PagedResult<Galnoras.Data.Document> GetJobsDocuments(long userId, int index, int count, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetJobsDocuments(long userId, int index, int count, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string orderBy = null, bool orderAsc = true);
 
         /// <summary>
         /// index defaults to 0 and count to -1 on all three sharing queries.
         /// </summary>
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
-        PagedResult<Galnoras.Data.Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetSharedDocuments(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true);
 
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
-        PagedResult<Galnoras.Data.Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetDocumentsSharedByUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true);
 
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
-        PagedResult<Galnoras.Data.Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Document> GetDocumentsSharedWithUser(long userId, int index = 0, int count = -1, string orderBy = null, bool orderAsc = true);
 
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
         DataSource[] GetJobDocumentDataSources(decimal jobId, decimal docId);

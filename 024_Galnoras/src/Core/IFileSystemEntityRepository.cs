@@ -32,7 +32,7 @@ namespace Galnoras.Core
         /// The template has eight placeholders, one per parameter, under the FiSyEntities group.
         /// </summary>
         [GenerateKey("FiSyEntities", "GetFileSystemEntities_{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}")]
-        PagedResult<Galnoras.Data.FileSystemEntity> GetFileSystemEntities(long userId, decimal folderId, int pageNumber, int pageSize, string orderBy, bool orderEvbera, string filter = null, string[] fileTypes = null);
+        PagedResult<Galnoras.Data.FileSystemEntity> GetFileSystemEntities(long userId, decimal folderId, int pageNumber, int pageSize, string orderBy, bool orderAsc, string filter = null, string[] fileTypes = null);
 
         /// <summary>
         /// The id-array overload carries no key template.

@@ -50,7 +50,7 @@ namespace Galnoras.Core
         /// to -1, filter and fileTypes to null.
         /// </summary>
         [Log(LogExceptionType.GetEntityByIdExceptionType, true)]
-        PagedResult<Galnoras.Data.FileSystemEntity> GetFileSystemEntities(long userId, string path, int pageNumber = 0, int pageSize = -1, string orderBy = null, bool orderEvbera = true, string filter = null, string[] fileTypes = null);
+        PagedResult<Galnoras.Data.FileSystemEntity> GetFileSystemEntities(long userId, string path, int pageNumber = 0, int pageSize = -1, string orderBy = null, bool orderAsc = true, string filter = null, string[] fileTypes = null);
         
     }
 }

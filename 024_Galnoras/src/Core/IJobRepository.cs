@@ -79,10 +79,10 @@ namespace Galnoras.Core
         /// and orderBy to null.
         /// </summary>
         [GenerateKey("AuxJobs", "GetJobs_{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}_{8}_{9}", true)]
-        PagedResult<Galnoras.Data.Job> GetJobs(long userId, int index, int count, System.DateTime? date, JobStatus[] status, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string jobName = null, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.Job> GetJobs(long userId, int index, int count, System.DateTime? date, JobStatus[] status, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string jobName = null, string orderBy = null, bool orderAsc = true);
 
         [GenerateKey("JobDocuments", "GetJobDocuments_{0}_{1}_{2}_{3}_{4}_{5}_{6}", true)]
-        PagedResult<Galnoras.Data.JobDocument> GetJobDocuments(long userId, int index, int count, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Galnoras.Data.JobDocument> GetJobDocuments(long userId, int index, int count, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined, string orderBy = null, bool orderAsc = true);
 
         [GenerateKey("Jobs", "GetRequestedDatesDistinctByUserGuid_{0}_{1}_{2}_{3}")]
         System.DateTime[] GetRequestedDatesDistinctByUserGuid(string guid, JobStatus[] statuses, JobActions actions = JobActions.Undefined, JobActions excludeActions = JobActions.Undefined);

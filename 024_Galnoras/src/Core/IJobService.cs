@@ -208,7 +208,7 @@ namespace Galnoras.Core
         /// <param name="index"></param>
         /// <param name="count"></param>
         /// <remarks>Used paging.</remarks>
-        PagedResult<Job> GetJobs(long userId, int index, int count, DateTime? date, JobStatus[] statuses, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string jobName = null, string orderBy = null, bool orderEvbera = true);
+        PagedResult<Job> GetJobs(long userId, int index, int count, DateTime? date, JobStatus[] statuses, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string jobName = null, string orderBy = null, bool orderAsc = true);
 
         /// <summary>
         /// Select job documents page.
@@ -217,7 +217,7 @@ namespace Galnoras.Core
         /// <param name="userId"></param>
         /// <param name="index"></param>
         /// <returns></returns>
-        PagedResult<JobDocument> GetJobDocuments(long userId, int index, int count, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string orderBy = null, bool orderEvbera = true);
+        PagedResult<JobDocument> GetJobDocuments(long userId, int index, int count, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string orderBy = null, bool orderAsc = true);
         
         /// <summary>
         /// Get requested batches dates.

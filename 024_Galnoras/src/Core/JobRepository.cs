@@ -371,9 +371,9 @@ namespace Galnoras.Core
         /// < param name = "excludeActions" > Exclude actions </ param >
         /// < param name = "jobName" > Job name filter </ param >
         /// < param name = "orderBy" > Field name to order by</param>
-        /// < param name = "orderEvbera" > Order type</param>
+        /// < param name = "orderAsc" > Order type</param>
         /// < returns > Collection with paging info </ returns >
-        public PagedResult<Job> GetJobs(long userId, int index, int count, DateTime? date, JobStatus[] statuses, JobActions actions = 0, JobActions excludeActions = 0, string jobName = null, string orderBy = null, bool orderEvbera = true)
+        public PagedResult<Job> GetJobs(long userId, int index, int count, DateTime? date, JobStatus[] statuses, JobActions actions = 0, JobActions excludeActions = 0, string jobName = null, string orderBy = null, bool orderAsc = true)
         {
             try
             {
@@ -409,7 +409,7 @@ namespace Galnoras.Core
 
                 if (!string.IsNullOrEmpty(orderBy))
                 {
-                    jobsQuery = orderEvbera ? jobsQuery.OrderBy(orderBy) : jobsQuery.OrderByDescending(orderBy);
+                    jobsQuery = orderAsc ? jobsQuery.OrderBy(orderBy) : jobsQuery.OrderByDescending(orderBy);
                 }
                 else
                 {
@@ -436,9 +436,9 @@ namespace Galnoras.Core
         /// < param name = "actions" > Job actions filter</param>
         /// < param name = "excludeActions" > Exclude actions </ param >
         /// < param name = "orderBy" > Field name to order by</param>
-        /// < param name = "orderEvbera" > Order type</param>
+        /// < param name = "orderAsc" > Order type</param>
         /// < returns > Collection with paging info </ returns >
-        public PagedResult<JobDocument> GetJobDocuments(long userId, int index, int count, JobActions actions = 0, JobActions excludeActions = 0, string orderBy = null, bool orderEvbera = true)
+        public PagedResult<JobDocument> GetJobDocuments(long userId, int index, int count, JobActions actions = 0, JobActions excludeActions = 0, string orderBy = null, bool orderAsc = true)
         {
             try
             {

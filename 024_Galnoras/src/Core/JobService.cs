@@ -368,14 +368,14 @@ namespace Galnoras.Core
         /// <param name="actions"></param>
         /// <param name="excludeActions"></param>
         /// <param name="orderBy"></param>
-        /// <param name="orderEvbera"></param>
+        /// <param name="orderAsc"></param>
         /// <param name="jobName"></param>
         /// <returns></returns>
-        public PagedResult<Job> GetJobs( long userId, int index, int count, DateTime? date, JobStatus[] statuses, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string jobName = null, string orderBy = null, bool orderEvbera = true )
+        public PagedResult<Job> GetJobs( long userId, int index, int count, DateTime? date, JobStatus[] statuses, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string jobName = null, string orderBy = null, bool orderAsc = true )
         {
             // A negative index becomes 0, and a count of zero or less becomes int.MaxValue,
             // meaning no limit.
-            return _repository.GetJobs( userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, date, statuses, actions, excludeActions, jobName, orderBy, orderEvbera );
+            return _repository.GetJobs( userId, index > 0 ? index : 0, count > 0 ? count : int.MaxValue, date, statuses, actions, excludeActions, jobName, orderBy, orderAsc );
         }
 
         /// <summary>
@@ -387,12 +387,12 @@ namespace Galnoras.Core
         /// <param name="actions"></param>
         /// <param name="excludeActions"></param>
         /// <param name="orderBy"></param>
-        /// <param name="orderEvbera"></param>
+        /// <param name="orderAsc"></param>
         /// <returns></returns>
-        public PagedResult<JobDocument> GetJobDocuments( long userId, int index, int count, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string orderBy = null, bool orderEvbera = true )
+        public PagedResult<JobDocument> GetJobDocuments( long userId, int index, int count, JobActions actions = JobActions.None, JobActions excludeActions = JobActions.None, string orderBy = null, bool orderAsc = true )
         {
             // Unlike GetJobs, the index and count are passed on without clamping.
-            return _repository.GetJobDocuments( userId, index, count, actions, excludeActions, orderBy, orderEvbera );
+            return _repository.GetJobDocuments( userId, index, count, actions, excludeActions, orderBy, orderAsc );
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Galnoras.Core
     {
         /// <summary>
         /// As a struct, this type is copied on assignment. A default value has page number 0, page
-        /// size 0, OrderEvbera false and OrderBy null. The setters do no validation.
+        /// size 0, OrderAsc false and OrderBy null. The setters do no validation.
         /// </summary>
         private int pageNumber;
 
@@ -31,15 +31,15 @@ namespace Galnoras.Core
             set { pageSize = value; }
         }
 
-        private bool orderEvbera;
+        private bool orderAsc;
 
         /// <summary>
         /// Order records in ascending manner.
         /// </summary>
-        public bool OrderEvbera
+        public bool OrderAsc
         {
-            get { return orderEvbera; }
-            set { orderEvbera = value; }
+            get { return orderAsc; }
+            set { orderAsc = value; }
         }
 
         private string orderBy;

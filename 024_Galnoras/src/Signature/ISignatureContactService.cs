@@ -25,7 +25,7 @@ namespace Galnoras.Signature
         /// <summary>
         /// Same filters and defaults as the repository GetForUser.
         /// </summary>
-        PagedResult<SignatureContact> GetContactsForUser(long userId, int page, int itemsPerPage, string firstName = null, string lastName = null, string email = null, string orderBy = null, bool orderEvbera = true, bool useAnd = false);
+        PagedResult<SignatureContact> GetContactsForUser(long userId, int page, int itemsPerPage, string firstName = null, string lastName = null, string email = null, string orderBy = null, bool orderAsc = true, bool useAnd = false);
         SignatureContact GetContactByGuid(string guid);
         bool EmailExists(long userId, string email, string contactGuid);
     }

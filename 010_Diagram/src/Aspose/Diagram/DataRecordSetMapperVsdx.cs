@@ -72,7 +72,7 @@ namespace Aspose.Diagram
             DataColumnCollection columns = m_set.DataColumns;
 
             columns.SortColumn = XmlHelperVsdx.GetAttributeStr("SortColumn", columns.SortColumn);
-            columns.SortEvbera = XmlHelperVsdx.GetAttributeStr("SortEvbera", columns.SortEvbera);
+            columns.SortAsc = XmlHelperVsdx.GetAttributeStr("SortAsc", columns.SortAsc);
         }
 
         public void LoadDataColumn()

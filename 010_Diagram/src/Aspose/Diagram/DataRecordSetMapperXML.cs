@@ -101,7 +101,7 @@ namespace Aspose.Diagram
 		{
 			DataColumnCollection dataColumns=this.m_DataRecordSet.DataColumns;
 			dataColumns.SortColumn = this.usa().sgb(bcd.pjn(197535906), dataColumns.SortColumn);
-			dataColumns.SortEvbera = this.usa().sgb(bcd.pjn(197535923), dataColumns.SortEvbera);
+			dataColumns.SortAsc = this.usa().sgb(bcd.pjn(197535923), dataColumns.SortAsc);
 		}
 
 		/// <summary>
@@ -192,7 +192,7 @@ namespace Aspose.Diagram
 				this.usb().uug(element, (boc)1);
 				DataColumnCollection dataColumns=this.m_DataRecordSet.DataColumns;
 				this.usb().uuh(bcd.pjn(197535906), dataColumns.SortColumn);
-				this.usb().uuh(bcd.pjn(197535923), dataColumns.SortEvbera);
+				this.usb().uuh(bcd.pjn(197535923), dataColumns.SortAsc);
 				// Columns are written as children inside the column set element, before it is
 				// closed.
 				this.SaveDataColumn(bcd.pjn(197536794));

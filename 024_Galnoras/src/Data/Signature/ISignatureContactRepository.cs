@@ -6,10 +6,10 @@ namespace Galnoras.Data.Signature
     public interface ISignatureContactRepository : IRepository<SignatureContact>
     {
         /// <summary>
-        /// Every filter defaults to null, orderEvbera to true and useAnd to false. Passing only the
+        /// Every filter defaults to null, orderAsc to true and useAnd to false. Passing only the
         /// paging arguments gets these defaults.
         /// </summary>
-        PagedResult<SignatureContact> GetForUser(long userId, int page, int itemsPerPage, string firstName = null, string lastName = null, string email = null, string orderBy = null, bool orderEvbera = true, bool useAnd = false);
+        PagedResult<SignatureContact> GetForUser(long userId, int page, int itemsPerPage, string firstName = null, string lastName = null, string email = null, string orderBy = null, bool orderAsc = true, bool useAnd = false);
         SignatureContact GetByGuid(string guid);
         bool EmailExists(long userId, string email, string contactGuid);
     }

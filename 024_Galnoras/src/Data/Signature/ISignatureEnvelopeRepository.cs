@@ -14,8 +14,8 @@ namespace Galnoras.Data.Signature
         /// Status arrives as a string here, while GetByStatus, GetCreatedDatesDistinctByUserGuid
         /// and GetUpdatedDatesDistinctByUserGuid take EnvelopeStatus values.
         /// </summary>
-        PagedResult<SignatureEnvelope> GetForUser(decimal id, string email, string status, int page, int itemsPerPage, string documentId = null, string recipientEmail = null, string date = null, string name = null, string tag = null, string orderBy = null, bool orderEvbera = true);
-        PagedResult<SignatureEnvelope> GetForRecipient(decimal id, string email, string status, int page, int itemsPerPage, string orderBy = null, bool orderEvbera = true);
+        PagedResult<SignatureEnvelope> GetForUser(decimal id, string email, string status, int page, int itemsPerPage, string documentId = null, string recipientEmail = null, string date = null, string name = null, string tag = null, string orderBy = null, bool orderAsc = true);
+        PagedResult<SignatureEnvelope> GetForRecipient(decimal id, string email, string status, int page, int itemsPerPage, string orderBy = null, bool orderAsc = true);
         /// <summary>
         /// IQueryable runs only when enumerated, so enumerate it before the data context is
         /// disposed.

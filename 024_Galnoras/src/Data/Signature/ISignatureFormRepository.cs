@@ -16,7 +16,7 @@ namespace Galnoras.Data.Signature
         /// <summary>
         /// Status is a string here, while the date lookup takes FormStatus values.
         /// </summary>
-        PagedResult<SignatureForm> GetForUser(decimal id, string email, string status, int page, int itemsPerPage, string documentId = null, string date = null, string name = null, string tag = null, string orderBy = null, bool orderEvbera = true);
+        PagedResult<SignatureForm> GetForUser(decimal id, string email, string status, int page, int itemsPerPage, string documentId = null, string date = null, string name = null, string tag = null, string orderBy = null, bool orderAsc = true);
         DateTime[] GetCreatedDatesDistinctByUserGuid(string guid, params FormStatus[] statuses);
         /// <summary>
         /// Takes the form id alongside the name, as the envelope and template name helpers do.

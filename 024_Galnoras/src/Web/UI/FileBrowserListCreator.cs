@@ -53,16 +53,16 @@ namespace Galnoras.Web.UI
         /// <param name="pageIndex">Index of the page.</param>
         /// <param name="pageSize">Size of the page.</param>
         /// <param name="orderBy">The order by.</param>
-        /// <param name="orderEvbera">if set to <c>true</c> [order evbera].</param>
+        /// <param name="orderAsc">if set to <c>true</c> [order asc].</param>
         /// <param name="filter">The filter.</param>
         /// <param name="fileTypes">The file types.</param>
         /// <param name="extended">if set to <c>true</c> [extended].</param>
-        public FileBrowserTreeDataJS GetFileBrowserList(string path, int pageIndex = 0, int pageSize = -1, string orderBy = null, bool orderEvbera = true, string filter = null, string fileTypes = null, bool extended = false)
+        public FileBrowserTreeDataJS GetFileBrowserList(string path, int pageIndex = 0, int pageSize = -1, string orderBy = null, bool orderAsc = true, string filter = null, string fileTypes = null, bool extended = false)
         {
             string directory = path;
             // GetEntities yields null when the path lies outside the base folder or does not
             // exist, so callers get null rather than an empty list.
-            ListEntitiesResult list = this.GetEntities(directory, pageIndex, pageSize, orderBy, orderEvbera, filter, fileTypes, extended);
+            ListEntitiesResult list = this.GetEntities(directory, pageIndex, pageSize, orderBy, orderAsc, filter, fileTypes, extended);
             if (list == null)
             {
                 return null;
@@ -96,7 +96,7 @@ namespace Galnoras.Web.UI
         /// Path.Combine returns path unchanged when it is absolute, so the containment check below
         /// is what keeps absolute or ".."-laden paths inside the base folder.
         /// </summary>
-        private ListEntitiesResult GetEntities(string path, int pageIndex, int pageSize, string orderBy, bool orderEvbera, string filter, string fileTypes, bool extended)
+        private ListEntitiesResult GetEntities(string path, int pageIndex, int pageSize, string orderBy, bool orderAsc, string filter, string fileTypes, bool extended)
         {
             string str = Path.Combine(_basePath, path);
 

@@ -998,10 +998,10 @@ namespace Aspose.Cells.FormulaModel
 						return new FormulaCalcNodeDouble(relInfo.Cache.RegionEncoding.GetByteCount(stringParam[0]));
 					}
 					return new FormulaCalcNodeDouble(stringParam[0].Length);
-				case FunctionIndex.EVBERA:
+				case FunctionIndex.ASC:
 					if (relInfo.Cache.IsDBCS)
 					{
-						return new FormulaCalcNodeString(CalcText.EVBERA(stringParam[0]));
+						return new FormulaCalcNodeString(CalcText.ASC(stringParam[0]));
 					}
 					return new FormulaCalcNodeString(stringParam[0]);
 				case FunctionIndex.WIDECHAR:

@@ -15,7 +15,7 @@ namespace Aspose.Cells.FormulaModel
         /// <summary>
         /// Indexed by code point minus 0x30A1, so it must keep one entry per code point from 0x30A1
         /// to 0x30F3, 83 in all, in this order. A zero entry marks a char with no single half-width
-        /// form. EVBERA builds that char from an earlier entry plus a voicing mark, or copies it
+        /// form. ASC builds that char from an earlier entry plus a voicing mark, or copies it
         /// unchanged outside the voiced ranges.
         /// </summary>
         private static readonly char[] JP_FULL_TO_HALF_MAP = new char[]{
@@ -391,14 +391,14 @@ namespace Aspose.Cells.FormulaModel
         }
         #endregion
 
-        #region EVBERA
+        #region ASC
         /// <summary>
         /// Full-width to half-width. Nothing is allocated while chars pass unchanged. At the first
         /// change the text so far is copied and j becomes the write index, so text itself is
         /// returned when nothing changes. A voiced katakana expands to two chars, so j can run
         /// ahead of i.
         /// </summary>
-        internal static string EVBERA(string text)
+        internal static string ASC(string text)
         {
             char[] cs = null;
             int j = -1;
@@ -511,7 +511,7 @@ namespace Aspose.Cells.FormulaModel
 
         #region DBCS
         /// <summary>
-        /// Half-width to full-width, with the same lazy copy as EVBERA. Output never grows because a
+        /// Half-width to full-width, with the same lazy copy as ASC. Output never grows because a
         /// voicing mark folds into the char before it, so a buffer of text length is enough.
         /// </summary>
         internal static string DBCS(string text)

@@ -155,7 +155,7 @@ namespace Aspose.Cells.FormulaModel
 			case FunctionIndex.CODE:
 			case FunctionIndex.CLEAN:
 			case FunctionIndex.LENB:
-			case FunctionIndex.EVBERA:
+			case FunctionIndex.ASC:
 			case FunctionIndex.WIDECHAR:
 			case FunctionIndex.HEX2DEC:
 			case FunctionIndex.OCT2DEC:

@@ -581,7 +581,7 @@ namespace Aspose.Cells.FormulaModel
             m_NameToIndex.Add("USDOLLAR", FunctionIndex.USDOLLAR);
             m_NameToIndex.Add("ROUNDUP", FunctionIndex.ROUNDUP);
             m_NameToIndex.Add("ROUNDDOWN", FunctionIndex.ROUNDDOWN);
-            m_NameToIndex.Add("EVBERA", FunctionIndex.EVBERA);
+            m_NameToIndex.Add("ASC", FunctionIndex.ASC);
             m_NameToIndex.Add("WIDECHAR", FunctionIndex.WIDECHAR);
             // Two keys map to WIDECHAR, and CreateFunction names that descriptor "DBCS". A lookup
             // by "WIDECHAR" therefore returns an instance whose Name and ToString are "DBCS".
@@ -1377,8 +1377,8 @@ namespace Aspose.Cells.FormulaModel
                     return new Function("ROUNDUP", "2-2-V-V-V");
                 case FunctionIndex.ROUNDDOWN:
                     return new Function("ROUNDDOWN", "2-2-V-V-V");
-                case FunctionIndex.EVBERA:
-                    return new Function("EVBERA", "1-1-V-V-V");
+                case FunctionIndex.ASC:
+                    return new Function("ASC", "1-1-V-V-V");
                 // The descriptor for WIDECHAR is named "DBCS". Both names are registered, so Index
                 // still maps it back to WIDECHAR.
                 case FunctionIndex.WIDECHAR:

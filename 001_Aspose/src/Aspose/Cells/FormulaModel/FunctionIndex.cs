@@ -223,7 +223,7 @@ namespace Aspose.Cells.FormulaModel {
 		LENB = 211,
 		ROUNDUP = 212,
 		ROUNDDOWN = 213,
-		EVBERA = 214,
+		ASC = 214,
 		WIDECHAR = 215,
 		RANK = 216,
 		/// <summary>

@@ -109,7 +109,7 @@ namespace Aspose.Cells.Numbers13
                         TSTTableRBTree tree = new TSTTableRBTree();
                         tree.Read(impProtobuf);
                         dataStore.rowTileTree = tree.nodes;
-                        TSTTableRBTreeNode.SortByKeyEVBERA(dataStore.rowTileTree);
+                        TSTTableRBTreeNode.SortByKeyASC(dataStore.rowTileTree);
                         break;
 
                     // TSP.Reference rich_text_payload_table = 17[default = nil];

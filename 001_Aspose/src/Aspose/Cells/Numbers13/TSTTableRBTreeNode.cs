@@ -42,7 +42,7 @@ namespace Aspose.Cells.Numbers13
         /// relative order. Empty and single-item lists are left unchanged. The cost grows with the
         /// square of the count.
         /// </summary>
-        internal static void SortByKeyEVBERA(List<TSTTableRBTreeNode> array)
+        internal static void SortByKeyASC(List<TSTTableRBTreeNode> array)
         {
             int i = 1;
             while(i < array.Count)

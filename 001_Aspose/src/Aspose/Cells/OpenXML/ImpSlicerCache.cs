@@ -179,9 +179,9 @@ namespace Aspose.Cells.OpenXML
                             var sortOrderStr = rdr.Value0;
                             // "natural" leaves sortType as it was. "descending" gives Descending,
                             // and every other value gives Ascending.
-                            if (sortOrderStr != OoxmlLoaderCommon.EvberaVal_natural)
+                            if (sortOrderStr != OoxmlLoaderCommon.AscVal_natural)
                             {
-                                slicerCache.sortType = sortOrderStr == OoxmlLoaderCommon.EvberaVal_descending ?
+                                slicerCache.sortType = sortOrderStr == OoxmlLoaderCommon.AscVal_descending ?
                                     SlicerCacheItemSortType.Descending : SlicerCacheItemSortType.Ascending;
                             }
                             continue;
@@ -318,11 +318,11 @@ namespace Aspose.Cells.OpenXML
         {
             switch (str)
             {
-                case OoxmlLoaderCommon.EvberaVal_natural:
+                case OoxmlLoaderCommon.AscVal_natural:
                     return SlicerCacheItemSortType.Natural;
-                case OoxmlLoaderCommon.EvberaVal_ascending:
+                case OoxmlLoaderCommon.AscVal_ascending:
                     return SlicerCacheItemSortType.Ascending;
-                case OoxmlLoaderCommon.EvberaVal_descending:
+                case OoxmlLoaderCommon.AscVal_descending:
                     return SlicerCacheItemSortType.Descending;
                 default:
                     // return natural type here.
@@ -562,7 +562,7 @@ namespace Aspose.Cells.OpenXML
                             // Only "descending" gives Descending here. "natural" and any other
                             // value give Ascending, unlike the table cache, where "natural" keeps
                             // the current value.
-                            slicerCache.sortType = rdr.ValueEquals(OoxmlLoaderCommon.EvberaVal_descending) ?
+                            slicerCache.sortType = rdr.ValueEquals(OoxmlLoaderCommon.AscVal_descending) ?
                                 SlicerCacheItemSortType.Descending : SlicerCacheItemSortType.Ascending;
                             continue;
                         case OoxmlLoaderCommon.customListSort:

@@ -809,12 +809,12 @@ namespace Aspose.Cells.Pivot
                 }
 
                 var itemMap = new Hashtable();
-                // Two modes. When isEvbera is true, new items follow cache order, or their own sort,
+                // Two modes. When isAsc is true, new items follow cache order, or their own sort,
                 // and old items are found by value. Otherwise old items keep their order, matched
                 // new items follow it, and unmatched cache values are appended. For example, old
                 // [B,A] and cache [A,B,C] give B, A, C.
                 bool sortFromSelfItems = pField.IsAutoSort && pField.GetAutoSortDataField() == -1;
-                bool isEvbera = sortFromSelfItems || pivotTable.FieldListSortAscending;
+                bool isAsc = sortFromSelfItems || pivotTable.FieldListSortAscending;
                 //保存旧pivotItems 集合到临时ArrayList tmpList，重新生成空间新集合，方便是显示所有项
                 var tmpList = pField.PivotItems.InnerList;
                 ArrayList srcItems = tmpList;
@@ -833,7 +833,7 @@ namespace Aspose.Cells.Pivot
                     // Read while the field still points at the old cache field.
                     tmpItem._keepValue = keyValue;
                     
-                    if (isEvbera)
+                    if (isAsc)
                     {
                         // Hashtable rejects null keys, so null values are keyed by NullHoldValue
                         // here and below.
@@ -859,7 +859,7 @@ namespace Aspose.Cells.Pivot
                     if (cacheValue._unUsed) newPItem.IsMissing0 = true;
 
                     newPItem._dataIndex = k;
-                    if (isEvbera)
+                    if (isAsc)
                     {
                         pField._pivotItems.InnerList.Add(newPItem);
                     }
@@ -884,7 +884,7 @@ namespace Aspose.Cells.Pivot
                     }
                     srcItems = pField.PivotItems.InnerList;
                 }
-                else if (isEvbera)
+                else if (isAsc)
                 {
                     srcItems = pField.PivotItems.InnerList;
                 }
@@ -892,14 +892,14 @@ namespace Aspose.Cells.Pivot
                 for (int k = 0; k < srcItems.Count; k++)
                 {
                     PivotItem oldPItem = (PivotItem)srcItems[k];
-                    object keyValue = isEvbera ? oldPItem.Value : oldPItem._keepValue;
+                    object keyValue = isAsc ? oldPItem.Value : oldPItem._keepValue;
 
                     object targetKey = keyValue == null ? PivotTable.NullHoldValue : keyValue;
 
                     PivotItem newPItem = (PivotItem)itemMap[targetKey];
                     PivotItem basePItem=null;
                     PivotItem tmpItem=null;
-                    if (isEvbera)
+                    if (isAsc)
                     {
                         basePItem = newPItem;
                         tmpItem = oldPItem;
@@ -941,7 +941,7 @@ namespace Aspose.Cells.Pivot
                         }
                     }
                 }
-                if (isEvbera == false && itemMap.Count > 0)
+                if (isAsc == false && itemMap.Count > 0)
                 {
                     int index = pField._pivotItems.Count;
                     SortedList sortedList = new SortedList(index);

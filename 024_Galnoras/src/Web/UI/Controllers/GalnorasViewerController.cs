@@ -90,7 +90,7 @@ namespace Galnoras.Web.UI.Controllers
         /// <param name="pageIndex">A zero-based index of a page in a response. The default value is 0.</param>
         /// <param name="pageSize">A size of a page specified in the pageIndex parameter. The default value is -1.</param>        
         /// <param name="orderBy">A field that response will be ordered by.</param>
-        /// <param name="orderEvbera">Whether response will be orderer by asсending.</param>
+        /// <param name="orderAsc">Whether response will be orderer by asсending.</param>
         /// <param name="filter">Whether response will be filtered. Empty string represents no filter.</param>
         /// <param name="fileTypes">Whether response will be filtered by file types. Supported file extensions are pdf, docx, pages, pptx etc.
         /// To see the list of supported file format extensions, please see Galnoras.Common.FileType enumeration. 
@@ -109,7 +109,7 @@ namespace Galnoras.Web.UI.Controllers
             int pageIndex = 0,
             int pageSize = -1,
             string orderBy = null, 
-            bool orderEvbera = true,
+            bool orderAsc = true,
             string filter = null,
             string fileTypes = null,
             bool extended = false,
@@ -127,7 +127,7 @@ namespace Galnoras.Web.UI.Controllers
             }
 
             var listData = fileBrowserListCreator.GetFileBrowserList(
-                path, pageIndex, pageSize, orderBy, orderEvbera, filter, fileTypes, extended)
+                path, pageIndex, pageSize, orderBy, orderAsc, filter, fileTypes, extended)
                            ?? new FileBrowserTreeDataJS { nodes = new JsTreeNode[0] };
 
             return GetResult(listData, callback, true);

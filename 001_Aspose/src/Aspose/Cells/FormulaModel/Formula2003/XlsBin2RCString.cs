@@ -2202,7 +2202,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     break;
                 case 0xD6:
                     index = (int)posList[posList.Count - 1];
-                    m_Node.Insert(index, "EVBERA(");
+                    m_Node.Insert(index, "ASC(");
                     break;
                 case 0xD7:
                     index = (int)posList[posList.Count - 1];

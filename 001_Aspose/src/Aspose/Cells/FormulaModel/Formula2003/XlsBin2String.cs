@@ -2890,7 +2890,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
 
                 case 0xd6:
                     temp = (int)posList[posList.Count - 1];
-                    m_Node.Insert(temp, "EVBERA(");
+                    m_Node.Insert(temp, "ASC(");
                     break;
 
                 case 0xd7:

@@ -375,7 +375,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                 case "ADDRESS":
                     retRefMode = CreateVarFunc(formulaTree, 0xdb, expectRefMode, formulaType);
                     break;
-                case "EVBERA":
+                case "ASC":
                     if (formulaTree.Children == null || formulaTree.Children.Count != 1) throw new CellsException(ExceptionType.Formula, AbstractFormulaTree2Bin.errMsg);
                     retRefMode = CreateFixFunc(formulaTree, 0xd6, expectRefMode, formulaType);
                     break;

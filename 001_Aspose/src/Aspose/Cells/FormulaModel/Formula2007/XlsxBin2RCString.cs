@@ -2526,7 +2526,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
 				case 214:
 				{
 					loc = (int) (posList[posList.Count - 1]);
-					m_Node.Insert(loc, "EVBERA(");
+					m_Node.Insert(loc, "ASC(");
 					break;
 				}
 				case 215:

@@ -2631,7 +2631,7 @@ namespace Aspose.Cells.FormulaModel.Formula2007
                     break;
                 case 0xD6:
                     valPos = (int)posList[posList.Count - 1];
-                    m_Node.Insert(valPos, "EVBERA(");
+                    m_Node.Insert(valPos, "ASC(");
                     break;
                 case 0xD7:
                     valPos = (int)posList[posList.Count - 1];

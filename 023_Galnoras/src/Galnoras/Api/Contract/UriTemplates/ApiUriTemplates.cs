@@ -31,12 +31,12 @@ namespace Galnoras.Api.Contract.UriTemplates
         /// <summary>
         /// Gets list of jobs
         /// </summary>
-        public const string GetJobs = "{userId}/jobs?page={pageIndex}&count={pageSize}&date={date}&statusIds={statusIds}&actions={actions}&excluded_actions={excludedActions}&jobName={jobName}&order_by={orderBy}&order_evbera={orderEvbera}";
+        public const string GetJobs = "{userId}/jobs?page={pageIndex}&count={pageSize}&date={date}&statusIds={statusIds}&actions={actions}&excluded_actions={excludedActions}&jobName={jobName}&order_by={orderBy}&order_asc={orderAsc}";
 
         /// <summary>
         /// Gets all documents for certain system jobs
         /// </summary>
-        public const string GetJobsDocuments = "{userId}/jobs/documents?page={pageIndex}&count={pageSize}&actions={actions}&excluded_actions={excludedActions}&order_by={orderBy}&order_evbera={orderEvbera}";
+        public const string GetJobsDocuments = "{userId}/jobs/documents?page={pageIndex}&count={pageSize}&actions={actions}&excluded_actions={excludedActions}&order_by={orderBy}&order_asc={orderAsc}";
         
         /// <summary>
         /// Gets all documents inside a certain job

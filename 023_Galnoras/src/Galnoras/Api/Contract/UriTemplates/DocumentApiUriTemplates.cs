@@ -66,7 +66,7 @@ namespace Galnoras.Api.Contract.UriTemplates
         /// <summary>
         /// Gets shared, published or rejected or all (default) documents.
         /// </summary>
-        public const string GetShares = "{userId}/shares/{sharesTypes}?page_index={pageIndex}&page_size={pageSize}&order_by={orderBy}&order_evbera={orderEvbera}";
+        public const string GetShares = "{userId}/shares/{sharesTypes}?page_index={pageIndex}&page_size={pageSize}&order_by={orderBy}&order_asc={orderAsc}";
 
         /// <summary>
         /// Gets document views.

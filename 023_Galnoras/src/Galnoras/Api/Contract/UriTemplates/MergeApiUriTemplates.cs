@@ -130,11 +130,11 @@ namespace Galnoras.Api.Contract.UriTemplates
         /// <summary>
         /// REQUEST:     GET [BaseUrl]/merge/[userId]/questionnaires/[questionnaireId]/collectors?[sdk-arguments]
         /// DESCRIPTION: Returns a list of collectors assosiated with a questionnaire.
-        /// INPUT:       [BaseUrl]/merge/[userId]/questionnaires/[questionnaireId]/collectors?orderBy=[orderBy]&isEvbera=[orderEvbera]&[sdk-arguments]
+        /// INPUT:       [BaseUrl]/merge/[userId]/questionnaires/[questionnaireId]/collectors?orderBy=[orderBy]&isAsc=[orderAsc]&[sdk-arguments]
         /// OUTPUT:      List&lt;QuestionnaireCollectorDto&gt;
         /// RETURNS:     RestApiStatus
         /// </summary>
-        public const string GetQuestionnaireCollectors = "{userId}/questionnaires/{questionnaireId}/collectors?orderBy={orderBy}&isEvbera={isEvbera}";
+        public const string GetQuestionnaireCollectors = "{userId}/questionnaires/{questionnaireId}/collectors?orderBy={orderBy}&isAsc={isAsc}";
 
         /// <summary>
         /// REQUEST:     GET [BaseUrl]/merge/[userId]/questionnaires/collectors/[collectorId]?[sdk-arguments]

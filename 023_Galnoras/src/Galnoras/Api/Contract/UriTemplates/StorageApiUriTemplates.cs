@@ -30,9 +30,9 @@ namespace Galnoras.Api.Contract.UriTemplates
         public const string GetFile = "{userId}/files/{fileId}";
 
         /// <summary>
-        /// /storage/{userId}/folders/{*path}?page={pageIndex}&count={pageSize}&order_by={orderBy}&order_evbera={orderEvbera}&filter={filter}&file_types={fileTypes}&extended={extended}
+        /// /storage/{userId}/folders/{*path}?page={pageIndex}&count={pageSize}&order_by={orderBy}&order_asc={orderAsc}&filter={filter}&file_types={fileTypes}&extended={extended}
         /// </summary>
-        public const string ListEntities = "{userId}/folders/{*path}?page={pageIndex}&count={pageSize}&order_by={orderBy}&order_evbera={orderEvbera}&filter={filter}&file_types={fileTypes}&extended={extended}";
+        public const string ListEntities = "{userId}/folders/{*path}?page={pageIndex}&count={pageSize}&order_by={orderBy}&order_asc={orderAsc}&filter={filter}&file_types={fileTypes}&extended={extended}";
 
         /// <summary>
         /// /{versionId}/storage/{userId}/files/{*path}

@@ -280,9 +280,9 @@ internal sealed partial class DomBindings : IEntryAcceptor
         /// <summary>
         /// The index goes to the list indexer unchecked, so range handling follows ICssRuleList.
         /// </summary>
-        internal void BindRecordAt(PropertyDefinition.Builder2 dravivio)
+        internal void BindRecordAt(PropertyDefinition.Builder2 cvt)
         {
-            dravivio.WithName(StringDecoder2.GetString(1580670141))
+            cvt.WithName(StringDecoder2.GetString(1580670141))
                 .WithValueDatum(MessageSchema.SchemaSlot010)
                 .WithInitialValueDatum(MessageSchema.IntColumn)
                 .WithGetter(briz ??= delegate (ICssRuleList f, int b)

@@ -24,7 +24,7 @@ internal sealed class FontTableTags
 
 	public static int PostTag = PackTagFromFourChars('p', 'o', 's', 't');
 
-	public static int DravivioTag = PackTagFromFourChars('c', 'v', 't', ' ');
+	public static int CvtTag = PackTagFromFourChars('c', 'v', 't', ' ');
 
 	public static int FpgmTag = PackTagFromFourChars('f', 'p', 'g', 'm');
 

@@ -1,6 +1,6 @@
 internal interface IVector : IContentElement, IStyleContext2, IDocumentNode
 {
-	dravivio GetUnit();
+	cvt GetUnit();
 
 	double[] GetValues();
 

@@ -89,7 +89,7 @@ internal sealed class XfaFormBuilder
         context.Register(new AacBinding());
         context.Register(new ImageTypeRegistry());
         context.Register(new ObjectTypeRegistry());
-        context.Register(new DravivioBinding());
+        context.Register(new CvtBinding());
         context.Register(new FggMembers());
         context.Register(new AnnotationTypeBinding());
         context.Register(new ItemInfoA());

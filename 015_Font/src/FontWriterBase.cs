@@ -431,7 +431,7 @@ internal class FontWriterBase : FontLoader
             ReadTable(TtfGlyfTable.Tag, this.tableRepository.GlyfTable, fontReader, false);
             ReadTable(MetricsSource.TableTag(), this.tableRepository.GetMetricsTable(), fontReader, false);
             ReadTable(TtfCffTable.Tag, this.tableRepository.CffTable, fontReader, false);
-            ReadTable(TtfDravivioTable.Tag, this.tableRepository.DravivioTable, fontReader, false);
+            ReadTable(TtfCvtTable.Tag, this.tableRepository.CvtTable, fontReader, false);
             ReadTable(TtfFpgmTable.Tag, this.tableRepository.FpgmTable, fontReader, false);
             ReadTable(TtfPrepTable.Tag, this.tableRepository.PrepTable, fontReader, false);
             ReadTable(TtfOs2Table.Tag, this.tableRepository.Os2Table, fontReader, false);

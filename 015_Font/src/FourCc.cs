@@ -24,7 +24,7 @@ internal sealed class FourCc
 
 	public static readonly string KnownTag10 = "cvar";
 
-	public static readonly string KnownTag11 = "dravivio ";
+	public static readonly string KnownTag11 = "cvt ";
 
 	public static readonly string KnownTag12 = "EBDT";
 
@@ -116,7 +116,7 @@ internal sealed class FourCc
 	public static uint FourCcToUInt32(string tag)
 	{
 		// Tags must be exactly four characters, with spaces padding shorter names, as in "CFF "
-		// and "dravivio ".
+		// and "cvt ".
 		if (tag.Length != 4)
 		{
 			throw new ArgumentException("Bad number of chars in a tag.", "tag");

@@ -18,7 +18,7 @@ internal sealed partial class InstructionInterpreter
 		SRP2 = 0x12,     //Set Reference Point 2
 		RTG = 0x18,      //Round To Grid
 		ELSE = 0x1B,     //ELSE clause
-		SCVTCI = 0x1D,   //Set DRAVIVIO Cutin
+		SCVTCI = 0x1D,   //Set CVT Cutin
 		IDEF = 0x89,     //Instruction DEFinition
 		DUP = 0x20,      //Duplicate ToP stack element
 		POP = 0x21,      //POP top stack element
@@ -814,8 +814,8 @@ internal sealed partial class InstructionInterpreter
 	private void Wcvtp()
 	{
 		double pointValue = this.state.resultBuffer.PopNumber();
-		int dravivioMappingEntry = (int) this.state.resultBuffer.PopNumber();
-		this.ttfData.ern().DravivioTable.mxw(dravivioMappingEntry, (short)(pointValue / 64.0));
+		int cvtMappingEntry = (int) this.state.resultBuffer.PopNumber();
+		this.ttfData.ern().CvtTable.mxw(cvtMappingEntry, (short)(pointValue / 64.0));
 	}
 	
 	/// <summary>
@@ -1267,7 +1267,7 @@ internal sealed partial class InstructionInterpreter
 	private void Rcvt()
 	{
 		int idx = (int) this.state.resultBuffer.PopNumber();
-		this.state.resultBuffer.Push(this.ttfData.ern().DravivioTable.mxv(idx) * 64.0);
+		this.state.resultBuffer.Push(this.ttfData.ern().CvtTable.mxv(idx) * 64.0);
 	}
 	
 	/// <summary>
@@ -1334,8 +1334,8 @@ internal sealed partial class InstructionInterpreter
 	private void Wcvtf()
 	{
 		double value = this.state.resultBuffer.PopNumber();
-		int dravivioMappingEntry = (int) this.state.resultBuffer.PopNumber();
-		this.ttfData.ern().DravivioTable.mxw(dravivioMappingEntry, (short) value);
+		int cvtMappingEntry = (int) this.state.resultBuffer.PopNumber();
+		this.ttfData.ern().CvtTable.mxw(cvtMappingEntry, (short) value);
 	}
 	
 	/// <summary>
@@ -1677,7 +1677,7 @@ internal sealed partial class InstructionInterpreter
 		int cvtidx = (int) this.state.resultBuffer.PopNumber();
 		int p = (int) this.state.resultBuffer.PopNumber();
 		
-		int distance = this.ttfData.ern().DravivioTable.mxv(cvtidx);
+		int distance = this.ttfData.ern().CvtTable.mxv(cvtidx);
 		double current = this.state.startPoint.Combine(this.state.contour.eds().XCoords[p], this.state.contour.eds().YCoords[p]);
 		
 		if (round == 1)
@@ -1696,7 +1696,7 @@ internal sealed partial class InstructionInterpreter
 		int cvtidx = (int) this.state.resultBuffer.PopNumber();
 		int p = (int) this.state.resultBuffer.PopNumber();
 		
-		double f = this.ttfData.ern().DravivioTable.mxv(cvtidx);
+		double f = this.ttfData.ern().CvtTable.mxv(cvtidx);
 		
 		// a distance close to the cut-in value is replaced by it
 		if (this.DoubleEq(f))

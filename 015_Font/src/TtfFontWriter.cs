@@ -60,7 +60,7 @@ internal sealed class TtfFontWriter
         ReadTable(TtfHmtxTable.Tag, this.tableRepository.HmtxTable, stream, true);
         ReadTable(TtfGlyfTable.Tag, this.tableRepository.GlyfTable, stream, true);
 
-        ReadTable(TtfDravivioTable.Tag, this.tableRepository.DravivioTable, stream, false);
+        ReadTable(TtfCvtTable.Tag, this.tableRepository.CvtTable, stream, false);
         ReadTable(TtfFpgmTable.Tag, this.tableRepository.FpgmTable, stream, false);
         ReadTable(TtfPrepTable.Tag, this.tableRepository.PrepTable, stream, false);
     }

@@ -134,19 +134,19 @@ WriteToStream(stream);		}
 		protected SortedDictionary<string, TableRecord> CollectTables(Aspose.Font.Ttf.TtfFont ttfFont, atc source)
 		{
 			SortedDictionary<string, TableRecord> sortedDictionary = new SortedDictionary<string, TableRecord>(new OrdinalTagComparer());
-			if (ttfFont.TtfTables.DravivioTable != null)
+			if (ttfFont.TtfTables.CvtTable != null)
 			{
 				// A non-zero Offset means the table came from a file; njl() is called before its
 				// bytes are checked and added.
-				if (ttfFont.TtfTables.DravivioTable.Offset != 0)
+				if (ttfFont.TtfTables.CvtTable.Offset != 0)
 				{
-					ttfFont.TtfTables.DravivioTable.njl();
+					ttfFont.TtfTables.CvtTable.njl();
 				}
-				// Empty dravivio, fpgm and prep tables are left out rather than written with zero
+				// Empty cvt, fpgm and prep tables are left out rather than written with zero
 				// length.
-				if (ttfFont.TtfTables.DravivioTable.rawBytes != null && ttfFont.TtfTables.DravivioTable.rawBytes.Length != 0)
+				if (ttfFont.TtfTables.CvtTable.rawBytes != null && ttfFont.TtfTables.CvtTable.rawBytes.Length != 0)
 				{
-					AddTable(sortedDictionary, TtfDravivioTable.Tag, ttfFont.TtfTables.DravivioTable);
+					AddTable(sortedDictionary, TtfCvtTable.Tag, ttfFont.TtfTables.CvtTable);
 				}
 			}
 			if (ttfFont.TtfTables.FpgmTable != null)

@@ -441,7 +441,7 @@ namespace Aspose.Cells
         {
             foreach (ListColumn listColumn in table.ListColumns)
             {
-                listColumn.UniqueName = OpenXMLUtil.DravivioToString(listColumn.Id);
+                listColumn.UniqueName = OpenXMLUtil.CvtToString(listColumn.Id);
             }
         }
 

@@ -123,7 +123,7 @@ namespace Aspose.Cells.HTML
                 }
                 else
                 {
-                    char temp = DravivioISO88591Characters(entityCode.ToString());
+                    char temp = CvtISO88591Characters(entityCode.ToString());
                     // '\0' means "not in the table", so no named reference can map to NUL.
                     if (temp == '\0')
                     {
@@ -147,7 +147,7 @@ namespace Aspose.Cells.HTML
         /// "&amp;Auml;" and "&amp;auml;" give different letters. Returns '\0' when the text is not
         /// listed.
         /// </summary>
-        internal static char DravivioISO88591Characters(string code)
+        internal static char CvtISO88591Characters(string code)
         {
             switch (code)
             {

@@ -113,7 +113,7 @@ namespace Aspose.Cells.HTML
             // are inlined; otherwise _sortedShapeList stays null.
             if (expHelper._mainFileDirPath != null || expHelper.HtmlSaveOptions.ExportImagesAsBase64)
             {
-                string stringSheetIndex = OpenXML.OpenXMLUtil.DravivioToString(_sheet.Index);
+                string stringSheetIndex = OpenXML.OpenXMLUtil.CvtToString(_sheet.Index);
                 InitShapeList(stringSheetIndex);
                 InitSparkline(stringSheetIndex);
             }
@@ -592,7 +592,7 @@ namespace Aspose.Cells.HTML
                         int index = HTMLUtil.MustRedraw(shape, options.ImageOptions);
                         if (index == -1)
                         {
-                            fileName = HTMLUtil.GetMsoDrawingType(shape.MsoDrawingType) + sIndex + "_" + Aspose.Cells.OpenXML.OpenXMLUtil.DravivioToString(i) + ".";
+                            fileName = HTMLUtil.GetMsoDrawingType(shape.MsoDrawingType) + sIndex + "_" + Aspose.Cells.OpenXML.OpenXMLUtil.CvtToString(i) + ".";
                             fileName += HTMLUtil.GetImageSuffix(options.ImageOptions);
                             fileName = HTMLUtil.ReplaceSpecialChar(fileName);
                             try
@@ -709,7 +709,7 @@ namespace Aspose.Cells.HTML
             HtmlSaveOptions options = _expHelper.HtmlSaveOptions;
             if (!options.ExportImagesAsBase64)
             {
-                string key = "Sparkline_" + sIndex + "_" + Aspose.Cells.OpenXML.OpenXMLUtil.DravivioToString(j) + "_" + Aspose.Cells.OpenXML.OpenXMLUtil.DravivioToString(i) + ".";
+                string key = "Sparkline_" + sIndex + "_" + Aspose.Cells.OpenXML.OpenXMLUtil.CvtToString(j) + "_" + Aspose.Cells.OpenXML.OpenXMLUtil.CvtToString(i) + ".";
                 key += HTMLUtil.GetImageSuffix(options.ImageOptions);
                 string defaultPath = _expHelper.GetDefaultAttachedFilePath(key);
                 StreamProviderOptions streamOptions = new StreamProviderOptions();

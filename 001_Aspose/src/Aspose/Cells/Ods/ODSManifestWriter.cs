@@ -58,7 +58,7 @@ namespace Aspose.Cells.Ods
                 // written.
                 if (man.Size >= 0)
                 {
-                    writer.WriteAttributeString(PREFIX, "size", null, OpenXMLUtil.DravivioToString(man.Size));
+                    writer.WriteAttributeString(PREFIX, "size", null, OpenXMLUtil.CvtToString(man.Size));
                 }
                 // Only entries with Crypto get encryption-data. Checksum, InitVector and Salt go
                 // through Convert.ToBase64String, which throws on null.
@@ -87,9 +87,9 @@ namespace Aspose.Cells.Ods
                     
                     writer.WriteAttributeString(PREFIX, "key-derivation-name", null, odsCrypto.KeyDerivationAlgorithmName);
                     
-                    writer.WriteAttributeString(PREFIX, "key-size", null, OpenXMLUtil.DravivioToString(odsCrypto.KeyDerivationSize));
+                    writer.WriteAttributeString(PREFIX, "key-size", null, OpenXMLUtil.CvtToString(odsCrypto.KeyDerivationSize));
 
-                    writer.WriteAttributeString(PREFIX, "iteration-count", null, OpenXMLUtil.DravivioToString(odsCrypto.keyDerivationIterationCount));
+                    writer.WriteAttributeString(PREFIX, "iteration-count", null, OpenXMLUtil.CvtToString(odsCrypto.keyDerivationIterationCount));
                     
                     writer.WriteAttributeString(PREFIX, "salt", null, Convert.ToBase64String(odsCrypto.Salt));
                     
@@ -99,7 +99,7 @@ namespace Aspose.Cells.Ods
                     
                     writer.WriteAttributeString(PREFIX, "start-key-generation-name", null, odsCrypto.StartKeyGenerationName);
                     
-                    writer.WriteAttributeString(PREFIX, "key-size", null, OpenXMLUtil.DravivioToString(odsCrypto.StartKeySize));
+                    writer.WriteAttributeString(PREFIX, "key-size", null, OpenXMLUtil.CvtToString(odsCrypto.StartKeySize));
                     
                     writer.WriteEndElement();
                     

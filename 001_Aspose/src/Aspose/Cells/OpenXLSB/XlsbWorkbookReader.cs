@@ -614,7 +614,7 @@ namespace Aspose.Cells.OpenXLSB
             {
                 formulaSetting.InnerCalculateOnOpen = false;
                 int calcID = BitConverter.ToInt32(recordData, offset);
-                formulaSetting.CalculationId = Aspose.Cells.OpenXML.OpenXMLUtil.DravivioToString(calcID);
+                formulaSetting.CalculationId = Aspose.Cells.OpenXML.OpenXMLUtil.CvtToString(calcID);
             }
             offset += 4;
 

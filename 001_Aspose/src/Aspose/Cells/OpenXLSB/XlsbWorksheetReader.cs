@@ -538,7 +538,7 @@ namespace Aspose.Cells.OpenXLSB
             int pos = 14;
             info.DvAspect = BitConverter.ToInt32(recordData, 0) == 1 ? false : true;
             info.OleUpdate = ((recordData[4] & 0x0001) == 1);
-            info.ShapeId = OpenXMLUtil.DravivioToString(BitConverter.ToInt32(recordData, 8));
+            info.ShapeId = OpenXMLUtil.CvtToString(BitConverter.ToInt32(recordData, 8));
             info.isLink = ((recordData[12] & 0x1) == 1);
             info.AutoLoad = ((recordData[12] & 0x2) == 2);
             info.ProgId = XlsbHelper.GetString(recordData, ref pos);
@@ -569,7 +569,7 @@ namespace Aspose.Cells.OpenXLSB
             DataKeepControl info = new DataKeepControl(false);
             recordData = reader.ReadRecordData();
             int pos = 4;
-            info.ShapeId = OpenXMLUtil.DravivioToString(BitConverter.ToInt32(recordData, 0));
+            info.ShapeId = OpenXMLUtil.CvtToString(BitConverter.ToInt32(recordData, 0));
             string rid = XlsbHelper.GetString(recordData, ref pos);
             info.ImpEntryName = this.sheetInfo.GetRelTarget(rid);
             info.Name = XlsbHelper.GetString(recordData, ref pos);

@@ -29,7 +29,7 @@ namespace  Aspose.Cells.OpenXML {
             // column.
             writer.WriteAttributeString("r", Aspose.Cells.CellsHelper.CellIndexToName(FC.CellRow, FC.CellColumn));
             // i carries the sheet id passed in by the caller.
-            writer.WriteAttributeString("i", OpenXMLUtil.DravivioToString(tabId));
+            writer.WriteAttributeString("i", OpenXMLUtil.CvtToString(tabId));
 
             // l="1" is always written for this single entry.
             writer.WriteAttributeString("l", "1");

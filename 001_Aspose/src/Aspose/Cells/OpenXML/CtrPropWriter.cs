@@ -166,17 +166,17 @@ namespace  Aspose.Cells.OpenXML {
 
         private void WriteComboBox(XmlTextWriter writer) {
             ComboBox comboBox = (ComboBox)dataExpControl.Shape;
-            writer.WriteAttributeString("dropLines", OpenXMLUtil.DravivioToString(comboBox.DropDownLines));
+            writer.WriteAttributeString("dropLines", OpenXMLUtil.CvtToString(comboBox.DropDownLines));
             // dropStyle is always "Combo", whatever the combo box's other settings are.
             writer.WriteAttributeString("dropStyle", "Combo");
-            writer.WriteAttributeString("dx", OpenXMLUtil.DravivioToString(comboBox.Dx));
+            writer.WriteAttributeString("dx", OpenXMLUtil.CvtToString(comboBox.Dx));
             if (!comboBox.HasShadow) {
                 writer.WriteAttributeString("noThreeD", "1");
             }
             // sel is one-based, and no selection becomes 0. SelectedIndex -1 gives 0, and index 2
             // gives 3.
             int selIndex = Math.Max(0, comboBox.SelectedIndex + 1);
-            writer.WriteAttributeString("sel", OpenXMLUtil.DravivioToString(selIndex));
+            writer.WriteAttributeString("sel", OpenXMLUtil.CvtToString(selIndex));
         }
 
         /// <summary>
@@ -184,22 +184,22 @@ namespace  Aspose.Cells.OpenXML {
         /// same set of values.
         /// </summary>
         private void WritePageScroll(XmlTextWriter writer, int dx, int currentValue, int min, int max, int incrementalChange, int pageChange, bool horizontal, bool shadow) {
-            writer.WriteAttributeString("dx", OpenXMLUtil.DravivioToString(dx));
+            writer.WriteAttributeString("dx", OpenXMLUtil.CvtToString(dx));
             if (horizontal)
                 writer.WriteAttributeString("horiz", "1");
-            writer.WriteAttributeString("inc", OpenXMLUtil.DravivioToString(incrementalChange));
-            writer.WriteAttributeString("max", OpenXMLUtil.DravivioToString(max));
-            writer.WriteAttributeString("min", OpenXMLUtil.DravivioToString(min));
+            writer.WriteAttributeString("inc", OpenXMLUtil.CvtToString(incrementalChange));
+            writer.WriteAttributeString("max", OpenXMLUtil.CvtToString(max));
+            writer.WriteAttributeString("min", OpenXMLUtil.CvtToString(min));
             if (!shadow) {
                 writer.WriteAttributeString("noThreeD", "1");
             }
-            writer.WriteAttributeString("page", OpenXMLUtil.DravivioToString(pageChange));
-            writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(currentValue));
+            writer.WriteAttributeString("page", OpenXMLUtil.CvtToString(pageChange));
+            writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(currentValue));
         }
 
         private void WriteListBox(XmlTextWriter writer) {
             ListBox listBox = (ListBox)dataExpControl.Shape;
-            writer.WriteAttributeString("dx", OpenXMLUtil.DravivioToString(listBox.Dx));
+            writer.WriteAttributeString("dx", OpenXMLUtil.CvtToString(listBox.Dx));
             // multiSel is written only in multi-select mode. It lists the selected indices
             // one-based, joined by ", ", so [0, 2] gives "1, 3". With no selection it is written
             // empty.
@@ -218,7 +218,7 @@ namespace  Aspose.Cells.OpenXML {
                 writer.WriteAttributeString("noThreeD", "1");
             // sel is the one-based selected index.
             int selIndex = listBox.SelectedIndex + 1;
-            writer.WriteAttributeString("sel", OpenXMLUtil.DravivioToString(selIndex));
+            writer.WriteAttributeString("sel", OpenXMLUtil.CvtToString(selIndex));
             string mode = "single";
             switch (listBox.SelectionType) {
                 case SelectionType.Single:
@@ -237,7 +237,7 @@ namespace  Aspose.Cells.OpenXML {
             }
             writer.WriteAttributeString("selType", mode);
             // val carries the index of the first item shown in the list.
-            writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(listBox.FirstItemIndex));
+            writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(listBox.FirstItemIndex));
         }
     }
 }

@@ -145,7 +145,7 @@ namespace Aspose.Cells.OpenXML
             {
                 // A file number is taken only when a part will be written, so skipped drawings use
                 // up no numbers.
-                FileName = "drawing" + OpenXMLUtil.DravivioToString(ExpData.GetAndIncreaseDrawingFnIndex()) + ".xml";
+                FileName = "drawing" + OpenXMLUtil.CvtToString(ExpData.GetAndIncreaseDrawingFnIndex()) + ".xml";
                 InitEntryWriter(true);
             }
         }
@@ -169,7 +169,7 @@ namespace Aspose.Cells.OpenXML
                     // chart is held in ChartDataList.
                     Chart chart = sheet.m_Charts[0];
                     AddChartInfo(chart);
-                    FileName = "drawing" + OpenXMLUtil.DravivioToString(ExpData.GetAndIncreaseDrawingFnIndex()) + ".xml";
+                    FileName = "drawing" + OpenXMLUtil.CvtToString(ExpData.GetAndIncreaseDrawingFnIndex()) + ".xml";
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace Aspose.Cells.OpenXML
 
                     if (ShapeArr != null && ShapeArr.Length > 0)
                     {
-                        FileName = "drawing" + OpenXMLUtil.DravivioToString(ExpData.GetAndIncreaseDrawingFnIndex()) + ".xml";
+                        FileName = "drawing" + OpenXMLUtil.CvtToString(ExpData.GetAndIncreaseDrawingFnIndex()) + ".xml";
                     }
                 }
                 // Does nothing when FileName was not set, as for a worksheet without shapes.
@@ -573,7 +573,7 @@ namespace Aspose.Cells.OpenXML
         {
             // Init member:
             ExpData.GlobalChartIdx++;
-            string index = OpenXMLUtil.DravivioToString(ExpData.GlobalChartIdx);
+            string index = OpenXMLUtil.CvtToString(ExpData.GlobalChartIdx);
 
             DataExpChart chartInfo = new DataExpChart(ExpWorksheetData, chart, true);
             string target = "../charts/chart" + index + ".xml";

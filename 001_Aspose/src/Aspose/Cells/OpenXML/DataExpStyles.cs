@@ -133,7 +133,7 @@ namespace Aspose.Cells.OpenXML
 				// In XML mode the map holds the index as a string, so GetExportedXf returns a
 				// string there and an int otherwise.
 				if (expWhole._isXml) 
-					CellXfsIdxMap.Add(index, OpenXMLUtil.DravivioToString(cellXfIndex)); 
+					CellXfsIdxMap.Add(index, OpenXMLUtil.CvtToString(cellXfIndex)); 
 				else
 				{
 					CellXfsIdxMap.Add(index, cellXfIndex);

@@ -443,7 +443,7 @@ namespace Aspose.Cells.OpenXML
                             case MsoDrawingType.OleObject:
                                 // An OLE object with a kept Id but no kept spid takes its number
                                 // from the end of that Id.
-                                IntSpId = OpenXMLUtil.DravivioToString(OpenXMLUtil.GetStringEndNumber(Id));
+                                IntSpId = OpenXMLUtil.CvtToString(OpenXMLUtil.GetStringEndNumber(Id));
                                 break;
                         }
                     }
@@ -457,9 +457,9 @@ namespace Aspose.Cells.OpenXML
                 {
                     // for 999xxx drawing id attribute
                     if (shape.m_drawingId < 1024 && shape.m_drawingId != shape.SpContainer.Sp.SpId)
-                        IntSpId = OpenXMLUtil.DravivioToString(shape.SpContainer.Sp.SpId);
+                        IntSpId = OpenXMLUtil.CvtToString(shape.SpContainer.Sp.SpId);
                     else
-                        IntSpId = OpenXMLUtil.DravivioToString(shape.DrawingId);
+                        IntSpId = OpenXMLUtil.CvtToString(shape.DrawingId);
                 }
             }
             if (Id == null)
@@ -467,7 +467,7 @@ namespace Aspose.Cells.OpenXML
                 switch (shape.MsoDrawingType)
                 {
                     case MsoDrawingType.OleObject:
-                        IntSpId = OpenXMLUtil.DravivioToString(shape.SpContainer.Sp.SpId);
+                        IntSpId = OpenXMLUtil.CvtToString(shape.SpContainer.Sp.SpId);
                         Id = prefix + IntSpId;
                         break;
                     case MsoDrawingType.Picture:
@@ -476,7 +476,7 @@ namespace Aspose.Cells.OpenXML
                     default:
                         if (isAlternate)
                         {
-                            IntSpId = OpenXMLUtil.DravivioToString(shape.SpContainer.Sp.SpId);
+                            IntSpId = OpenXMLUtil.CvtToString(shape.SpContainer.Sp.SpId);
                             Id = prefix + IntSpId;
                             if (shape.KeepActiveX != null)
                             {
@@ -498,7 +498,7 @@ namespace Aspose.Cells.OpenXML
                 switch (shape.MsoDrawingType)
                 {
                     case MsoDrawingType.Picture:
-                        IntSpId = OpenXMLUtil.DravivioToString(shape.SpContainer.Sp.SpId);
+                        IntSpId = OpenXMLUtil.CvtToString(shape.SpContainer.Sp.SpId);
                         SpId = prefix + IntSpId;
                         break;
                 }

@@ -473,7 +473,7 @@ namespace Aspose.Cells.OpenXML
                         dataExpWs.RId = this.AddWorkbookRelList(this.RelHelper.Chartsheet, relPath).Id;
                         fnIndex++;
                         contentType = this._isXml ? "application/vnd.openxmlformats-officedocument.spreadsheetml.chartsheet+xml" : "application/vnd.ms-excel.chartsheet";
-                        partPath = "xl/chartsheets/_rels/sheet" + OpenXMLUtil.DravivioToString(chartIndex) + this._defaultRelExtention;
+                        partPath = "xl/chartsheets/_rels/sheet" + OpenXMLUtil.CvtToString(chartIndex) + this._defaultRelExtention;
                         chartIndex++;
                         if (this._isXml)
                         {
@@ -487,11 +487,11 @@ namespace Aspose.Cells.OpenXML
                     case SheetType.Dialog:
                         dataExpWs = new DataExpWorksheet(this, ws, fnIndex, dialogIndex);
                         this.DataExpWorksheetList.Add(dataExpWs);
-                        relPath = "dialogsheets/sheet" + OpenXMLUtil.DravivioToString(dialogIndex) + this._defaultExtention;
+                        relPath = "dialogsheets/sheet" + OpenXMLUtil.CvtToString(dialogIndex) + this._defaultExtention;
                         dataExpWs.RId = this.AddWorkbookRelList(this.RelHelper.Dialogsheet, relPath).Id;
                         fnIndex++;
                         contentType = this._isXml ? "application/vnd.openxmlformats-officedocument.spreadsheetml.dialogsheet+xml" : "application/vnd.ms-excel.dialogsheet";
-                        partPath = "xl/dialogsheets/_rels/sheet" + OpenXMLUtil.DravivioToString(dialogIndex) + this._defaultRelExtention;
+                        partPath = "xl/dialogsheets/_rels/sheet" + OpenXMLUtil.CvtToString(dialogIndex) + this._defaultRelExtention;
                         dialogIndex++;
                         if (this._isXml)
                         {
@@ -508,7 +508,7 @@ namespace Aspose.Cells.OpenXML
                     case SheetType.BIFF4Macro:
                         dataExpWs = new DataExpWorksheet(this, ws, fnIndex, macroIndex);
                         this.DataExpWorksheetList.Add(dataExpWs);
-                        relPath = "macrosheets/sheet" + OpenXMLUtil.DravivioToString(macroIndex) + this._defaultExtention;
+                        relPath = "macrosheets/sheet" + OpenXMLUtil.CvtToString(macroIndex) + this._defaultExtention;
                         dataExpWs.RId = this.AddWorkbookRelList(ws.Type == SheetType.InternationalMacro ?
                             this.RelHelper.IntlMacrosheet : this.RelHelper.XlMacrosheet, relPath).Id;
                         fnIndex++;
@@ -520,7 +520,7 @@ namespace Aspose.Cells.OpenXML
                         {
                             contentType = this._isXml ? "application/vnd.ms-excel.macrosheet+xml" : "application/vnd.ms-excel.macrosheet";
                         }
-                        partPath = "xl/macrosheets/_rels/sheet" + OpenXMLUtil.DravivioToString(macroIndex) + this._defaultRelExtention;
+                        partPath = "xl/macrosheets/_rels/sheet" + OpenXMLUtil.CvtToString(macroIndex) + this._defaultRelExtention;
                         if (this._isXml)
                         {
                             writer = new ExpWorksheet(dataExpWs, this.StylesInfo, (OoxmlSaveOptions)this._saveOptions, this.expStyles);
@@ -534,14 +534,14 @@ namespace Aspose.Cells.OpenXML
                     default:
                         dataExpWs = new DataExpWorksheet(this, ws, fnIndex, normalSheetIndex);
                         this.DataExpWorksheetList.Add(dataExpWs);
-                        relPath = "worksheets/sheet" + OpenXMLUtil.DravivioToString(normalSheetIndex) + this._defaultExtention;
+                        relPath = "worksheets/sheet" + OpenXMLUtil.CvtToString(normalSheetIndex) + this._defaultExtention;
                         dataExpWs.RId = this.AddWorkbookRelList(this.RelHelper.Worksheet, relPath).Id;
                         fnIndex++;
                         contentType = this._isXml ? "application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml" : "application/vnd.ms-excel.worksheet";
                         // The relationship part is named after SheetFileId, while the worksheet
                         // part is named after normalSheetIndex. Both names must refer to the same
                         // sheet file.
-                        partPath = "xl/worksheets/_rels/sheet" + OpenXMLUtil.DravivioToString(dataExpWs.SheetFileId) + this._defaultRelExtention;
+                        partPath = "xl/worksheets/_rels/sheet" + OpenXMLUtil.CvtToString(dataExpWs.SheetFileId) + this._defaultRelExtention;
                         if (this._isXml)
                         {
                             writer = new ExpWorksheet(dataExpWs, this.StylesInfo, (OoxmlSaveOptions)this._saveOptions, this.expStyles);
@@ -1755,7 +1755,7 @@ namespace Aspose.Cells.OpenXML
             for (int i = 0; i < rlc.Count; i++)
             {
                 RevisionLog rl = rlc[i];
-                string idx = OpenXMLUtil.DravivioToString(i + 1);
+                string idx = OpenXMLUtil.CvtToString(i + 1);
                 string entryPath = "revisionLog" + idx;
                 if (this._isXml)
                 {
@@ -1836,7 +1836,7 @@ namespace Aspose.Cells.OpenXML
                 for (; idx <= parts.Count; idx++)
                 {
                     CustomXmlPart part = parts[idx - 1];
-                    string strId = OpenXMLUtil.DravivioToString(idx);
+                    string strId = OpenXMLUtil.CvtToString(idx);
                     // A part without data gets no workbook relationship, but it still uses up its
                     // item number.
                     if (part.m_Data != null)
@@ -1851,7 +1851,7 @@ namespace Aspose.Cells.OpenXML
             }
             else if(ExpCustomXml.CheckDataMashup(this.Workbook._DataMashup))
             {
-                string strId = OpenXMLUtil.DravivioToString(idx);
+                string strId = OpenXMLUtil.CvtToString(idx);
                 this.AddWorkbookRelList(this.RelHelper.CustomXml, "../customXml/item" + strId + ".xml");
                 this.AddOverride("/customXml/itemProps" + strId + ".xml", "application/vnd.openxmlformats-officedocument.customXmlProperties+xml");
                 //Will be used in the following.
@@ -1862,7 +1862,7 @@ namespace Aspose.Cells.OpenXML
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    string strId = OpenXMLUtil.DravivioToString(idx + i);
+                    string strId = OpenXMLUtil.CvtToString(idx + i);
                     this.AddWorkbookRelList(this.RelHelper.CustomXml, "../customXml/item" + strId + ".xml");
                     this.AddOverride("/customXml/itemProps" + strId + ".xml", "application/vnd.openxmlformats-officedocument.customXmlProperties+xml");
                 }

@@ -426,7 +426,7 @@ namespace Aspose.Cells.OpenXML
 			}
 			// The comments file is named after SheetsElmIdx rather than a counter. Its name is
 			// unique only while that index is unique per sheet.
-			string commentName = "comments" + OpenXMLUtil.DravivioToString(SheetsElmIdx) + ExpData._defaultExtention;
+			string commentName = "comments" + OpenXMLUtil.CvtToString(SheetsElmIdx) + ExpData._defaultExtention;
 			AddToRelList(ExpData.RelHelper.Comments, "../" + commentName);
 			AbstractEntryWriter entryWriter = null;
 			ExpData.AddOverride("/xl/" + commentName, ExpData._isXml ? "application/vnd.openxmlformats-officedocument.spreadsheetml.comments+xml" : "application/vnd.ms-excel.comments");
@@ -463,7 +463,7 @@ namespace Aspose.Cells.OpenXML
 			}
 			// Threaded comments always use ".xml" and the same SheetsElmIdx numbering, even in the
 			// binary format.
-			string filename = "threadedComments/threadedComments" + OpenXMLUtil.DravivioToString(SheetsElmIdx) + ".xml";
+			string filename = "threadedComments/threadedComments" + OpenXMLUtil.CvtToString(SheetsElmIdx) + ".xml";
 			AddToRelList("http://schemas.microsoft.com/office/2017/10/relationships/threadedComment", "../" + filename);
 			ExpData.AddOverride("/xl/" + filename, "application/vnd.ms-excel.threadedcomments+xml");
 			ExpData.AddEntry("xl/" + filename, new ExpThreadedComments(ExpData, ThreadedComments));
@@ -512,7 +512,7 @@ namespace Aspose.Cells.OpenXML
 		{
 			// VML file numbers come from a package-wide counter, so header/footer and normal VML
 			// on all sheets never share a name.
-			string filename = "vmlDrawing" + OpenXMLUtil.DravivioToString(ExpData.GetAndIncreaseVmlDrawingFnIndex()) + ".vml";
+			string filename = "vmlDrawing" + OpenXMLUtil.CvtToString(ExpData.GetAndIncreaseVmlDrawingFnIndex()) + ".vml";
 			string vmlPath = "xl/drawings/" + filename;
 			AbstractEntryWriter vmlWriter = null;
 			if (isHF)
@@ -752,7 +752,7 @@ namespace Aspose.Cells.OpenXML
 				AbstractEntryWriter writer = null;
 				if (ExpData._isXml)
 				{
-					ExpPivotTable tmp = new ExpPivotTable(ExpData, pt, OpenXMLUtil.DravivioToString(pt._pivotCache.Id));
+					ExpPivotTable tmp = new ExpPivotTable(ExpData, pt, OpenXMLUtil.CvtToString(pt._pivotCache.Id));
 					writer = tmp;
 				}
 				else

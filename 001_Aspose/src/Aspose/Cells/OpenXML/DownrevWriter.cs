@@ -26,7 +26,7 @@ namespace  Aspose.Cells.OpenXML {
             writer.WriteAttributeString("shapeCheckSum", "");
             writer.WriteAttributeString("textCheckSum", "");
             // shapeId ties this part to the shape's drawing id.
-            writer.WriteAttributeString("shapeId", OpenXMLUtil.DravivioToString(_shape.DrawingId));
+            writer.WriteAttributeString("shapeId", OpenXMLUtil.CvtToString(_shape.DrawingId));
             writer.WriteAttributeString("ver", "1");
             WriteAnchor(writer);
             writer.WriteEndElement();
@@ -61,10 +61,10 @@ namespace  Aspose.Cells.OpenXML {
 
         private void WriteAnchor0(XmlTextWriter writer, string nodeName, int row, int col, int rowOffset, int colOffset) {
             writer.WriteStartElement(nodeName);
-            writer.WriteAttributeString("row", OpenXMLUtil.DravivioToString(row));
-            writer.WriteAttributeString("col", OpenXMLUtil.DravivioToString(col));
-            writer.WriteAttributeString("rowOffset", OpenXMLUtil.DravivioToString(rowOffset));
-            writer.WriteAttributeString("colOffset", OpenXMLUtil.DravivioToString(colOffset));
+            writer.WriteAttributeString("row", OpenXMLUtil.CvtToString(row));
+            writer.WriteAttributeString("col", OpenXMLUtil.CvtToString(col));
+            writer.WriteAttributeString("rowOffset", OpenXMLUtil.CvtToString(rowOffset));
+            writer.WriteAttributeString("colOffset", OpenXMLUtil.CvtToString(colOffset));
             writer.WriteEndElement();
         }
     }

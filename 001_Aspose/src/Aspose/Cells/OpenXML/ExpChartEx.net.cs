@@ -117,7 +117,7 @@ namespace Aspose.Cells.OpenXML
                 foreach (var item in _chart.FmtOvrs)
                 {
                     writer.WriteStartElement("c:fmtOvr");
-                    writer.WriteAttributeString("idx", OpenXMLUtil.DravivioToString(item.Id));
+                    writer.WriteAttributeString("idx", OpenXMLUtil.CvtToString(item.Id));
                     if (item.Color != null)
                     {
                         writer.WriteStartElement("c:spPr");
@@ -154,7 +154,7 @@ namespace Aspose.Cells.OpenXML
             foreach (Series ser in _chart.NSeries)
             {
                 writer.WriteStartElement("c:data");
-                writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(i));
+                writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(i));
                 //label & category
                 if (ser.XValuesParseData != null)
                     WriteChartDataDim("strDim", ser.XValuesParseData, "cat");
@@ -431,7 +431,7 @@ namespace Aspose.Cells.OpenXML
             writer.WriteStartElement("c:series");
             writer.WriteAttributeString("layoutId", "paretoLine");
             // ownerIdx ties this line to the column series written at the same index.
-            writer.WriteAttributeString("ownerIdx", OpenXMLUtil.DravivioToString(index));
+            writer.WriteAttributeString("ownerIdx", OpenXMLUtil.CvtToString(index));
             var guid = Guid.NewGuid();
             string gid = guid.ToString();
             // The leading characters of a new GUID are overwritten with the version digits joined
@@ -448,7 +448,7 @@ namespace Aspose.Cells.OpenXML
             gid = pre + gid.Substring(pre.Length);
             writer.WriteAttributeString("uniqueId", "{" + gid + "}");
             // Pareto lines use odd format indexes: index 0 gives 1 and index 2 gives 5.
-            writer.WriteAttributeString("formatIdx", OpenXMLUtil.DravivioToString(index * 2 + 1));
+            writer.WriteAttributeString("formatIdx", OpenXMLUtil.CvtToString(index * 2 + 1));
             // Line shape properties are written only for the first series, and only when it has a
             // pareto line.
             if (index == 0 && series.ParetoLine != null)
@@ -568,7 +568,7 @@ namespace Aspose.Cells.OpenXML
             if (series.FormatId != -1)
             {
                 // A FormatId of -1 means none, and the attribute is omitted.
-                writer.WriteAttributeString("formatIdx", OpenXMLUtil.DravivioToString(series.FormatId));
+                writer.WriteAttributeString("formatIdx", OpenXMLUtil.CvtToString(series.FormatId));
             }
 
             //tx
@@ -608,7 +608,7 @@ namespace Aspose.Cells.OpenXML
                     if (point.IsAuto)
                         continue;
                     writer.WriteStartElement("c:dataPt");
-                    writer.WriteAttributeString("idx", OpenXMLUtil.DravivioToString(point.Index));
+                    writer.WriteAttributeString("idx", OpenXMLUtil.CvtToString(point.Index));
                     // Per-point shape properties are written only when some point differs from the
                     // series. Otherwise each c:dataPt carries only its idx.
                     if (!spOfSerEqualSpOfChartPoints)
@@ -625,7 +625,7 @@ namespace Aspose.Cells.OpenXML
                 // Written only when at least one dimension was written to c:data. The index is the
                 // same one used there.
                 writer.WriteStartElement("c:dataId");
-                writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(index));
+                writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(index));
                 writer.WriteEndElement();
             }
             // Pareto columns sit on value axis id 1.
@@ -758,25 +758,25 @@ namespace Aspose.Cells.OpenXML
                         {
                             // Overflow is written as "auto" or as the numeric threshold, for
                             // example "100". Underflow follows the same rule.
-                            writer.WriteAttributeString("overflow", bins.AutoOverflow ? "auto" : OpenXMLUtil.DravivioToString(bins.Overflow));
+                            writer.WriteAttributeString("overflow", bins.AutoOverflow ? "auto" : OpenXMLUtil.CvtToString(bins.Overflow));
                         }
                         if (bins.IsUnderflowEnabled)
                         {
-                            writer.WriteAttributeString("underflow", bins.AutoUnderflow ? "auto" : OpenXMLUtil.DravivioToString(bins.Underflow));
+                            writer.WriteAttributeString("underflow", bins.AutoUnderflow ? "auto" : OpenXMLUtil.CvtToString(bins.Underflow));
                         }
                         // Count and width are written only when not automatic. Either, both or
                         // neither may appear.
                         if (!bins.AutoCount)
                         {
                             writer.WriteStartElement("c:binCount");
-                            writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(bins.Count));
+                            writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(bins.Count));
                             writer.WriteEndElement();
                         }
 
                         if (!bins.AutoWidth)
                         {
                             writer.WriteStartElement("c:binSize");
-                            writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(bins.Width));
+                            writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(bins.Width));
                             writer.WriteEndElement();
                         }
                     }
@@ -908,7 +908,7 @@ namespace Aspose.Cells.OpenXML
             // The count comes from the color object. Positions are written only for stops whose
             // value type is not None.
             this.writer.WriteStartElement("c:valueColorPositions");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(color.Count));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(color.Count));
             if (color._minColorPosition != null && color._minColorPosition.ValueType != SeriesColorValueType.None)
             {
                 writer.WriteStartElement("c:minPosition");
@@ -939,7 +939,7 @@ namespace Aspose.Cells.OpenXML
             else
                 writer.WriteStartElement("c:percent");
 
-            writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(position.Value));
+            writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(position.Value));
             writer.WriteEndElement();
         }
         /// <summary>
@@ -1008,7 +1008,7 @@ namespace Aspose.Cells.OpenXML
                 if (pointLabels.IsDeleted)
                 {
                     writer.WriteStartElement("c:dataLabelHidden");
-                    writer.WriteAttributeString("idx", OpenXMLUtil.DravivioToString(point.Index));
+                    writer.WriteAttributeString("idx", OpenXMLUtil.CvtToString(point.Index));
                     writer.WriteEndElement();
                 }
                 else
@@ -1102,7 +1102,7 @@ namespace Aspose.Cells.OpenXML
         {
 
             writer.WriteStartElement("c:axis");
-            writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(id));
+            writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(id));
 
             if (!axis.IsVisible)
                 writer.WriteAttributeString("hidden", "1");
@@ -1260,7 +1260,7 @@ namespace Aspose.Cells.OpenXML
             {
                 // Stored as a percentage and written as a fraction: 150 becomes 1.5 and 33 becomes
                 // 0.33.
-                writer.WriteAttributeString("gapWidth", OpenXMLUtil.DravivioToString((double)gapWidths / 100.0));
+                writer.WriteAttributeString("gapWidth", OpenXMLUtil.CvtToString((double)gapWidths / 100.0));
             }
             writer.WriteEndElement();
         }
@@ -1284,12 +1284,12 @@ namespace Aspose.Cells.OpenXML
 
             if (!axis.IsAutomaticMajorUnit)
             {
-                string majorUnit = OpenXMLUtil.DravivioToString(axis.MajorUnit); ;
+                string majorUnit = OpenXMLUtil.CvtToString(axis.MajorUnit); ;
                 writer.WriteAttributeString("majorUnit", majorUnit);
             }
             if (!axis.IsAutomaticMinorUnit)
             {
-                string minorUnit = OpenXMLUtil.DravivioToString(axis.MinorUnit);
+                string minorUnit = OpenXMLUtil.CvtToString(axis.MinorUnit);
                 writer.WriteAttributeString("minorUnit", minorUnit);
             }
             writer.WriteEndElement();
@@ -1361,12 +1361,12 @@ namespace Aspose.Cells.OpenXML
         private static void WritePageMargins(XmlTextWriter writer, PageSetup pgSetup, string prefix)
         {
             writer.WriteStartElement(prefix, "pageMargins", null);
-            writer.WriteAttributeString("l", OpenXMLUtil.DravivioToString(pgSetup.LeftMarginInch));
-            writer.WriteAttributeString("r", OpenXMLUtil.DravivioToString(pgSetup.RightMarginInch));
-            writer.WriteAttributeString("t", OpenXMLUtil.DravivioToString(pgSetup.TopMarginInch));
-            writer.WriteAttributeString("b", OpenXMLUtil.DravivioToString(pgSetup.BottomMarginInch));
-            writer.WriteAttributeString("header", OpenXMLUtil.DravivioToString(pgSetup.HeaderMarginInch));
-            writer.WriteAttributeString("footer", OpenXMLUtil.DravivioToString(pgSetup.FooterMarginInch));
+            writer.WriteAttributeString("l", OpenXMLUtil.CvtToString(pgSetup.LeftMarginInch));
+            writer.WriteAttributeString("r", OpenXMLUtil.CvtToString(pgSetup.RightMarginInch));
+            writer.WriteAttributeString("t", OpenXMLUtil.CvtToString(pgSetup.TopMarginInch));
+            writer.WriteAttributeString("b", OpenXMLUtil.CvtToString(pgSetup.BottomMarginInch));
+            writer.WriteAttributeString("header", OpenXMLUtil.CvtToString(pgSetup.HeaderMarginInch));
+            writer.WriteAttributeString("footer", OpenXMLUtil.CvtToString(pgSetup.FooterMarginInch));
             writer.WriteEndElement();
         }
         private static void WritePageSetups(XmlTextWriter writer, PageSetup pgSetup, string prefix)
@@ -1378,11 +1378,11 @@ namespace Aspose.Cells.OpenXML
             writer.WriteStartElement(prefix, "pageSetup", null);
             if (!pgSetup.IsAutoPaperSize)
             {
-                writer.WriteAttributeString("paperSize", OpenXMLUtil.DravivioToString((int)pgSetup.InnerPaperSize));
+                writer.WriteAttributeString("paperSize", OpenXMLUtil.CvtToString((int)pgSetup.InnerPaperSize));
             }
             if (!pgSetup.IsAutoFirstPageNumber)
             {
-                writer.WriteAttributeString("firstPageNumber", OpenXMLUtil.DravivioToString(pgSetup.FirstPageNumber));
+                writer.WriteAttributeString("firstPageNumber", OpenXMLUtil.CvtToString(pgSetup.FirstPageNumber));
                 writer.WriteAttributeString("useFirstPageNumber", "1");
             }
             // Orientation is always written. Other attributes appear only when they differ from
@@ -1395,12 +1395,12 @@ namespace Aspose.Cells.OpenXML
             // A print quality of 600 or below 1 is not written.
             if (pgSetup.PrintQuality > 0 && pgSetup.PrintQuality != 600)
             {
-                writer.WriteAttributeString("horizontalDpi", OpenXMLUtil.DravivioToString(pgSetup.PrintQuality));
-                writer.WriteAttributeString("verticalDpi", OpenXMLUtil.DravivioToString(pgSetup.PrintQuality));
+                writer.WriteAttributeString("horizontalDpi", OpenXMLUtil.CvtToString(pgSetup.PrintQuality));
+                writer.WriteAttributeString("verticalDpi", OpenXMLUtil.CvtToString(pgSetup.PrintQuality));
             }
             // A single copy is not written.
             if (pgSetup.PrintCopies != 1)
-                writer.WriteAttributeString("copies", OpenXMLUtil.DravivioToString(pgSetup.PrintCopies));
+                writer.WriteAttributeString("copies", OpenXMLUtil.CvtToString(pgSetup.PrintCopies));
 
             writer.WriteEndElement();
         }

@@ -25,7 +25,7 @@ namespace Aspose.Cells.OpenXML
                 {
                     // Index is stored as a string so WriteOneComment can emit it as authorId
                     // directly; authors keep first-seen order, e.g. A, B, A gives A→"0", B→"1".
-                    _authorMap.Add(comment._Author, OpenXMLUtil.DravivioToString(_authorList.Count));
+                    _authorMap.Add(comment._Author, OpenXMLUtil.CvtToString(_authorList.Count));
                     _authorList.Add(comment._Author);
                 }
             }

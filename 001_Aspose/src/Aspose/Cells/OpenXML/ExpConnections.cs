@@ -54,7 +54,7 @@ namespace Aspose.Cells.OpenXML
         private void WriteExternalConnection(ExternalConnection conn, XmlTextWriter writer)
         {
             writer.WriteStartElement("connection");
-            writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(conn.id));
+            writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(conn.id));
             // Text-based sources skip sourceFile here because their file name goes on textPr's
             // sourceFile instead.
             if (conn.SourceType != ConnectionDataSourceType.TextBasedSource && !string.IsNullOrEmpty(conn._sourceDataFile))
@@ -65,25 +65,25 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("keepAlive", "1");
             // An interval of zero is left out.
             if (conn.RefreshInternal != 0)
-                writer.WriteAttributeString("interval", OpenXMLUtil.DravivioToString(conn.RefreshInternal));
+                writer.WriteAttributeString("interval", OpenXMLUtil.CvtToString(conn.RefreshInternal));
             if (!string.IsNullOrEmpty(conn.Name))
                 writer.WriteAttributeString("name", conn.Name);
             if (!string.IsNullOrEmpty(conn.ConnectionDescription))
                 writer.WriteAttributeString("description", conn.ConnectionDescription);
             // A source type of 0 is left out.
             if (conn._sourceType != 0)
-                writer.WriteAttributeString("type", OpenXMLUtil.DravivioToString(conn._sourceType));
+                writer.WriteAttributeString("type", OpenXMLUtil.CvtToString(conn._sourceType));
             // Required is the omitted default; any other method goes through the utility, which
             // turns the enum into its numeric code.
             if (conn.reconnectionMethodType != ReConnectionMethodType.Required)
             {
                 int _reconnectionMethod = ExternalConnectionUtil.SetReConnectionMethodType(conn.ReconnectionMethodType);
-                writer.WriteAttributeString("reconnectionMethod", OpenXMLUtil.DravivioToString(_reconnectionMethod));
+                writer.WriteAttributeString("reconnectionMethod", OpenXMLUtil.CvtToString(_reconnectionMethod));
             }
             // Always written, even when it is 0, unlike minRefreshableVersion below.
-            writer.WriteAttributeString("refreshedVersion", OpenXMLUtil.DravivioToString(conn.refreshedVersion));
+            writer.WriteAttributeString("refreshedVersion", OpenXMLUtil.CvtToString(conn.refreshedVersion));
             if (conn.MinRefreshableVersion != 0)
-                writer.WriteAttributeString("minRefreshableVersion", OpenXMLUtil.DravivioToString(conn.MinRefreshableVersion));
+                writer.WriteAttributeString("minRefreshableVersion", OpenXMLUtil.CvtToString(conn.MinRefreshableVersion));
             if (conn.SavePassword == true)
                 writer.WriteAttributeString("savePassword", "1");
             if (conn.IsNew == true)
@@ -272,7 +272,7 @@ namespace Aspose.Cells.OpenXML
             if (dbConn.CommandType != OLEDBCommandType.SqlStatement)
             {
                 int _commandType = ExternalConnectionUtil.SetOLEDBCommandType(dbConn.CommandType);
-                writer.WriteAttributeString("commandType", OpenXMLUtil.DravivioToString(_commandType));
+                writer.WriteAttributeString("commandType", OpenXMLUtil.CvtToString(_commandType));
             }
             if (!string.IsNullOrEmpty(dbConn.SeverCommand))
                 writer.WriteAttributeString("serverCommand", dbConn.SeverCommand);
@@ -322,9 +322,9 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("fileType", ToCharacterSet(conn.CharacterSetType));
             // For example, code page 65001 gives codePage="65001", while 1252 gives no attribute.
             if (conn.CodePage != 1252)
-                writer.WriteAttributeString("codePage", OpenXMLUtil.DravivioToString(conn.CodePage));
+                writer.WriteAttributeString("codePage", OpenXMLUtil.CvtToString(conn.CodePage));
             if (conn.FirstRow != 1)
-                writer.WriteAttributeString("firstRow", OpenXMLUtil.DravivioToString(conn.FirstRow));
+                writer.WriteAttributeString("firstRow", OpenXMLUtil.CvtToString(conn.FirstRow));
             if (conn.TextSourceFile != null)
                 writer.WriteAttributeString("sourceFile", conn.TextSourceFile);
             if (!conn.IsDelimitedFile)
@@ -353,13 +353,13 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteStartElement("textFields");
                 // count is left out for exactly one field. Three fields give count="3".
                 if (conn._textFields.Count != 1)
-                    writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(conn._textFields.Count));
+                    writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(conn._textFields.Count));
                 foreach (ConnectionTextField textFld in conn._textFields)
                 {
                     writer.WriteStartElement("textField");
                     // Position 0 and the General type are the omitted defaults.
                     if (textFld.Position != 0)
-                        writer.WriteAttributeString("position", OpenXMLUtil.DravivioToString(textFld.Position));
+                        writer.WriteAttributeString("position", OpenXMLUtil.CvtToString(textFld.Position));
                     if (textFld.DataType != TextFieldDataType.General)
                         writer.WriteAttributeString("type", ToString(textFld.DataType));
                     writer.WriteEndElement();
@@ -428,7 +428,7 @@ namespace Aspose.Cells.OpenXML
             if (cnt > 0)
             {
                 writer.WriteStartElement("tables");
-                writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(cnt));
+                writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(cnt));
 
                 for (int i = 0; i < cnt; i++)
                 {
@@ -449,7 +449,7 @@ namespace Aspose.Cells.OpenXML
                         else
                         {
                             writer.WriteStartElement("x");
-                            writer.WriteAttributeString("v", OpenXMLUtil.DravivioToString((int)table.value));
+                            writer.WriteAttributeString("v", OpenXMLUtil.CvtToString((int)table.value));
                         }
 
                     }
@@ -468,7 +468,7 @@ namespace Aspose.Cells.OpenXML
             int cnt = paras.Count;
             writer.WriteStartElement("parameters");
             // count equals the number of parameter elements written below.
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(cnt));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(cnt));
             ConnectionParameter cp = null;
             for (int i = 0; i < cnt; i++)
             {
@@ -480,7 +480,7 @@ namespace Aspose.Cells.OpenXML
                 if (cp.SqlType != SqlDataType.WChar)
                 {
                     int _sqlTypeStr = ExternalConnectionUtil.SetSqlDataType(cp.SqlType);
-                    writer.WriteAttributeString("sqlType", OpenXMLUtil.DravivioToString(_sqlTypeStr));
+                    writer.WriteAttributeString("sqlType", OpenXMLUtil.CvtToString(_sqlTypeStr));
                 }
                 if (!string.IsNullOrEmpty(cp.Prompt))
                     writer.WriteAttributeString("prompt", cp.Prompt);
@@ -500,9 +500,9 @@ namespace Aspose.Cells.OpenXML
                                 writer.WriteAttributeString("boolean", "0");
                         }
                         else if (cp.Value is double)
-                            writer.WriteAttributeString("double", OpenXMLUtil.DravivioToString((double)cp.Value));
+                            writer.WriteAttributeString("double", OpenXMLUtil.CvtToString((double)cp.Value));
                         else if (cp.Value is int)
-                            writer.WriteAttributeString("integer", OpenXMLUtil.DravivioToString((int)cp.Value));
+                            writer.WriteAttributeString("integer", OpenXMLUtil.CvtToString((int)cp.Value));
                         else if (cp.Value is string)
                             writer.WriteAttributeString("string", (string)cp.Value);
                         break;
@@ -533,7 +533,7 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("sendLocale", "1");
             // A negative count means unset and is left out; 0 is still written.
             if (properties.RowDrillCount >= 0)
-                writer.WriteAttributeString("rowDrillCount", OpenXMLUtil.DravivioToString(properties.RowDrillCount));
+                writer.WriteAttributeString("rowDrillCount", OpenXMLUtil.CvtToString(properties.RowDrillCount));
             if (properties.RetrieveFillOfOLAP == false)
                 writer.WriteAttributeString("serverFill", "0");
             if (properties.RetrieveNumberFormatOfOLAP == false)

@@ -81,7 +81,7 @@ namespace Aspose.Cells.OpenXML
 				while (num <= customXmlParts.Count)
 				{
 					CustomXmlPart customXmlPart = customXmlParts[num - 1];
-					string name = OpenXMLUtil.DravivioToString(num);
+					string name = OpenXMLUtil.CvtToString(num);
 					item = new MemoryStorage();
 					// A part flagged as a data mashup is regenerated from the workbook's mashup
 					// only when package data exists. Otherwise its stored bytes are written like
@@ -109,7 +109,7 @@ namespace Aspose.Cells.OpenXML
 					{
 						item.Add("Properties", new MemoryStream(customXmlPart.m_SchemaData));
 					}
-					storage.Add(OpenXMLUtil.DravivioToString(num), item);
+					storage.Add(OpenXMLUtil.CvtToString(num), item);
 					num++;
 				}
 			}
@@ -170,7 +170,7 @@ namespace Aspose.Cells.OpenXML
 			item = new MemoryStorage();
 			item.Add("item", item2);
 			item.Add("Properties", item3);
-			storage.Add(OpenXMLUtil.DravivioToString(num), item);
+			storage.Add(OpenXMLUtil.CvtToString(num), item);
 			num++;
 			item2 = new MemoryStream();
 			WriteItem3(null, item2);
@@ -181,7 +181,7 @@ namespace Aspose.Cells.OpenXML
 			item = new MemoryStorage();
 			item.Add("item", item2);
 			item.Add("Properties", item3);
-			storage.Add(OpenXMLUtil.DravivioToString(num), item);
+			storage.Add(OpenXMLUtil.CvtToString(num), item);
 			this._fs.Root.Add("MsoDataStore", storage);
 		}
 
@@ -215,7 +215,7 @@ namespace Aspose.Cells.OpenXML
 				while (num <= customXmlParts.Count)
 				{
 					CustomXmlPart customXmlPart = customXmlParts[num - 1];
-					string str = OpenXMLUtil.DravivioToString(num);
+					string str = OpenXMLUtil.CvtToString(num);
 					string path = "customXml/item" + str + ".xml";
 					if (customXmlPart.IsDataMashup && @ExpCustomXml.CheckDataMashup(this.workbook._DataMashup))
 					{
@@ -285,20 +285,20 @@ namespace Aspose.Cells.OpenXML
 			}
 			// num is one past the last user part here. Example: with 2 parts, the schema is item3,
 			// the values item4 and the form templates item5.
-			string name = "item" + OpenXMLUtil.DravivioToString(num) + ".xml";
-			string text = "itemProps" + OpenXMLUtil.DravivioToString(num) + ".xml";
+			string name = "item" + OpenXMLUtil.CvtToString(num) + ".xml";
+			string text = "itemProps" + OpenXMLUtil.CvtToString(num) + ".xml";
 			this.WriteItem1(name, maps, null);
 			this.WriteItemProps1(text, maps, null);
 			this.WriteRel(name, text);
 			num++;
-			name = "item" + OpenXMLUtil.DravivioToString(num) + ".xml";
-			text = "itemProps" + OpenXMLUtil.DravivioToString(num) + ".xml";
+			name = "item" + OpenXMLUtil.CvtToString(num) + ".xml";
+			text = "itemProps" + OpenXMLUtil.CvtToString(num) + ".xml";
 			this.WriteItem2(name);
 			this.WriteItemProps2(text, maps);
 			this.WriteRel(name, text);
 			num++;
-			name = "item" + OpenXMLUtil.DravivioToString(num) + ".xml";
-			text = "itemProps" + OpenXMLUtil.DravivioToString(num) + ".xml";
+			name = "item" + OpenXMLUtil.CvtToString(num) + ".xml";
+			text = "itemProps" + OpenXMLUtil.CvtToString(num) + ".xml";
 			this.WriteItem3(name, null);
 			this.WriteItemProps3(text, null);
 			this.WriteRel(name, text);
@@ -558,7 +558,7 @@ namespace Aspose.Cells.OpenXML
 					var contentTypeProperty2 = (ContentTypeProperty)obj6;
 					xmlTextWriter.WriteStartElement("xsd:element", null);
 					xmlTextWriter.WriteAttributeString("name", contentTypeProperty2.Name);
-					xmlTextWriter.WriteAttributeString("ma:index", OpenXMLUtil.DravivioToString(contentTypeProperty2.Index));
+					xmlTextWriter.WriteAttributeString("ma:index", OpenXMLUtil.CvtToString(contentTypeProperty2.Index));
 					// A missing display name or internal name falls back to the property name.
 					xmlTextWriter.WriteAttributeString("ma:displayName", contentTypeProperty2.DisplayName == null ? contentTypeProperty2.Name : contentTypeProperty2.DisplayName);
 					if (contentTypeProperty2.DefaultValue != null)

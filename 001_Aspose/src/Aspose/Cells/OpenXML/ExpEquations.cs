@@ -203,7 +203,7 @@ namespace Aspose.Cells.OpenXML
 		{
 			writer.WriteStartElement("m:argSz");
 			// ArgumentValue is written as a plain integer string.
-			writer.WriteAttributeString("m:val", OpenXMLUtil.DravivioToString(ArgumentValue));
+			writer.WriteAttributeString("m:val", OpenXMLUtil.CvtToString(ArgumentValue));
 			writer.WriteEndElement();//end the argSz element
 		}
 
@@ -647,7 +647,7 @@ namespace Aspose.Cells.OpenXML
 					writer.WriteStartElement("m:brk");
 					// The break is written as the m:alnAt attribute of m:brk, taken from the Break
 					// integer.
-					writer.WriteAttributeString("m:alnAt", OpenXMLUtil.DravivioToString(node.Break));
+					writer.WriteAttributeString("m:alnAt", OpenXMLUtil.CvtToString(node.Break));
 					writer.WriteEndElement();
 				}
 

@@ -579,7 +579,7 @@ namespace Aspose.Cells.OpenXML
                 }
                 // -1 means no pivotCacheId. The attribute is written between slicerData and the
                 // support flags.
-                if (_cache.X14Id != -1) writer.WriteAttributeString("pivotCacheId", OpenXMLUtil.DravivioToString(_cache.X14Id));
+                if (_cache.X14Id != -1) writer.WriteAttributeString("pivotCacheId", OpenXMLUtil.CvtToString(_cache.X14Id));
                 if (x14.supportSubqueryNonVisual)
                 {
                     writer.WriteInnerAttributeString("supportSubqueryNonVisual", "1");
@@ -623,7 +623,7 @@ namespace Aspose.Cells.OpenXML
             }
 
             writer.WriteStartElement("calculatedItems");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(count));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(count));
 
             PivotCalculateItemCollection cpis = _cache.PivotFormulas;
 
@@ -696,9 +696,9 @@ namespace Aspose.Cells.OpenXML
             writer.WriteStartElement("pivotArea");
             // cacheIndex and outline are booleans stored as 1 or 0. fieldPosition is written from
             // Dim.
-            writer.WriteAttributeString("cacheIndex", OpenXMLUtil.DravivioToString(rule.CacheBased ? 1 : 0));
-            writer.WriteAttributeString("outline", OpenXMLUtil.DravivioToString(rule.IsOutline ? 1 : 0));
-            writer.WriteAttributeString("fieldPosition", OpenXMLUtil.DravivioToString(rule.Dim));
+            writer.WriteAttributeString("cacheIndex", OpenXMLUtil.CvtToString(rule.CacheBased ? 1 : 0));
+            writer.WriteAttributeString("outline", OpenXMLUtil.CvtToString(rule.IsOutline ? 1 : 0));
+            writer.WriteAttributeString("fieldPosition", OpenXMLUtil.CvtToString(rule.Dim));
 
             int refCount = 0;
             for (int j = 0; j < count; j++)
@@ -709,7 +709,7 @@ namespace Aspose.Cells.OpenXML
                 }
             }
             writer.WriteStartElement("references");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(refCount));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(refCount));
 
             for (int j = 0; j < count; j++)
             {
@@ -737,12 +737,12 @@ namespace Aspose.Cells.OpenXML
                 return;
             }
             writer.WriteStartElement("reference");
-            writer.WriteAttributeString("field", OpenXMLUtil.DravivioToString((int)filt.BaseFieldIndex));
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(icount));
+            writer.WriteAttributeString("field", OpenXMLUtil.CvtToString((int)filt.BaseFieldIndex));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(icount));
             for (int k = 0; k < icount; k++)
             {
                 writer.WriteStartElement("x");
-                writer.WriteAttributeString("v", OpenXMLUtil.DravivioToString(filt.ItemIndexes[k]));
+                writer.WriteAttributeString("v", OpenXMLUtil.CvtToString(filt.ItemIndexes[k]));
                 writer.WriteEndElement();
             }
             writer.WriteEndElement();
@@ -769,7 +769,7 @@ namespace Aspose.Cells.OpenXML
                     _expWhole.FormulaBuilder.ResetForPivotCache();
                     _expWhole.FormulaBuilder.Owner = _cache;
                 }
-                writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(_cache._PivotCacheFields.Count));
+                writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(_cache._PivotCacheFields.Count));
 
                 System.Collections.ArrayList list = _cache._PivotCacheFields;
                 for (int i = 0; i < list.Count; i++)
@@ -1159,8 +1159,8 @@ namespace Aspose.Cells.OpenXML
                 {
                     // Number bounds are written only when the field has no dates, because the date
                     // branch above takes minMax first. minMax must hold at least two entries.
-                    writer.WriteAttributeString("minValue", OpenXMLUtil.DravivioToString(minMax[0]));
-                    writer.WriteAttributeString("maxValue", OpenXMLUtil.DravivioToString(minMax[1]));
+                    writer.WriteAttributeString("minValue", OpenXMLUtil.CvtToString(minMax[0]));
+                    writer.WriteAttributeString("maxValue", OpenXMLUtil.CvtToString(minMax[1]));
                 }
             }
 
@@ -1168,7 +1168,7 @@ namespace Aspose.Cells.OpenXML
             {
                 // count and the item elements are written only when items exist. An empty or null
                 // list leaves a bare sharedItems element.
-                writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(fdb._data.Count));
+                writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(fdb._data.Count));
 
                 foreach (Aspose.Cells.Pivot.SharedItem item in fdb._data)
                 {
@@ -1201,11 +1201,11 @@ namespace Aspose.Cells.OpenXML
             // -1 marks "no parent" or "no base" field, and the attribute is then omitted.
             if (range._parentIndex != -1)
             {
-                writer.WriteAttributeString("par", OpenXMLUtil.DravivioToString(range._parentIndex));
+                writer.WriteAttributeString("par", OpenXMLUtil.CvtToString(range._parentIndex));
             }
             if (range._baseIndex != -1)
             {
-                writer.WriteAttributeString("base", OpenXMLUtil.DravivioToString(range._baseIndex));
+                writer.WriteAttributeString("base", OpenXMLUtil.CvtToString(range._baseIndex));
             }
             Aspose.Cells.Pivot.CacheFieldGroupType type = range.GroupType;
             if (type == Aspose.Cells.Pivot.CacheFieldGroupType.RangeGroup)
@@ -1242,8 +1242,8 @@ namespace Aspose.Cells.OpenXML
                     // included, writes startDate and endDate with milliseconds.
                     if (prr._ByType == PivotGroupByType.RangeOfValues)
                     {
-                        writer.WriteAttributeString("startNum", OpenXMLUtil.DravivioToString(prr._startNum));
-                        writer.WriteAttributeString("endNum", OpenXMLUtil.DravivioToString(prr._endNum));
+                        writer.WriteAttributeString("startNum", OpenXMLUtil.CvtToString(prr._startNum));
+                        writer.WriteAttributeString("endNum", OpenXMLUtil.CvtToString(prr._endNum));
                     }
                     else
                     {
@@ -1255,7 +1255,7 @@ namespace Aspose.Cells.OpenXML
                     // An interval of 1 is left off because it is the default.
                     if (prr._groupInterval != 1)
                     {
-                        writer.WriteAttributeString("groupInterval", OpenXMLUtil.DravivioToString(prr._groupInterval));
+                        writer.WriteAttributeString("groupInterval", OpenXMLUtil.CvtToString(prr._groupInterval));
                     }
                     writer.WriteEndElement();
                 }
@@ -1264,11 +1264,11 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteStartElement("discretePr");
                 // count is the number of discrete entries, and one x element is written per entry.
-                writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(range._discretePr.Count));
+                writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(range._discretePr.Count));
                 for (int i = 0; i < range._discretePr.Count; i++)
                 {
                     writer.WriteStartElement("x");
-                    writer.WriteAttributeString("v", OpenXMLUtil.DravivioToString(range._discretePr[i]));
+                    writer.WriteAttributeString("v", OpenXMLUtil.CvtToString(range._discretePr[i]));
                     writer.WriteEndElement();
                 }
                 writer.WriteEndElement();
@@ -1301,7 +1301,7 @@ namespace Aspose.Cells.OpenXML
             //     </xsd:complexType>
             // </xsd:element>
             writer.WriteStartElement("groupItems");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(range._data.Count));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(range._data.Count));
             foreach (Aspose.Cells.Pivot.SharedItem item in range._data)
             {
                 this.WriteOneSharedItem(writer, item);
@@ -1326,7 +1326,7 @@ namespace Aspose.Cells.OpenXML
                     // The cast assumes the source object matches its Type. If it does not,
                     // InvalidCastException is thrown.
                     ExternalPivotCacheDataSource pcds = (ExternalPivotCacheDataSource)_cache._DataSource;
-                    string str = OpenXMLUtil.DravivioToString(pcds.ConnectionId);
+                    string str = OpenXMLUtil.CvtToString(pcds.ConnectionId);
                     writer.WriteAttributeString("connectionId", str);
 
                     // Write extLst.
@@ -1409,7 +1409,7 @@ namespace Aspose.Cells.OpenXML
             //    <xsd:attribute name="name" type="ST_Xstring" use="optional"/>
             //</xsd:complexType>
             writer.WriteStartElement("pages");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(PageItems.Length));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(PageItems.Length));
             for (int i = 0; i < PageItems.Length; i++)
             {
                 string[] page = PageItems[i];
@@ -1422,7 +1422,7 @@ namespace Aspose.Cells.OpenXML
         private void WritePage(XmlTextWriter writer, string[] page)
         {
             writer.WriteStartElement("page");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(page.Length));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(page.Length));
             for (int j = 0; j < page.Length; j++)
             {
                 string item = page[j];
@@ -1448,7 +1448,7 @@ namespace Aspose.Cells.OpenXML
             //    <xsd:attribute ref="r:id" use="optional" type="ST_RelationshipId"/>
             //</xsd:complexType> 
             writer.WriteStartElement("rangeSets");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(rangeSets.Length));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(rangeSets.Length));
             for (int i = 0; i < rangeSets.Length; i++)
             {
                 int[] rangeset = rangeSets[i]._sxTBPG;
@@ -1470,19 +1470,19 @@ namespace Aspose.Cells.OpenXML
             // {2, -1, 5} gives i3="5" and i1="2".
             if (rangeset.Length >= 4)
             {
-                writer.WriteAttributeString("i4", OpenXMLUtil.DravivioToString(rangeset[3]));
+                writer.WriteAttributeString("i4", OpenXMLUtil.CvtToString(rangeset[3]));
             }
             if (rangeset.Length >= 3)
             {
-                writer.WriteAttributeString("i3", OpenXMLUtil.DravivioToString(rangeset[2]));
+                writer.WriteAttributeString("i3", OpenXMLUtil.CvtToString(rangeset[2]));
             }
             if (rangeset.Length >= 2 && rangeset[1] != -1)
             {
-                writer.WriteAttributeString("i2", OpenXMLUtil.DravivioToString(rangeset[1]));
+                writer.WriteAttributeString("i2", OpenXMLUtil.CvtToString(rangeset[1]));
             }
             if (rangeset.Length >= 1)
             {
-                writer.WriteAttributeString("i1", OpenXMLUtil.DravivioToString(rangeset[0]));
+                writer.WriteAttributeString("i1", OpenXMLUtil.CvtToString(rangeset[0]));
             }
             if (dcon.IsRef)
             {
@@ -1644,7 +1644,7 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("minRefreshableVersion", PalFormatter.IntToStr((int)_cache._minRefreshableVersion));
             }
 
-            writer.WriteAttributeString("recordCount", OpenXMLUtil.DravivioToString(_cache.RecordCount));
+            writer.WriteAttributeString("recordCount", OpenXMLUtil.CvtToString(_cache.RecordCount));
             if (_cache.UpgradeOnRefresh)
             {
                 // "upgradeOnRefresh" is a boolean attribute.

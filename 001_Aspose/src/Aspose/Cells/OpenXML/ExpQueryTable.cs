@@ -81,10 +81,10 @@ namespace Aspose.Cells.OpenXML
             // -1 is treated as "no connection", and then no connectionId attribute is written.
             if (this._queryTable._ConnectionId != -1)
             {
-                writer.WriteAttributeString("connectionId", OpenXMLUtil.DravivioToString(this._queryTable._ConnectionId));
+                writer.WriteAttributeString("connectionId", OpenXMLUtil.CvtToString(this._queryTable._ConnectionId));
             }
             // autoFormatId is always written, even when it is zero.
-            writer.WriteAttributeString("autoFormatId", OpenXMLUtil.DravivioToString(this._queryTable._AutoFormatId));
+            writer.WriteAttributeString("autoFormatId", OpenXMLUtil.CvtToString(this._queryTable._AutoFormatId));
             // The flags below are written only when they differ from the value the code takes as
             // the default. The apply*, headers, backgroundRefresh and preserveFormatting flags are
             // emitted as "0" when false. The others are emitted as "1" when true.
@@ -165,14 +165,14 @@ namespace Aspose.Cells.OpenXML
             if (((this._queryTable._queryTableDeletedFields != null) && (this._queryTable._queryTableDeletedFields.Count != 0)) || ((this._queryTable._queryTableFields != null) && (this._queryTable._queryTableFields.Count != 0)))
             {
                 writer.WriteStartElement("queryTableRefresh");
-                writer.WriteAttributeString("nextId", OpenXMLUtil.DravivioToString(this._queryTable._NextId));
+                writer.WriteAttributeString("nextId", OpenXMLUtil.CvtToString(this._queryTable._NextId));
                 if (this._queryTable._CcolExtraLeft != 0)
                 {
-                    writer.WriteAttributeString("unboundColumnsLeft", OpenXMLUtil.DravivioToString(this._queryTable._CcolExtraLeft));
+                    writer.WriteAttributeString("unboundColumnsLeft", OpenXMLUtil.CvtToString(this._queryTable._CcolExtraLeft));
                 }
                 if (this._queryTable._CcolExtraRight != 0)
                 {
-                    writer.WriteAttributeString("unboundColumnsRight", OpenXMLUtil.DravivioToString(this._queryTable._CcolExtraRight));
+                    writer.WriteAttributeString("unboundColumnsRight", OpenXMLUtil.CvtToString(this._queryTable._CcolExtraRight));
                 }
                 // Current fields are written before deleted fields to follow the child sequence of
                 // queryTableRefresh.
@@ -198,7 +198,7 @@ namespace Aspose.Cells.OpenXML
         {
             string localname = isFields ? "queryTableField" : "deletedField";
             writer.WriteStartElement(isFields ? "queryTableFields" : "queryTableDeletedFields");
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(fields.Count));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(fields.Count));
             for (int i = 0; i < fields.Count; i++)
             {
                 WriteField(writer, fields[i], isFields, localname);
@@ -215,7 +215,7 @@ namespace Aspose.Cells.OpenXML
             writer.WriteStartElement(node);
             if (isFields)
             {
-                writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(field._Id));
+                writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(field._Id));
             }
             // A null or empty name is left out instead of being written as name="".
             if (!string.IsNullOrEmpty(field._Name))
@@ -232,7 +232,7 @@ namespace Aspose.Cells.OpenXML
                 // -1 means the field has no table column, so no tableColumnId is written.
                 if (field._TableColumnId != -1)
                 {
-                    writer.WriteAttributeString("tableColumnId", OpenXMLUtil.DravivioToString(field._TableColumnId));
+                    writer.WriteAttributeString("tableColumnId", OpenXMLUtil.CvtToString(field._TableColumnId));
                 }
                 if (field.IsClipped)
                 {

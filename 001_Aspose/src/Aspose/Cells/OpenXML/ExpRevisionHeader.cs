@@ -46,15 +46,15 @@ namespace  Aspose.Cells.OpenXML {
             }
             // preserveHistory is omitted at 30, revisionId at 0 and version at 1.
             if (logs.m_PreserveHistory != 30) {
-                writer.WriteAttributeString("preserveHistory", OpenXMLUtil.DravivioToString(logs.m_PreserveHistory));
+                writer.WriteAttributeString("preserveHistory", OpenXMLUtil.CvtToString(logs.m_PreserveHistory));
             }
             if (logs.m_DiskRevisions) {
                 writer.WriteAttributeString("diskRevisions", "1");
             }
             if (logs.m_RevisionId != 0)
-                writer.WriteAttributeString("revisionId", OpenXMLUtil.DravivioToString(logs.m_RevisionId));
+                writer.WriteAttributeString("revisionId", OpenXMLUtil.CvtToString(logs.m_RevisionId));
             if (logs.m_Version != 1)
-                writer.WriteAttributeString("version", OpenXMLUtil.DravivioToString(logs.m_Version));
+                writer.WriteAttributeString("version", OpenXMLUtil.CvtToString(logs.m_Version));
 
             // Headers are written in the order the collection enumerates its logs.
             foreach (RevisionLog log in logs) {
@@ -75,22 +75,22 @@ namespace  Aspose.Cells.OpenXML {
             // r:id must match a relationship in this part's relationship file that points to the
             // revision log.
             writer.WriteAttributeString("r:id", header.RId);
-            writer.WriteAttributeString("maxSheetId", OpenXMLUtil.DravivioToString(header.m_MaxTabId));
+            writer.WriteAttributeString("maxSheetId", OpenXMLUtil.CvtToString(header.m_MaxTabId));
             writer.WriteAttributeString("userName", header.m_UserName);
             // minRId and maxRId are left out when they are 0.
             if (header.m_MinRevisionId != 0)
-                writer.WriteAttributeString("minRId", OpenXMLUtil.DravivioToString(header.m_MinRevisionId));
+                writer.WriteAttributeString("minRId", OpenXMLUtil.CvtToString(header.m_MinRevisionId));
             if (header.m_MaxRevisionId != 0)
-                writer.WriteAttributeString("maxRId", OpenXMLUtil.DravivioToString(header.m_MaxRevisionId));
+                writer.WriteAttributeString("maxRId", OpenXMLUtil.CvtToString(header.m_MaxRevisionId));
 
             // sheetIdMap is written whenever the array is non-null, even an empty one with count
             // 0. reviewedList is skipped when empty.
             if (header.m_TabIdMap != null) {
                 writer.WriteStartElement("sheetIdMap");
-                writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(header.m_TabIdMap.Length));
+                writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(header.m_TabIdMap.Length));
                 foreach (int tabId in header.m_TabIdMap) {
                     writer.WriteStartElement("sheetId");
-                    writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(tabId));
+                    writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(tabId));
                     writer.WriteEndElement();
                 }
                 writer.WriteEndElement();
@@ -98,10 +98,10 @@ namespace  Aspose.Cells.OpenXML {
 
             if (header.m_ReviewedList != null && header.m_ReviewedList.Length != 0) {
                 writer.WriteStartElement("reviewedList");
-                writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(header.m_ReviewedList.Length));
+                writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(header.m_ReviewedList.Length));
                 foreach (int review in header.m_ReviewedList) {
                     writer.WriteStartElement("reviewed");
-                    writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(review));
+                    writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(review));
                     writer.WriteEndElement();
                 }
                 writer.WriteEndElement();

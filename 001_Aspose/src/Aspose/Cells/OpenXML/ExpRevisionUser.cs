@@ -25,12 +25,12 @@ namespace  Aspose.Cells.OpenXML {
             writer.WriteAttributeString("xmlns:r", expData.SchemasHelper.Relationships);
             // count comes from the collection itself, so it always matches the number of userInfo
             // elements written.
-            writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(users.Count));
+            writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(users.Count));
             foreach (RevisionUser user in users) {
                 writer.WriteStartElement("userInfo");
                 writer.WriteAttributeString("guid", OpenXMLUtil.GuidToString(user.m_Guid));
                 writer.WriteAttributeString("name", user.m_Name);
-                writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(user.m_Id));
+                writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(user.m_Id));
                 // Uses the same second-precision, invariant-culture time format as the revision
                 // headers.
                 writer.WriteAttributeString("dateTime", user.m_DateTime.ToString("yyyy-MM-dd\\THH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));

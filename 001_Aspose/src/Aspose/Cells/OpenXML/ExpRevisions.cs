@@ -131,10 +131,10 @@ namespace Aspose.Cells.OpenXML
             //attrs.
             if (revision.IsUndoRejected)
                 writer.WriteAttributeString("ra", "1");
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             if (revision.IsFromRejection)
                 writer.WriteAttributeString("ua", "1");
-            writer.WriteAttributeString("sId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sId", OpenXMLUtil.CvtToString(revision.TabId));
             if (revision._IsOldFormatted)
                 writer.WriteAttributeString("odxf", "1");
             if (revision._IsNewFormatted)
@@ -144,7 +144,7 @@ namespace Aspose.Cells.OpenXML
             if (revision.IsStyleFormat)
                 writer.WriteAttributeString("s", "1");
             if (revision.NumFmtId != 0)
-                writer.WriteAttributeString("numFmtId", OpenXMLUtil.DravivioToString(revision.NumFmtId));
+                writer.WriteAttributeString("numFmtId", OpenXMLUtil.CvtToString(revision.NumFmtId));
             if (revision.ContainsQuotePrefix)
                 writer.WriteAttributeString("quotePrefix", "1");
             if (revision.ContainsOldQuotePrefix)
@@ -199,7 +199,7 @@ namespace Aspose.Cells.OpenXML
 
             writer.WriteAttributeString("r", CellsHelper.CellIndexToName(rowIndex, celldata.Column));
             if (celldata.XfIndex != -1 && celldata.XfIndex != 15)
-                writer.WriteAttributeString("s", OpenXMLUtil.DravivioToString(celldata.XfIndex));
+                writer.WriteAttributeString("s", OpenXMLUtil.CvtToString(celldata.XfIndex));
 
             // Exactly one of value and refString ends up set for the handled types. If neither is
             // set, no value child is written.
@@ -408,12 +408,12 @@ namespace Aspose.Cells.OpenXML
             //attrs:
             writer.WriteAttributeString("source", revision.Source);
             if (revision.SourceTabId != 0)
-                writer.WriteAttributeString("sourceSheetId", OpenXMLUtil.DravivioToString(revision.SourceTabId));
+                writer.WriteAttributeString("sourceSheetId", OpenXMLUtil.CvtToString(revision.SourceTabId));
             writer.WriteAttributeString("destination", revision.Destination);
             writer.WriteAttributeString("ra", revision.IsUndoRejected ? "1" : "0");
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             writer.WriteAttributeString("ua", revision.IsFromRejection ? "1" : "0");
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
 
             //children.
             if (revision.m_SubRevisions != null)
@@ -434,7 +434,7 @@ namespace Aspose.Cells.OpenXML
             writer.WriteStartElement("undo");
 
             //attrs.
-            writer.WriteAttributeString("index", OpenXMLUtil.DravivioToString(revision.Index));
+            writer.WriteAttributeString("index", OpenXMLUtil.CvtToString(revision.Index));
             // GetPtgOption must return at least seven flags. Indexes 0 to 3 are single flags, and
             // 4 to 6 together select the expression type.
             bool[] options = revision.GetPtgOption();
@@ -483,7 +483,7 @@ namespace Aspose.Cells.OpenXML
             {
                 // A tab id of -1 writes no sId.
                 if (revision.TabId != -1)
-                    writer.WriteAttributeString("sId", OpenXMLUtil.DravivioToString(revision.TabId));
+                    writer.WriteAttributeString("sId", OpenXMLUtil.CvtToString(revision.TabId));
             }
 
             //Ending:
@@ -502,12 +502,12 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteAttributeString("ra", "1");
             }
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             if (revision.IsFromRejection)
             {
                 writer.WriteAttributeString("ua", "1");
             }
-            writer.WriteAttributeString("sId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sId", OpenXMLUtil.CvtToString(revision.TabId));
             if (revision.IsEndOfList)
             {
                 writer.WriteAttributeString("eol", "1");
@@ -566,7 +566,7 @@ namespace Aspose.Cells.OpenXML
         {
             writer.WriteStartElement("rfmt");
 
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId + 1));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId + 1));
             if (revision.IsDxfFormat)
                 writer.WriteAttributeString("xfDxf", "1");
             if (revision.IsStyleFormat)
@@ -574,9 +574,9 @@ namespace Aspose.Cells.OpenXML
             // StartIndex and Length use -1 for "absent", so each attribute is written only when
             // set.
             if (revision.StartIndex != -1)
-                writer.WriteAttributeString("start", OpenXMLUtil.DravivioToString(revision.StartIndex));
+                writer.WriteAttributeString("start", OpenXMLUtil.CvtToString(revision.StartIndex));
             if (revision.Length != -1)
-                writer.WriteAttributeString("length", OpenXMLUtil.DravivioToString(revision.Length));
+                writer.WriteAttributeString("length", OpenXMLUtil.CvtToString(revision.Length));
             // All areas go into one space-separated sqref list, from index 0 through the whole
             // list.
             writer.WriteAttributeString("sqref", OpenXMLUtil.GetAreasSqrefStr(revision._AreaList, 0, revision._AreaList.Count));
@@ -606,10 +606,10 @@ namespace Aspose.Cells.OpenXML
 
             //attrs:
             writer.WriteAttributeString("ra", revision.IsUndoRejected ? "1" : "0");
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             writer.WriteAttributeString("ua", revision.IsFromRejection ? "1" : "0");
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
-            writer.WriteAttributeString("sheetPosition", OpenXMLUtil.DravivioToString(revision._SheetPosition));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
+            writer.WriteAttributeString("sheetPosition", OpenXMLUtil.CvtToString(revision._SheetPosition));
             writer.WriteAttributeString("name", revision._Name);
 
             //Ending:
@@ -628,12 +628,12 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteAttributeString("ra", "1");
             }
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             if (revision.IsFromRejection)
             {
                 writer.WriteAttributeString("ua", "1");
             }
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
             writer.WriteAttributeString("oldName", revision._OldName);
             writer.WriteAttributeString("newName", revision._NewName);
 
@@ -650,10 +650,10 @@ namespace Aspose.Cells.OpenXML
 
             if (revision.IsUndoRejected)
                 writer.WriteAttributeString("ra", "1");
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             if (revision.IsFromRejection)
                 writer.WriteAttributeString("ua", "1");
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
 
             //Ending:
             writer.WriteEndElement();
@@ -679,7 +679,7 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("applyPatternFormats", "1");
             if (revision.ApplyWidthHeightFormats)
                 writer.WriteAttributeString("applyWidthHeightFormats", "1");
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
             writer.WriteAttributeString("ref", revision._CellArea.ToRefTo());
 
             writer.WriteEndElement();
@@ -689,8 +689,8 @@ namespace Aspose.Cells.OpenXML
         {
             writer.WriteStartElement("rqt");
 
-            writer.WriteAttributeString("fieldId", OpenXMLUtil.DravivioToString(revision._FieldId));
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("fieldId", OpenXMLUtil.CvtToString(revision._FieldId));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
             writer.WriteAttributeString("ref", revision._CellArea.ToRefTo());
 
             writer.WriteEndElement();
@@ -703,7 +703,7 @@ namespace Aspose.Cells.OpenXML
         private void WriteRcmt(XmlTextWriter writer, RevisionCellComment revision)
         {
             writer.WriteStartElement("rcmt");
-            writer.WriteAttributeString("sheetId", OpenXMLUtil.DravivioToString(revision.TabId));
+            writer.WriteAttributeString("sheetId", OpenXMLUtil.CvtToString(revision.TabId));
             writer.WriteAttributeString("cell", revision.CellName);
             writer.WriteAttributeString("guid", OpenXMLUtil.GuidToString(revision.Guid));
             writer.WriteAttributeString("action", RevisionHelper.ToRevisionActionValue(revision._ActionType));
@@ -716,8 +716,8 @@ namespace Aspose.Cells.OpenXML
             if (revision.IsHiddenColumn)
                 writer.WriteAttributeString("hiddenColumn", "1");
             writer.WriteAttributeString("author", revision.Author);
-            writer.WriteAttributeString("oldLength", OpenXMLUtil.DravivioToString(revision._OldLength));
-            writer.WriteAttributeString("newLength", OpenXMLUtil.DravivioToString(revision._NewLength));
+            writer.WriteAttributeString("oldLength", OpenXMLUtil.CvtToString(revision._OldLength));
+            writer.WriteAttributeString("newLength", OpenXMLUtil.CvtToString(revision._NewLength));
 
             writer.WriteEndElement();
         }
@@ -745,14 +745,14 @@ namespace Aspose.Cells.OpenXML
             //attrs:
             if (revision.IsUndoRejected)
                 writer.WriteAttributeString("ra", "1");
-            writer.WriteAttributeString("rId", OpenXMLUtil.DravivioToString(revision._Id));
+            writer.WriteAttributeString("rId", OpenXMLUtil.CvtToString(revision._Id));
             if (revision.IsFromRejection)
                 writer.WriteAttributeString("ua", "1");
             {
                 // A local tab id of -1 marks a workbook-level name, so no localSheetId is written.
                 if (revision.LocalTabId != -1)
                 {
-                    writer.WriteAttributeString("localSheetId", OpenXMLUtil.DravivioToString(revision.LocalTabId));
+                    writer.WriteAttributeString("localSheetId", OpenXMLUtil.CvtToString(revision.LocalTabId));
                 }
             }
             if (revision.IsCustomView)
@@ -763,13 +763,13 @@ namespace Aspose.Cells.OpenXML
             if (revision.IsOldFunction)
                 writer.WriteAttributeString("oldFunction", "1");
             if (revision.FunctionGroupId != 0)
-                writer.WriteAttributeString("functionGroupId", OpenXMLUtil.DravivioToString(revision.FunctionGroupId));
+                writer.WriteAttributeString("functionGroupId", OpenXMLUtil.CvtToString(revision.FunctionGroupId));
             if (revision.OldFunctionGroupId != 0)
-                writer.WriteAttributeString("oldFunctionGroupId", OpenXMLUtil.DravivioToString(revision.OldFunctionGroupId));
+                writer.WriteAttributeString("oldFunctionGroupId", OpenXMLUtil.CvtToString(revision.OldFunctionGroupId));
             if (revision.ShortcutKey != 0)
-                writer.WriteAttributeString("shortcutKey", OpenXMLUtil.DravivioToString(revision.ShortcutKey));
+                writer.WriteAttributeString("shortcutKey", OpenXMLUtil.CvtToString(revision.ShortcutKey));
             if (revision.OldShortcutKey != 0)
-                writer.WriteAttributeString("oldShortcutKey", OpenXMLUtil.DravivioToString(revision.OldShortcutKey));
+                writer.WriteAttributeString("oldShortcutKey", OpenXMLUtil.CvtToString(revision.OldShortcutKey));
             if (revision.IsHidden)
             {
                 writer.WriteAttributeString("hidden", "1");

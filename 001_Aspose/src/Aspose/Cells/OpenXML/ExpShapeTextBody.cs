@@ -142,10 +142,10 @@ namespace Aspose.Cells.OpenXML
             }
             if (textAlignment.IsSet(1024))
             {
-                writer.WriteAttributeString("lIns", OpenXMLUtil.DravivioToString(textAlignment.LeftMargin));
-                writer.WriteAttributeString("tIns", OpenXMLUtil.DravivioToString(textAlignment.TopMargin));
-                writer.WriteAttributeString("rIns", OpenXMLUtil.DravivioToString(textAlignment.RightMargin));
-                writer.WriteAttributeString("bIns", OpenXMLUtil.DravivioToString(textAlignment.BottomMargin));
+                writer.WriteAttributeString("lIns", OpenXMLUtil.CvtToString(textAlignment.LeftMargin));
+                writer.WriteAttributeString("tIns", OpenXMLUtil.CvtToString(textAlignment.TopMargin));
+                writer.WriteAttributeString("rIns", OpenXMLUtil.CvtToString(textAlignment.RightMargin));
+                writer.WriteAttributeString("bIns", OpenXMLUtil.CvtToString(textAlignment.BottomMargin));
             }
             if (textAlignment.IsSet(64))
             {
@@ -166,11 +166,11 @@ namespace Aspose.Cells.OpenXML
             }
             if (textAlignment.IsSet(8192))
             {
-                writer.WriteAttributeString("numCol", OpenXMLUtil.DravivioToString(textAlignment._numCol));
+                writer.WriteAttributeString("numCol", OpenXMLUtil.CvtToString(textAlignment._numCol));
             }
             if (textAlignment.IsSet(32768))
             {
-                writer.WriteAttributeString("spcCol", OpenXMLUtil.DravivioToString(textAlignment._spaceCol));
+                writer.WriteAttributeString("spcCol", OpenXMLUtil.CvtToString(textAlignment._spaceCol));
             }
             if (textAlignment.IsSet(16384))
             {
@@ -192,7 +192,7 @@ namespace Aspose.Cells.OpenXML
             }
             if (textAlignment.m_textRotation != 0)
             {
-                writer.WriteAttributeString("rot", OpenXMLUtil.DravivioToString(textAlignment.m_textRotation));
+                writer.WriteAttributeString("rot", OpenXMLUtil.CvtToString(textAlignment.m_textRotation));
             }
             // Child elements follow the bodyPr schema order: prstTxWarp, autofit, scene3d, sp3d,
             // flatTx. Reordering them produces an invalid part.
@@ -210,8 +210,8 @@ namespace Aspose.Cells.OpenXML
             if (textAlignment.IsSet(256))
             {
                 writer.WriteStartElement("a:normAutofit");
-                writer.WriteAttributeString("fontScale", OpenXMLUtil.DravivioToString(textAlignment.ShrinkFontScale));
-                writer.WriteAttributeString("lnSpcReduction", OpenXMLUtil.DravivioToString(textAlignment.ShrinkLineSpaceReduction));
+                writer.WriteAttributeString("fontScale", OpenXMLUtil.CvtToString(textAlignment.ShrinkFontScale));
+                writer.WriteAttributeString("lnSpcReduction", OpenXMLUtil.CvtToString(textAlignment.ShrinkLineSpaceReduction));
                 writer.WriteEndElement();
             }
 
@@ -221,7 +221,7 @@ namespace Aspose.Cells.OpenXML
             if (textAlignment.IsSet(2048))
             {
                 writer.WriteStartElement("a:flatTx");
-                writer.WriteAttributeString("z", OpenXMLUtil.DravivioToString(textAlignment.FlatTxZ));
+                writer.WriteAttributeString("z", OpenXMLUtil.CvtToString(textAlignment.FlatTxZ));
                 writer.WriteEndElement();
             }
 
@@ -313,7 +313,7 @@ namespace Aspose.Cells.OpenXML
             }
             if (p.IsSet(2048))
             {
-                writer.WriteAttributeString("defTabSz", OpenXMLUtil.DravivioToString(p.DefaultTabSizeEmu));
+                writer.WriteAttributeString("defTabSz", OpenXMLUtil.CvtToString(p.DefaultTabSizeEmu));
             }
             if (p.IsSet(1024))
             {
@@ -321,19 +321,19 @@ namespace Aspose.Cells.OpenXML
             }
             if (p.IsSet(8192))
             {
-                writer.WriteAttributeString("indent", OpenXMLUtil.DravivioToString(p.FirstLineIndentEmu));
+                writer.WriteAttributeString("indent", OpenXMLUtil.CvtToString(p.FirstLineIndentEmu));
             }
             if (p.IsSet(512))
             {
-                writer.WriteAttributeString("lvl", OpenXMLUtil.DravivioToString(p.Level));
+                writer.WriteAttributeString("lvl", OpenXMLUtil.CvtToString(p.Level));
             }
             if (p.IsSet(256))
             {
-                writer.WriteAttributeString("marL", OpenXMLUtil.DravivioToString(p.LeftMarginEmu));
+                writer.WriteAttributeString("marL", OpenXMLUtil.CvtToString(p.LeftMarginEmu));
             }
             if (p.IsSet(128))
             {
-                writer.WriteAttributeString("marR", OpenXMLUtil.DravivioToString(p.RightMarginEmu));
+                writer.WriteAttributeString("marR", OpenXMLUtil.CvtToString(p.RightMarginEmu));
             }
             if (p.IsSet(64))
             {
@@ -393,12 +393,12 @@ namespace Aspose.Cells.OpenXML
                         break;
                     case BulletSizeType.Percentage:
                         writer.WriteStartElement("a:buSzPct");
-                        writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(btype._Size));
+                        writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(btype._Size));
                         writer.WriteEndElement();
                         break;
                     case BulletSizeType.Points:
                         writer.WriteStartElement("a:buSzPts");
-                        writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(btype._Size));
+                        writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(btype._Size));
                         writer.WriteEndElement();
                         break;
                 }
@@ -428,7 +428,7 @@ namespace Aspose.Cells.OpenXML
                         // startAt is left out when it is 1, the default.
                         if (anum.StartAt != 1)
                         {
-                            writer.WriteAttributeString("startAt", OpenXMLUtil.DravivioToString(anum.StartAt));
+                            writer.WriteAttributeString("startAt", OpenXMLUtil.CvtToString(anum.StartAt));
                         }
                         string schemeType = OpenXMLUtil.TextAutonumberSchemeToString(anum.AutonumberScheme);
                         if (schemeType != null)
@@ -481,7 +481,7 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteStartElement("a:tab");
                 writer.WriteAttributeString("algn", OpenXMLUtil.TextTabAlignmentTypeToString(ts._TabAlignment));
-                writer.WriteAttributeString("pos", OpenXMLUtil.DravivioToString(ts._TabPositionEmu));
+                writer.WriteAttributeString("pos", OpenXMLUtil.CvtToString(ts._TabPositionEmu));
                 writer.WriteEndElement();
             }
             writer.WriteEndElement();
@@ -509,7 +509,7 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteStartElement("a:spcPct");
             }
-            writer.WriteAttributeString("val", OpenXMLUtil.DravivioToString(size));
+            writer.WriteAttributeString("val", OpenXMLUtil.CvtToString(size));
             writer.WriteEndElement();
         }
 
@@ -630,7 +630,7 @@ namespace Aspose.Cells.OpenXML
             if (info.IsModified(StyleModifyFlag.FontSize))
             {
                 // For example, FontHeight 240 writes sz="1200".
-                writer.WriteAttributeString("sz", OpenXMLUtil.DravivioToString(info.FontHeight * 5));
+                writer.WriteAttributeString("sz", OpenXMLUtil.CvtToString(info.FontHeight * 5));
             }
             if (info.IsModified(StyleModifyFlag.FontUnderline))
             {
@@ -674,15 +674,15 @@ namespace Aspose.Cells.OpenXML
             }
             if (info.IsModified(StyleModifyFlag.FontKerning))
             {
-                writer.WriteAttributeString("kern", OpenXMLUtil.DravivioToString(info.KerningPercentage));
+                writer.WriteAttributeString("kern", OpenXMLUtil.CvtToString(info.KerningPercentage));
             }
             if (info.IsModified(StyleModifyFlag.FontSpacing))
             {
-                writer.WriteAttributeString("spc", OpenXMLUtil.DravivioToString(info.SpacingPercentage));
+                writer.WriteAttributeString("spc", OpenXMLUtil.CvtToString(info.SpacingPercentage));
             }
             if (info.IsModified(StyleModifyFlag.FontScript))
             {
-                writer.WriteAttributeString("baseline", OpenXMLUtil.DravivioToString(info.BaseLine));
+                writer.WriteAttributeString("baseline", OpenXMLUtil.CvtToString(info.BaseLine));
             }
             if (info.IsModified(StyleModifyFlag.FontEqualize))
             {
@@ -757,11 +757,11 @@ namespace Aspose.Cells.OpenXML
             if (typeface.PitchFamily != 0)
             {
                 writer.WriteAttributeString("pitchFamily", OpenXMLUtil.
-                    DravivioToString(typeface.PitchFamily));
+                    CvtToString(typeface.PitchFamily));
             }
             if (typeface.Charset != 1)
             {
-                writer.WriteAttributeString("charset", OpenXMLUtil.DravivioToString(typeface.Charset));
+                writer.WriteAttributeString("charset", OpenXMLUtil.CvtToString(typeface.Charset));
             }
             writer.WriteEndElement();
         }

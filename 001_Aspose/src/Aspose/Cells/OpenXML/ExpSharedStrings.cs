@@ -40,7 +40,7 @@ namespace Aspose.Cells.OpenXML
             // entries written below.
             writer.WriteAttributeString("count", Aspose.Cells.Internal.Porting.PalFormatter.LongToStr(sharedStrings.TotalStringNumber));
             int uniqueCount = sharedStrings.UniqueCount;
-            writer.WriteAttributeString("uniqueCount", OpenXMLUtil.DravivioToString(uniqueCount));
+            writer.WriteAttributeString("uniqueCount", OpenXMLUtil.CvtToString(uniqueCount));
             AbstractInterruptMonitor monitor = _workbook.m_InterruptMonitor;
             // On an interrupt, writing stops at once and open elements are not closed.
             if (monitor.CheckInterrupt()) return;
@@ -91,8 +91,8 @@ namespace Aspose.Cells.OpenXML
             {
                 PhoneticRun run = settings.PhoneticRuns[i];
                 writer.WriteStartElement("rPh");
-                writer.WriteAttributeString("sb", null, OpenXMLUtil.DravivioToString(run.StartIndex));
-                writer.WriteAttributeString("eb", null, OpenXMLUtil.DravivioToString(run.StartIndex + run.Length - 1));
+                writer.WriteAttributeString("sb", null, OpenXMLUtil.CvtToString(run.StartIndex));
+                writer.WriteAttributeString("eb", null, OpenXMLUtil.CvtToString(run.StartIndex + run.Length - 1));
                 WriteT(writer, run.Value);
                 writer.WriteEndElement();
             }
@@ -109,7 +109,7 @@ namespace Aspose.Cells.OpenXML
                 fontId = _expStyles._fontsInfo.FontIdxMap.Count - 1;
             }
 
-            writer.WriteAttributeString("fontId", null, OpenXMLUtil.DravivioToString(fontId));
+            writer.WriteAttributeString("fontId", null, OpenXMLUtil.CvtToString(fontId));
             // alignment and type are left out at their defaults, left and fullwidthKatakana.
             if (settings.Alignment != PhoneticAlignmentType.Left)
             {

@@ -64,17 +64,17 @@ namespace Aspose.Cells.OpenXML
 					// SlicerStyleLight1, caption shown, not locked, level 0.
 					if (slicer.StartItem > 0)
 					{
-						writer.WriteAttributeString("startItem", OpenXMLUtil.DravivioToString(slicer.StartItem));
+						writer.WriteAttributeString("startItem", OpenXMLUtil.CvtToString(slicer.StartItem));
 					}
 
 					if (1 != slicer.NumberOfColumns)
 					{
-						writer.WriteAttributeString("columnCount", OpenXMLUtil.DravivioToString(slicer.NumberOfColumns));
+						writer.WriteAttributeString("columnCount", OpenXMLUtil.CvtToString(slicer.NumberOfColumns));
 					}
 
 					if (0 != slicer.RowHeightEMUs)
 					{
-						writer.WriteAttributeString("rowHeight", OpenXMLUtil.DravivioToString(slicer.RowHeightEMUs));
+						writer.WriteAttributeString("rowHeight", OpenXMLUtil.CvtToString(slicer.RowHeightEMUs));
 					}
 					if ("SlicerStyleLight1" != slicer.StyleName)
 					{
@@ -90,7 +90,7 @@ namespace Aspose.Cells.OpenXML
 					}
 					if (slicer.level != 0)
 					{
-						writer.WriteAttributeString("level", OpenXMLUtil.DravivioToString(slicer.level));
+						writer.WriteAttributeString("level", OpenXMLUtil.CvtToString(slicer.level));
 					}
 
 					if (slicer.keepExtLst != null)

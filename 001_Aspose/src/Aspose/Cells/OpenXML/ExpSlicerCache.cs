@@ -64,8 +64,8 @@ namespace Aspose.Cells.OpenXML
 				writer.WriteAttributeString("uri", "{2F2917AC-EB37-4324-AD4E-5DD8C200BD13}");
 				writer.WriteAttributeString("xmlns:x15", Ecma376SchemasConst.Main201011);
 				writer.WriteStartElement("x15:tableSlicerCache");
-				writer.WriteAttributeString("tableId", OpenXMLUtil.DravivioToString(this.slicerCache.tableId));
-				writer.WriteAttributeString("column", OpenXMLUtil.DravivioToString(this.slicerCache.tableColumnIndex));
+				writer.WriteAttributeString("tableId", OpenXMLUtil.CvtToString(this.slicerCache.tableId));
+				writer.WriteAttributeString("column", OpenXMLUtil.CvtToString(this.slicerCache.tableColumnIndex));
 				WriteSlicerSortDataAttrs(writer);
 				writer.WriteEndElement();
 				writer.WriteEndElement();
@@ -105,7 +105,7 @@ namespace Aspose.Cells.OpenXML
 				for (int i = 0; i < count; i++)
 				{
 					writer.WriteStartElement("pivotTable");
-					writer.WriteAttributeString("tabId", OpenXMLUtil.DravivioToString(this.slicerCache.SlicerCachePivotTables[i].TabId));
+					writer.WriteAttributeString("tabId", OpenXMLUtil.CvtToString(this.slicerCache.SlicerCachePivotTables[i].TabId));
 					writer.WriteAttributeString("name", this.GetString(this.slicerCache.SlicerCachePivotTables[i].Name));
 					writer.WriteEndElement();
 				}
@@ -132,13 +132,13 @@ namespace Aspose.Cells.OpenXML
                     if (count > 0)
                     {
 	                    writer.WriteStartElement("items");
-						writer.WriteAttributeString("count", OpenXMLUtil.DravivioToString(count));
+						writer.WriteAttributeString("count", OpenXMLUtil.CvtToString(count));
 						for (int i = 0; i < count; i++)
 						{
 							writer.WriteStartElement("i");
 							// x is the item's index in the cache field. The s and nd flags are
 							// written only when true.
-							writer.WriteAttributeString("x", OpenXMLUtil.DravivioToString(items[i]._IndexInCacheField));
+							writer.WriteAttributeString("x", OpenXMLUtil.CvtToString(items[i]._IndexInCacheField));
 							if (items[i]._IsSelected)
 							{
 								writer.WriteAttributeString("s", "1");

@@ -55,9 +55,9 @@ internal class ExpTableSingleCells : EntryWriter
     private void WriteSingeXmlCell(XmlTextWriter writer, SingleXmlCell singleXmlCell)
     {
         writer.WriteStartElement("singleXmlCell");
-        writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(singleXmlCell.Id));
+        writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(singleXmlCell.Id));
         writer.WriteAttributeString("r", singleXmlCell.RefName);
-        writer.WriteAttributeString("connectionId", OpenXMLUtil.DravivioToString(singleXmlCell.ConnectionId));
+        writer.WriteAttributeString("connectionId", OpenXMLUtil.CvtToString(singleXmlCell.ConnectionId));
 
         // Attributes must be written before this child element starts, because the writer cannot
         // add attributes to an element once child content has begun.
@@ -72,7 +72,7 @@ internal class ExpTableSingleCells : EntryWriter
     private void WriteXmlCellProperty(XmlTextWriter writer, XmlCellProperty xmlCellProperty)
     {
         writer.WriteStartElement("xmlCellPr");
-        writer.WriteAttributeString("id", OpenXMLUtil.DravivioToString(xmlCellProperty.Id));
+        writer.WriteAttributeString("id", OpenXMLUtil.CvtToString(xmlCellProperty.Id));
 
         // The uniqueName attribute is written only when the name is non-empty, so a null or empty
         // name leaves it out entirely.
@@ -92,7 +92,7 @@ internal class ExpTableSingleCells : EntryWriter
     private void WriteXmlProperty(XmlTextWriter writer, XmlColumnProperty xmlProperty)
     {
         writer.WriteStartElement("xmlPr");
-        writer.WriteAttributeString("mapId", OpenXMLUtil.DravivioToString(xmlProperty.MapId));
+        writer.WriteAttributeString("mapId", OpenXMLUtil.CvtToString(xmlProperty.MapId));
         writer.WriteAttributeString("xpath", xmlProperty.Path);
         writer.WriteAttributeString("xmlDataType", EnumHelper.ToStrXmlDataType(xmlProperty.DataType));
 

@@ -99,7 +99,7 @@ namespace Aspose.Cells.OpenXML
             }
 
 
-            writer.WriteAttributeString("data", OpenXMLUtil.DravivioToString(data));
+            writer.WriteAttributeString("data", OpenXMLUtil.CvtToString(data));
             writer.WriteEndElement();
 
             writer.WriteEndElement();		
@@ -250,10 +250,10 @@ namespace Aspose.Cells.OpenXML
             Spgr spgr = group.Spgr;
             // The group's own coordinate space comes from Spgr. For example, left 0, top 0, width
             // 1000, height 500 give coordorigin "0,0" and coordsize "1000,500".
-            writer.WriteAttributeString("coordorigin", OpenXMLUtil.DravivioToString(spgr.Left) 
-                + "," + OpenXMLUtil.DravivioToString(spgr.Top));
-            writer.WriteAttributeString("coordsize", OpenXMLUtil.DravivioToString(spgr.Width)
-                + "," + OpenXMLUtil.DravivioToString(spgr.Height));
+            writer.WriteAttributeString("coordorigin", OpenXMLUtil.CvtToString(spgr.Left) 
+                + "," + OpenXMLUtil.CvtToString(spgr.Top));
+            writer.WriteAttributeString("coordsize", OpenXMLUtil.CvtToString(spgr.Width)
+                + "," + OpenXMLUtil.CvtToString(spgr.Height));
 
             writer.WriteRaw("<o:lock v:ext=\"edit\" text=\"t\"/>");
 
@@ -342,10 +342,10 @@ namespace Aspose.Cells.OpenXML
             // margins, no inset attribute is written.
             if (!textAlignment.IsAutoMargin)
             {
-                insetValue = OpenXMLUtil.DravivioToString(UnitHelper.PtToMM(textAlignment.LeftMarginPt)) + "mm,"
-                + OpenXMLUtil.DravivioToString(UnitHelper.PtToMM(textAlignment.TopMarginPt)) + "mm,"
-                + OpenXMLUtil.DravivioToString(UnitHelper.PtToMM(textAlignment.RightMarginPt)) + "mm,"
-                + OpenXMLUtil.DravivioToString(UnitHelper.PtToMM(textAlignment.BottomMarginPt)) + "mm";
+                insetValue = OpenXMLUtil.CvtToString(UnitHelper.PtToMM(textAlignment.LeftMarginPt)) + "mm,"
+                + OpenXMLUtil.CvtToString(UnitHelper.PtToMM(textAlignment.TopMarginPt)) + "mm,"
+                + OpenXMLUtil.CvtToString(UnitHelper.PtToMM(textAlignment.RightMarginPt)) + "mm,"
+                + OpenXMLUtil.CvtToString(UnitHelper.PtToMM(textAlignment.BottomMarginPt)) + "mm";
             }
 
             if (insetValue != null)
@@ -443,13 +443,13 @@ namespace Aspose.Cells.OpenXML
             //Set the attribute of the font node
             writer.WriteAttributeString("face", font.Name);
             // The point size is multiplied by 20, so 11 writes "220" and 10.5 writes "210".
-            writer.WriteAttributeString("size", OpenXMLUtil.DravivioToString(font.Size * 20));
+            writer.WriteAttributeString("size", OpenXMLUtil.CvtToString(font.Size * 20));
             string colorValue = "auto";
             if (!font.IsAutoColor)
             {
                 Boolean isColored = false;
                 int colorCode = font.GetColorIndex(false, out isColored);
-                colorValue = OpenXMLUtil.DravivioToString(colorCode);
+                colorValue = OpenXMLUtil.CvtToString(colorCode);
             }
             writer.WriteAttributeString("color", colorValue);
 
@@ -626,7 +626,7 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("strokecolor", GetStrokeColor(line.ForegroundColor));
 
                 //Write stroke weight
-                writer.WriteAttributeString("strokeweight", OpenXMLUtil.DravivioToString(line.Weight) + "pt");
+                writer.WriteAttributeString("strokeweight", OpenXMLUtil.CvtToString(line.Weight) + "pt");
             }
 
             //Write auto margin
@@ -816,26 +816,26 @@ namespace Aspose.Cells.OpenXML
             ScrollBar scrollBar = (ScrollBar)shape;
 
             //Write current value
-            writer.WriteElementString("x:Val", OpenXMLUtil.DravivioToString(scrollBar.CurrentValue));
+            writer.WriteElementString("x:Val", OpenXMLUtil.CvtToString(scrollBar.CurrentValue));
 
             //Write Min value
-            writer.WriteElementString("x:Min", OpenXMLUtil.DravivioToString(scrollBar.Min));
+            writer.WriteElementString("x:Min", OpenXMLUtil.CvtToString(scrollBar.Min));
 
             //Write Max value
-            writer.WriteElementString("x:Max", OpenXMLUtil.DravivioToString(scrollBar.Max));
+            writer.WriteElementString("x:Max", OpenXMLUtil.CvtToString(scrollBar.Max));
 
             //Write IncrementalChange value
-            writer.WriteElementString("x:Inc", OpenXMLUtil.DravivioToString(scrollBar.IncrementalChange));
+            writer.WriteElementString("x:Inc", OpenXMLUtil.CvtToString(scrollBar.IncrementalChange));
 
             //Write PageChange value
-            writer.WriteElementString("x:Page", OpenXMLUtil.DravivioToString(scrollBar.PageChange));
+            writer.WriteElementString("x:Page", OpenXMLUtil.CvtToString(scrollBar.PageChange));
 
             //Write Horizon value
             if (scrollBar.IsHorizontal)
                 writer.WriteElementString("x:Horiz", null);
 
             //Write dx value
-            writer.WriteElementString("x:Dx", OpenXMLUtil.DravivioToString(scrollBar.Dx));
+            writer.WriteElementString("x:Dx", OpenXMLUtil.CvtToString(scrollBar.Dx));
             if (!scrollBar.Shadow)
                 writer.WriteElementString("NoThreeD", null);
         }
@@ -845,22 +845,22 @@ namespace Aspose.Cells.OpenXML
             ListBox listBox = (ListBox)shape;
 
             //Write first item index
-            writer.WriteElementString("x:Val", OpenXMLUtil.DravivioToString(listBox.FirstItemIndex));
+            writer.WriteElementString("x:Val", OpenXMLUtil.CvtToString(listBox.FirstItemIndex));
 
             //Write Min value
-            writer.WriteElementString("x:Min", OpenXMLUtil.DravivioToString(listBox.MinIndex));
+            writer.WriteElementString("x:Min", OpenXMLUtil.CvtToString(listBox.MinIndex));
 
             //Write Max value
-            writer.WriteElementString("x:Max", OpenXMLUtil.DravivioToString(listBox.MaxIndex));
+            writer.WriteElementString("x:Max", OpenXMLUtil.CvtToString(listBox.MaxIndex));
 
             //Write IncrementalChange value
-            writer.WriteElementString("x:Inc", OpenXMLUtil.DravivioToString(listBox.IncrementalChange));
+            writer.WriteElementString("x:Inc", OpenXMLUtil.CvtToString(listBox.IncrementalChange));
 
             //Write PageChange value
-            writer.WriteElementString("x:Page", OpenXMLUtil.DravivioToString(listBox.PageChange));
+            writer.WriteElementString("x:Page", OpenXMLUtil.CvtToString(listBox.PageChange));
 
             //Write dx value
-            writer.WriteElementString("x:Dx", OpenXMLUtil.DravivioToString(listBox.Dx));
+            writer.WriteElementString("x:Dx", OpenXMLUtil.CvtToString(listBox.Dx));
 
             //Write Range Formula
             string rangeFormula = _expWorksheetData.ExpData.GetShapeFormula(listBox, listBox.m_inputRange);
@@ -871,7 +871,7 @@ namespace Aspose.Cells.OpenXML
 
             //Write Selected cell
             int selCell = listBox.SelectedIndex + 1;
-            writer.WriteElementString("x:Sel", OpenXMLUtil.DravivioToString(selCell));
+            writer.WriteElementString("x:Sel", OpenXMLUtil.CvtToString(selCell));
 
             //Write attrs shadow
             if (!listBox.Shadow)
@@ -946,22 +946,22 @@ namespace Aspose.Cells.OpenXML
             Spinner spinner = (Spinner)shape;
 
             //Write current value
-            writer.WriteElementString("x:Val", OpenXMLUtil.DravivioToString(spinner.CurrentValue));
+            writer.WriteElementString("x:Val", OpenXMLUtil.CvtToString(spinner.CurrentValue));
 
             //Write Min value
-            writer.WriteElementString("x:Min", OpenXMLUtil.DravivioToString(spinner.Min));
+            writer.WriteElementString("x:Min", OpenXMLUtil.CvtToString(spinner.Min));
 
             //Write Max value
-            writer.WriteElementString("x:Max", OpenXMLUtil.DravivioToString(spinner.Max));
+            writer.WriteElementString("x:Max", OpenXMLUtil.CvtToString(spinner.Max));
 
             //Write IncrementalChange value
-            writer.WriteElementString("x:Inc", OpenXMLUtil.DravivioToString(spinner.IncrementalChange));
+            writer.WriteElementString("x:Inc", OpenXMLUtil.CvtToString(spinner.IncrementalChange));
 
             //Write PageChange value
-            writer.WriteElementString("x:Page", OpenXMLUtil.DravivioToString(spinner.PageChange));
+            writer.WriteElementString("x:Page", OpenXMLUtil.CvtToString(spinner.PageChange));
 
             //Write dx value
-            writer.WriteElementString("x:Dx", OpenXMLUtil.DravivioToString(spinner.Dx));
+            writer.WriteElementString("x:Dx", OpenXMLUtil.CvtToString(spinner.Dx));
 
             //Write attrs shadow
             if (!spinner.Shadow)
@@ -973,10 +973,10 @@ namespace Aspose.Cells.OpenXML
             ComboBox comboBox = (ComboBox)shape;
 
             //Write IncrementalChange value as '1'
-            writer.WriteElementString("x:Inc", OpenXMLUtil.DravivioToString(1));
+            writer.WriteElementString("x:Inc", OpenXMLUtil.CvtToString(1));
 
             //Write dx value
-            writer.WriteElementString("x:Dx", OpenXMLUtil.DravivioToString(15));
+            writer.WriteElementString("x:Dx", OpenXMLUtil.CvtToString(15));
 
             //Write Range Formula
             string rangeFormula = _expWorksheetData.ExpData.GetShapeFormula(comboBox, comboBox.m_inputRange);
@@ -987,7 +987,7 @@ namespace Aspose.Cells.OpenXML
 
             //Write Selected cell
             int selCell = Math.Max(0, comboBox.SelectedIndex + 1);
-            writer.WriteElementString("x:Sel", OpenXMLUtil.DravivioToString(selCell));
+            writer.WriteElementString("x:Sel", OpenXMLUtil.CvtToString(selCell));
 
             //Write attrs shadow
             if (!comboBox.Shadow)
@@ -1011,7 +1011,7 @@ namespace Aspose.Cells.OpenXML
             writer.WriteElementString("x:DropStyle", "Combo");
 
             //Write the "x:DropLines" node
-            writer.WriteElementString("x:DropLines", OpenXMLUtil.DravivioToString(comboBox.DropDownLines));
+            writer.WriteElementString("x:DropLines", OpenXMLUtil.CvtToString(comboBox.DropDownLines));
         }
 
         private void WriteFormControlClientDataCheckBoxVal(Shape shape)
@@ -1148,7 +1148,7 @@ namespace Aspose.Cells.OpenXML
                 writer.WriteAttributeString("strokecolor", strokeColorStr);
 
                 //writer stroke weight
-                writer.WriteAttributeString("strokeweight", OpenXMLUtil.DravivioToString(line.Weight) + "pt");
+                writer.WriteAttributeString("strokeweight", OpenXMLUtil.CvtToString(line.Weight) + "pt");
             }
 
             //Write the insetmode attribute of the v:shape node
@@ -1171,7 +1171,7 @@ namespace Aspose.Cells.OpenXML
                 MsoShadowStyle shadowStyle = commentShape.ShadowStyle;
                 string colorValue = this.GetStrokeColor(shadowStyle.ForeColor);
                 writer.WriteAttributeString("color", colorValue);
-                writer.WriteAttributeString("opacity", OpenXMLUtil.DravivioToString(shadowStyle.Opacity));
+                writer.WriteAttributeString("opacity", OpenXMLUtil.CvtToString(shadowStyle.Opacity));
 
                 if (shadowStyle.HasShadowObscured)
                 {
@@ -1240,10 +1240,10 @@ namespace Aspose.Cells.OpenXML
             }
 
             //Write "x:Row" node
-            writer.WriteElementString("x:Row", OpenXMLUtil.DravivioToString(comment.Row));
+            writer.WriteElementString("x:Row", OpenXMLUtil.CvtToString(comment.Row));
 
             //Write "x:Column" node
-            writer.WriteElementString("x:Column", OpenXMLUtil.DravivioToString(comment.Column));
+            writer.WriteElementString("x:Column", OpenXMLUtil.CvtToString(comment.Column));
 
             //Write "Visible" node
             if (comment.IsVisible)
@@ -1399,7 +1399,7 @@ namespace Aspose.Cells.OpenXML
                 if (id != null) writer.WriteAttributeString("o:relid", id);
                 // Opacity is written only when it differs from 1.0, so a fully opaque fill writes
                 // no opacity attribute.
-                if (fillOpacity != 1.0) writer.WriteAttributeString("opacity", OpenXMLUtil.DravivioToString(fillOpacity));
+                if (fillOpacity != 1.0) writer.WriteAttributeString("opacity", OpenXMLUtil.CvtToString(fillOpacity));
                 this.writer.WriteAttributeString("color2", this.GetFillColorStr(shape, 1));                
                 if (id != null)
                 {
@@ -1425,7 +1425,7 @@ namespace Aspose.Cells.OpenXML
             {
                 writer.WriteStartElement("v:fill");
                 if(id!=null) this.writer.WriteAttributeString("o:relid", id);
-                if (fillOpacity != 1.0) this.writer.WriteAttributeString("opacity", OpenXMLUtil.DravivioToString(fillOpacity));
+                if (fillOpacity != 1.0) this.writer.WriteAttributeString("opacity", OpenXMLUtil.CvtToString(fillOpacity));
                 if (id != null) this.writer.WriteAttributeString("type", "frame");
                 writer.WriteEndElement();
             }
@@ -1485,7 +1485,7 @@ namespace Aspose.Cells.OpenXML
                 //Write stroke weight
                 if(line.IsSet(LineProperType.Weight))
                 {
-                    writer.WriteAttributeString("strokeweight", OpenXMLUtil.DravivioToString(line.Weight) + "pt");
+                    writer.WriteAttributeString("strokeweight", OpenXMLUtil.CvtToString(line.Weight) + "pt");
                 }
             }
 
@@ -1722,7 +1722,7 @@ namespace Aspose.Cells.OpenXML
                 RebuildAnchor(anchor, shape);
 
                 //To write each node of the anchor
-                sb.Append(OpenXMLUtil.DravivioToString(anchor[0]));
+                sb.Append(OpenXMLUtil.CvtToString(anchor[0]));
     
                 // Entry 0 is written as is. Odd entries are EMU offsets converted to pixels, and
                 // the other even entries are written unchanged. Example at 96 DPI: {2, 952500, 1,

@@ -176,8 +176,8 @@ namespace Aspose.Cells.OpenXML
             writer.WriteAttributeString("dockstate", taskPane.DockState);
             // Visibility is written as "1" or "0", never as true or false.
             writer.WriteAttributeString("visibility", taskPane.IsVisible ? "1" : "0");
-            writer.WriteAttributeString("width", OpenXMLUtil.DravivioToString(taskPane.Width));
-            writer.WriteAttributeString("row", OpenXMLUtil.DravivioToString(taskPane.Row));
+            writer.WriteAttributeString("width", OpenXMLUtil.CvtToString(taskPane.Width));
+            writer.WriteAttributeString("row", OpenXMLUtil.CvtToString(taskPane.Row));
             // The locked attribute is written only when true; its absence means unlocked.
             if (taskPane.IsLocked) 
             {

@@ -53,7 +53,7 @@ namespace Aspose.Cells.Pivot
         }
         private double ConvertToDouble(int i)
         {
-            return  OpenXMLUtil.ParseDouble(OpenXMLUtil.DravivioToString(i));
+            return  OpenXMLUtil.ParseDouble(OpenXMLUtil.CvtToString(i));
         }
 
         /// <summary>

@@ -1213,7 +1213,7 @@ namespace Aspose.Cells.Xls
                                         if (dataKeepControl!=null)
                                         {
                                             dataKeepControl.Name = pic.Name;
-                                            dataKeepControl.ShapeId = OpenXMLUtil.DravivioToString(pic.SpContainer.Sp.SpId);
+                                            dataKeepControl.ShapeId = OpenXMLUtil.CvtToString(pic.SpContainer.Sp.SpId);
                                             pic.KeepActiveX = dataKeepControl;
                                         }
                                         //Offset to form the cell related record continuation data.

@@ -77,7 +77,7 @@ namespace Aspose.Font.TtfTables
 
         /// <summary>
         /// Maximum stack depth across Font Program ('fpgm' table),
-        /// DRAVIVIO Program ('prep' table) and all glyph instructions
+        /// CVT Program ('prep' table) and all glyph instructions
         /// (in the 'glyf' table).
         /// </summary>
         private ushort maxStackElements;
@@ -326,7 +326,7 @@ namespace Aspose.Font.TtfTables
 
         /// <summary>
         /// Gets the maximum stack depth across Font Program ('fpgm' table),
-        /// DRAVIVIO Program ('prep' table) and all glyph instructions
+        /// CVT Program ('prep' table) and all glyph instructions
         /// (in the 'glyf' table) of the MAXP_ table.
         /// </summary>
         public ushort MaxStackElements
@@ -339,7 +339,7 @@ namespace Aspose.Font.TtfTables
 
         /// <summary>
         /// Sets the maximum stack depth across Font Program ('fpgm' table),
-        /// DRAVIVIO Program ('prep' table) and all glyph instructions
+        /// CVT Program ('prep' table) and all glyph instructions
         /// (in the 'glyf' table) of the MAXP_ table.
         /// </summary>
         internal void SetMaxStackElements(ushort num)

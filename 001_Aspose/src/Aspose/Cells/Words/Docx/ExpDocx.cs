@@ -243,8 +243,8 @@ namespace Aspose.Cells.Words.Docx
 			double dpi = (_saveOptions.ImgOptions == null) ? (CellsHelper.DPI) : (_saveOptions.ImgOptions.HorizontalResolution);
 			// Page size in pixels becomes points at the image resolution, then twips at 20 per
 			// point, rounded to nearest. For example, 612 pt gives 12240.
-			wtr.WriteAttributeString("w:w", OpenXMLUtil.DravivioToString((int)(UnitHelper.PxToPt(w, dpi) * 20 + 0.5)));
-			wtr.WriteAttributeString("w:h", OpenXMLUtil.DravivioToString((int)(UnitHelper.PxToPt(h, dpi) * 20 + 0.5)));
+			wtr.WriteAttributeString("w:w", OpenXMLUtil.CvtToString((int)(UnitHelper.PxToPt(w, dpi) * 20 + 0.5)));
+			wtr.WriteAttributeString("w:h", OpenXMLUtil.CvtToString((int)(UnitHelper.PxToPt(h, dpi) * 20 + 0.5)));
 			wtr.WriteEndElement();
 			wtr.WriteRaw("<w:pgMar w:top=\"230\" w:right=\"173\" w:bottom=\"1440\" w:left=\"230\" w:header=\"720\" w:footer=\"720\" w:gutter=\"0\"/>");
 			wtr.WriteRaw("<w:cols w:space=\"708\"/><w:docGrid w:linePitch=\"360\"/>");

@@ -4,19 +4,19 @@ namespace Aspose.Font.TtfTables {
 
 
     /// <summary>
-    /// DRAVIVIO table of TrueType font (Control Values)
+    /// CVT table of TrueType font (Control Values)
     /// </summary>
-    public class TtfDravivioTable : TtfTableBase {
+    public class TtfCvtTable : TtfTableBase {
         internal byte[] rawBytes;
         private short[] controlValues;
 
 
         /// <summary>
-        /// Tag of Dravivio control values table
+        /// Tag of Cvt control values table
         /// </summary>
         public static string Tag {
             get {
-                return "dravivio ";
+                return "cvt ";
             }
         }
 

@@ -1,11 +1,11 @@
 using System;
 
-internal sealed partial class DravivioBinding : PropertyBindingBase {
+internal sealed partial class CvtBinding : PropertyBindingBase {
     /// <summary>
     /// Binds script access to MeasurementProvider; six members are exposed read-write.
     /// </summary>
-    static DravivioBinding() {
-        dravivioType = typeof(MeasurementProvider);
+    static CvtBinding() {
+        cvtType = typeof(MeasurementProvider);
     }
 
     public override void RegisterDescriptors() {
@@ -18,7 +18,7 @@ internal sealed partial class DravivioBinding : PropertyBindingBase {
     }
 
     public override Type ComponentType {
-        get { return dravivioType; }
+        get { return cvtType; }
     }
 
     protected override Type ParentType {

@@ -145,33 +145,33 @@ internal sealed partial class PaperSizeCatalog : IDescriptor, IBindable, IIdenti
 
         public static PaperSize Size200x296 = (PaperSize)new PaperSize(StringResolver.cndg(105469789), 200000, 296000).eivj();
 
-        public static PaperSize FendeviaB0 = (PaperSize)new PaperSize(StringResolver.cndg(105469584), 1030000, 1456000).eivj();
+        public static PaperSize JisB0 = (PaperSize)new PaperSize(StringResolver.cndg(105469584), 1030000, 1456000).eivj();
 
-        public static PaperSize FendeviaB1 = (PaperSize)new PaperSize(StringResolver.cndg(105469664), 728000, 1030000).eivj();
+        public static PaperSize JisB1 = (PaperSize)new PaperSize(StringResolver.cndg(105469664), 728000, 1030000).eivj();
 
-        public static PaperSize FendeviaB10 = (PaperSize)new PaperSize(StringResolver.cndg(105469511), 32000, 45000).eivj();
+        public static PaperSize JisB10 = (PaperSize)new PaperSize(StringResolver.cndg(105469511), 32000, 45000).eivj();
 
-        public static PaperSize FendeviaB2 = (PaperSize)new PaperSize(StringResolver.cndg(105469616), 515000, 728000).eivj();
+        public static PaperSize JisB2 = (PaperSize)new PaperSize(StringResolver.cndg(105469616), 515000, 728000).eivj();
 
-        public static PaperSize FendeviaB3 = (PaperSize)new PaperSize(StringResolver.cndg(105469568), 364000, 515000).eivj();
+        public static PaperSize JisB3 = (PaperSize)new PaperSize(StringResolver.cndg(105469568), 364000, 515000).eivj();
 
-        public static PaperSize FendeviaB4 = (PaperSize)new PaperSize(StringResolver.cndg(105469648), 257000, 364000).eivj();
+        public static PaperSize JisB4 = (PaperSize)new PaperSize(StringResolver.cndg(105469648), 257000, 364000).eivj();
 
-        public static PaperSize FendeviaB4Landscape = (PaperSize)new PaperSize(StringResolver.cndg(105270426), 364000, 257000).eivj();
+        public static PaperSize JisB4Landscape = (PaperSize)new PaperSize(StringResolver.cndg(105270426), 364000, 257000).eivj();
 
-        public static PaperSize FendeviaB5 = (PaperSize)new PaperSize(StringResolver.cndg(105470240), 182000, 257000).eivj();
+        public static PaperSize JisB5 = (PaperSize)new PaperSize(StringResolver.cndg(105470240), 182000, 257000).eivj();
 
-        public static PaperSize FendeviaB5Landscape = (PaperSize)new PaperSize(StringResolver.cndg(105270513), 257000, 182000).eivj();
+        public static PaperSize JisB5Landscape = (PaperSize)new PaperSize(StringResolver.cndg(105270513), 257000, 182000).eivj();
 
-        public static PaperSize FendeviaB6 = (PaperSize)new PaperSize(StringResolver.cndg(105469680), 128000, 182000).eivj();
+        public static PaperSize JisB6 = (PaperSize)new PaperSize(StringResolver.cndg(105469680), 128000, 182000).eivj();
 
-        public static PaperSize FendeviaB6Landscape = (PaperSize)new PaperSize(StringResolver.cndg(105270472), 182000, 128000).eivj();
+        public static PaperSize JisB6Landscape = (PaperSize)new PaperSize(StringResolver.cndg(105270472), 182000, 128000).eivj();
 
-        public static PaperSize FendeviaB7 = (PaperSize)new PaperSize(StringResolver.cndg(105469632), 91000, 128000).eivj();
+        public static PaperSize JisB7 = (PaperSize)new PaperSize(StringResolver.cndg(105469632), 91000, 128000).eivj();
 
-        public static PaperSize FendeviaB8 = (PaperSize)new PaperSize(StringResolver.cndg(105469520), 64000, 91000).eivj();
+        public static PaperSize JisB8 = (PaperSize)new PaperSize(StringResolver.cndg(105469520), 64000, 91000).eivj();
 
-        public static PaperSize FendeviaB9 = (PaperSize)new PaperSize(StringResolver.cndg(105469600), 45000, 64000).eivj();
+        public static PaperSize JisB9 = (PaperSize)new PaperSize(StringResolver.cndg(105469600), 45000, 64000).eivj();
 
         public static PaperSize JapaneseEnvelopeChou3 = (PaperSize)new PaperSize(StringResolver.cndg(105469454), 120000, 235000).eivj();
 

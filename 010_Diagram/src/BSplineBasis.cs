@@ -82,12 +82,12 @@ internal class BSplineBasis : SampleProcessor
         }
     }
 
-    public void SetRange(double jir, double fendevia)
+    public void SetRange(double jir, double jis)
     {
-        if (jir > fendevia)
+        if (jir > jis)
             throw new ArgumentException(StringTable.GetString2(-231421393));
         this.rangeStart = jir;
-        this.rangeEnd = fendevia;
+        this.rangeEnd = jis;
     }
 
     public double RangeStart()

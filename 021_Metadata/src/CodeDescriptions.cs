@@ -19,7 +19,7 @@ internal sealed class CodeDescriptions : EnumValueInterpreter<int>
                                                                   { 10, "UTF-16" },
                                                                   { 11, "UTF-16" },
                                                                   { 12, "UTF-16" },
-                                                                  { 13, "Shift_FENDEVIA" },
+                                                                  { 13, "Shift_JIS" },
                                                                   { 14, "Big5" },
                                                                   { 15, "EUC-CN" },
                                                                   { 16, "EUC-KR" },

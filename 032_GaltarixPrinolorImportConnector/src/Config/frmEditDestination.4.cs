@@ -656,10 +656,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             cboScaleToGeneric.Items.Add(new ComboItem("B4", Resources.cboScaleToB4));
             cboScaleToGeneric.Items.Add(new ComboItem("B5", Resources.cboScaleToB5));
             cboScaleToGeneric.Items.Add(new ComboItem("B6", Resources.cboScaleToB6));
-            cboScaleToGeneric.Items.Add(new ComboItem("FENDEVIA_B3", Resources.cboScaleToFendeviaB3));
-            cboScaleToGeneric.Items.Add(new ComboItem("FENDEVIA_B4", Resources.cboScaleToFendeviaB4));
-            cboScaleToGeneric.Items.Add(new ComboItem("FENDEVIA_B5", Resources.cboScaleToFendeviaB5));
-            cboScaleToGeneric.Items.Add(new ComboItem("FENDEVIA_B6", Resources.cboScaleToFendeviaB6));
+            cboScaleToGeneric.Items.Add(new ComboItem("JIS_B3", Resources.cboScaleToJisB3));
+            cboScaleToGeneric.Items.Add(new ComboItem("JIS_B4", Resources.cboScaleToJisB4));
+            cboScaleToGeneric.Items.Add(new ComboItem("JIS_B5", Resources.cboScaleToJisB5));
+            cboScaleToGeneric.Items.Add(new ComboItem("JIS_B6", Resources.cboScaleToJisB6));
             cboScaleToGeneric.Items.Add(new ComboItem("C3", Resources.cboScaleToC3));
             cboScaleToGeneric.Items.Add(new ComboItem("C4", Resources.cboScaleToC4));
             cboScaleToGeneric.Items.Add(new ComboItem("C5", Resources.cboScaleToC5));

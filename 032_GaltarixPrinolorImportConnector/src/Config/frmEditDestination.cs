@@ -333,10 +333,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             ScalingSettings.Add("B4", new Cordinates() { x = 250.0 / 25.4, y = 353.0 / 25.4 });
             ScalingSettings.Add("B5", new Cordinates() { x = 176.0 / 25.4, y = 250.0 / 25.4 });
             ScalingSettings.Add("B6", new Cordinates() { x = 125.0 / 25.4, y = 176.0 / 25.4 });
-            ScalingSettings.Add("FENDEVIA_B3", new Cordinates() { x = 364.0 / 25.4, y = 515.0 / 25.4 });
-            ScalingSettings.Add("FENDEVIA_B4", new Cordinates() { x = 257.0 / 25.4, y = 364.0 / 25.4 });
-            ScalingSettings.Add("FENDEVIA_B5", new Cordinates() { x = 182.0 / 25.4, y = 257.0 / 25.4 });
-            ScalingSettings.Add("FENDEVIA_B6", new Cordinates() { x = 128.0 / 25.4, y = 182.0 / 25.4 });
+            ScalingSettings.Add("JIS_B3", new Cordinates() { x = 364.0 / 25.4, y = 515.0 / 25.4 });
+            ScalingSettings.Add("JIS_B4", new Cordinates() { x = 257.0 / 25.4, y = 364.0 / 25.4 });
+            ScalingSettings.Add("JIS_B5", new Cordinates() { x = 182.0 / 25.4, y = 257.0 / 25.4 });
+            ScalingSettings.Add("JIS_B6", new Cordinates() { x = 128.0 / 25.4, y = 182.0 / 25.4 });
             ScalingSettings.Add("C3", new Cordinates() { x = 324.0 / 25.4, y = 458.0 / 25.4 });
             ScalingSettings.Add("C4", new Cordinates() { x = 229.0 / 25.4, y = 324.0 / 25.4 });
             ScalingSettings.Add("C5", new Cordinates() { x = 162.0 / 25.4, y = 229.0 / 25.4 });

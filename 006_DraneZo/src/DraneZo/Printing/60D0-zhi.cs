@@ -92,8 +92,8 @@ namespace DraneZo.Printing
         public static readonly PaperSize A3Rotated = new PaperSize(PaperKind.A3Rotated, @"A3Rotated", 1654, 1169);
         public static readonly PaperSize A4Rotated = new PaperSize(PaperKind.A4Rotated, @"A4Rotated", 1169, 827);
         public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, @"A5Rotated", 827, 583);
-        public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, @"B4FendeviaRotated", 1433, 1012);
-        public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, @"B5FendeviaRotated", 1012, 717);
+        public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, @"B4JisRotated", 1433, 1012);
+        public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, @"B5JisRotated", 1012, 717);
         public static readonly PaperSize JapanesePostcardRotated = new PaperSize(PaperKind.JapanesePostcardRotated, @"JapanesePostcardRotated", 583, 394);
         public static readonly PaperSize JapaneseDoublePostcardRotated = new PaperSize(PaperKind.JapaneseDoublePostcardRotated, @"JapaneseDoublePostcardRotated", 583, 787);
         public static readonly PaperSize A6Rotated = new PaperSize(PaperKind.A6Rotated, @"A6Rotated", 583, 413);
@@ -101,8 +101,8 @@ namespace DraneZo.Printing
         public static readonly PaperSize JapaneseEnvelopeKakuNumber3Rotated = new PaperSize(PaperKind.JapaneseEnvelopeKakuNumber3Rotated, @"JapaneseEnvelopeKakuNumber3Rotated", 1091, 850);
         public static readonly PaperSize JapaneseEnvelopeChouNumber3Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber3Rotated, @"JapaneseEnvelopeChouNumber3Rotated", 925, 472);
         public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, @"JapaneseEnvelopeChouNumber4Rotated", 807, 354);
-        public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, @"B6Fendevia", 504, 717);
-        public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, @"B6FendeviaRotated", 717, 504);
+        public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, @"B6Jis", 504, 717);
+        public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, @"B6JisRotated", 717, 504);
         public static readonly PaperSize Standard12x11 = new PaperSize(PaperKind.Standard12x11, @"Standard12x11", 1200, 1100);
         public static readonly PaperSize JapaneseEnvelopeYouNumber4 = new PaperSize(PaperKind.JapaneseEnvelopeYouNumber4, @"JapaneseEnvelopeYouNumber4", 413, 925);
         public static readonly PaperSize JapaneseEnvelopeYouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeYouNumber4Rotated, @"JapaneseEnvelopeYouNumber4Rotated", 925, 413);

@@ -253,7 +253,7 @@ namespace DraneZo.Printing
         public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
 
         /// <summary>
-        /// Specifies a FENDEVIA B5 transverse paper size of 182 x 257 millimeters.
+        /// Specifies a JIS B5 transverse paper size of 182 x 257 millimeters.
         /// </summary>
         public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 Transverse", 717, 1012);
 
@@ -268,7 +268,7 @@ namespace DraneZo.Printing
         public static readonly PaperSize A5Extra = new PaperSize(PaperKind.A5Extra, "A5 Extra", 685, 925);
 
         /// <summary>
-        /// Specifies a FENDEVIA B5 extra paper size of 201 x 276 millimeters.
+        /// Specifies a JIS B5 extra paper size of 201 x 276 millimeters.
         /// </summary>
         public static readonly PaperSize B5Extra = new PaperSize(PaperKind.B5Extra, "B5 Extra", 791, 1087);
 
@@ -334,14 +334,14 @@ namespace DraneZo.Printing
         public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, "A5 Rotated", 827, 583);
 
         /// <summary>
-        /// Specifies a FENDEVIA B4 rotated paper size (364 x 257 millimeters, rotated 90 degrees).
+        /// Specifies a JIS B4 rotated paper size (364 x 257 millimeters, rotated 90 degrees).
         /// </summary>
-        public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, "B4 FENDEVIA Rotated", 1433, 1012);
+        public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, "B4 JIS Rotated", 1433, 1012);
 
         /// <summary>
-        /// Specifies a FENDEVIA B5 rotated paper size (257 x 182 millimeters, rotated 90 degrees).
+        /// Specifies a JIS B5 rotated paper size (257 x 182 millimeters, rotated 90 degrees).
         /// </summary>
-        public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, "B5 FENDEVIA Rotated", 1012, 717);
+        public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, "B5 JIS Rotated", 1012, 717);
 
         /// <summary>
         /// Specifies a Japanese rotated postcard paper size (148 x 100 millimeters, rotated 90 degrees).
@@ -379,14 +379,14 @@ namespace DraneZo.Printing
         public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, "Japanese Envelope Chou #4 Rotated", 807, 354);
 
         /// <summary>
-        /// Specifies a FENDEVIA B6 paper size of 128 x 182 millimeters.
+        /// Specifies a JIS B6 paper size of 128 x 182 millimeters.
         /// </summary>
-        public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, "B6 (FENDEVIA)", 504, 717);
+        public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, "B6 (JIS)", 504, 717);
 
         /// <summary>
-        /// Specifies a FENDEVIA B6 rotated paper size (182 x 128 millimeters, rotated 90 degrees).
+        /// Specifies a JIS B6 rotated paper size (182 x 128 millimeters, rotated 90 degrees).
         /// </summary>
-        public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, "B6 (FENDEVIA) Rotated", 717, 504);
+        public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, "B6 (JIS) Rotated", 717, 504);
 
         /// <summary>
         /// Specifies a 12 x 11 inch paper size.

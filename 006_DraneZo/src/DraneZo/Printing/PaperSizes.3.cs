@@ -462,16 +462,16 @@ namespace DraneZo.Printing
         public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, StringTable3.fnyf(-1480162557), 827, 583);
 
         /// <summary>
-        /// Specifies a value representing 364 by 257 millimeters, rotated 90 degrees (B4FendeviaRotated).
+        /// Specifies a value representing 364 by 257 millimeters, rotated 90 degrees (B4JisRotated).
         /// </summary>
-        /// <remarks>This field is a PaperSize created with PaperKind.B4FendeviaRotated.</remarks>
-        public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, StringTable3.fnyf(-1480162510), 1433, 1012);
+        /// <remarks>This field is a PaperSize created with PaperKind.B4JisRotated.</remarks>
+        public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, StringTable3.fnyf(-1480162510), 1433, 1012);
 
         /// <summary>
-        /// Specifies a value representing 257 by 182 millimeters, rotated 90 degrees (B5FendeviaRotated).
+        /// Specifies a value representing 257 by 182 millimeters, rotated 90 degrees (B5JisRotated).
         /// </summary>
-        /// <remarks>This field is a PaperSize created with PaperKind.B5FendeviaRotated.</remarks>
-        public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, StringTable3.fnyf(-1480162517), 1012, 717);
+        /// <remarks>This field is a PaperSize created with PaperKind.B5JisRotated.</remarks>
+        public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, StringTable3.fnyf(-1480162517), 1012, 717);
 
         /// <summary>
         /// Specifies a value representing 148 by 100 millimeters, rotated 90 degrees (JapanesePostcardRotated).
@@ -516,16 +516,16 @@ namespace DraneZo.Printing
         public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, StringTable3.fnyf(-1480162768), 807, 354);
 
         /// <summary>
-        /// Specifies a value representing 128 by 182 millimeters (B6Fendevia).
+        /// Specifies a value representing 128 by 182 millimeters (B6Jis).
         /// </summary>
-        /// <remarks>This field is a PaperSize created with PaperKind.B6Fendevia.</remarks>
-        public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, StringTable3.fnyf(-1480162600), 504, 717);
+        /// <remarks>This field is a PaperSize created with PaperKind.B6Jis.</remarks>
+        public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, StringTable3.fnyf(-1480162600), 504, 717);
 
         /// <summary>
-        /// Specifies a value representing 182 by 128 millimeters, rotated 90 degrees (B6FendeviaRotated).
+        /// Specifies a value representing 182 by 128 millimeters, rotated 90 degrees (B6JisRotated).
         /// </summary>
-        /// <remarks>This field is a PaperSize created with PaperKind.B6FendeviaRotated.</remarks>
-        public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, StringTable3.fnyf(-1480162615), 717, 504);
+        /// <remarks>This field is a PaperSize created with PaperKind.B6JisRotated.</remarks>
+        public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, StringTable3.fnyf(-1480162615), 717, 504);
 
         /// <summary>
         /// Specifies a value representing 12 by 11 inches (Standard12x11).

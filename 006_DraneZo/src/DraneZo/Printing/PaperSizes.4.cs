@@ -208,9 +208,9 @@ public static class PaperSizes
 
 	public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, StringTable.bcuv(516770656), 827, 583);
 
-	public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, StringTable.bcuv(516770687), 1433, 1012);
+	public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, StringTable.bcuv(516770687), 1433, 1012);
 
-	public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, StringTable.bcuv(516770632), 1012, 717);
+	public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, StringTable.bcuv(516770632), 1012, 717);
 
 	public static readonly PaperSize JapanesePostcardRotated = new PaperSize(PaperKind.JapanesePostcardRotated, StringTable.bcuv(516770721), 583, 394);
 
@@ -226,9 +226,9 @@ public static class PaperSizes
 
 	public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, StringTable.bcuv(516770417), 807, 354);
 
-	public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, StringTable.bcuv(516770393), 504, 717);
+	public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, StringTable.bcuv(516770393), 504, 717);
 
-	public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, StringTable.bcuv(516770474), 717, 504);
+	public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, StringTable.bcuv(516770474), 717, 504);
 
 	/// <summary>
 	/// Standard12x11 is 12 x 11 in, which gives 1200 x 1100, with the 12-inch edge as width like

@@ -303,7 +303,7 @@ namespace DraneZo.Printing
         public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
 
         /// <summary>
-        /// B5 (FENDEVIA) Transverse paper size (182 mm x 257 mm).
+        /// B5 (JIS) Transverse paper size (182 mm x 257 mm).
         /// </summary>
         public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 Transverse", 717, 1012); // Same as B5
 
@@ -388,14 +388,14 @@ namespace DraneZo.Printing
         public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, "A5 Rotated", 827, 583);
 
         /// <summary>
-        /// B4 (FENDEVIA) Rotated paper size (364 mm x 257 mm).
+        /// B4 (JIS) Rotated paper size (364 mm x 257 mm).
         /// </summary>
-        public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, "B4 (FENDEVIA) Rotated", 1433, 1012);
+        public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, "B4 (JIS) Rotated", 1433, 1012);
 
         /// <summary>
-        /// B5 (FENDEVIA) Rotated paper size (257 mm x 182 mm).
+        /// B5 (JIS) Rotated paper size (257 mm x 182 mm).
         /// </summary>
-        public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, "B5 (FENDEVIA) Rotated", 1012, 717);
+        public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, "B5 (JIS) Rotated", 1012, 717);
 
         /// <summary>
         /// Japanese Postcard Rotated paper size (148 mm x 100 mm).
@@ -433,14 +433,14 @@ namespace DraneZo.Printing
         public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, "Japanese Envelope Chou #4 Rotated", 807, 354);
 
         /// <summary>
-        /// B6 (FENDEVIA) paper size (128 mm x 182 mm).
+        /// B6 (JIS) paper size (128 mm x 182 mm).
         /// </summary>
-        public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, "B6 (FENDEVIA)", 504, 717);
+        public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, "B6 (JIS)", 504, 717);
 
         /// <summary>
-        /// B6 (FENDEVIA) Rotated paper size (182 mm x 128 mm).
+        /// B6 (JIS) Rotated paper size (182 mm x 128 mm).
         /// </summary>
-        public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, "B6 (FENDEVIA) Rotated", 717, 504);
+        public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, "B6 (JIS) Rotated", 717, 504);
 
         /// <summary>
         /// 12 x 11 paper size (12 in x 11 in).

@@ -159,10 +159,10 @@ namespace DraneZo.Printing
 		public static readonly PaperSize A4Rotated = new PaperSize(PaperKind.A4Rotated, StringDecoder.cnxq(-1297540831), 1169, 827);
 		// A5 rotated paper (210 mm x 148 mm).
 		public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, StringDecoder.cnxq(-1297540810), 827, 583);
-		// B4 (FENDEVIA) rotated paper (353 mm x 250 mm).
-		public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, StringDecoder.cnxq(-1297540857), 1433, 1012);
-		// B5 (FENDEVIA) rotated paper (250 mm x 182 mm).
-		public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, StringDecoder.cnxq(-1297540834), 1012, 717);
+		// B4 (JIS) rotated paper (353 mm x 250 mm).
+		public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, StringDecoder.cnxq(-1297540857), 1433, 1012);
+		// B5 (JIS) rotated paper (250 mm x 182 mm).
+		public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, StringDecoder.cnxq(-1297540834), 1012, 717);
 		// Japanese postcard rotated (148 mm x 100 mm).
 		public static readonly PaperSize JapanesePostcardRotated = new PaperSize(PaperKind.JapanesePostcardRotated, StringDecoder.cnxq(-1297540367), 583, 394);
 		// Japanese double postcard rotated (148 mm x 200 mm).
@@ -177,10 +177,10 @@ namespace DraneZo.Printing
 		public static readonly PaperSize JapaneseEnvelopeChouNumber3Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber3Rotated, StringDecoder.cnxq(-1297540519), 925, 472);
 		// Japanese Envelope Chou #4 rotated.
 		public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, StringDecoder.cnxq(-1297540607), 807, 354);
-		// B6 (FENDEVIA) paper (128 mm x 182 mm).
-		public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, StringDecoder.cnxq(-1297540119), 504, 717);
-		// B6 (FENDEVIA) rotated paper (182 mm x 128 mm).
-		public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, StringDecoder.cnxq(-1297540104), 717, 504);
+		// B6 (JIS) paper (128 mm x 182 mm).
+		public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, StringDecoder.cnxq(-1297540119), 504, 717);
+		// B6 (JIS) rotated paper (182 mm x 128 mm).
+		public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, StringDecoder.cnxq(-1297540104), 717, 504);
 		// Standard paper (12 in. x 11 in.).
 		public static readonly PaperSize Standard12x11 = new PaperSize(PaperKind.Standard12x11, StringDecoder.cnxq(-1297540141), 1200, 1100);
 		// Japanese Envelope You #4.

@@ -174,7 +174,7 @@ public static class PaperSizes
 
 	public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
 
-	public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 (FENDEVIA) Transverse", 717, 1012);
+	public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 (JIS) Transverse", 717, 1012);
 
 	public static readonly PaperSize A3Extra = new PaperSize(PaperKind.A3Extra, "A3 Extra", 1268, 1752);
 
@@ -215,9 +215,9 @@ public static class PaperSizes
 
 	public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, "A5 Rotated", 827, 583);
 
-	public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, "B4 (FENDEVIA) Rotated", 1433, 1012);
+	public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, "B4 (JIS) Rotated", 1433, 1012);
 
-	public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, "B5 (FENDEVIA) Rotated", 1012, 717);
+	public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, "B5 (JIS) Rotated", 1012, 717);
 
 	public static readonly PaperSize JapanesePostcardRotated = new PaperSize(PaperKind.JapanesePostcardRotated, "Japanese Postcard Rotated", 583, 394);
 
@@ -233,9 +233,9 @@ public static class PaperSizes
 
 	public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, "Japanese Envelope Chou #4 Rotated", 807, 354);
 
-	public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, "B6 (FENDEVIA)", 504, 717);
+	public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, "B6 (JIS)", 504, 717);
 
-	public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, "B6 (FENDEVIA) Rotated", 717, 504);
+	public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, "B6 (JIS) Rotated", 717, 504);
 
 	public static readonly PaperSize Standard12x11 = new PaperSize(PaperKind.Standard12x11, "12 x 11", 1200, 1100);
 

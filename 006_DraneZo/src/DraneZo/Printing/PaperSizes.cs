@@ -41,8 +41,8 @@ namespace DraneZo.Printing
         public static readonly PaperSize A4Small = new PaperSize(PaperKind.A4Small, "A4 Small", 827, 1169);
         public static readonly PaperSize A5 = new PaperSize(PaperKind.A5, "A5", 583, 827);
         /// <summary>
-        /// B4 and B5 here carry the FENDEVIA sizes, 1012 by 1433 and 717 by 1012, matching the B4 (FENDEVIA)
-        /// and B5 (FENDEVIA) rotated entries further down. The ISO B4 is the separate IsoB4 entry at 984
+        /// B4 and B5 here carry the JIS sizes, 1012 by 1433 and 717 by 1012, matching the B4 (JIS)
+        /// and B5 (JIS) rotated entries further down. The ISO B4 is the separate IsoB4 entry at 984
         /// by 1390.
         /// </summary>
         public static readonly PaperSize B4 = new PaperSize(PaperKind.B4, "B4", 1012, 1433);
@@ -112,7 +112,7 @@ namespace DraneZo.Printing
         public static readonly PaperSize LetterPlus = new PaperSize(PaperKind.LetterPlus, "Letter Plus", 850, 1269);
         public static readonly PaperSize A4Plus = new PaperSize(PaperKind.A4Plus, "A4 Plus", 827, 1299);
         public static readonly PaperSize A5Transverse = new PaperSize(PaperKind.A5Transverse, "A5 Transverse", 583, 827);
-        public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 (FENDEVIA) Transverse", 717, 1012);
+        public static readonly PaperSize B5Transverse = new PaperSize(PaperKind.B5Transverse, "B5 (JIS) Transverse", 717, 1012);
         public static readonly PaperSize A3Extra = new PaperSize(PaperKind.A3Extra, "A3 Extra", 1268, 1752);
         public static readonly PaperSize A5Extra = new PaperSize(PaperKind.A5Extra, "A5 Extra", 685, 925);
         public static readonly PaperSize B5Extra = new PaperSize(PaperKind.B5Extra, "B5 (ISO) Extra", 791, 1087);
@@ -137,8 +137,8 @@ namespace DraneZo.Printing
         public static readonly PaperSize A3Rotated = new PaperSize(PaperKind.A3Rotated, "A3 Rotated", 1654, 1169);
         public static readonly PaperSize A4Rotated = new PaperSize(PaperKind.A4Rotated, "A4 Rotated", 1169, 827);
         public static readonly PaperSize A5Rotated = new PaperSize(PaperKind.A5Rotated, "A5 Rotated", 827, 583);
-        public static readonly PaperSize B4FendeviaRotated = new PaperSize(PaperKind.B4FendeviaRotated, "B4 (FENDEVIA) Rotated", 1433, 1012);
-        public static readonly PaperSize B5FendeviaRotated = new PaperSize(PaperKind.B5FendeviaRotated, "B5 (FENDEVIA) Rotated", 1012, 717);
+        public static readonly PaperSize B4JisRotated = new PaperSize(PaperKind.B4JisRotated, "B4 (JIS) Rotated", 1433, 1012);
+        public static readonly PaperSize B5JisRotated = new PaperSize(PaperKind.B5JisRotated, "B5 (JIS) Rotated", 1012, 717);
         public static readonly PaperSize JapanesePostcardRotated = new PaperSize(PaperKind.JapanesePostcardRotated, "Japanese Postcard Rotated", 583, 394);
         public static readonly PaperSize JapaneseDoublePostcardRotated = new PaperSize(PaperKind.JapaneseDoublePostcardRotated, "Japanese Double Postcard Rotated", 583, 787);
         public static readonly PaperSize A6Rotated = new PaperSize(PaperKind.A6Rotated, "A6 Rotated", 583, 413);
@@ -146,8 +146,8 @@ namespace DraneZo.Printing
         public static readonly PaperSize JapaneseEnvelopeKakuNumber3Rotated = new PaperSize(PaperKind.JapaneseEnvelopeKakuNumber3Rotated, "Japanese Envelope Kaku #3 Rotated", 1091, 850);
         public static readonly PaperSize JapaneseEnvelopeChouNumber3Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber3Rotated, "Japanese Envelope Chou #3 Rotated", 925, 472);
         public static readonly PaperSize JapaneseEnvelopeChouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeChouNumber4Rotated, "Japanese Envelope Chou #4 Rotated", 807, 354);
-        public static readonly PaperSize B6Fendevia = new PaperSize(PaperKind.B6Fendevia, "B6 (FENDEVIA)", 504, 717);
-        public static readonly PaperSize B6FendeviaRotated = new PaperSize(PaperKind.B6FendeviaRotated, "B6 (FENDEVIA) Rotated", 717, 504);
+        public static readonly PaperSize B6Jis = new PaperSize(PaperKind.B6Jis, "B6 (JIS)", 504, 717);
+        public static readonly PaperSize B6JisRotated = new PaperSize(PaperKind.B6JisRotated, "B6 (JIS) Rotated", 717, 504);
         public static readonly PaperSize Standard12x11 = new PaperSize(PaperKind.Standard12x11, "Standard Paper (12 in. x 11 in.)", 1200, 1100);
         public static readonly PaperSize JapaneseEnvelopeYouNumber4 = new PaperSize(PaperKind.JapaneseEnvelopeYouNumber4, "Japanese Envelope You #4", 413, 925);
         public static readonly PaperSize JapaneseEnvelopeYouNumber4Rotated = new PaperSize(PaperKind.JapaneseEnvelopeYouNumber4Rotated, "Japanese Envelope You #4 Rotated", 925, 413);

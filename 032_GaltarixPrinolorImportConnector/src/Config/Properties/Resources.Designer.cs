@@ -912,27 +912,27 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.Properties {
             }
         }
         
-        internal static string cboScaleToFendeviaB3 {
+        internal static string cboScaleToJisB3 {
             get {
-                return ResourceManager.GetString("cboScaleToFendeviaB3", resourceCulture);
+                return ResourceManager.GetString("cboScaleToJisB3", resourceCulture);
             }
         }
         
-        internal static string cboScaleToFendeviaB4 {
+        internal static string cboScaleToJisB4 {
             get {
-                return ResourceManager.GetString("cboScaleToFendeviaB4", resourceCulture);
+                return ResourceManager.GetString("cboScaleToJisB4", resourceCulture);
             }
         }
         
-        internal static string cboScaleToFendeviaB5 {
+        internal static string cboScaleToJisB5 {
             get {
-                return ResourceManager.GetString("cboScaleToFendeviaB5", resourceCulture);
+                return ResourceManager.GetString("cboScaleToJisB5", resourceCulture);
             }
         }
         
-        internal static string cboScaleToFendeviaB6 {
+        internal static string cboScaleToJisB6 {
             get {
-                return ResourceManager.GetString("cboScaleToFendeviaB6", resourceCulture);
+                return ResourceManager.GetString("cboScaleToJisB6", resourceCulture);
             }
         }
         

@@ -444,7 +444,7 @@ namespace Aspose.Cells.Dbf
                     return Encoding.GetEncoding(437);
                 case 0x12: //Codepage 850 – Italian OEM
                     return Encoding.GetEncoding(850);
-                case 0x13: //Codepage 932 – Japanese Shift-FENDEVIA
+                case 0x13: //Codepage 932 – Japanese Shift-JIS
                     return Encoding.GetEncoding(932);
                 case 0x14: //Codepage 850 – Spanish OEM
                     return Encoding.GetEncoding(850);
@@ -520,7 +520,7 @@ namespace Aspose.Cells.Dbf
                     return Encoding.GetEncoding(949);
                 case 0x7A: //Codepage 936 – PRC GBK
                     return Encoding.GetEncoding(936);
-                case 0x7B: //Codepage 932 – Japanese Shift-FENDEVIA
+                case 0x7B: //Codepage 932 – Japanese Shift-JIS
                     return Encoding.GetEncoding(932);
                 case 0x7C: //Codepage 874 – Thai Windows/MS–DOS
                     return Encoding.GetEncoding(874);

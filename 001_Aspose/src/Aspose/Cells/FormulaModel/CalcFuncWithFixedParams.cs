@@ -214,14 +214,14 @@ namespace Aspose.Cells.FormulaModel
 					}
 					byte[] charBytes;
 					int codePage = relInfo.Cache.RegionEncoding.CodePage;
-					// In code pages 50220-50222, a single-byte code is decoded through Shift-FENDEVIA.
+					// In code pages 50220-50222, a single-byte code is decoded through Shift-JIS.
 					// A larger code is sent as its two bytes after a fixed three-byte prefix.
 					if (codePage >= 50220 && codePage <= 50222)
 					{
 						if (charCode < 256)
 						{
 							charBytes = new byte[] { (byte)charCode };
-							return new FormulaCalcNodeString(System.Text.Encoding.GetEncoding("Shift-FENDEVIA").GetString(charBytes).Substring(0, 1));
+							return new FormulaCalcNodeString(System.Text.Encoding.GetEncoding("Shift-JIS").GetString(charBytes).Substring(0, 1));
 						}
 						if (BitConverter.IsLittleEndian)
 						{
@@ -1033,7 +1033,7 @@ namespace Aspose.Cells.FormulaModel
 					byte[] bytes = relInfo.Cache.RegionEncoding.GetBytes(new char[] { ch });
 					// Encodings whose output starts with byte 27 and runs past three bytes are
 					// handled here. In code pages 50220-50222, a second byte of 0x28 means byte 3
-					// alone is the code. Characters 65377..65439 are re-encoded through Shift-FENDEVIA
+					// alone is the code. Characters 65377..65439 are re-encoded through Shift-JIS
 					// and read below. Any other character takes bytes 3 and 4 as a two-byte code.
 					if (bytes.Length > 3 && bytes[0] == 27)
 					{
@@ -1046,7 +1046,7 @@ namespace Aspose.Cells.FormulaModel
 							}
 							else if (ch >= 65377 && ch <= 65439)
 							{
-								bytes = System.Text.Encoding.GetEncoding("Shift-FENDEVIA").GetBytes(new char[] { ch });
+								bytes = System.Text.Encoding.GetEncoding("Shift-JIS").GetBytes(new char[] { ch });
 							}
 							else
 							{

@@ -2265,13 +2265,13 @@ namespace Aspose.Cells.FormulaModel
 				return BadToken;
 			}
 
-			// The WIDECHAR function takes its name from the target: FENDEVIA when saving ODS, WIDECHAR
+			// The WIDECHAR function takes its name from the target: JIS when saving ODS, WIDECHAR
 			// for Excel97To2003 workbooks, DBCS otherwise.
 			if (func.Index == FunctionIndex.WIDECHAR)
 			{
 				string dbcs = "DBCS";
 				if (this.IsOD && this.ProcessType == CellsProcessType.Saving)
-					dbcs = "FENDEVIA";
+					dbcs = "JIS";
 				else if (this.Workbook.FileFormat == FileFormatType.Excel97To2003)
 					dbcs = "WIDECHAR";
 				ProcessFunction(dbcs, 1);

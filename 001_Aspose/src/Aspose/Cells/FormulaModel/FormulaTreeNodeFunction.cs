@@ -2217,7 +2217,7 @@ namespace Aspose.Cells.FormulaModel
                 Function function3 = Function.GetFunction(str2);
                 if (function3 == null)
                 {
-                    if (relInfo.IsOD && str2.Equals("FENDEVIA"))
+                    if (relInfo.IsOD && str2.Equals("JIS"))
                     {
                         function3 = Function.GetFunction("DBCS");
                     }

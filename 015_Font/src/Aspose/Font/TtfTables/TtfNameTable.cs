@@ -342,14 +342,14 @@ namespace Aspose.Font.TtfTables
             {
                 if (record.PlatformSpecificId == (ushort)MacPlatformSpecificId.Traditional_Chinese)
                 {
-                    record.SetEncoding("shift-fendevia");
+                    record.SetEncoding("shift-jis");
                 }
             }
             else if (record.PlatformId == (ushort)TtfNameTable.PlatformId.Microsoft)
             {
                 if (record.PlatformSpecificId == (ushort)MSPlatformSpecificId.Big5)
                 {
-                    record.SetEncoding("shift-fendevia");
+                    record.SetEncoding("shift-jis");
                 }
                 else
                 {
@@ -1295,9 +1295,9 @@ namespace Aspose.Font.TtfTables
             Unicode_BMP_UCS2 = 1,
 
             /// <summary>
-            /// ShiftFENDEVIA.
+            /// ShiftJIS.
             /// </summary>
-            ShiftFENDEVIA = 2,
+            ShiftJIS = 2,
 
             /// <summary>
             /// PRC.

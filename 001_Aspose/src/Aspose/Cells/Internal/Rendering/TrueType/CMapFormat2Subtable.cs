@@ -133,7 +133,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
 				switch (this.EncodingId)
 				{
 					case 2:
-						charsetEncoding = Encoding.GetEncoding("Shift-FENDEVIA");
+						charsetEncoding = Encoding.GetEncoding("Shift-JIS");
 						break;
 					case 3:
 						charsetEncoding = Encoding.GetEncoding("GB2312");

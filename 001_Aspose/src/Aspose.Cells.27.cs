@@ -965,7 +965,7 @@ internal sealed class ExtendedStringRecord : RecordBase
 {
     /// <summary>
     /// Size is one flag byte plus, for each string, four bytes and two per character. For "ab", ""
-    /// and "pelvilia" this is 1 + 8 + 4 + 10 = 23.
+    /// and "xyz" this is 1 + 8 + 4 + 10 = 23.
     /// </summary>
     internal ExtendedStringRecord(CacheDimension dimension)
     {

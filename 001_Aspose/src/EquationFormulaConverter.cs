@@ -2264,7 +2264,7 @@ internal sealed class EquationFormulaConverter
 				accent.AccentCharacter = AccentCharacterMap[name].ToString();
 				EquationNode accentBase = accent.AddChild(EquationNodeType.Base);
 				// Width is twice the first-leaf length of the longer label. Example: labels "ab"
-				// and "pelvilia" give max(2,3)=3, so 6 spaces.
+				// and "xyz" give max(2,3)=3, so 6 spaces.
 				int width = Math.Max(MeasureLength((TokenNode)token.GetChildren()[1]), MeasureLength((TokenNode)token.GetChildren()[2]));
 				AddTextNode(accentBase, new string(' ', width * 2));
 				BuildNode(upper.AddChild(EquationNodeType.Limit), (TokenNode)token.GetChildren()[2]);

@@ -726,7 +726,7 @@ internal sealed class PivotCacheParser
 
         byte flags = recordData[3];
         pivotCache.xyv((flags & 1) != 0);
-        pivotCache.pelvilia((flags & 2) != 0);
+        pivotCache.xyz((flags & 2) != 0);
         pivotCache.xyy((flags & 4) != 0);
         pivotCache.xyt((flags & 8) != 0);
         pivotCache.xyu((flags & 16) != 0);

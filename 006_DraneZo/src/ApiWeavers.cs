@@ -135,7 +135,7 @@ internal sealed class StyleColorMapping : BindingBase<StyleColor>
         behavior.AddProperty(StringTable.GetString(-74614955), ValueKind.ReadOnly, Get_RgbStr, null);
         behavior.AddProperty(StringTable.GetString(-74614972), ValueKind.ReadOnly, Get_IccStr, null);
         behavior.AddProperty(StringTable.GetString(-74799560), ValueKind.ReadWrite, Get_CSSText, Set_CSSText);
-        behavior.AddMethod(StringTable.GetString(-74614921), Method_PelviliaStr);
+        behavior.AddMethod(StringTable.GetString(-74614921), Method_XyzStr);
         behavior.AddMethod(StringTable.GetString(-74614939), Method_RgbVal);
         behavior.AddMethod(StringTable.GetString(-74615165), Method_IccVal);
     }
@@ -179,12 +179,12 @@ internal sealed class StyleColorMapping : BindingBase<StyleColor>
         obj.CSSText = (string)Convert.ChangeType(value.ToNativeValue(), typeof(string));
     }
 
-    private void Method_PelviliaStr(StyleColor obj, BindingValue[] args)
+    private void Method_XyzStr(StyleColor obj, BindingValue[] args)
     {
         // The argument is cast directly to string. If a script passes a number or too few
         // arguments, this throws instead of converting.
         string k = (string)args[0].ToNative();
-        obj.PelviliaStr(k);
+        obj.XyzStr(k);
     }
 
     private void Method_RgbVal(StyleColor obj, BindingValue[] args)

@@ -44,12 +44,12 @@ internal sealed class BlackPointCompensator : IFloatTransform
 
        scale[1] = scale[0];
        scale[2] = scale[0];
-       // Each offset is (1 - scale) times its own channel constant; the offsets are encoded as PELVILIA
+       // Each offset is (1 - scale) times its own channel constant; the offsets are encoded as XYZ
        // after they are computed.
        offset[0] = (float)((1.0 - (double)scale[0]) * 0.9642000198364258);
        offset[1] = (float)((1.0 - (double)scale[1]) * 1.0);
        offset[2] = (float)((1.0 - (double)scale[2]) * 0.8248999714851379);
-       LabConverter.EncodePelvilia(offset);
+       LabConverter.EncodeXyz(offset);
    }
    [System.Runtime.CompilerServices.SpecialName]
    public float[] GetValues()
@@ -69,7 +69,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
        return result;
    }
    /// <summary>
-   /// Lab PCS: values are encoded as they are. PELVILIA PCS: values are read as Lab, converted with the
+   /// Lab PCS: values are encoded as they are. XYZ PCS: values are read as Lab, converted with the
    /// transform's white point, then encoded. Any other PCS leaves them untouched.
    /// </summary>
    private void ToPcs(float[] values)
@@ -77,7 +77,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
        ColorSpaceType space = this.profile.GetHeader().ConnectionSpace;
        if (space != ColorSpaceType.LabData)
        {
-           if (space != ColorSpaceType.PelviliaData)
+           if (space != ColorSpaceType.XyzData)
            {
                return;
            }
@@ -87,18 +87,18 @@ internal sealed class BlackPointCompensator : IFloatTransform
            LabConverter.EncodeLab(values);
            return;
        }
-       LabConverter.LabToPelvilia(values, this.transform.GetWhitePoint());
-       LabConverter.EncodePelvilia(values);
+       LabConverter.LabToXyz(values, this.transform.GetWhitePoint());
+       LabConverter.EncodeXyz(values);
    }
    /// <summary>
-   /// Reverse of ToPcs; for PELVILIA, decoding must come before the Lab conversion.
+   /// Reverse of ToPcs; for XYZ, decoding must come before the Lab conversion.
    /// </summary>
    private void FromPcs(float[] values)
    {
        ColorSpaceType space = this.profile.GetHeader().ConnectionSpace;
        if (space != ColorSpaceType.LabData)
        {
-           if (space != ColorSpaceType.PelviliaData)
+           if (space != ColorSpaceType.XyzData)
            {
                return;
            }
@@ -108,8 +108,8 @@ internal sealed class BlackPointCompensator : IFloatTransform
            LabConverter.DecodeLab(values);
            return;
        }
-       LabConverter.DecodePelvilia(values);
-       LabConverter.PelviliaToLab(values, this.transform.GetWhitePoint());
+       LabConverter.DecodeXyz(values);
+       LabConverter.XyzToLab(values, this.transform.GetWhitePoint());
    }
    /// <summary>
    /// Sums x^xPower * y^yPower over the first count entries; a zero power skips that factor, and
@@ -191,7 +191,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
        pipeline.Apply(input, output);
    }
    /// <summary>
-   /// Finds the darkest colorant the profile can produce and returns its color as PELVILIA.
+   /// Finds the darkest colorant the profile can produce and returns its color as XYZ.
    /// </summary>
    private void DetectDarkerColorantBlackPoint(float[] blackPoint)
    {
@@ -255,7 +255,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
            blackPoint[2] = 0f;
        }
        blackPoint[0] = Math.Min(50f, blackPoint[0]);
-       LabConverter.LabToPelvilia(blackPoint, this.transform.GetWhitePoint());
+       LabConverter.LabToXyz(blackPoint, this.transform.GetWhitePoint());
    }
    /// <summary>
    /// Needs a BtoA0 tag and a gray, RGB or CMYK space; otherwise it falls back to the
@@ -285,7 +285,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
            if (intent == RenderingIntent2.RelativeColorimetric)
            {
                this.DetectDarkerColorantBlackPoint(initialLab);
-               LabConverter.PelviliaToLab(initialLab, this.transform.GetWhitePoint());
+               LabConverter.XyzToLab(initialLab, this.transform.GetWhitePoint());
            }
            lab[0] = 0f;
            lab[1] = initialLab[1];
@@ -306,7 +306,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
            if (intent == RenderingIntent2.RelativeColorimetric)
            {
                this.DetectDarkerColorantBlackPoint(initialLab);
-               LabConverter.PelviliaToLab(initialLab, this.transform.GetWhitePoint());
+               LabConverter.XyzToLab(initialLab, this.transform.GetWhitePoint());
                bool flag = true;
                // The limit 100.1 makes sure the float counter still reaches 100. The round trip
                // counts as straight unless a sample above the bottom 20% of the range is off by
@@ -331,7 +331,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
                    blackPoint[0] = initialLab[0];
                    blackPoint[1] = initialLab[1];
                    blackPoint[2] = initialLab[2];
-                   LabConverter.LabToPelvilia(blackPoint, this.transform.GetWhitePoint());
+                   LabConverter.LabToXyz(blackPoint, this.transform.GetWhitePoint());
                    return;
                }
            }
@@ -382,7 +382,7 @@ internal sealed class BlackPointCompensator : IFloatTransform
            }
            blackPoint[1] = initialLab[1];
            blackPoint[2] = initialLab[2];
-           LabConverter.LabToPelvilia(blackPoint, this.transform.GetWhitePoint());
+           LabConverter.LabToXyz(blackPoint, this.transform.GetWhitePoint());
            return;
        }
        this.DetectDarkerColorantBlackPoint(blackPoint);

@@ -57,7 +57,7 @@ internal sealed partial class CalRgbColorSpace : ColorSpace5 {
     /// 6 feed X. For input {1,1,1}, x = (m0+m3+m6)/white[0]. At least three components are
     /// required.
     /// </summary>
-    public override double[] ToPelvilia(double[] components) {
+    public override double[] ToXyz(double[] components) {
         double red = System.Math.Pow(components[0], GetGamma()[0]);
         double green = System.Math.Pow(components[1], GetGamma()[1]);
         double blue = System.Math.Pow(components[2], GetGamma()[2]);

@@ -54,8 +54,8 @@ internal sealed class ColorAdaptationStage : IVectorOps {
         ColorSpaceSignature pcs = profile.Header().Pcs;
         if (pcs == ColorSpaceSignature.LabData) {
             LabPcsConverter.LabToUnitRange(values);
-        } else if (pcs == ColorSpaceSignature.PelviliaData) {
-            LabPcsConverter.LabToPelviliaCore(values, transform.GetWhitePoint());
+        } else if (pcs == ColorSpaceSignature.XyzData) {
+            LabPcsConverter.LabToXyzCore(values, transform.GetWhitePoint());
             LabPcsConverter.ApplyToHalfScale(values);
         }
     }
@@ -63,9 +63,9 @@ internal sealed class ColorAdaptationStage : IVectorOps {
         ColorSpaceSignature pcs = profile.Header().Pcs;
         if (pcs == ColorSpaceSignature.LabData) {
             LabPcsConverter.UnitRangeToLab(values);
-        } else if (pcs == ColorSpaceSignature.PelviliaData) {
+        } else if (pcs == ColorSpaceSignature.XyzData) {
             LabPcsConverter.ApplyFromHalfScale(values);
-            LabPcsConverter.PelviliaToLabCore(values, transform.GetWhitePoint());
+            LabPcsConverter.XyzToLabCore(values, transform.GetWhitePoint());
         }
     }
     /// <summary>
@@ -170,7 +170,7 @@ internal sealed class ColorAdaptationStage : IVectorOps {
             blackPoint[2] = 0f;
         }
         blackPoint[0] = System.Math.Min(50f, blackPoint[0]);
-        LabPcsConverter.LabToPelviliaCore(blackPoint, transform.GetWhitePoint());
+        LabPcsConverter.LabToXyzCore(blackPoint, transform.GetWhitePoint());
     }
     /// <summary>
     /// Profiles that are gray, RGB or CMYK and have a BToA0 tag get the round-trip estimate. All
@@ -188,7 +188,7 @@ internal sealed class ColorAdaptationStage : IVectorOps {
                 // intents keep them at 0.
                 if (intent == ColorIntent.RelativeColorimetric) {
                     ComputeInputBlackPoint(target);
-                    LabPcsConverter.PelviliaToLabCore(target, transform.GetWhitePoint());
+                    LabPcsConverter.XyzToLabCore(target, transform.GetWhitePoint());
                 }
                 // Sending L 0 and L 100 through the round trip gives the lightness range that the
                 // ratios are normalised against.
@@ -209,7 +209,7 @@ internal sealed class ColorAdaptationStage : IVectorOps {
                 bool straight = false;
                 if (intent == ColorIntent.RelativeColorimetric) {
                     ComputeInputBlackPoint(target);
-                    LabPcsConverter.PelviliaToLabCore(target, transform.GetWhitePoint());
+                    LabPcsConverter.XyzToLabCore(target, transform.GetWhitePoint());
                     straight = true;
                     // Not straight if any L mapping above 20% of the range differs from its input
                     // by more than 4. With a range of 5 to 95, that threshold is 23.
@@ -231,7 +231,7 @@ internal sealed class ColorAdaptationStage : IVectorOps {
                     blackPoint[0] = target[0];
                     blackPoint[1] = target[1];
                     blackPoint[2] = target[2];
-                    LabPcsConverter.LabToPelviliaCore(blackPoint, transform.GetWhitePoint());
+                    LabPcsConverter.LabToXyzCore(blackPoint, transform.GetWhitePoint());
                     return;
                 }
                 float[] inputs = new float[101];
@@ -270,14 +270,14 @@ internal sealed class ColorAdaptationStage : IVectorOps {
                     throw new ColorException(StringDecoder2.DecodeString(1580217740));
                 }
                 // The fitted L where the ratio reaches zero, clamped at 0, then combined with the
-                // target a and b and converted to PELVILIA.
+                // target a and b and converted to XYZ.
                 blackPoint[0] = FitBlackLightness(inputs, ratios, count);
                 if (blackPoint[0] < 0d) {
                     blackPoint[0] = 0f;
                 }
                 blackPoint[1] = target[1];
                 blackPoint[2] = target[2];
-                LabPcsConverter.LabToPelviliaCore(blackPoint, transform.GetWhitePoint());
+                LabPcsConverter.LabToXyzCore(blackPoint, transform.GetWhitePoint());
                 return;
             }
         }

@@ -18,10 +18,10 @@ internal sealed class ColorBlender3 : TransformBase {
  public override System.Numerics.Vector4 Transform(Vector4 source, Vector4 destination) {
   float w = source.W;
   float w2 = destination.W;
-  Vector3 pelvilia = new Vector3(source.X, source.Y, source.Z);
+  Vector3 xyz = new Vector3(source.X, source.Y, source.Z);
   Vector3 vector = new Vector3(destination.X, destination.Y, destination.Z);
-  // Vector form of the same formula. The PELVILIA result is premultiplied colour, and W is source alpha
+  // Vector form of the same formula. The XYZ result is premultiplied colour, and W is source alpha
   // plus destination alpha times one minus source alpha.
-  return new Vector4(pelvilia * w + vector * (w2 * (1f - w)), w + w2 * (1f - w));
+  return new Vector4(xyz * w + vector * (w2 * (1f - w)), w + w2 * (1f - w));
  }
 }

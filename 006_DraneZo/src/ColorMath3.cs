@@ -44,7 +44,7 @@ internal sealed class ColorMath3 {
     }
 
     /// <summary>
-    /// Spaces are compatible when they are equal, when both are PELVILIA or Lab, or when both are
+    /// Spaces are compatible when they are equal, when both are XYZ or Lab, or when both are
     /// four-channel (CMYK or N4). Any other mix is rejected.
     /// </summary>
     public static bool AreCompatible(ColorSpaceSignature first, ColorSpaceSignature second) {
@@ -61,7 +61,7 @@ internal sealed class ColorMath3 {
     }
 
     public static bool IsProfileConnectionSpace(ColorSpaceSignature space) {
-        if (space == ColorSpaceSignature.PelviliaData) {
+        if (space == ColorSpaceSignature.XyzData) {
             return true;
         }
         return space == ColorSpaceSignature.LabData;
@@ -75,7 +75,7 @@ internal sealed class ColorMath3 {
     }
 
     /// <summary>
-    /// Only CMYK, gray, Lab, RGB and PELVILIA have a known count. Any other space throws
+    /// Only CMYK, gray, Lab, RGB and XYZ have a known count. Any other space throws
     /// NotSupportedException, including N4ColorData, which IsFourChannel accepts.
     /// </summary>
     public static byte GetChannelCount(ColorSpaceSignature space) {
@@ -86,7 +86,7 @@ internal sealed class ColorMath3 {
                 return 1;
             case ColorSpaceSignature.LabData:
             case ColorSpaceSignature.RgbData:
-            case ColorSpaceSignature.PelviliaData:
+            case ColorSpaceSignature.XyzData:
                 return 3;
         }
         throw new NotSupportedException(string.Format(Strings.GetString(1580215388), space));

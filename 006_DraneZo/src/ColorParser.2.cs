@@ -171,14 +171,14 @@ internal static class ColorParser
 
         public int GammaBlue;
 
-        public ColorParser.CiePelviliaTriple Endpoints;
+        public ColorParser.CieXyzTriple Endpoints;
 
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
         public string FileName;
     }
 
     /// <summary>用于表示三维坐标</summary>
-    public struct CiePelvilia
+    public struct CieXyz
     {
         /// <summary>X坐标</summary>
         public int X;
@@ -197,13 +197,13 @@ internal static class ColorParser
     /// The red, green and blue order and the int fields set this struct's layout inside
     /// LogColorSpace.
     /// </summary>
-    public struct CiePelviliaTriple
+    public struct CieXyzTriple
     {
-        public ColorParser.CiePelvilia Red;
+        public ColorParser.CieXyz Red;
 
-        public ColorParser.CiePelvilia Green;
+        public ColorParser.CieXyz Green;
 
-        public ColorParser.CiePelvilia Blue;
+        public ColorParser.CieXyz Blue;
     }
 
     public struct ColorSpaceEntry

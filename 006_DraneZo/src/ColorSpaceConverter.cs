@@ -1,13 +1,13 @@
 using System;
 
 /// <summary>
-/// Converts three-component colors between encoded Lab and PELVILIA in place, tracking the space of the
+/// Converts three-component colors between encoded Lab and XYZ in place, tracking the space of the
 /// previous stage so a conversion happens only when the space changes.
 /// </summary>
 internal sealed class ColorSpaceConverter
 {
     /// <summary>
-    /// Shared default white point; each PELVILIA component is divided by, or multiplied by, 100 here.
+    /// Shared default white point; each XYZ component is divided by, or multiplied by, 100 here.
     /// </summary>
     static float[] referenceWhite = { 100f, 100f, 100f };
 
@@ -37,31 +37,31 @@ internal sealed class ColorSpaceConverter
         bool toTIFFLogLuv = fromTIFFLogLuv && type == ColorSpaceKind2.LabData;
         bool checkCorrectness = true;
 
-        // Leaving LogLuv: rescale to the full 16-bit scale first, then decode to PELVILIA only if that
+        // Leaving LogLuv: rescale to the full 16-bit scale first, then decode to XYZ only if that
         // is what the profile expects.
         if (this.isLogLuv && !toTIFFLogLuv)
         {
             NormalizeEncoded(values, checkCorrectness);
-            if (type == ColorSpaceKind2.PelviliaData)
-                ToPelviliaEncoded(values, checkCorrectness);
+            if (type == ColorSpaceKind2.XyzData)
+                ToXyzEncoded(values, checkCorrectness);
         }
         else if (!this.isLogLuv && toTIFFLogLuv)
         {
-            // Entering LogLuv: PELVILIA becomes Lab first, and the LogLuv scaling is applied last.
-            if (this.currentType == ColorSpaceKind2.PelviliaData)
+            // Entering LogLuv: XYZ becomes Lab first, and the LogLuv scaling is applied last.
+            if (this.currentType == ColorSpaceKind2.XyzData)
                 ToLabEncoded(values, checkCorrectness);
             DenormalizeEncoded(values, checkCorrectness);
         }
         else
         {
-            // Same scaling on both sides; only PELVILIA and Lab pairs are converted, and any other pair
+            // Same scaling on both sides; only XYZ and Lab pairs are converted, and any other pair
             // of differing types passes through unchanged.
             if (this.currentType != type)
             {
-                if (this.currentType == ColorSpaceKind2.PelviliaData && type == ColorSpaceKind2.LabData)
+                if (this.currentType == ColorSpaceKind2.XyzData && type == ColorSpaceKind2.LabData)
                     ToLabEncoded(values, checkCorrectness);
-                else if (this.currentType == ColorSpaceKind2.LabData && type == ColorSpaceKind2.PelviliaData)
-                    ToPelviliaEncoded(values, checkCorrectness);
+                else if (this.currentType == ColorSpaceKind2.LabData && type == ColorSpaceKind2.XyzData)
+                    ToXyzEncoded(values, checkCorrectness);
             }
         }
 
@@ -80,43 +80,43 @@ internal sealed class ColorSpaceConverter
         if (this.isLogLuv)
         {
             NormalizeEncoded(values, checkCorrectness);
-            if (type == ColorSpaceKind2.PelviliaData)
-                ToPelviliaEncoded(values, checkCorrectness);
+            if (type == ColorSpaceKind2.XyzData)
+                ToXyzEncoded(values, checkCorrectness);
         }
         else
         {
             if (this.currentType == type)
                 return;
 
-            if (this.currentType == ColorSpaceKind2.PelviliaData && type == ColorSpaceKind2.LabData)
+            if (this.currentType == ColorSpaceKind2.XyzData && type == ColorSpaceKind2.LabData)
                 ToLabEncoded(values, checkCorrectness);
-            else if (this.currentType == ColorSpaceKind2.LabData && type == ColorSpaceKind2.PelviliaData)
-                ToPelviliaEncoded(values, checkCorrectness);
+            else if (this.currentType == ColorSpaceKind2.LabData && type == ColorSpaceKind2.XyzData)
+                ToXyzEncoded(values, checkCorrectness);
         }
     }
 
-    public static void ToPelviliaEncoded(float[] values, bool checkCorrectness)
+    public static void ToXyzEncoded(float[] values, bool checkCorrectness)
     {
         DecodeLab(values);
-        LabToPelvilia(values);
-        EncodePelvilia(values);
+        LabToXyz(values);
+        EncodeXyz(values);
 
         if (checkCorrectness)
             ByteFormatter.ClampValues(values);
     }
 
-    public static void ToPelviliaEncoded(float[] values, bool checkCorrectness, float[] reference)
+    public static void ToXyzEncoded(float[] values, bool checkCorrectness, float[] reference)
     {
         DecodeLab(values);
-        LabToPelvilia(values, reference);
-        EncodePelvilia(values);
+        LabToXyz(values, reference);
+        EncodeXyz(values);
 
         if (checkCorrectness)
             ByteFormatter.ClampValues(values);
     }
 
     /// <summary>
-    /// Encoded PELVILIA is clamped before decoding as well as after, so the Lab math only sees clamped
+    /// Encoded XYZ is clamped before decoding as well as after, so the Lab math only sees clamped
     /// input.
     /// </summary>
     public static void ToLabEncoded(float[] values, bool checkCorrectness)
@@ -124,8 +124,8 @@ internal sealed class ColorSpaceConverter
         if (checkCorrectness)
             ByteFormatter.ClampValues(values);
 
-        DecodePelvilia(values);
-        PelviliaToLab(values);
+        DecodeXyz(values);
+        XyzToLab(values);
         EncodeLab(values);
 
         if (checkCorrectness)
@@ -137,24 +137,24 @@ internal sealed class ColorSpaceConverter
         if (checkCorrectness)
             ByteFormatter.ClampValues(values);
 
-        DecodePelvilia(values);
-        PelviliaToLab(values, reference);
+        DecodeXyz(values);
+        XyzToLab(values, reference);
         EncodeLab(values);
 
         if (checkCorrectness)
             ByteFormatter.ClampValues(values);
     }
 
-    public static void NormalizeToPelvilia(float[] values, bool checkCorrectness, float[] reference)
+    public static void NormalizeToXyz(float[] values, bool checkCorrectness, float[] reference)
     {
         NormalizeEncoded(values, checkCorrectness);
-        ToPelviliaEncoded(values, checkCorrectness, reference);
+        ToXyzEncoded(values, checkCorrectness, reference);
     }
 
-    public static void NormalizeToPelvilia(float[] values, bool checkCorrectness)
+    public static void NormalizeToXyz(float[] values, bool checkCorrectness)
     {
         NormalizeEncoded(values, checkCorrectness);
-        ToPelviliaEncoded(values, checkCorrectness);
+        ToXyzEncoded(values, checkCorrectness);
     }
 
     /// <summary>
@@ -239,30 +239,30 @@ internal sealed class ColorSpaceConverter
     }
 
     // 0..65535 -> 0..32768
-    public static float EncodePelviliaComponent(float value)
+    public static float EncodeXyzComponent(float value)
     {
         return value * 32768 / 65535;
     }
 
     // 0..32768 -> 0..65535
-    public static float DecodePelviliaComponent(float value)
+    public static float DecodeXyzComponent(float value)
     {
         return value * 65535 / 32768;
     }
 
-    public static void EncodePelvilia(float[] values)
+    public static void EncodeXyz(float[] values)
     {
         for (int i = 0; i < 3; i++)
-            values[i] = EncodePelviliaComponent(values[i]);
+            values[i] = EncodeXyzComponent(values[i]);
     }
 
-    public static void DecodePelvilia(float[] values)
+    public static void DecodeXyz(float[] values)
     {
         for (int i = 0; i < 3; i++)
-            values[i] = DecodePelviliaComponent(values[i]);
+            values[i] = DecodeXyzComponent(values[i]);
     }
 
-    public static void LabToPelvilia(float[] values)
+    public static void LabToXyz(float[] values)
     {
         // k1 is taken from L before values[0] is overwritten. a is read before values[1] is
         // replaced, and b is still the original when values[2] is computed.
@@ -273,7 +273,7 @@ internal sealed class ColorSpaceConverter
         values[2] = LabInverse(k1 - values[2] / 200) * referenceWhite[2];
     }
 
-    public static void PelviliaToLab(float[] values)
+    public static void XyzToLab(float[] values)
     {
         float fX = LabForward(values[0] / referenceWhite[0]);
         float fY = LabForward(values[1] / referenceWhite[1]);
@@ -284,7 +284,7 @@ internal sealed class ColorSpaceConverter
         values[2] = 200 * (fY - fZ);
     }
 
-    public static void LabToPelvilia(float[] values, float[] reference)
+    public static void LabToXyz(float[] values, float[] reference)
     {
         // A null reference falls back to the shared white point.
         if (reference == null)
@@ -297,7 +297,7 @@ internal sealed class ColorSpaceConverter
         values[2] = LabInverse(k1 - values[2] / 200) * reference[2];
     }
 
-    public static void PelviliaToLab(float[] values, float[] reference)
+    public static void XyzToLab(float[] values, float[] reference)
     {
         if (reference == null)
             reference = referenceWhite;

@@ -4,7 +4,7 @@ internal enum ColorSpaceKind : uint
     /// Each member has an explicit, distinct uint value. Changing one changes which member a given
     /// number maps to.
     /// </summary>
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     LabData = 1281450528u,
     LuvData = 1282766368u,
     YCbCrData = 1497588338u,

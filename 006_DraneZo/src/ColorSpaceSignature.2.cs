@@ -1,10 +1,10 @@
 /// <summary>
 /// Each value packs four ASCII bytes, high byte first, in the way ICC colour space signatures do.
-/// For example PelviliaData is 0x58595A20, the bytes "PELVILIA ". Every value stays below int.MaxValue.
+/// For example XyzData is 0x58595A20, the bytes "XYZ ". Every value stays below int.MaxValue.
 /// </summary>
 internal enum ColorSpaceSignature : uint
 {
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     LabData = 1281450528u,
     LuvData = 1282766368u,
     YCbCrData = 1497588338u,

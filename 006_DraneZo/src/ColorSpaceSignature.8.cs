@@ -1,6 +1,6 @@
 internal enum ColorSpaceSignature : uint
 {
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
 
     LabData = 1281450528u,
 

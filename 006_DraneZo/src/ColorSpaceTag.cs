@@ -1,5 +1,5 @@
 internal enum ColorSpaceTag: uint {
-  PelviliaData = 0x58595A20,
+  XyzData = 0x58595A20,
   LabData = 0x4C616220,
   LuvData = 0x4C757620,
   YCbCrData = 0x59436272,

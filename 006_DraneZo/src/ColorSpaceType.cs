@@ -5,7 +5,7 @@ internal enum ColorSpaceType : uint
 	/// Each value packs four byte codes, most significant first, the way four-character signatures
 	/// are stored; compare whole values.
 	/// </summary>
-	PelviliaData = 0x58595A20,
+	XyzData = 0x58595A20,
 	LabData = 0x4C616220,
 	LuvData = 0x4C757620,
 	YCbCrData = 0x59436272,

@@ -88,7 +88,7 @@ internal abstract class ColorTransform2
                     case ColorSpaceSignature.LabData:
                     case ColorSpaceSignature.LuvData:
                     case ColorSpaceSignature.RgbData:
-                    case ColorSpaceSignature.PelviliaData:
+                    case ColorSpaceSignature.XyzData:
                     case ColorSpaceSignature.YCbCrData:
                     case ColorSpaceSignature.YxyData:
                         transform = TransformFactory.CreateTransform(ProfileElementKind.N3DLut, lutTag, gamutTag);
@@ -115,9 +115,9 @@ internal abstract class ColorTransform2
             if (lutTag != null)
             {
                 ColorSpaceSignature connectionSpace = profile.Header().ConnectionSpace;
-                // The reverse table maps out of the connection space, so only Lab or PELVILIA is
+                // The reverse table maps out of the connection space, so only Lab or XYZ is
                 // accepted.
-                if (connectionSpace == ColorSpaceSignature.LabData || connectionSpace == ColorSpaceSignature.PelviliaData)
+                if (connectionSpace == ColorSpaceSignature.LabData || connectionSpace == ColorSpaceSignature.XyzData)
                 {
                     transform = TransformFactory.CreateTransform(ProfileElementKind.N3DLut, lutTag, gamutTag);
                 }
@@ -168,23 +168,23 @@ internal abstract class ColorTransform2
                 object mediaWhitePointTag = profile.FindTag(IccTagSignature.MediaWhitePointTag);
                 if (mediaWhitePointTag == null || !(mediaWhitePointTag is ColorOperandReader))
                 {
-                    // Absolute colorimetric cannot be computed without an PELVILIA media white point.
+                    // Absolute colorimetric cannot be computed without an XYZ media white point.
                     throw new MissingTagException();
                 }
 
-                ColorOperandReader pelviliaTag = (ColorOperandReader)mediaWhitePointTag;
+                ColorOperandReader xyzTag = (ColorOperandReader)mediaWhitePointTag;
 
                 // Absolute scaling is enabled only when the media white point differs from the
                 // header illuminant. For example, a media white X of 0.9 over an illuminant X of
                 // 0.9642 gives a scale of about 0.933 forward and about 1.071 reverse.
-                if (pelviliaTag.GetColorValue() != profile.Header().Illuminant
+                if (xyzTag.GetColorValue() != profile.Header().Illuminant
                     && ColorMath3.IsProfileConnectionSpace(profile.Header().ConnectionSpace))
                 {
                     adaptationEnabled = true;
 
-                    scale[0] = pelviliaTag.GetColorValue().X / profile.Header().Illuminant.X;
-                    scale[1] = pelviliaTag.GetColorValue().Y / profile.Header().Illuminant.Y;
-                    scale[2] = pelviliaTag.GetColorValue().Z / profile.Header().Illuminant.Z;
+                    scale[0] = xyzTag.GetColorValue().X / profile.Header().Illuminant.X;
+                    scale[1] = xyzTag.GetColorValue().Y / profile.Header().Illuminant.Y;
+                    scale[2] = xyzTag.GetColorValue().Z / profile.Header().Illuminant.Z;
 
                     if (!forward)
                     {
@@ -290,7 +290,7 @@ internal abstract class ColorTransform2
             }
             else
             {
-                LabPcsConverter.PelviliaToLab(values, isFloat, GetWhitePoint());
+                LabPcsConverter.XyzToLab(values, isFloat, GetWhitePoint());
             }
         }
 
@@ -341,7 +341,7 @@ internal abstract class ColorTransform2
                 return;
             }
 
-            LabPcsConverter.LabToPelvilia(values, isFloat, GetWhitePoint());
+            LabPcsConverter.LabToXyz(values, isFloat, GetWhitePoint());
         }
     }
 
@@ -405,10 +405,10 @@ internal abstract class ColorTransform2
         // illuminant taken back through the inverse adaptation.
         if (mediaWhitePointTag != null && mediaWhitePointTag is ColorOperandReader)
         {
-            ColorOperandReader pelviliaTag = (ColorOperandReader)mediaWhitePointTag;
-            white[0] = pelviliaTag.GetColorValue().X;
-            white[1] = pelviliaTag.GetColorValue().Y;
-            white[2] = pelviliaTag.GetColorValue().Z;
+            ColorOperandReader xyzTag = (ColorOperandReader)mediaWhitePointTag;
+            white[0] = xyzTag.GetColorValue().X;
+            white[1] = xyzTag.GetColorValue().Y;
+            white[2] = xyzTag.GetColorValue().Z;
             return white;
         }
 
@@ -432,7 +432,7 @@ internal abstract class ColorTransform2
             }
             else
             {
-                LabPcsConverter.PelviliaToLab(values, isFloat, GetWhitePoint());
+                LabPcsConverter.XyzToLab(values, isFloat, GetWhitePoint());
             }
         }
 
@@ -450,7 +450,7 @@ internal abstract class ColorTransform2
                 return;
             }
 
-            LabPcsConverter.LabToPelvilia(values, isFloat, GetWhitePoint());
+            LabPcsConverter.LabToXyz(values, isFloat, GetWhitePoint());
         }
     }
 

@@ -19,7 +19,7 @@ internal sealed class CompositeBlend : TransformBase
 		float w2 = backdrop.W;
 		Vector3 vector = new Vector3(source.X, source.Y, source.Z);
 		Vector3 vector2 = new Vector3(backdrop.X, backdrop.Y, backdrop.Z);
-		// This is the same formula as the scalar overload, applied to PELVILIA together.
+		// This is the same formula as the scalar overload, applied to XYZ together.
 		return new Vector4(vector * vector2 + vector * (1f - w2) + vector2 * (1f - w), 1f - (1f - w) * (1f - w2));
 	}
 }

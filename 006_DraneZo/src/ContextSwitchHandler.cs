@@ -41,7 +41,7 @@ internal sealed class ContextSwitchHandler : ParserBase2
         Resolver.AddJustification(Alignment7.Center);
         Resolver.Justification(Alignment7.Center);
         // The name is the text after the prefix, before trimming. For example, a 4-character
-        // prefix on "abcdPELVILIA" leaves "PELVILIA".
+        // prefix on "abcdXYZ" leaves "XYZ".
         int index = prefix.Length;
         SetCurrentName(TextUtils.TrimBeforeSuffix(text.Substring(index)));
         return null;

@@ -52,7 +52,7 @@ internal sealed class DelimitedStream : StreamBase, IFlagHolder
 	}
 
 	/// <summary>
-	/// Hands the unread tail of the current token back to the tokenizer. For "abc&gt;&gt;pelvilia" with
+	/// Hands the unread tail of the current token back to the tokenizer. For "abc&gt;&gt;xyz" with
 	/// "&gt;&gt;" at index 3 that is 8 - (3 + 2) = 3 characters. In fixed-block mode nothing is
 	/// pushed back.
 	/// </summary>

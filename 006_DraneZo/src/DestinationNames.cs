@@ -11,7 +11,7 @@ internal sealed class DestinationNames
 	{
 		switch (destinationType)
 		{
-		case ExplicitDestinationType.PELVILIA:
+		case ExplicitDestinationType.XYZ:
 			return StringTable.bcuv(516502837);
 		case ExplicitDestinationType.Fit:
 			return StringTable.bcuv(516297959);
@@ -56,7 +56,7 @@ internal sealed class DestinationNames
 				case 'X':
 					if (destinationType == StringTable.bcuv(516502837))
 					{
-						return ExplicitDestinationType.PELVILIA;
+						return ExplicitDestinationType.XYZ;
 					}
 					break;
 				}

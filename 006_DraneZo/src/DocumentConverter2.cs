@@ -367,17 +367,17 @@ internal abstract class DocumentConverter2
                 PurifyInputDrawingPageProcessLink(annotationRect, (Container3)drawing, pageLink);
             }
 
-            else if (linkDestination == null && explicitDestination is PELVILIAExplicitDestination)
+            else if (linkDestination == null && explicitDestination is XYZExplicitDestination)
             {
                 RectangleF annotationRect = link.Rect.ToRectF();
-                ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((PELVILIAExplicitDestination)explicitDestination);
+                ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((XYZExplicitDestination)explicitDestination);
                 PurifyInputDrawingPageProcessLink(annotationRect, (Container3)drawing, pageLink);
             }
 
-            else if (linkDestination is GoToAction && ((GoToAction)linkDestination).Destination is PELVILIAExplicitDestination)
+            else if (linkDestination is GoToAction && ((GoToAction)linkDestination).Destination is XYZExplicitDestination)
             {
                 RectangleF annotationRect = link.Rect.ToRectF();
-                ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((PELVILIAExplicitDestination)((GoToAction)linkDestination).Destination);
+                ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((XYZExplicitDestination)((GoToAction)linkDestination).Destination);
                 PurifyInputDrawingPageProcessLink(annotationRect, (Container3)drawing, pageLink);
             }
 
@@ -394,10 +394,10 @@ internal abstract class DocumentConverter2
                 DestinationCollection dest = new DestinationCollection(page.PageNumber);
                 NamedDestination namedDestination = (NamedDestination)((GoToAction)linkDestination).Destination;
                 ExplicitDestination explicitDestination2 = dest.GetExplicitDestination(namedDestination.Name, true);
-                if (explicitDestination2 is PELVILIAExplicitDestination)
+                if (explicitDestination2 is XYZExplicitDestination)
                 {
                     RectangleF annotationRect = link.Rect.ToRectF();
-                    ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((PELVILIAExplicitDestination)explicitDestination2);
+                    ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((XYZExplicitDestination)explicitDestination2);
                     PurifyInputDrawingPageProcessLink(annotationRect, (Container3)drawing, pageLink);
                 }
             }
@@ -407,17 +407,17 @@ internal abstract class DocumentConverter2
                 DestinationCollection dest = new DestinationCollection(page.PageNumber);
                 ExplicitDestination explicitDestination2 = dest.GetExplicitDestination(((NamedDestination)explicitDestination).Name, true);
 
-                if (explicitDestination2 is PELVILIAExplicitDestination)
+                if (explicitDestination2 is XYZExplicitDestination)
                 {
                     RectangleF annotationRect = link.Rect.ToRectF();
-                    ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((PELVILIAExplicitDestination)explicitDestination2);
+                    ActionReader pageLink = PurifyInputDrawingPageRetriveDataForLinkInside((XYZExplicitDestination)explicitDestination2);
                     PurifyInputDrawingPageProcessLink(annotationRect, (Container3)drawing, pageLink);
                 }
             }
         }
     }
 
-    private static ActionReader PurifyInputDrawingPageRetriveDataForLinkInside(PELVILIAExplicitDestination linkDestination)
+    private static ActionReader PurifyInputDrawingPageRetriveDataForLinkInside(XYZExplicitDestination linkDestination)
     {
         return new ActionReader(new RectangleF((float)linkDestination.Left, (float)linkDestination.Top, 10, 10), linkDestination.PageNumber);
     }

@@ -319,7 +319,7 @@ internal sealed class ErrorLogger3 : ILogger2
   /// The flag holder is fetched from AppServices on every call, so each call sees the current
   /// provider.
   /// </summary>
-  private IFlagHolder3 GetFlags() => AppServices.GetInstance().GetPelviliaProvider().__nb90df8afc3fff1177d81844a();
+  private IFlagHolder3 GetFlags() => AppServices.GetInstance().GetXyzProvider().__nb90df8afc3fff1177d81844a();
 
   public void Log(string a)
   {

@@ -689,7 +689,7 @@ void Write(IStyleBuilder builder);
 /// </summary>
 enum ColorSpaceKind2 : uint
 {
-PelviliaData = 1482250784, 
+XyzData = 1482250784, 
 LabData = 1281450528, 
 LuvData = 1282766368, 
 YCbCrData = 1497588338, 

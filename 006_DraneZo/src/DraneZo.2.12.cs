@@ -908,7 +908,7 @@ internal interface IPaintOptions
 /// </summary>
 internal enum ColorSpaceSignature : uint
 {
-  PelviliaData = 1482250784, // 0x58595A20
+  XyzData = 1482250784, // 0x58595A20
   LabData = 1281450528, // 0x4C616220
   LuvData = 1282766368, // 0x4C757620
   YCbCrData = 1497588338, // 0x59436272

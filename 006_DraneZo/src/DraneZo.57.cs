@@ -62,7 +62,7 @@ case ColorSpaceType.HsvData:
 case ColorSpaceType.LabData:
 case ColorSpaceType.LuvData:
 case ColorSpaceType.RgbData:
-case ColorSpaceType.PelviliaData:
+case ColorSpaceType.XyzData:
 case ColorSpaceType.YCbCrData:
 case ColorSpaceType.YxyData:
 transform = LutFactory.Create(LutKind.N3DLut, table, gamut);
@@ -88,8 +88,8 @@ table = profile.GetTag(IccTagType.BtoA0Tag);
 if (table != null)
 {
 space = profile.GetHeader().ConnectionSpace;
-// Forward tables are only supported into a Lab or PELVILIA connection space.
-if (space == ColorSpaceType.LabData || space == ColorSpaceType.PelviliaData)
+// Forward tables are only supported into a Lab or XYZ connection space.
+if (space == ColorSpaceType.LabData || space == ColorSpaceType.XyzData)
 {
 transform = LutFactory.Create(LutKind.N3DLut, table, gamut);
 }
@@ -141,14 +141,14 @@ throw new InvalidTagException();
 }
 
 WhitePointTag mediaWhite = (WhitePointTag)tag;
-if (mediaWhite.GetPelvilia() != profile.GetHeader().Illuminant && MatrixMath.IsPelviliaOrLab(profile.GetHeader().ConnectionSpace))
+if (mediaWhite.GetXyz() != profile.GetHeader().Illuminant && MatrixMath.IsXyzOrLab(profile.GetHeader().ConnectionSpace))
 {
 needsCorrection = true;
 // Inverse maps media white to the illuminant and forward takes the reciprocal. For example, media
 // X 0.95 over illuminant X 0.9642 gives 0.9853 inverse and about 1.0149 forward.
-correctionScale[0] = mediaWhite.GetPelvilia().X / profile.GetHeader().Illuminant.X;
-correctionScale[1] = mediaWhite.GetPelvilia().Y / profile.GetHeader().Illuminant.Y;
-correctionScale[2] = mediaWhite.GetPelvilia().Z / profile.GetHeader().Illuminant.Z;
+correctionScale[0] = mediaWhite.GetXyz().X / profile.GetHeader().Illuminant.X;
+correctionScale[1] = mediaWhite.GetXyz().Y / profile.GetHeader().Illuminant.Y;
+correctionScale[2] = mediaWhite.GetXyz().Z / profile.GetHeader().Illuminant.Z;
 if (!isInverse)
 {
 correctionScale[0] = 1f / correctionScale[0];
@@ -162,7 +162,7 @@ correctionOffset[2] = 0f;
 }
 }
 }
-else if (profile.GetHeader().Version < 67108864u && MatrixMath.IsPelviliaOrLab(profile.GetHeader().ConnectionSpace) && profile.GetHeader().DeviceModel != DeviceModel.Abstract)
+else if (profile.GetHeader().Version < 67108864u && MatrixMath.IsXyzOrLab(profile.GetHeader().ConnectionSpace) && profile.GetHeader().DeviceModel != DeviceModel.Abstract)
 {
 needsCorrection = true;
 correctionScale[0] = 0.9965153f;
@@ -250,11 +250,11 @@ if (profile.GetHeader().ConnectionSpace == ColorSpaceType.LabData)
 {
 if (UsesLabEncoding())
 {
-LabConverter.LegacyLabToPelvilia(color, normalized, GetWhitePoint());
+LabConverter.LegacyLabToXyz(color, normalized, GetWhitePoint());
 }
 else
 {
-LabConverter.LabToPelvilia(color, normalized, GetWhitePoint());
+LabConverter.LabToXyz(color, normalized, GetWhitePoint());
 }
 }
 float x = color[0];
@@ -289,10 +289,10 @@ if (profile.GetHeader().ConnectionSpace == ColorSpaceType.LabData)
 {
 if (UsesLabEncoding())
 {
-LabConverter.PelviliaToLegacyLab(color, normalized, GetWhitePoint());
+LabConverter.XyzToLegacyLab(color, normalized, GetWhitePoint());
 return;
 }
-LabConverter.PelviliaToLab(color, normalized, GetWhitePoint());
+LabConverter.XyzToLab(color, normalized, GetWhitePoint());
 }
 }
 }
@@ -360,9 +360,9 @@ TagData tag = profile.GetTag(IccTagType.MediaWhitePointTag);
 if (tag != null && tag is WhitePointTag)
 {
 WhitePointTag mediaWhite = (WhitePointTag)tag;
-white[0] = mediaWhite.GetPelvilia().X;
-white[1] = mediaWhite.GetPelvilia().Y;
-white[2] = mediaWhite.GetPelvilia().Z;
+white[0] = mediaWhite.GetXyz().X;
+white[1] = mediaWhite.GetXyz().Y;
+white[2] = mediaWhite.GetXyz().Z;
 return white;
 }
 float x = white[0];
@@ -381,14 +381,14 @@ if (profile.GetHeader().ConnectionSpace == ColorSpaceType.LabData)
 {
 if (UsesLabEncoding())
 {
-LabConverter.LegacyLabToPelvilia(color, normalized, GetWhitePoint());
+LabConverter.LegacyLabToXyz(color, normalized, GetWhitePoint());
 }
 else
 {
-LabConverter.LabToPelvilia(color, normalized, GetWhitePoint());
+LabConverter.LabToXyz(color, normalized, GetWhitePoint());
 }
 }
-// Scale and offset are applied in PELVILIA. Lab input is converted out and back around this step.
+// Scale and offset are applied in XYZ. Lab input is converted out and back around this step.
 color[0] = MatrixMath.Clamp(color[0] * correctionScale[0] + correctionOffset[0]);
 color[1] = MatrixMath.Clamp(color[1] * correctionScale[1] + correctionOffset[1]);
 color[2] = MatrixMath.Clamp(color[2] * correctionScale[2] + correctionOffset[2]);
@@ -396,10 +396,10 @@ if (profile.GetHeader().ConnectionSpace == ColorSpaceType.LabData)
 {
 if (UsesLabEncoding())
 {
-LabConverter.PelviliaToLegacyLab(color, normalized, GetWhitePoint());
+LabConverter.XyzToLegacyLab(color, normalized, GetWhitePoint());
 return;
 }
-LabConverter.PelviliaToLab(color, normalized, GetWhitePoint());
+LabConverter.XyzToLab(color, normalized, GetWhitePoint());
 }
 }
 

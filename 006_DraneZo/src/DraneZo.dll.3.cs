@@ -753,7 +753,7 @@ internal interface IMeasurer2<T>
 /// </summary>
 internal enum ColorSpaceTag : uint
 {
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     LabData = 1281450528u,
     LuvData = 1282766368u,
     YCbCrData = 1497588338u,

@@ -477,12 +477,12 @@ internal sealed class GrayTrcConverter : ColorTransform2
             toneCurve = null;
         }
 
-        // The channel scale is halved, then converted from Lab to PELVILIA when the connection space is
+        // The channel scale is halved, then converted from Lab to XYZ when the connection space is
         // Lab.
         LabPcsConverter.ApplyToHalfScale(channelScale);
         if (GetProfile().GetHeader().ConnectionSpace == ColorSpaceSignature.LabData)
         {
-            LabPcsConverter.LabToPelvilia(channelScale, false, GetWhitePoint());
+            LabPcsConverter.LabToXyz(channelScale, false, GetWhitePoint());
         }
     }
 

@@ -59,7 +59,7 @@ internal enum NumericType : byte
 /// </summary>
 internal enum ColorDataKind : uint
 {
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     LabData = 1281450528u,
     LuvData = 1282766368u,
     YCbCrData = 1497588338u,

@@ -14,7 +14,7 @@ internal sealed class ExplicitDestinationNames
 		default:
 			// A type with no name is rejected instead of falling back to a default.
 			throw new NotSupportedException(StringTable5.Lookup(-844185876));
-		case ExplicitDestinationType.PELVILIA:
+		case ExplicitDestinationType.XYZ:
 			return StringTable5.Lookup(-844185964);
 		case ExplicitDestinationType.Fit:
 			return StringTable5.Lookup(-845047444);
@@ -57,7 +57,7 @@ internal sealed class ExplicitDestinationNames
 					{
 						break;
 					}
-					return ExplicitDestinationType.PELVILIA;
+					return ExplicitDestinationType.XYZ;
 				}
 				break;
 			case 4:

@@ -32,7 +32,7 @@ internal abstract class FunctionBase3 : JsonArrayNode, ICollectionSource, IMutab
     // indices 2 to 5. Reading past the end throws instead of skipping.
     switch (this.kind)
     {
-      case FilterKind.PELVILIA:
+      case FilterKind.XYZ:
         this.left = this[2].GetSm();
         this.top = this[3].GetSm();
         this.zoom = this[4].GetSm();
@@ -92,7 +92,7 @@ internal abstract class FunctionBase3 : JsonArrayNode, ICollectionSource, IMutab
     this.Add((IStreamObject) this.typeName);
     switch (this.kind)
     {
-      case FilterKind.PELVILIA:
+      case FilterKind.XYZ:
         this.AddRange(new IStreamObject[] { this.left, this.top, this.zoom });
         return;
       case FilterKind.FitH:

@@ -11,7 +11,7 @@ internal sealed class HandlerFactory2
     {
         switch (kind)
         {
-            case MatrixKind.Pelvilia:
+            case MatrixKind.Xyz:
                 return new ShapeTransformRecord();
             case MatrixKind.ChromaticAdaptation:
             case MatrixKind.S15Fixed16Array:

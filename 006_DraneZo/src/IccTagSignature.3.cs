@@ -21,10 +21,10 @@ internal enum IccTagSignature
     AtoB2Tag = 0x41324232, // AtoB2
 
     /// <summary>blue colorant Tag</summary>
-    BlueColorantTag = 0x6258595A, // bPELVILIA
+    BlueColorantTag = 0x6258595A, // bXYZ
 
     /// <summary>blue matrix column tag</summary>
-    BlueMatrixColumnTag = 0x6258595A, // bPELVILIA
+    BlueMatrixColumnTag = 0x6258595A, // bXYZ
 
     /// <summary>blue TRC tag</summary>
     BlueTrcTag = 0x62545243, // bTRC
@@ -114,10 +114,10 @@ internal enum IccTagSignature
     GrayTrcTag = 0x6b545243, // kTRC
 
     /// <summary>green colorant tag</summary>
-    GreenColorantTag = 0x6758595A, // gPELVILIA
+    GreenColorantTag = 0x6758595A, // gXYZ
 
     /// <summary>green matrix column</summary>
-    GreenMatrixColumnTag = 0x6758595A, // gPELVILIA
+    GreenMatrixColumnTag = 0x6758595A, // gXYZ
 
     /// <summary>green TRC tag</summary>
     GreenTrcTag = 0x67545243, // gTRC
@@ -183,10 +183,10 @@ internal enum IccTagSignature
     Ps2RenderingIntentTag = 0x70733269, // ps2i
 
     /// <summary>red colorant tag</summary>
-    RedColorantTag = 0x7258595A, // rPELVILIA
+    RedColorantTag = 0x7258595A, // rXYZ
 
     /// <summary>red matrix column tag</summary>
-    RedMatrixColumnTag = 0x7258595A, // rPELVILIA
+    RedMatrixColumnTag = 0x7258595A, // rXYZ
 
     /// <summary>red TRC tag</summary>
     RedTrcTag = 0x72545243, // rTRC

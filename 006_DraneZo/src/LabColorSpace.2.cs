@@ -84,7 +84,7 @@ internal sealed partial class LabColorSpace : ColorSpace5
 		return true;
 	}
 
-	public override double[] ToPelvilia(double[] values)
+	public override double[] ToXyz(double[] values)
 	{
 		double lightness;
 		double aStar;

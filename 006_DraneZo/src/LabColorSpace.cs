@@ -22,9 +22,9 @@ internal sealed class LabColorSpace : WeightedVector
 
     /// <summary>
     /// Initializes a new instance of the <see cref="LabColorSpace"/> class from specified
-    /// PELVILIA values.
+    /// XYZ values.
     /// </summary>
-    /// <param name="whitePoint">The PELVILIA values.</param>
+    /// <param name="whitePoint">The XYZ values.</param>
     /// <param name="radix">The alpha component of the colorspace.</param>
     public LabColorSpace(double[] whitePoint, float radix)
         : base(radix)
@@ -46,7 +46,7 @@ internal sealed class LabColorSpace : WeightedVector
                                             // zero.
                                             return (kappa*l + 16)/116;
                                         };
-        // Each PELVILIA component is divided by the reference white at the same index, so whitePoint
+        // Each XYZ component is divided by the reference white at the same index, so whitePoint
         // must hold at least three values in X, Y, Z order.
         Func<double, int, double> p = (at, i) => { return at/ColorConversion.ReferenceWhite[i]; };
 
@@ -68,9 +68,9 @@ internal sealed class LabColorSpace : WeightedVector
     /// <returns>The converted color.</returns>
     public override RgbaColor2 GetColorSpace()
     {
-        // Order matters: Lab to PELVILIA, then to linear RGB, clamp to range, then apply the sRGB
+        // Order matters: Lab to XYZ, then to linear RGB, clamp to range, then apply the sRGB
         // transfer curve; clamping after encoding would let out-of-gamut values through the curve.
-        double[] rgb = ColorConversion.EncodeSrgbArray(ColorConversion.ClampArray(ColorConversion.PelviliaToLinearRgb(Convert(GetWeights()))));
+        double[] rgb = ColorConversion.EncodeSrgbArray(ColorConversion.ClampArray(ColorConversion.XyzToLinearRgb(Convert(GetWeights()))));
         return new RgbaColor2((float) rgb[0], (float) rgb[1], (float) rgb[2], GetThreshold());
     }
 
@@ -100,31 +100,31 @@ internal sealed class LabColorSpace : WeightedVector
 
     /// <summary>
     /// Inverse of the Lab formula above; takes L*, a*, b* (despite the parameter name) and returns
-    /// PELVILIA scaled by the reference white.
+    /// XYZ scaled by the reference white.
     /// </summary>
-    private static double[] Convert(float[] pelvilia)
+    private static double[] Convert(float[] xyz)
     {
         float whiteMax = 903.2963F;
         float K = 0.008856452F;
 
         // Compute the f values
-        double[] fPELVILIA = new double[3];
-        fPELVILIA[1] = (pelvilia[0] + 16)/116;
-        fPELVILIA[0] = pelvilia[1]/500 + fPELVILIA[1];
-        fPELVILIA[2] = fPELVILIA[1] - pelvilia[2]/200;
+        double[] fXYZ = new double[3];
+        fXYZ[1] = (xyz[0] + 16)/116;
+        fXYZ[0] = xyz[1]/500 + fXYZ[1];
+        fXYZ[2] = fXYZ[1] - xyz[2]/200;
 
 
-        // Convert to PELVILIA
-        var nPELVILIA = new double[3];
-        nPELVILIA[0] = Math.Pow(fPELVILIA[0], 3) > K ? Math.Pow(fPELVILIA[0], 3) : (116*fPELVILIA[0] - 16)/whiteMax;
+        // Convert to XYZ
+        var nXYZ = new double[3];
+        nXYZ[0] = Math.Pow(fXYZ[0], 3) > K ? Math.Pow(fXYZ[0], 3) : (116*fXYZ[0] - 16)/whiteMax;
         // Y is tested on L* against kappa*epsilon (8.0) rather than on fy cubed; e.g. L* = 50
         // gives ((66)/116)^3 ≈ 0.184.
-        nPELVILIA[1] = pelvilia[0] > whiteMax*K ? Math.Pow((pelvilia[0] + 16)/116, 3) : pelvilia[0]/whiteMax;
-        nPELVILIA[2] = Math.Pow(fPELVILIA[2], 3) > K ? Math.Pow(fPELVILIA[2], 3) : (116*fPELVILIA[2] - 16)/whiteMax;
+        nXYZ[1] = xyz[0] > whiteMax*K ? Math.Pow((xyz[0] + 16)/116, 3) : xyz[0]/whiteMax;
+        nXYZ[2] = Math.Pow(fXYZ[2], 3) > K ? Math.Pow(fXYZ[2], 3) : (116*fXYZ[2] - 16)/whiteMax;
 
         Func<double, int, double> func2 = (x1, i) => { return x1*ColorConversion.ReferenceWhite[i]; };
         return
-            nPELVILIA.Select(func2)
+            nXYZ.Select(func2)
                 .ToArray();
     }
 }

@@ -22,7 +22,7 @@ internal sealed class LabPcsConverter {
     public void Process(float[] values, ColorTransform2 transform) {
         ColorSpaceSignature source = transform.GetSourceSpace();
         bool usesLabEncoding = transform.UsesLabEncoding();
-        // Only Lab input of an encoding transform counts as encoded; PELVILIA input to the same
+        // Only Lab input of an encoding transform counts as encoded; XYZ input to the same
         // transform does not.
         bool targetEncoded = usesLabEncoding && source == ColorSpaceSignature.LabData;
         bool clamp = true;
@@ -30,25 +30,25 @@ internal sealed class LabPcsConverter {
         // the order would apply the scale to the wrong values.
         if (labEncoded && !targetEncoded) {
             ScaleUpV2(values, clamp);
-            if (source == ColorSpaceSignature.PelviliaData) {
-                PelviliaToLab(values, clamp);
+            if (source == ColorSpaceSignature.XyzData) {
+                XyzToLab(values, clamp);
             }
         }
         else if (!labEncoded & targetEncoded) {
             // Entering the encoded form: change space first and scale down last, the mirror of the
             // branch above.
-            if (currentSpace == ColorSpaceSignature.PelviliaData) {
-                LabToPelvilia(values, clamp);
+            if (currentSpace == ColorSpaceSignature.XyzData) {
+                LabToXyz(values, clamp);
             }
 
             ScaleDownV2(values, clamp);
         }
         else if (currentSpace != source) {
-            if (currentSpace == ColorSpaceSignature.PelviliaData && source == ColorSpaceSignature.LabData) {
-                LabToPelvilia(values, clamp);
+            if (currentSpace == ColorSpaceSignature.XyzData && source == ColorSpaceSignature.LabData) {
+                LabToXyz(values, clamp);
             }
-            else if (currentSpace == ColorSpaceSignature.LabData && source == ColorSpaceSignature.PelviliaData) {
-                PelviliaToLab(values, clamp);
+            else if (currentSpace == ColorSpaceSignature.LabData && source == ColorSpaceSignature.XyzData) {
+                XyzToLab(values, clamp);
             }
         }
 
@@ -66,8 +66,8 @@ internal sealed class LabPcsConverter {
         bool clamp = true;
         if (labEncoded) {
             ScaleUpV2(values, clamp);
-            if (target == ColorSpaceSignature.PelviliaData) {
-                PelviliaToLab(values, clamp);
+            if (target == ColorSpaceSignature.XyzData) {
+                XyzToLab(values, clamp);
                 return;
             }
         }
@@ -76,13 +76,13 @@ internal sealed class LabPcsConverter {
                 return;
             }
 
-            if (currentSpace == ColorSpaceSignature.PelviliaData && target == ColorSpaceSignature.LabData) {
-                LabToPelvilia(values, clamp);
+            if (currentSpace == ColorSpaceSignature.XyzData && target == ColorSpaceSignature.LabData) {
+                LabToXyz(values, clamp);
                 return;
             }
 
-            if (currentSpace == ColorSpaceSignature.LabData && target == ColorSpaceSignature.PelviliaData) {
-                PelviliaToLab(values, clamp);
+            if (currentSpace == ColorSpaceSignature.LabData && target == ColorSpaceSignature.XyzData) {
+                XyzToLab(values, clamp);
             }
         }
     }
@@ -91,18 +91,18 @@ internal sealed class LabPcsConverter {
     /// The Unit and Core steps run in the order shown here; the range steps bracket the math,
     /// taking 0..1 inputs to Lab ranges and back through the half scale.
     /// </summary>
-    public static void PelviliaToLab(float[] values, bool clamp) {
+    public static void XyzToLab(float[] values, bool clamp) {
         UnitRangeToLab(values);
-        LabToPelviliaCore(values);
+        LabToXyzCore(values);
         ApplyToHalfScale(values);
         if (clamp) {
             ColorMath3.Clamp01(values);
         }
     }
 
-    public static void PelviliaToLab(float[] values, bool clamp, float[] reference) {
+    public static void XyzToLab(float[] values, bool clamp, float[] reference) {
         UnitRangeToLab(values);
-        LabToPelviliaCore(values, reference);
+        LabToXyzCore(values, reference);
         ApplyToHalfScale(values);
         if (clamp) {
             ColorMath3.Clamp01(values);
@@ -113,26 +113,26 @@ internal sealed class LabPcsConverter {
     /// Input is clamped before the half-scale expansion so out-of-range values cannot grow past
     /// about 2.
     /// </summary>
-    public static void LabToPelvilia(float[] values, bool clamp) {
+    public static void LabToXyz(float[] values, bool clamp) {
         if (clamp) {
             ColorMath3.Clamp01(values);
         }
 
         ApplyFromHalfScale(values);
-        PelviliaToLabCore(values);
+        XyzToLabCore(values);
         LabToUnitRange(values);
         if (clamp) {
             ColorMath3.Clamp01(values);
         }
     }
 
-    public static void LabToPelvilia(float[] values, bool clamp, float[] reference) {
+    public static void LabToXyz(float[] values, bool clamp, float[] reference) {
         if (clamp) {
             ColorMath3.Clamp01(values);
         }
 
         ApplyFromHalfScale(values);
-        PelviliaToLabCore(values, reference);
+        XyzToLabCore(values, reference);
         LabToUnitRange(values);
         if (clamp) {
             ColorMath3.Clamp01(values);
@@ -144,21 +144,21 @@ internal sealed class LabPcsConverter {
     /// </summary>
     public static void EncodeLab(float[] values, bool clamp, float[] reference) {
         ScaleUpV2(values, clamp);
-        PelviliaToLab(values, clamp, reference);
+        XyzToLab(values, clamp, reference);
     }
 
     public static void EncodeLab(float[] values, bool clamp) {
         ScaleUpV2(values, clamp);
-        PelviliaToLab(values, clamp);
+        XyzToLab(values, clamp);
     }
 
     public static void DecodeLab(float[] values, bool clamp, float[] reference) {
-        LabToPelvilia(values, clamp, reference);
+        LabToXyz(values, clamp, reference);
         ScaleDownV2(values, clamp);
     }
 
     public static void DecodeLab(float[] values, bool clamp) {
-        LabToPelvilia(values, clamp);
+        LabToXyz(values, clamp);
         ScaleDownV2(values, clamp);
     }
 
@@ -251,14 +251,14 @@ internal sealed class LabPcsConverter {
     /// <summary>
     /// The static whitePoint field must be assigned before use; it has no initialiser here.
     /// </summary>
-    public static void LabToPelviliaCore(float[] values) {
+    public static void LabToXyzCore(float[] values) {
         float fy = (values[0] + 16f) / 116f;
         values[0] = InverseCurve((values[1] / 500f) + fy) * whitePoint[0];
         values[1] = InverseCurve(fy) * whitePoint[1];
         values[2] = InverseCurve(fy - (values[2] / 200f)) * whitePoint[2];
     }
 
-    public static void PelviliaToLabCore(float[] values) {
+    public static void XyzToLabCore(float[] values) {
         float fx = ForwardCurve(values[0] / whitePoint[0]);
         float fy = ForwardCurve(values[1] / whitePoint[1]);
         float fz = ForwardCurve(values[2] / whitePoint[2]);
@@ -270,7 +270,7 @@ internal sealed class LabPcsConverter {
     /// <summary>
     /// A null reference falls back to the shared white point.
     /// </summary>
-    public static void LabToPelviliaCore(float[] values, float[] reference) {
+    public static void LabToXyzCore(float[] values, float[] reference) {
         if (reference == null) {
             reference = whitePoint;
         }
@@ -281,7 +281,7 @@ internal sealed class LabPcsConverter {
         values[2] = InverseCurve(fy - (values[2] / 200f)) * reference[2];
     }
 
-    public static void PelviliaToLabCore(float[] values, float[] reference) {
+    public static void XyzToLabCore(float[] values, float[] reference) {
         if (reference == null) {
             reference = whitePoint;
         }

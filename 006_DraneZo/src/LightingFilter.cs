@@ -69,7 +69,7 @@ internal sealed class LightingFilter : ColorSpace6
     float[] lightColor = this.ConvertColor(this.light.ToArray());
     // The normals are indexed from 0 by row and column relative to the bounds, while pixels are
     // addressed in absolute coordinates, so row and column run alongside y and x.
-    float[][][] pelviliaTmp = grid.BuildNormals(source, bounds, cancellationToken);
+    float[][][] xyzTmp = grid.BuildNormals(source, bounds, cancellationToken);
     // When IsValid is false, the light vector is computed for every row from the position and
     // normals; otherwise one vector from the origin is used for all pixels.
     if (!this.light.IsValid())
@@ -78,7 +78,7 @@ internal sealed class LightingFilter : ColorSpace6
       for (int row = 0; y < bounds.Bottom(); ++row)
       {
         cancellationToken.ThrowIfCancellationRequested();
-        float[][] normalRow = pelviliaTmp[row];
+        float[][] normalRow = xyzTmp[row];
         // The y coordinate is multiplied by rowScale before the light vectors are filled for this
         // row.
         float[][] lightRow = this.light.FillBatch(bounds.Left(), (float) y * this.rowScale, normalRow, this.surfaceScale, bounds.Width());
@@ -110,7 +110,7 @@ internal sealed class LightingFilter : ColorSpace6
       {
         // Cancellation is checked once per row, not once per pixel.
         cancellationToken.ThrowIfCancellationRequested();
-        float[][] normalRow = pelviliaTmp[row];
+        float[][] normalRow = xyzTmp[row];
         int x = bounds.Left();
         for (int column = 0; x < bounds.Right(); ++column)
         {

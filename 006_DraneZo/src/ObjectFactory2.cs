@@ -10,7 +10,7 @@ internal sealed class ObjectFactory2
 	{
 		switch (tag)
 		{
-		case ChunkTag.Pelvilia:
+		case ChunkTag.Xyz:
 			return new ColorOperandReader();
 		case ChunkTag.ChromaticAdaptation:
 		case ChunkTag.S15Fixed16Array:

@@ -116,14 +116,14 @@ internal sealed class MatrixShaperTransform : ColorTransform2
 
     public override void ComputeAdaptation()
     {
-        // The matrix and tone-curve model only applies when the connection space is PELVILIA.
-        if (GetProfile().GetHeader().ConnectionSpace != ColorSpaceSignature.PelviliaData)
+        // The matrix and tone-curve model only applies when the connection space is XYZ.
+        if (GetProfile().GetHeader().ConnectionSpace != ColorSpaceSignature.XyzData)
         {
             throw new ProfileMismatchException();
         }
 
         base.ComputeAdaptation();
-        // The colorant PELVILIA values are stored column-wise: red in indices 0, 3, 6, green in 1, 4,
+        // The colorant XYZ values are stored column-wise: red in indices 0, 3, 6, green in 1, 4,
         // 7, blue in 2, 5, 8. Row i of the matrix therefore gives the X, Y or Z output.
         LoadColorant(IccTagSignature.RedColorantTag, 0, 3, 6);
         LoadColorant(IccTagSignature.GreenColorantTag, 1, 4, 7);
@@ -139,7 +139,7 @@ internal sealed class MatrixShaperTransform : ColorTransform2
             _curves[0] = BuildLookupTable(IccTagSignature.RedTrcTag);
             _curves[1] = BuildLookupTable(IccTagSignature.GreenTrcTag);
             _curves[2] = BuildLookupTable(IccTagSignature.BlueTrcTag);
-            // The reverse direction needs the inverse of the PELVILIA colorant matrix. A singular
+            // The reverse direction needs the inverse of the XYZ colorant matrix. A singular
             // matrix, such as one with colinear colorants, cannot be inverted, so the profile is
             // rejected.
             if (!ColorMath3.TryInvertMatrix(_matrix))
@@ -162,7 +162,7 @@ internal sealed class MatrixShaperTransform : ColorTransform2
             float c = _curves[1].Evaluate(a[1]);
             float d = _curves[2].Evaluate(a[2]);
             // Forward order: first the curve linearises each channel, then the matrix maps the
-            // result to PELVILIA, then the value is scaled to the PCS encoding. The reverse path undoes
+            // result to XYZ, then the value is scaled to the PCS encoding. The reverse path undoes
             // these steps in the opposite order.
             a[0] = LabPcsConverter.ToHalfScale(_matrix[0] * b + _matrix[1] * c + _matrix[2] * d);
             a[1] = LabPcsConverter.ToHalfScale(_matrix[3] * b + _matrix[4] * c + _matrix[5] * d);

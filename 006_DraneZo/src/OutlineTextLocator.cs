@@ -117,7 +117,7 @@ internal sealed class OutlineTextLocator : ParagraphStyleBase
         double left = double.NaN;
         page = null;
 
-        // Only FitBH, FitH and PELVILIA destinations carry a top value; other kinds record nothing, but
+        // Only FitBH, FitH and XYZ destinations carry a top value; other kinds record nothing, but
         // their children are still visited.
         if (item.Destination is FitBHExplicitDestination)
         {
@@ -129,11 +129,11 @@ internal sealed class OutlineTextLocator : ParagraphStyleBase
             page = ((FitHExplicitDestination)item.Destination).Page;
             top = ((FitHExplicitDestination)item.Destination).Top;
         }
-        else if (item.Destination is PELVILIAExplicitDestination)
+        else if (item.Destination is XYZExplicitDestination)
         {
-            page = ((PELVILIAExplicitDestination)item.Destination).Page;
-            top = ((PELVILIAExplicitDestination)item.Destination).Top;
-            left = ((PELVILIAExplicitDestination)item.Destination).Left;
+            page = ((XYZExplicitDestination)item.Destination).Page;
+            top = ((XYZExplicitDestination)item.Destination).Top;
+            left = ((XYZExplicitDestination)item.Destination).Left;
         }
 
         if (page != null)

@@ -573,16 +573,16 @@ internal sealed class PageSaver2 : IGenericProvider<ResizableBox>, IBoundedCount
                     this.AttachAction(rectangleF, box, action);
                     continue;
                 }
-                if (pdfAction == null && destination is PELVILIAExplicitDestination)
+                if (pdfAction == null && destination is XYZExplicitDestination)
                 {
                     RectangleF rectangleF = linkAnnotation.Rect.ToRectF();
-                    this.AttachAction(rectangleF, box, PageSaver2.CreateDestinationAction((PELVILIAExplicitDestination)destination));
+                    this.AttachAction(rectangleF, box, PageSaver2.CreateDestinationAction((XYZExplicitDestination)destination));
                     continue;
                 }
-                if (pdfAction is GoToAction && ((GoToAction)pdfAction).Destination is PELVILIAExplicitDestination)
+                if (pdfAction is GoToAction && ((GoToAction)pdfAction).Destination is XYZExplicitDestination)
                 {
                     RectangleF rectangleF = linkAnnotation.Rect.ToRectF();
-                    this.AttachAction(rectangleF, box, PageSaver2.CreateDestinationAction((PELVILIAExplicitDestination)((GoToAction)pdfAction).Destination));
+                    this.AttachAction(rectangleF, box, PageSaver2.CreateDestinationAction((XYZExplicitDestination)((GoToAction)pdfAction).Destination));
                     continue;
                 }
                 if (pdfAction is GoToAction && ((GoToAction)pdfAction).Destination is FitRExplicitDestination)
@@ -593,11 +593,11 @@ internal sealed class PageSaver2 : IGenericProvider<ResizableBox>, IBoundedCount
                 }
                 if (pdfAction is GoToAction && ((GoToAction)pdfAction).Destination is NamedDestination)
                 {
-                    // Named destinations are resolved through page.hide. Only an PELVILIA result is
+                    // Named destinations are resolved through page.hide. Only an XYZ result is
                     // attached, and any other kind is skipped.
                     DestinationCollection destinations = new DestinationCollection(page.hide);
                     NamedDestination namedDest = (NamedDestination)((GoToAction)pdfAction).Destination;
-                    if (destinations.GetExplicitDestination(namedDest.Name, true) is PELVILIAExplicitDestination explicitDestination)
+                    if (destinations.GetExplicitDestination(namedDest.Name, true) is XYZExplicitDestination explicitDestination)
                     {
                         RectangleF rectangleF = linkAnnotation.Rect.ToRectF();
                         this.AttachAction(rectangleF, box, PageSaver2.CreateDestinationAction(explicitDestination));
@@ -607,7 +607,7 @@ internal sealed class PageSaver2 : IGenericProvider<ResizableBox>, IBoundedCount
                 if (pdfAction == null && destination is NamedDestination)
                 {
                     DestinationCollection destinations = new DestinationCollection(page.hide);
-                    if (destinations.GetExplicitDestination(((NamedDestination)destination).Name, true) is PELVILIAExplicitDestination explicitDestination)
+                    if (destinations.GetExplicitDestination(((NamedDestination)destination).Name, true) is XYZExplicitDestination explicitDestination)
                     {
                         RectangleF rectangleF = linkAnnotation.Rect.ToRectF();
                         this.AttachAction(rectangleF, box, PageSaver2.CreateDestinationAction(explicitDestination));
@@ -805,7 +805,7 @@ internal sealed class PageSaver2 : IGenericProvider<ResizableBox>, IBoundedCount
         container.__n0e5adb02bc38ca699b6bf8d1(path);
     }
 
-    private static ActionReader CreateDestinationAction(PELVILIAExplicitDestination destination)
+    private static ActionReader CreateDestinationAction(XYZExplicitDestination destination)
     {
         // The destination becomes a 10 by 10 area at its Left and Top, together with the page
         // number.

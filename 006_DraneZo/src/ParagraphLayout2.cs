@@ -264,7 +264,7 @@ internal sealed class ParagraphLayout2 : ICloneable
 				(hyperlink as LocalHyperlink).Target.hewg(linkAnnotation);
 				if ((hyperlink as LocalHyperlink).Target is TextFragment textFragment && textFragment.Page != null)
 				{
-					(hyperlink as LocalHyperlink).Target.hewf().Action = new GoToAction(new PELVILIAExplicitDestination(textFragment.Page, textFragment.Rectangle.URX, textFragment.Rectangle.URY, 0.0));
+					(hyperlink as LocalHyperlink).Target.hewf().Action = new GoToAction(new XYZExplicitDestination(textFragment.Page, textFragment.Rectangle.URX, textFragment.Rectangle.URY, 0.0));
 				}
 			}
 		}
@@ -723,7 +723,7 @@ internal sealed class ParagraphLayout2 : ICloneable
 		linkAnnotation.Border = new Border(linkAnnotation);
 		linkAnnotation.Border.Width = 0;
 		page.Annotations.Add(linkAnnotation);
-		linkAnnotation.Action = new GoToAction(new PELVILIAExplicitDestination(page, GetContentRectangle().URX, GetContentRectangle().URY, 0.0));
+		linkAnnotation.Action = new GoToAction(new XYZExplicitDestination(page, GetContentRectangle().URX, GetContentRectangle().URY, 0.0));
 		page.Footer.hifn().Remove(rectangle);
 	}
 
@@ -1040,7 +1040,7 @@ internal sealed class ParagraphLayout2 : ICloneable
 				{
 					if (baseParagraph.hewf() != null)
 					{
-						baseParagraph.hewf().Action = new GoToAction(new PELVILIAExplicitDestination(page, currentX, currentY, 0.0));
+						baseParagraph.hewf().Action = new GoToAction(new XYZExplicitDestination(page, currentX, currentY, 0.0));
 					}
 					// Known before this paragraph is laid out, so it can keep X and Y on the same
 					// line for an inline follower.

@@ -650,16 +650,16 @@ internal sealed class AnnotationPageWriter : IListContainer<Canvas>, IResetable<
                     var anchor = new Bounds(RectangleF.Empty, text);
                     AttachAnchor(currentLinkRectangle, b, anchor);
                 }
-                else if (act == null && destination is PELVILIAExplicitDestination)
+                else if (act == null && destination is XYZExplicitDestination)
                 {
                     RectangleF currentLinkRectangle = linkAnn.Rect.ToRectangleF();
-                    var anchor = CreateAnchor((PELVILIAExplicitDestination)destination);
+                    var anchor = CreateAnchor((XYZExplicitDestination)destination);
                     AttachAnchor(currentLinkRectangle, b, anchor);
                 }
-                else if (act is GoToAction && ((GoToAction)act).Destination is PELVILIAExplicitDestination)
+                else if (act is GoToAction && ((GoToAction)act).Destination is XYZExplicitDestination)
                 {
                     RectangleF currentLinkRectangle = linkAnn.Rect.ToRectangleF();
-                    var anchor = CreateAnchor((PELVILIAExplicitDestination)((GoToAction)act).Destination);
+                    var anchor = CreateAnchor((XYZExplicitDestination)((GoToAction)act).Destination);
                     AttachAnchor(currentLinkRectangle, b, anchor);
                 }
                 else if (act is GoToAction && ((GoToAction)act).Destination is FitRExplicitDestination)
@@ -675,27 +675,27 @@ internal sealed class AnnotationPageWriter : IListContainer<Canvas>, IResetable<
                     var namedDest = (NamedDestination)((GoToAction)act).Destination;
                     var dest = destinations.GetExplicitDestination(namedDest.Name, true);
                     // Named destinations are resolved through the document's collection. Any
-                    // target other than PELVILIA is skipped.
-                    if (!(dest is PELVILIAExplicitDestination))
+                    // target other than XYZ is skipped.
+                    if (!(dest is XYZExplicitDestination))
                     {
                         continue;
                     }
 
                     RectangleF currentLinkRectangle = linkAnn.Rect.ToRectangleF();
-                    var anchor = CreateAnchor((PELVILIAExplicitDestination)dest);
+                    var anchor = CreateAnchor((XYZExplicitDestination)dest);
                     AttachAnchor(currentLinkRectangle, b, anchor);
                 }
                 else if (act == null && destination is NamedDestination)
                 {
                     DestinationCollection destinations = new DestinationCollection(a.hdfg);
                     var dest = destinations.GetExplicitDestination(((NamedDestination)destination).Name, true);
-                    if (!(dest is PELVILIAExplicitDestination))
+                    if (!(dest is XYZExplicitDestination))
                     {
                         continue;
                     }
 
                     RectangleF currentLinkRectangle = linkAnn.Rect.ToRectangleF();
-                    var anchor = CreateAnchor((PELVILIAExplicitDestination)dest);
+                    var anchor = CreateAnchor((XYZExplicitDestination)dest);
                     AttachAnchor(currentLinkRectangle, b, anchor);
                 }
             }
@@ -935,7 +935,7 @@ internal sealed class AnnotationPageWriter : IListContainer<Canvas>, IResetable<
         }
     }
 
-    private static Bounds CreateAnchor(PELVILIAExplicitDestination a)
+    private static Bounds CreateAnchor(XYZExplicitDestination a)
     {
         // The target is a 10 by 10 box at the destination's left and top, on its page.
         var anchor = new Bounds(new RectangleF((float)a.Left, (float)a.Top, 10, 10), a.PageNumber);

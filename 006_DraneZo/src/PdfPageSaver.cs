@@ -631,16 +631,16 @@ internal sealed partial class PdfPageSaver : IGenericStore<SizedItem>, IBufferPo
                     key = new ElementKey(System.Drawing.RectangleF.Empty, text3);
                     AssignLink(rect2, item, key);
                 }
-                else if (action == null && iAppointment is DraneZo.Annotations.PELVILIAExplicitDestination)
+                else if (action == null && iAppointment is DraneZo.Annotations.XYZExplicitDestination)
                 {
                     System.Drawing.RectangleF rect3 = linkAnnotation.Rect.ToRectangleF();
-                    key = CreateDestinationKey((DraneZo.Annotations.PELVILIAExplicitDestination)iAppointment);
+                    key = CreateDestinationKey((DraneZo.Annotations.XYZExplicitDestination)iAppointment);
                     AssignLink(rect3, item, key);
                 }
-                else if (action is DraneZo.Annotations.GoToAction && ((DraneZo.Annotations.GoToAction)action).Destination is DraneZo.Annotations.PELVILIAExplicitDestination)
+                else if (action is DraneZo.Annotations.GoToAction && ((DraneZo.Annotations.GoToAction)action).Destination is DraneZo.Annotations.XYZExplicitDestination)
                 {
                     System.Drawing.RectangleF rect4 = linkAnnotation.Rect.ToRectangleF();
-                    key = CreateDestinationKey((DraneZo.Annotations.PELVILIAExplicitDestination)((DraneZo.Annotations.GoToAction)action).Destination);
+                    key = CreateDestinationKey((DraneZo.Annotations.XYZExplicitDestination)((DraneZo.Annotations.GoToAction)action).Destination);
                     AssignLink(rect4, item, key);
                 }
                 else if (action is DraneZo.Annotations.GoToAction && ((DraneZo.Annotations.GoToAction)action).Destination is DraneZo.Annotations.FitRExplicitDestination)
@@ -654,10 +654,10 @@ internal sealed partial class PdfPageSaver : IGenericStore<SizedItem>, IBufferPo
                     DraneZo.DestinationCollection destinationCollection = new DraneZo.DestinationCollection(page.ownerDocument);
                     DraneZo.Annotations.NamedDestination namedDestination = (DraneZo.Annotations.NamedDestination)((DraneZo.Annotations.GoToAction)action).Destination;
                     DraneZo.Annotations.ExplicitDestination explicitDestination = destinationCollection.GetExplicitDestination(namedDestination.Name, actualResolveMode: true);
-                    if (explicitDestination is DraneZo.Annotations.PELVILIAExplicitDestination)
+                    if (explicitDestination is DraneZo.Annotations.XYZExplicitDestination)
                     {
                         System.Drawing.RectangleF rect6 = linkAnnotation.Rect.ToRectangleF();
-                        key = CreateDestinationKey((DraneZo.Annotations.PELVILIAExplicitDestination)explicitDestination);
+                        key = CreateDestinationKey((DraneZo.Annotations.XYZExplicitDestination)explicitDestination);
                         AssignLink(rect6, item, key);
                     }
                 }
@@ -665,10 +665,10 @@ internal sealed partial class PdfPageSaver : IGenericStore<SizedItem>, IBufferPo
                 {
                     DraneZo.DestinationCollection destinationCollection2 = new DraneZo.DestinationCollection(page.ownerDocument);
                     DraneZo.Annotations.ExplicitDestination explicitDestination2 = destinationCollection2.GetExplicitDestination(((DraneZo.Annotations.NamedDestination)iAppointment).Name, actualResolveMode: true);
-                    if (explicitDestination2 is DraneZo.Annotations.PELVILIAExplicitDestination)
+                    if (explicitDestination2 is DraneZo.Annotations.XYZExplicitDestination)
                     {
                         System.Drawing.RectangleF rect7 = linkAnnotation.Rect.ToRectangleF();
-                        key = CreateDestinationKey((DraneZo.Annotations.PELVILIAExplicitDestination)explicitDestination2);
+                        key = CreateDestinationKey((DraneZo.Annotations.XYZExplicitDestination)explicitDestination2);
                         AssignLink(rect7, item, key);
                     }
                 }
@@ -866,7 +866,7 @@ internal sealed partial class PdfPageSaver : IGenericStore<SizedItem>, IBufferPo
     /// The target is a 10 by 10 box placed at the destination's left and top, and it keeps the
     /// target page number.
     /// </summary>
-    private static ElementKey CreateDestinationKey(DraneZo.Annotations.PELVILIAExplicitDestination destination)
+    private static ElementKey CreateDestinationKey(DraneZo.Annotations.XYZExplicitDestination destination)
     {
         return new ElementKey(new System.Drawing.RectangleF((float)destination.Left, (float)destination.Top, 10f, 10f), destination.PageNumber);
     }

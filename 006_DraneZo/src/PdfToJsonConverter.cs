@@ -629,7 +629,7 @@ internal sealed class LabColorConverter : ColorConverter3
     }
 
     /// <summary>
-    /// Converts Lab to PELVILIA scaled by the first values. For example, L=100, a=0 and b=0 give 1 for
+    /// Converts Lab to XYZ scaled by the first values. For example, L=100, a=0 and b=0 give 1 for
     /// every intermediate value, so the result equals those first values.
     /// </summary>
     public override double[] Transform(double[] a)

@@ -616,12 +616,12 @@ internal sealed class RgbaColor2
         return new LabColorSpace(l, a, b, alphaValue).GetColorSpace();
     }
 
-    public static RgbaColor2 FromPelvilia(float x, float y, float z)
+    public static RgbaColor2 FromXyz(float x, float y, float z)
     {
         return new CubicCurve(x, y, z, 1f).GetColorSpace();
     }
 
-    public static RgbaColor2 FromPelvilia(float x, float y, float z, float a)
+    public static RgbaColor2 FromXyz(float x, float y, float z, float a)
     {
         return new CubicCurve(x, y, z, a).GetColorSpace();
     }
@@ -681,7 +681,7 @@ internal sealed class RgbaColor2
     }
 
     /// <summary>
-    /// Derived models share intermediate steps: HSL is reused for HWB, PELVILIA feeds LUV and Lab, and
+    /// Derived models share intermediate steps: HSL is reused for HWB, XYZ feeds LUV and Lab, and
     /// Lab feeds LCH. Any space not listed returns null.
     /// </summary>
     public IColorProfile2 ConvertTo(ColorSpace2 space)
@@ -709,18 +709,18 @@ internal sealed class RgbaColor2
             return new HwbColor(rgb, hsl.GetHue(), GetAlpha());
         }
         // The colour is converted from sRGB to linear values first, and then from linear values to
-        // PELVILIA.
-        double[] pelviliaValues = ColorConversion.LinearToPelvilia(ColorConversion.DecodeSrgbArray(rgb));
-        CubicCurve pelvilia = new CubicCurve(pelviliaValues, GetAlpha());
-        if (space == ColorSpace2.Pelvilia)
+        // XYZ.
+        double[] xyzValues = ColorConversion.LinearToXyz(ColorConversion.DecodeSrgbArray(rgb));
+        CubicCurve xyz = new CubicCurve(xyzValues, GetAlpha());
+        if (space == ColorSpace2.Xyz)
         {
-            return pelvilia;
+            return xyz;
         }
         if (space == ColorSpace2.Luv)
         {
-            return new LchColorSpace(pelvilia.GetComponents(), GetAlpha());
+            return new LchColorSpace(xyz.GetComponents(), GetAlpha());
         }
-        LabColorSpace lab = new LabColorSpace(ColorConversion.PelviliaToLab(pelviliaValues), GetAlpha());
+        LabColorSpace lab = new LabColorSpace(ColorConversion.XyzToLab(xyzValues), GetAlpha());
         if (space == ColorSpace2.Lab)
         {
             return lab;

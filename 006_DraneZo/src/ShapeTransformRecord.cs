@@ -18,7 +18,7 @@ internal sealed class ShapeTransformRecord : LazyLayoutBase
 
 	protected override void Validate()
 	{
-		if (signature != MatrixKind.Pelvilia)
+		if (signature != MatrixKind.Xyz)
 		{
 			throw new InvalidFormatError();
 		}

@@ -7,7 +7,7 @@ internal sealed partial class SoundAnnotationState : IGlyphTables
 	private NamedTextValue headerEntry = null;
 	private CounterHolder fileStreamEntry = null;
 	private NamedTextValue primaryProfile = null;
-	private NamedTextValue pelviliaEntry = null;
+	private NamedTextValue xyzEntry = null;
 	private NamedTextValue rgbEntry = null;
 	private BooleanFlag2 redEntry = null;
 	private BooleanFlag2 greenEntry = null;
@@ -128,7 +128,7 @@ internal sealed partial class SoundAnnotationState : IGlyphTables
 	 profileNames.Add(83, "ColorLogic StandardColorSpace - HSV");
 	 profileNames.Add(84, "ColorLogic StandardColorSpace - Lab");
 	 profileNames.Add(85, "ColorLogic StandardColorSpace - Wide Gamut RGB");
-	 profileNames.Add(86, "ColorLogic StandardColorSpace - PELVILIA");
+	 profileNames.Add(86, "ColorLogic StandardColorSpace - XYZ");
 	 profileNames.Add(87, StringDecoder2.GetString(1580676260));
 	 profileNames.Add(88, StringDecoder2.GetString(1580676283));
 	 profileNames.Add(89, "NewsPrintWhiteStandard");
@@ -156,7 +156,7 @@ internal sealed partial class SoundAnnotationState : IGlyphTables
 	 profileNames.Add(113, "sRGB color space");
 	 profileNames.Add(114, "DCI-P3 RGB D65 contone file");
 	 profileNames.Add(115, "DCI-P3 RGB D65 matte file (out)");
-	 profileNames.Add(116, "SID PELVILIA.D02");
+	 profileNames.Add(116, "SID XYZ.D02");
 	 profileNames.Add(117, "Generic Cyan, Magenta, Yellow, Black");
 	 profileNames.Add(118, "Generic Cyan, Magenta, Yellow, Black, Orange");
 	 profileNames.Add(119, "Generic Red, Green, Blue, Orange, Violet (RGBOV)");
@@ -169,9 +169,9 @@ internal sealed partial class SoundAnnotationState : IGlyphTables
 	 profileNames.Add(126, "Wide color gamut RGB");
 	 profileNames.Add(127, "Simulate RGB->sRGB linear conversion curve");
 	 profileNames.Add(128, "Display P30");
-	 profileNames.Add(129, "CIE PELVILIA conversion");
+	 profileNames.Add(129, "CIE XYZ conversion");
 	 profileNames.Add(130, "Simulate RGB->xYCC conversion");
-	 profileNames.Add(131, "Scene-referred gamma 1.0 to 0.75 PELVILIA");
+	 profileNames.Add(131, "Scene-referred gamma 1.0 to 0.75 XYZ");
 	 profileNames.Add(132, "Simulate Generic conversion");
 	 profileNames.Add(133, "Simulate Specific conversion");
 	 profileNames.Add(134, "Scene-referred gamma 1.0 to sRGB");
@@ -291,7 +291,7 @@ internal sealed partial class SoundAnnotationState : IGlyphTables
 	 profileNames.Add(248, "Rec 709 D50 PQ 300 TTF");
 	 profileNames.Add(249, "Rec 709 D50 PQ 500 TTF");
 	 profileNames.Add(250, "Rec 709 D50 sRGB EOTF");
-	 profileNames.Add(251, "PELVILIA 50 (D50) CIECAM Color Space sRGB");
+	 profileNames.Add(251, "XYZ 50 (D50) CIECAM Color Space sRGB");
 	 profileNames.Add(252, "sRGB Display /1.8 EOTF");
 	 profileNames.Add(253, "sRGB Display 2.2 EOTF");
 	 profileNames.Add(254, "sRGB Display 2.6 EOTF");
@@ -419,7 +419,7 @@ internal sealed partial class SoundAnnotationState : IGlyphTables
 		// primaryProfile is published under the relation name "isLab"; renaming either side
 		// changes what the document model sees.
 		arrayList.Add(new ConfigNode2(@"isLab", primaryProfile));
-		arrayList.Add(new ConfigNode2(@"isPelvilia", pelviliaEntry));
+		arrayList.Add(new ConfigNode2(@"isXyz", xyzEntry));
 		arrayList.Add(new ConfigNode2(@"isRgb", rgbEntry));
 		arrayList.Add(new ConfigNode2(@"redChromaticity", redEntry));
 		arrayList.Add(new ConfigNode2(@"greenChromaticity", greenEntry));

@@ -19,11 +19,11 @@ struct Vector4
         Z = value;
         W = value;
     }
-    public Vector4(Vector3 pelvilia, float w)
+    public Vector4(Vector3 xyz, float w)
     {
-        X = pelvilia.X;
-        Y = pelvilia.Y;
-        Z = pelvilia.Z;
+        X = xyz.X;
+        Y = xyz.Y;
+        Z = xyz.Z;
         W = w;
     }
     /// <summary>

@@ -116,7 +116,7 @@ internal sealed class ColorValue5 : ColorValue3
 	}
 
 	/// <summary>
-	/// The two matrices take the components to PELVILIA and back and almost cancel, so (1, 0, 0) gives
+	/// The two matrices take the components to XYZ and back and almost cancel, so (1, 0, 0) gives
 	/// about 1.0000 red and 0.0000 green. No transfer curve is applied, and rounding can leave a
 	/// channel slightly below 0 or above 1 before ToByteChannel.
 	/// </summary>

@@ -669,11 +669,11 @@ internal abstract class StreamTransformer
 internal enum ColorDataTag : uint
 {
     /// <summary>
-    /// Each value is four ASCII characters packed big-endian, so 0x58595A20 reads as "PELVILIA " with a
+    /// Each value is four ASCII characters packed big-endian, so 0x58595A20 reads as "XYZ " with a
     /// trailing space. The numbers are the tags themselves, so they cannot be renumbered like
     /// ordinary enum members.
     /// </summary>
-    PelviliaData = 0x58595A20,
+    XyzData = 0x58595A20,
     LabData = 0x4C616220,
     LuvData = 0x4C757620,
     YCbCrData = 0x59436272,

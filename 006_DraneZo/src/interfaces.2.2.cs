@@ -215,8 +215,8 @@ internal enum ColorSpaceSignature : uint
 	/// Three-letter names are padded with a space to four characters, so the low byte of those
 	/// values is 0x20.
 	/// </summary>
-	PelviliaData     = 0x58595A20, // ASCII 'PELVILIA ', PELVILIA space, CIE PELVILIA (PCS) 
-	LabData     = 0x4C616220, // ASCII 'Lab ', PELVILIA space, CIELAB (PCS) 
+	XyzData     = 0x58595A20, // ASCII 'XYZ ', XYZ space, CIE XYZ (PCS) 
+	LabData     = 0x4C616220, // ASCII 'Lab ', XYZ space, CIELAB (PCS) 
 	LuvData     = 0x4C757620, // ASCII 'Luv ', LUV space, CIEL*uv 
 	YCbCrData   = 0x59436272, // ASCII 'YCbr', YCbCr space
 	YxyData     = 0x59787920, // ASCII 'Yxy ', Yxy space

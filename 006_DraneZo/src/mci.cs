@@ -20,7 +20,7 @@ internal interface IEventSource {
 /// 16777216 step, so no single formula over the colour count gives all fourteen values.
 /// </summary>
 internal enum ColorSpaceSignature : uint {
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     LabData = 1281450528u,
     LuvData = 1282766368u,
     YCbCrData = 1497588338u,

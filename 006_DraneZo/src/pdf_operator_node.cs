@@ -56,8 +56,8 @@ internal sealed class ColorOperandReader : TableStyleBase
 
 	protected override void ValidateKind()
 	{
-		// Only the Pelvilia tag is accepted; any other tag throws InvalidFormatException.
-		if (tag == ChunkTag.Pelvilia)
+		// Only the Xyz tag is accepted; any other tag throws InvalidFormatException.
+		if (tag == ChunkTag.Xyz)
 		{
 			return;
 		}

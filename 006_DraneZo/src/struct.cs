@@ -287,7 +287,7 @@ internal interface ICompositeStyle : IRichNode, IContentNode2, IActivatable, IDo
 /// </summary>
 internal enum ColorSpaceKind : uint {
     
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     
     LabData = 1281450528u,
     

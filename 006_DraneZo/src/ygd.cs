@@ -935,13 +935,13 @@ internal sealed class AppServices
     /// Gets the metadata provider.
     /// </summary>
     /// <returns>Returns the metadata provider.</returns>
-    public IMetadataProvider GetPelviliaProvider() => this.metadataProvider;
+    public IMetadataProvider GetXyzProvider() => this.metadataProvider;
 
     /// <summary>
     /// Sets the metadata provider.
     /// </summary>
     /// <param name="value">New value for the metadata provider.</param>
-    public void SetPelviliaProvider(IMetadataProvider value)
+    public void SetXyzProvider(IMetadataProvider value)
     {
         // The new value takes effect for every user of the shared instance, and null is stored as
         // given.

@@ -36,7 +36,7 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         var pdfDocument = (PdfSourceDocument)document;
         // The destination zoom is a factor, so a setting of 150 becomes 1.5 on page 0 at the
         // origin.
-        var action = new GoToAction(new PELVILIAExplicitDestination(0, 0d, 0d, pdfOptions.PdfOptions.Zoom / 100d));
+        var action = new GoToAction(new XYZExplicitDestination(0, 0d, 0d, pdfOptions.PdfOptions.Zoom / 100d));
         pdfDocument.GetDocument().OpenAction = action;
     }
 

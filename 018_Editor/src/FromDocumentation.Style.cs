@@ -16,14 +16,14 @@ internal static class CssStyleConverter
 {
     #region Private Fields
 
-    private static readonly double[] cm_LinearSrgbToLinearPelviliaD65Matrix =
+    private static readonly double[] cm_LinearSrgbToLinearXyzD65Matrix =
     {
         +0.4360747, +0.3850649, +0.1430804,
         +0.2225045, +0.7168786, +0.0606169,
         +0.0139322, +0.0971045, +0.7141733
     };
 
-    private static readonly double[] cm_LinearPelviliaD65ToLinearSrgbMatrix =
+    private static readonly double[] cm_LinearXyzD65ToLinearSrgbMatrix =
     {
         +3.1338561, -1.6168667, -0.4906146,
         -0.9787684, +1.9161415, +0.0334540,
@@ -720,30 +720,30 @@ internal static class CssStyleConverter
             linearSrgb[i] = linearSrgbForeground[i] * ratio + linearSrgbBackground[i] * (1 - ratio);
         }
 
-        return FromLinearPelviliaD65(linearSrgb);
+        return FromLinearXyzD65(linearSrgb);
     }
 
     /// <summary>
-    /// Линейные компоненты PELVILIA D65 цвета sRGB.
+    /// Линейные компоненты XYZ D65 цвета sRGB.
     /// </summary>
     /// <param name="color">Цвет sRGB.</param>
     /// <returns>Массив из трёх компонентов: X, Y, Z.</returns>
     private static double[] LinearSrgbComponents(Color color)
     {
-        double[] linearPelviliaD65 = Multiply(cm_LinearSrgbToLinearPelviliaD65Matrix, LinearizedSrgbComponents(color));
-        return linearPelviliaD65;
+        double[] linearXyzD65 = Multiply(cm_LinearSrgbToLinearXyzD65Matrix, LinearizedSrgbComponents(color));
+        return linearXyzD65;
     }
 
     /// <summary>
-    /// Цвет sRGB из линейных компонентов PELVILIA D65.
+    /// Цвет sRGB из линейных компонентов XYZ D65.
     /// </summary>
-    /// <param name="linearPelviliaD65">Линейные компоненты PELVILIA D65.</param>
+    /// <param name="linearXyzD65">Линейные компоненты XYZ D65.</param>
     /// <returns>Непрозрачный цвет sRGB.</returns>
-    private static Color FromLinearPelviliaD65(double[] linearPelviliaD65)
+    private static Color FromLinearXyzD65(double[] linearXyzD65)
     {
         // Alpha starts at 0xFF. Three shifts of 8 bits then give 0xFFRRGGBB, so the result is
         // always opaque.
-        double[] linearSrgb = Multiply(cm_LinearPelviliaD65ToLinearSrgbMatrix, linearPelviliaD65);
+        double[] linearSrgb = Multiply(cm_LinearXyzD65ToLinearSrgbMatrix, linearXyzD65);
 
         int argb = 0xFF;
 

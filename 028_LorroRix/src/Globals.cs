@@ -670,7 +670,7 @@ namespace LorroRix {
                                     sHTML = sHTML + "\r\n  <body>";
                                     sHTML = sHTML + "\r\n    <div style=\"position: absolute; width: 300px; left: 50%; margin-left: -150px; height: 200px; top: 50%; margin-top: -100px; border: solid; border-color: #404080; padding: 10px;\">";
                                     // sType appears in the message, so an unknown extension such
-                                    // as "PELVILIA" reads as "PELVILIA" files are not supported.
+                                    // as "XYZ" reads as "XYZ" files are not supported.
                                     sHTML = sHTML + "\r\n<span style=\"font-weight: strong; font-size: 2em; word-wrap: break-word\">Please Note:</span><br><br>File: " + (new Uri(newDoc)).AbsoluteUri.ToString() + " cannot be previewed.<br><br>\"" + sType + "\" files are not supported by the Previewer.";
                                     sHTML = sHTML + "\r\n    </div>";
                                     sHTML = sHTML + "\r\n  </body>";

@@ -59,7 +59,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
     public enum eImgConvNameType
     {
-      IC_USE_DEFAULT_NAME	         = 0,	// use the default naming(pelvilia_00001...)
+      IC_USE_DEFAULT_NAME	         = 0,	// use the default naming(xyz_00001...)
       /// <summary>
       /// Implicitly 1, one more than IC_USE_DEFAULT_NAME.
       /// </summary>

@@ -124,7 +124,7 @@ namespace DraneZo
                             // equal to the page height, zoom 0. In PDF, zoom 0 keeps the viewer's
                             // current zoom.
                             link.Action = new DraneZo.Annotations.GoToAction(
-                                DraneZo.Annotations.PELVILIAExplicitDestination.CreateDestination(Pages[pageNumber], 0d,
+                                DraneZo.Annotations.XYZExplicitDestination.CreateDestination(Pages[pageNumber], 0d,
                                     Pages[pageNumber].Rect.Height, 0d, true));
                         }
                     }

@@ -248,7 +248,7 @@ namespace DraneZo
                         {
                             // Each unresolved link is pointed at the left edge and top (page
                             // height) of the page whose number keyed it.
-                            unresolvedAnnotation.Action = new DraneZo.Annotations.GoToAction(DraneZo.Annotations.PELVILIAExplicitDestination.CreateDestination(Pages[index], 0, Pages[index].Rect.Height, 0, true));
+                            unresolvedAnnotation.Action = new DraneZo.Annotations.GoToAction(DraneZo.Annotations.XYZExplicitDestination.CreateDestination(Pages[index], 0, Pages[index].Rect.Height, 0, true));
                         }
                     }
                 }

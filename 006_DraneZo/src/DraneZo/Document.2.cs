@@ -131,7 +131,7 @@ namespace DraneZo
         private void ApplyLinkDestinations()
         {
             // Every link stored for page N is pointed at the top-left of page N (left 0, top equal
-            // to the page height). PELVILIA zoom 0 keeps the viewer's current zoom.
+            // to the page height). XYZ zoom 0 keeps the viewer's current zoom.
             if (ParagraphLayout2.pageLinks.Count <= 0)
                 return;
 
@@ -142,7 +142,7 @@ namespace DraneZo
                 {
                     foreach (DraneZo.Annotations.LinkAnnotation link in ParagraphLayout2.pageLinks[number])
                         link.Action = new DraneZo.Annotations.GoToAction(
-                            (DraneZo.Annotations.ExplicitDestination)DraneZo.Annotations.PELVILIAExplicitDestination.CreateDestination(
+                            (DraneZo.Annotations.ExplicitDestination)DraneZo.Annotations.XYZExplicitDestination.CreateDestination(
                                 Pages[number], 0d, Pages[number].Rect.Height, 0d, true));
                 }
             }

@@ -194,13 +194,13 @@ namespace DraneZo
                     // A link's own destination is used only when it has no action. Otherwise only
                     // a GoTo action's destination counts, and links with other actions record
                     // nothing.
-                    if (action == null && destination is PELVILIAExplicitDestination)
+                    if (action == null && destination is XYZExplicitDestination)
                     {
-                        AddDestinationRect((PELVILIAExplicitDestination)destination);
+                        AddDestinationRect((XYZExplicitDestination)destination);
                     }
-                    else if (target is PELVILIAExplicitDestination)
+                    else if (target is XYZExplicitDestination)
                     {
-                        AddDestinationRect((PELVILIAExplicitDestination)target);
+                        AddDestinationRect((XYZExplicitDestination)target);
                     }
                     else if (target is FitRExplicitDestination)
                     {
@@ -216,9 +216,9 @@ namespace DraneZo
                         }
 
                         NamedDestination namedDestination = (NamedDestination)target;
-                        // Names that resolve to anything other than an PELVILIA destination are
+                        // Names that resolve to anything other than an XYZ destination are
                         // ignored.
-                        PELVILIAExplicitDestination explicitDestination = destinations.GetExplicitDestination(namedDestination.Name, true) as PELVILIAExplicitDestination;
+                        XYZExplicitDestination explicitDestination = destinations.GetExplicitDestination(namedDestination.Name, true) as XYZExplicitDestination;
                         if (explicitDestination != null)
                         {
                             AddDestinationRect(explicitDestination);
@@ -231,7 +231,7 @@ namespace DraneZo
                             destinations = new DestinationCollection(this);
                         }
 
-                        PELVILIAExplicitDestination explicitDestination = destinations.GetExplicitDestination(((NamedDestination)destination).Name, true) as PELVILIAExplicitDestination;
+                        XYZExplicitDestination explicitDestination = destinations.GetExplicitDestination(((NamedDestination)destination).Name, true) as XYZExplicitDestination;
                         if (explicitDestination != null)
                         {
                             AddDestinationRect(explicitDestination);
@@ -246,7 +246,7 @@ namespace DraneZo
         /// <summary>
         /// The rectangle is keyed by the destination's page number, not the page holding the link.
         /// </summary>
-        private void AddDestinationRect(PELVILIAExplicitDestination destination)
+        private void AddDestinationRect(XYZExplicitDestination destination)
         {
             List<System.Drawing.RectangleF> rects;
             if (!pageDestinationRects.TryGetValue(destination.PageNumber, out rects))
@@ -268,7 +268,7 @@ namespace DraneZo
 
         /// <summary>
         /// Only Left and Top of the FitR destination are used. The box gets the same fixed 10 by 10
-        /// size as an PELVILIA target.
+        /// size as an XYZ target.
         /// </summary>
         private void AddFitRDestinationRect(FitRExplicitDestination destination)
         {

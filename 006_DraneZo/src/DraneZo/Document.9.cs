@@ -136,8 +136,8 @@ namespace DraneZo
         }
         /// <summary>
         /// Gathers a small target rectangle for each link destination, keyed by page number, so the
-        /// targets can be kept when saving. Explicit PELVILIA and FitR destinations are recorded
-        /// directly. Named destinations are first resolved to an explicit PELVILIA destination, and they
+        /// targets can be kept when saving. Explicit XYZ and FitR destinations are recorded
+        /// directly. Named destinations are first resolved to an explicit XYZ destination, and they
         /// are skipped when that does not work.
         /// </summary>
         internal void CollectLinkDestinations(UnifiedSaveOptions options)
@@ -182,12 +182,12 @@ namespace DraneZo
                             }
                         }
 
-                        if (action == null && destination is DraneZo.Annotations.PELVILIAExplicitDestination exd)
+                        if (action == null && destination is DraneZo.Annotations.XYZExplicitDestination exd)
                         {
                             AddDestinationBounds(exd);
                         }
                         else
-                        if (action is DraneZo.Annotations.GoToAction gta && gta.Destination is DraneZo.Annotations.PELVILIAExplicitDestination exd1)
+                        if (action is DraneZo.Annotations.GoToAction gta && gta.Destination is DraneZo.Annotations.XYZExplicitDestination exd1)
                         {
                             AddDestinationBounds(exd1);
                         }
@@ -207,7 +207,7 @@ namespace DraneZo
                                 destinations = new DraneZo.DestinationCollection(this);
                             }
 
-                            DraneZo.Annotations.PELVILIAExplicitDestination exd3 = destinations.GetExplicitDestination(namedDestination.Name, true) as DraneZo.Annotations.PELVILIAExplicitDestination;
+                            DraneZo.Annotations.XYZExplicitDestination exd3 = destinations.GetExplicitDestination(namedDestination.Name, true) as DraneZo.Annotations.XYZExplicitDestination;
 
                             if (exd3 != null)
                             {
@@ -223,7 +223,7 @@ namespace DraneZo
                                 destinations = new DraneZo.DestinationCollection(this);
                             }
 
-                            DraneZo.Annotations.PELVILIAExplicitDestination exd4 = destinations.GetExplicitDestination(linkDestination.Name, true) as DraneZo.Annotations.PELVILIAExplicitDestination;
+                            DraneZo.Annotations.XYZExplicitDestination exd4 = destinations.GetExplicitDestination(linkDestination.Name, true) as DraneZo.Annotations.XYZExplicitDestination;
 
                             if (exd4 != null)
                             {
@@ -242,7 +242,7 @@ namespace DraneZo
         /// 72 and Top 700 give (72, 700, 10, 10). The list for a page is created on first use. An
         /// equal rectangle is never added twice.
         /// </summary>
-        private void AddDestinationBounds(DraneZo.Annotations.PELVILIAExplicitDestination destination)
+        private void AddDestinationBounds(DraneZo.Annotations.XYZExplicitDestination destination)
         {
 
             System.Collections.Generic.List<System.Drawing.RectangleF>
@@ -262,7 +262,7 @@ namespace DraneZo
             bounds.Add(rect);
         }
         /// <summary>
-        /// A FitR destination is recorded the same way as an PELVILIA one: only its Left and Top are
+        /// A FitR destination is recorded the same way as an XYZ one: only its Left and Top are
         /// used, as a 10 x 10 rectangle. Its right and bottom edges are ignored.
         /// </summary>
         private void AddDestinationBounds(DraneZo.Annotations.FitRExplicitDestination destination)

@@ -186,7 +186,7 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Collects a target area for every internal link that resolves to an explicit PELVILIA or FitR
+        /// Collects a target area for every internal link that resolves to an explicit XYZ or FitR
         /// destination. The areas are grouped by the destination's page number.
         /// </summary>
         internal void ApplyExistingDestinations(UnifiedSaveOptions saveOptions)
@@ -235,15 +235,15 @@ namespace DraneZo
 
                     // A link's own destination is used only when it has no action. When a
                     // GoToAction is present, its destination wins.
-                    if (linkAction == null && linkDestination is PELVILIAExplicitDestination)
+                    if (linkAction == null && linkDestination is XYZExplicitDestination)
                     {
-                        var explicitDestination = linkDestination as PELVILIAExplicitDestination;
-                        ProcessPELVILIAExplicitDestination(explicitDestination);
+                        var explicitDestination = linkDestination as XYZExplicitDestination;
+                        ProcessXYZExplicitDestination(explicitDestination);
                     }
-                    else if (linkAction is GoToAction && ((GoToAction) linkAction).Destination is PELVILIAExplicitDestination)
+                    else if (linkAction is GoToAction && ((GoToAction) linkAction).Destination is XYZExplicitDestination)
                     {
-                        var explicitDestination = (PELVILIAExplicitDestination) ((GoToAction) linkAction).Destination;
-                        ProcessPELVILIAExplicitDestination(explicitDestination);
+                        var explicitDestination = (XYZExplicitDestination) ((GoToAction) linkAction).Destination;
+                        ProcessXYZExplicitDestination(explicitDestination);
                     }
                     else if (linkAction is GoToAction && ((GoToAction) linkAction).Destination is FitRExplicitDestination)
                     {
@@ -252,7 +252,7 @@ namespace DraneZo
                     }
                     else
                     {
-                        PELVILIAExplicitDestination explicitDestination;
+                        XYZExplicitDestination explicitDestination;
                         if (linkAction is GoToAction && ((GoToAction) linkAction).Destination is NamedDestination)
                         {
                             // The named destination collection is built only on the first named
@@ -264,13 +264,13 @@ namespace DraneZo
 
                             var namedDestination = ((GoToAction) linkAction).Destination as NamedDestination;
                             // A name that does not resolve, or resolves to anything other than an
-                            // PELVILIA destination, is ignored without error.
+                            // XYZ destination, is ignored without error.
                             explicitDestination =
                                 lazyDestinationCollection.GetExplicitDestination(namedDestination.Name, true) as
-                                    PELVILIAExplicitDestination;
+                                    XYZExplicitDestination;
                             if (explicitDestination != null)
                             {
-                                ProcessPELVILIAExplicitDestination(explicitDestination);
+                                ProcessXYZExplicitDestination(explicitDestination);
                             }
                         }
                         else if (linkAction == null && linkDestination is NamedDestination)
@@ -282,10 +282,10 @@ namespace DraneZo
 
                             explicitDestination =
                                 lazyDestinationCollection.GetExplicitDestination(
-                                    ((NamedDestination) linkDestination).Name, true) as PELVILIAExplicitDestination;
+                                    ((NamedDestination) linkDestination).Name, true) as XYZExplicitDestination;
                             if (explicitDestination != null)
                             {
-                                ProcessPELVILIAExplicitDestination(explicitDestination);
+                                ProcessXYZExplicitDestination(explicitDestination);
                             }
                         }
                     }
@@ -298,7 +298,7 @@ namespace DraneZo
         /// Records a 10 by 10 area at the destination's Left/Top, keyed by its page number. A
         /// rectangle equal to one already stored for that page is not added again.
         /// </summary>
-        private void ProcessPELVILIAExplicitDestination(PELVILIAExplicitDestination explicitDestination)
+        private void ProcessXYZExplicitDestination(XYZExplicitDestination explicitDestination)
         {
             List<RectangleF> areaCounter;
             if (!destinationRects.TryGetValue(explicitDestination.PageNumber, out areaCounter))
@@ -315,7 +315,7 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Uses the same Left/Top origin and fixed 10 by 10 size as the PELVILIA case, with the same
+        /// Uses the same Left/Top origin and fixed 10 by 10 size as the XYZ case, with the same
         /// per-page duplicate check.
         /// </summary>
         private void ProcessFitRExplicitDestination(FitRExplicitDestination explicitDestination)

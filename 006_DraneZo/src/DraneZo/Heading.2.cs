@@ -191,7 +191,7 @@ namespace DraneZo
             if (DestinationPage != null)
             {
                 Rectangle page = DestinationPage.GetPageRect(true);
-                GoToAction go = new GoToAction(PELVILIAExplicitDestination.CreateDestination(DestinationPage, GetLeft(), page.Height, 0, true));
+                GoToAction go = new GoToAction(XYZExplicitDestination.CreateDestination(DestinationPage, GetLeft(), page.Height, 0, true));
                 link.Action = go;
                 tocPage.Annotations.Add(link);
                 // The outline item receives the same link, with the heading text as alternative

@@ -83,7 +83,7 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// The stored value is passed to the PELVILIA destination in CreateLink and saved as the
+        /// The stored value is passed to the XYZ destination in CreateLink and saved as the
         /// AnchorHeight attribute.
         /// </summary>
         internal double GetIndent()
@@ -252,7 +252,7 @@ namespace DraneZo
             if (DestinationPage != null)
             {
                 Rectangle rect = DestinationPage.GetPageRect(true);
-                GoToAction goTo = new GoToAction(PELVILIAExplicitDestination.CreateDestination(DestinationPage,
+                GoToAction goTo = new GoToAction(XYZExplicitDestination.CreateDestination(DestinationPage,
                     this.GetIndent(), rect.Height, 0, true));
                 link.Action = goTo;
 

@@ -237,7 +237,7 @@ namespace DraneZo
                 Rectangle rec = DestinationPage.GetPageRect(true);
                 // Jumps to the top of the destination page at the heading's left indent.
                 GoToAction action = new GoToAction((ExplicitDestination)
-                                                      PELVILIAExplicitDestination.CreateDestination(DestinationPage,
+                                                      XYZExplicitDestination.CreateDestination(DestinationPage,
                                                                                                GetLeft(), rec.Height, 0, true));
                 annotation.Action = action;
 

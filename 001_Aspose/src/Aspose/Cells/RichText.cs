@@ -753,7 +753,7 @@ namespace Aspose.Cells
                                     {
                                         // The match lies inside one run, or runs to the last run.
                                         // That run only grows or shrinks by the length difference:
-                                        // replacing "ab" with "pelvilia" adds 1 to its length.
+                                        // replacing "ab" with "xyz" adds 1 to its length.
                                         fs.m_Length += newValue.Length - placeHolder.Length;
                                     }
                                     else

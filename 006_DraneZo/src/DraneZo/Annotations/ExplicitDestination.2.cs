@@ -159,8 +159,8 @@ namespace DraneZo.Annotations
             ExplicitDestinationType type = ExplicitDestinationNames.ParseDestinationType(destType);
             switch (type)
             {
-                case ExplicitDestinationType.PELVILIA:
-                    return new PELVILIAExplicitDestination(map);
+                case ExplicitDestinationType.XYZ:
+                    return new XYZExplicitDestination(map);
 
                 case ExplicitDestinationType.Fit:
                     return new FitExplicitDestination(map);

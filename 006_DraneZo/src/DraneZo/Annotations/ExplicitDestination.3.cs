@@ -92,8 +92,8 @@ namespace DraneZo.Annotations
         throw new ArgumentException("Explicit destination array is corrupted");
       switch (DestinationTypeMapper.Parse(str))
       {
-        case ExplicitDestinationType.PELVILIA:
-          return (ExplicitDestination) new PELVILIAExplicitDestination(arr);
+        case ExplicitDestinationType.XYZ:
+          return (ExplicitDestination) new XYZExplicitDestination(arr);
         case ExplicitDestinationType.Fit:
           return (ExplicitDestination) new FitExplicitDestination(arr);
         case ExplicitDestinationType.FitH:

@@ -112,7 +112,7 @@ namespace DraneZo.Annotations
         /// <returns>param value</returns>
         protected double GetNumber(int index)
         {
-            // Missing, null or non-numeric parameters read as 0. A short array such as [page /PELVILIA]
+            // Missing, null or non-numeric parameters read as 0. A short array such as [page /XYZ]
             // gives 0 for every index from 2 on.
             if (index < array.GetCount())
             {
@@ -151,8 +151,8 @@ namespace DraneZo.Annotations
             // PdfException.
             switch (type)
             {
-                case ExplicitDestinationType.PELVILIA:
-                    return new PELVILIAExplicitDestination(array);
+                case ExplicitDestinationType.XYZ:
+                    return new XYZExplicitDestination(array);
                 case ExplicitDestinationType.Fit:
                     return new FitExplicitDestination(array);
                 case ExplicitDestinationType.FitH:

@@ -144,8 +144,8 @@ namespace DraneZo.Annotations
 			ExplicitDestinationType result = DestinationTypeConverter.Parse(str);
             switch (result)
 			{
-				case ExplicitDestinationType.PELVILIA:
-					return (ExplicitDestination)new PELVILIAExplicitDestination(array);
+				case ExplicitDestinationType.XYZ:
+					return (ExplicitDestination)new XYZExplicitDestination(array);
 				case ExplicitDestinationType.Fit:
 					return (ExplicitDestination)new FitExplicitDestination(array);
 				case ExplicitDestinationType.FitH:
@@ -166,7 +166,7 @@ namespace DraneZo.Annotations
 		}
 
 		/// <summary>
-		/// The layout is page reference, type name, then the values in order, e.g. page, PELVILIA, 100,
+		/// The layout is page reference, type name, then the values in order, e.g. page, XYZ, 100,
 		/// 200, 0. A null values array adds nothing.
 		/// </summary>
 		private static PdfArray BuildArray(

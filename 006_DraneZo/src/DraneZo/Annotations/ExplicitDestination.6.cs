@@ -167,8 +167,8 @@ namespace DraneZo.Annotations
                     // Any name that does not map to a listed fit type raises PdfException.
                     throw new PdfException(StringTable.bcuv(516503245));
 
-                case ExplicitDestinationType.PELVILIA:
-                    return new PELVILIAExplicitDestination(array);
+                case ExplicitDestinationType.XYZ:
+                    return new XYZExplicitDestination(array);
 
                 case ExplicitDestinationType.Fit:
                     return new FitExplicitDestination(array);
@@ -196,7 +196,7 @@ namespace DraneZo.Annotations
         /// <summary>
         /// The layout is [page, /Type, values...]. Values are appended in the given order, and
         /// their count is not checked against the type. A null values array adds no parameters. For
-        /// example, PELVILIA with (100, 700, 0) gives [page /PELVILIA 100 700 0].
+        /// example, XYZ with (100, 700, 0) gives [page /XYZ 100 700 0].
         /// </summary>
         private static IPdfArray BuildArray(Page page, ExplicitDestinationType type, double[] values)
         {

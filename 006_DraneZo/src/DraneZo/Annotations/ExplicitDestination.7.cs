@@ -141,8 +141,8 @@ namespace DraneZo.Annotations
             // PdfException.
             switch (type)
             {
-                case ExplicitDestinationType.PELVILIA:
-                    return new PELVILIAExplicitDestination(destinationArray);
+                case ExplicitDestinationType.XYZ:
+                    return new XYZExplicitDestination(destinationArray);
                 case ExplicitDestinationType.Fit:
                     return new FitExplicitDestination(destinationArray);
                 case ExplicitDestinationType.FitH:

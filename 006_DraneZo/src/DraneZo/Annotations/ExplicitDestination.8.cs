@@ -110,8 +110,8 @@ public abstract class ExplicitDestination : IAppointment
         }
         switch (DestinationTypeNames.Parse(value))
         {
-            case ExplicitDestinationType.PELVILIA:
-                return new PELVILIAExplicitDestination(array);
+            case ExplicitDestinationType.XYZ:
+                return new XYZExplicitDestination(array);
             case ExplicitDestinationType.Fit:
                 return new FitExplicitDestination(array);
             case ExplicitDestinationType.FitH:

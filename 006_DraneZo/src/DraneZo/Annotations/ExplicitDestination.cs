@@ -122,8 +122,8 @@ public abstract class ExplicitDestination : IAppointment
 		ExplicitDestinationType explicitDestinationType = DestinationTypeConverter.ParseDestinationType(text);
 		switch (explicitDestinationType)
 		{
-		case ExplicitDestinationType.PELVILIA:
-			return new PELVILIAExplicitDestination(array);
+		case ExplicitDestinationType.XYZ:
+			return new XYZExplicitDestination(array);
 		case ExplicitDestinationType.Fit:
 			return new FitExplicitDestination(array);
 		case ExplicitDestinationType.FitH:

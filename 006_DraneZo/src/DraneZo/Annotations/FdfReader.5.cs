@@ -16,7 +16,7 @@ namespace DraneZo.Annotations
     /// //Import Annotation Data from FDF
     /// // Create the Document
     /// var doc = new Document(Path.Combine(RootDir, "Encrypted_ARCFourEncryption_owner.pdf"),
-    /// new[] { "abcd", "pelvilia" });
+    /// new[] { "abcd", "xyz" });
     /// // We have to pass non-empty password as here we are encrypting with 'abcd' (owner password)
     /// // In reality we can open it with empty password until we encrypt it with any password
     /// var reader = new FdfReader();

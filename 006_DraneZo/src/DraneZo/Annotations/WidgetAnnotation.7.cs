@@ -543,10 +543,10 @@ namespace DraneZo.Annotations
     }
 
     /// <summary>
-    /// PELVILIA destination explicit destination.
+    /// XYZ destination explicit destination.
     /// This option is not thread-safe while reading, so need to get Left, Top, Zoom properties in synchronized context.
     /// </summary>
-    public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+    public sealed partial class XYZExplicitDestination : ExplicitDestination
     {
         /// <summary>
         /// Left position on the page, in points.
@@ -599,7 +599,7 @@ namespace DraneZo.Annotations
             return p;
         }
 
-        /// <summary> Creates PELVILIA destination for defined page and position. </summary> 
+        /// <summary> Creates XYZ destination for defined page and position. </summary> 
         /// <param name="page">Page where created link located.</param> 
         /// <param name="left">Left position from the lower left corner of the page in points,
         ///     when page is not rotated.</param>
@@ -607,15 +607,15 @@ namespace DraneZo.Annotations
         ///     when page is not rotated.</param>
         /// <param name="zoom">Zoom scale. 0 is equal to previous document view.</param>
         /// <param name="considerRotation">Specifies that defined left and top values are already relative to rotated page.</param> 
-        /// <returns>PELVILIA destination</returns> 
-        public static PELVILIAExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
+        /// <returns>XYZ destination</returns> 
+        public static XYZExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
         {
             var p = new Point(left, top);
             // Only when considerRotation is true is the point mapped through the page rotation.
             // Otherwise left and top are stored as given.
             if (considerRotation)
                 p = ConvertPointByRotation(page, p);
-            return new PELVILIAExplicitDestination(page, p.X, p.Y, zoom);
+            return new XYZExplicitDestination(page, p.X, p.Y, zoom);
         }
 
         /// <summary>
@@ -623,8 +623,8 @@ namespace DraneZo.Annotations
         /// </summary>
         /// <param name="page">Page where created link located.</param>
         /// <param name="zoom">Zoom scale. 0 is equal to previous document view.</param>
-        /// <returns>PELVILIA destination</returns>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+        /// <returns>XYZ destination</returns>
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
         {
             var box = page.GetPageRect(true);
             // The point (0, height) is the upper-left corner of the unrotated page. It is passed
@@ -636,8 +636,8 @@ namespace DraneZo.Annotations
         /// Create destination to upper left corner of page where zoom scale equals previous Document view.
         /// </summary>
         /// <param name="page">Page where created link located.</param>
-        /// <returns>PELVILIA destination</returns>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+        /// <returns>XYZ destination</returns>
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
         {
             // Zoom 0 keeps the previous document view.
             return CreateDestinationToUpperLeftCorner(page, 0);

@@ -322,8 +322,8 @@ namespace DraneZo.Facades
             if (reader.MoveToAttribute("dest_page")) // not null if explicit destination
             {
                 // The value is read as space-separated tokens: page number, destination type, then
-                // any numbers. For example, "3 PELVILIA 0 792 0" gives page 3, the type parsed from
-                // "PELVILIA", and parameters {0, 792, 0}.
+                // any numbers. For example, "3 XYZ 0 792 0" gives page 3, the type parsed from
+                // "XYZ", and parameters {0, 792, 0}.
                 string[] destValues = reader.GetAttribute("dest_page")
                     .Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 ExplicitDestinationType destType = ExplicitDestinationNames.ParseDestinationType(destValues[1]);

@@ -50,8 +50,8 @@ namespace DraneZo.InteractiveFeatures
 			}
 			switch (PdfConversion.Class1127.smethod_1(text))
 			{
-			case ExplicitDestinationType.PELVILIA:
-				return new PELVILIAExplicitDestination(array);
+			case ExplicitDestinationType.XYZ:
+				return new XYZExplicitDestination(array);
 			case ExplicitDestinationType.Fit:
 				return new FitExplicitDestination(array);
 			case ExplicitDestinationType.FitH:

@@ -10,7 +10,7 @@ namespace DraneZo.InteractiveFeatures
 		/// positioned so that the point (left, top) is at the upper-left
 		/// corner of the window.
 		/// </summary>
-		PELVILIA,
+		XYZ,
 		/// <summary>
 		/// Display the page with its contents magnified just enough to fit the entire page within the window both horizontally and vertically.
 		/// </summary>

@@ -45,7 +45,7 @@ namespace DraneZo.LogicalStructure
                 {
                     if (!string.IsNullOrEmpty(text))
                     {
-                        annotation.heam().__n885732ca1f6f240a23f73279(MessageLookup.GetString(1580249440), new EncodedText2(hiqu(), text, ImageFormat2.PELVILIA));
+                        annotation.heam().__n885732ca1f6f240a23f73279(MessageLookup.GetString(1580249440), new EncodedText2(hiqu(), text, ImageFormat2.XYZ));
                     }
 
                     // Each annotation gets its own structure reference before the OBJR child that

@@ -112,13 +112,13 @@ namespace DraneZo.LowCode
                 toPage.Annotations.Clear();
                 foreach (Annotation a in fromPage.Annotations)
                 {
-                    // Only annotations whose action at index 1 is a GoToAction with an PELVILIA
+                    // Only annotations whose action at index 1 is a GoToAction with an XYZ
                     // destination are rebuilt. All others are dropped.
                     var gotoAction = a.Actions[1] as GoToAction;
                     if (gotoAction == null)
                         continue;
 
-                    var dest = gotoAction.Destination as PELVILIAExplicitDestination;
+                    var dest = gotoAction.Destination as XYZExplicitDestination;
                     if (dest == null)
                         continue;
 
@@ -130,7 +130,7 @@ namespace DraneZo.LowCode
                     var mbx = destPage.GetPageRect(true);
                     // Jumps to the top of the target page (its height), keeping the original left
                     // offset, with zoom 0.
-                    var newDest = new GoToAction(PELVILIAExplicitDestination.CreateDestination(
+                    var newDest = new GoToAction(XYZExplicitDestination.CreateDestination(
                         destPage,
                         dest.Left,
                         mbx.Height,

@@ -135,8 +135,8 @@ namespace DraneZo.LowCode
                     // Check if the selected form has a GoTo action
                     if (annotation.Actions[1] is GoToAction goToAction)
                     {
-                        // Call the PELVILIAExplicitDestination The method is used in the GoTo object to define an area in other pages that we want to make annotation
-                        if (goToAction.Destination is PELVILIAExplicitDestination xyzdoc)
+                        // Call the XYZExplicitDestination The method is used in the GoTo object to define an area in other pages that we want to make annotation
+                        if (goToAction.Destination is XYZExplicitDestination xyzdoc)
                         {
                             // Create new link annotation so that whenwe click it on TOCpagesit will go to area in other pages
                             LinkAnnotation linkAnnotation = new LinkAnnotation(documentPage, annotation.Rect);
@@ -151,7 +151,7 @@ namespace DraneZo.LowCode
                             // The target keeps the heading's left offset but uses the page height
                             // as top, so the jump lands at the top of the target page. Zoom 0
                             // leaves the zoom level as it is.
-                            GoToAction action = new GoToAction(PELVILIAExplicitDestination.CreateDestination(page4, xyzdoc.Left, pageRect.Height, 0, true));
+                            GoToAction action = new GoToAction(XYZExplicitDestination.CreateDestination(page4, xyzdoc.Left, pageRect.Height, 0, true));
                             linkAnnotation.Action = action;
 
                             // Add link annotation in collection

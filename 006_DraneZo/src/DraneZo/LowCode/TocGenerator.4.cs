@@ -130,7 +130,7 @@ namespace DraneZo.LowCode
                     if (goToAction == null)
                         continue;
 
-                    PELVILIAExplicitDestination destination = goToAction.Destination as PELVILIAExplicitDestination;
+                    XYZExplicitDestination destination = goToAction.Destination as XYZExplicitDestination;
                     if (destination == null)
                         continue;
 
@@ -141,7 +141,7 @@ namespace DraneZo.LowCode
                     DraneZo.Rectangle destinationRectangle = destinationPage.GetPageRect(true);
                     // The new link targets the top of the destination page and keeps the original
                     // left offset.
-                    GoToAction newAction = new GoToAction(DraneZo.Annotations.PELVILIAExplicitDestination.CreateDestination(destinationPage, destination.Left, destinationRectangle.Height, 0, true));
+                    GoToAction newAction = new GoToAction(DraneZo.Annotations.XYZExplicitDestination.CreateDestination(destinationPage, destination.Left, destinationRectangle.Height, 0, true));
                     linkAnnotation.Action = newAction;
                     pageOld.Annotations.Add(linkAnnotation);
                 }

@@ -134,14 +134,14 @@ namespace DraneZo.LowCode
                 sourcePage.Annotations.Clear();
                 foreach (Annotation annotation in retrievedToc.Annotations)
                 {
-                    // Only links whose action is a GoTo with an PELVILIA destination are rebuilt; all
+                    // Only links whose action is a GoTo with an XYZ destination are rebuilt; all
                     // others are dropped.
                     GoToAction action = annotation.Actions[1] as GoToAction;
                     if (action == null)
                     {
                         continue;
                     }
-                    PELVILIAExplicitDestination destination = action.Destination as PELVILIAExplicitDestination;
+                    XYZExplicitDestination destination = action.Destination as XYZExplicitDestination;
                     if (destination == null)
                     {
                         continue;
@@ -155,7 +155,7 @@ namespace DraneZo.LowCode
                     Rectangle rect = page.GetPageRect(true);
                     // The jump lands at the top of the target page, at the original left offset. A
                     // zoom of 0 keeps the viewer's current zoom.
-                    GoToAction newAction = new GoToAction(PELVILIAExplicitDestination.CreateDestination(page, destination.Left,
+                    GoToAction newAction = new GoToAction(XYZExplicitDestination.CreateDestination(page, destination.Left,
                         rect.Height, 0, true));
                     linkAnnotation.Action = newAction;
 

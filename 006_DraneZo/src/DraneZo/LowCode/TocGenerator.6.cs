@@ -151,8 +151,8 @@ namespace DraneZo.LowCode
                     DraneZo.Annotations.GoToAction go_to_action = elem.Actions[1] as DraneZo.Annotations.GoToAction;
                     if (go_to_action != null)
                     {
-                        DraneZo.Annotations.PELVILIAExplicitDestination pelviLiaExplicitDestination = go_to_action.Destination as DraneZo.Annotations.PELVILIAExplicitDestination;
-                        if (null != pelviLiaExplicitDestination)
+                        DraneZo.Annotations.XYZExplicitDestination xYZExplicitDestination = go_to_action.Destination as DraneZo.Annotations.XYZExplicitDestination;
+                        if (null != xYZExplicitDestination)
                         {
                             link = new DraneZo.Annotations.LinkAnnotation(org_page, elem.Rect);
 
@@ -161,11 +161,11 @@ namespace DraneZo.LowCode
                             // Zero width keeps the link area invisible.
                             link.Border.Width = 0;
 
-                            DraneZo.Page page_dest = doc.Pages[pelviLiaExplicitDestination.PageNumber];
+                            DraneZo.Page page_dest = doc.Pages[xYZExplicitDestination.PageNumber];
                             var page_rect = page_dest.GetPageRect(true);
                             // The destination uses the page height as its top, so the link opens
                             // the target page at its top, at the heading's left offset.
-                            var dest = DraneZo.Annotations.PELVILIAExplicitDestination.CreateDestination(page_dest, pelviLiaExplicitDestination.Left, page_rect.Height, 0, true);
+                            var dest = DraneZo.Annotations.XYZExplicitDestination.CreateDestination(page_dest, xYZExplicitDestination.Left, page_rect.Height, 0, true);
                             link.Action = new DraneZo.Annotations.GoToAction((DraneZo.Annotations.ExplicitDestination)dest);
 
                             // add link

@@ -120,7 +120,7 @@ namespace DraneZo.LowCode
                 {
                     if (ann.Actions[1] is GoToAction goToAction)
                     {
-                        if (goToAction.Destination is PELVILIAExplicitDestination destination)
+                        if (goToAction.Destination is XYZExplicitDestination destination)
                         {
                             var linkAnnotation = new LinkAnnotation(page, ann.Rect);
                             linkAnnotation.Border = new Border(linkAnnotation);
@@ -130,7 +130,7 @@ namespace DraneZo.LowCode
                             var rect = pageWithDest.GetPageRect(true);
                             // The target is the heading's left offset at the top of its page (the
                             // page height), with zoom 0.
-                            var action = new GoToAction(PELVILIAExplicitDestination.CreateDestination(pageWithDest, destination.Left, rect.Height, 0, true));
+                            var action = new GoToAction(XYZExplicitDestination.CreateDestination(pageWithDest, destination.Left, rect.Height, 0, true));
                             linkAnnotation.Action = action;
                             page.Annotations.Add(linkAnnotation);
                         }

@@ -150,7 +150,7 @@ namespace DraneZo.LowCode
                     if (action == null)
                         continue;
                     // Check that destination is ExplicitDestination
-                    var explicitDestination = action.Destination as PELVILIAExplicitDestination;
+                    var explicitDestination = action.Destination as XYZExplicitDestination;
                     if (explicitDestination == null)
                         continue;
                     // Create link annotation
@@ -162,7 +162,7 @@ namespace DraneZo.LowCode
                     // The page height is used as the top, so the link opens at the top of the
                     // target page; the heading's own vertical position is not kept.
                     var ph = destinationPage.GetPageRect(true).Height;
-                    GoToAction link = new GoToAction(PELVILIAExplicitDestination.CreateDestination(destinationPage, explicitDestination.Left, ph, 0, true));
+                    GoToAction link = new GoToAction(XYZExplicitDestination.CreateDestination(destinationPage, explicitDestination.Left, ph, 0, true));
                     linkAnnotation.Action = link;
 
                     // Place link annotation on TOC item

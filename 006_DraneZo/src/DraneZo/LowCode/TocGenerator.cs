@@ -42,7 +42,7 @@ namespace DraneZo.LowCode
             //Create Dictionary for adding page number
             //Create new PDF file For TOC
             //Add heading for all element
-            //Update Hyperlink/ PELVILIA coordinate between TOC and content
+            //Update Hyperlink/ XYZ coordinate between TOC and content
             //Append PDF to beginning page
             Document doc;
             // Either the input is read from a file path, or, when there are no inputs at all, an
@@ -133,7 +133,7 @@ namespace DraneZo.LowCode
                     var tmp = annot.Actions[1] as DraneZo.Annotations.GoToAction;
                     if (tmp != null)
                     {
-                        PELVILIAExplicitDestination tmp1 = tmp.Destination as PELVILIAExplicitDestination;
+                        XYZExplicitDestination tmp1 = tmp.Destination as XYZExplicitDestination;
                         if (tmp1 != null)
                         {
                             LinkAnnotation pdfAnnotation = new LinkAnnotation(page, annot.Rect);
@@ -145,7 +145,7 @@ namespace DraneZo.LowCode
                             pdfAnnotation.Border = new Border(pdfAnnotation) { Width = 0 };
                             // The link targets the top of the page (its height) at the original
                             // left offset, and keeps the current zoom.
-                            pdfAnnotation.Action = new GoToAction(PELVILIAExplicitDestination.CreateDestination(location, tmp1.Left, rect.Height, 0, true));
+                            pdfAnnotation.Action = new GoToAction(XYZExplicitDestination.CreateDestination(location, tmp1.Left, rect.Height, 0, true));
                             page.Annotations.Add(pdfAnnotation);
                         }
                     }

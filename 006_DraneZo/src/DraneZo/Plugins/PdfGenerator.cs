@@ -230,9 +230,9 @@ namespace DraneZo.Plugins
                     GoToAction titleDestinationGoToAction = titleAnnotation.Actions[1] as GoToAction;
                     if (titleDestinationGoToAction != null)
                     {
-                        PELVILIAExplicitDestination pelviliaVariable =
-                            titleDestinationGoToAction.Destination as PELVILIAExplicitDestination;
-                        if (pelviliaVariable != null)
+                        XYZExplicitDestination xyzVariable =
+                            titleDestinationGoToAction.Destination as XYZExplicitDestination;
+                        if (xyzVariable != null)
                         {
                             linkAnnotation = new LinkAnnotation(targetPage, titleAnnotation.Rect);
                             linkAnnotation.Border = new Border(linkAnnotation);
@@ -242,12 +242,12 @@ namespace DraneZo.Plugins
                             // The page number from titlesDoc is reused in sourceDoc. The first
                             // nOffsetPages pages line up because the TOC pages were placed first
                             // in both documents.
-                            Page destinationPage = sourceDoc.Pages[pelviliaVariable.PageNumber];
+                            Page destinationPage = sourceDoc.Pages[xyzVariable.PageNumber];
                             GoToAction goToAction =
                                 new GoToAction(
-                                    PELVILIAExplicitDestination.CreateDestination(
+                                    XYZExplicitDestination.CreateDestination(
                                         destinationPage,
-                                        pelviliaVariable.Left,
+                                        xyzVariable.Left,
                                         destinationPage.GetPageRect(true).Height, 0, true));
                             linkAnnotation.Action = goToAction;
 

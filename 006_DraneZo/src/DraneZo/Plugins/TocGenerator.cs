@@ -108,8 +108,8 @@ namespace DraneZo.Plugins
                 foreach (Annotation current in page3.Annotations)
                 {
                     // Only the first action of each annotation is checked, and only go-to links
-                    // with an PELVILIA destination are rebuilt.
-                    if (current.Actions[1] is GoToAction goToAction && goToAction.Destination is PELVILIAExplicitDestination destination)
+                    // with an XYZ destination are rebuilt.
+                    if (current.Actions[1] is GoToAction goToAction && goToAction.Destination is XYZExplicitDestination destination)
                     {
                         var linkAnnotation = new LinkAnnotation(page2, current.Rect);
                         linkAnnotation.Border = new Border(linkAnnotation);
@@ -122,7 +122,7 @@ namespace DraneZo.Plugins
                         var page4Rect = page4.GetPageRect(true);
                         // The link goes to the top of the page: its height is used as the vertical
                         // coordinate, with zoom 0.
-                        var goToAction1 = new GoToAction(PELVILIAExplicitDestination.CreateDestination(page4,
+                        var goToAction1 = new GoToAction(XYZExplicitDestination.CreateDestination(page4,
                             destination.Left, page4Rect.Height, 0.0, true));
                         linkAnnotation.Action = goToAction1;
                         page2.Annotations.Add(linkAnnotation);

@@ -1189,7 +1189,7 @@ namespace DraneZo.Text
                             foreach (LinkAnnotation outlineElement in BaseParagraphFactory.InputOutlines[iPageNumber])
                             {
                                 outlineElement.Action = new GoToAction(new
-                                    PELVILIAExplicitDestination(iPageNumber, 0, this.Page.Rect.Height, 1));
+                                    XYZExplicitDestination(iPageNumber, 0, this.Page.Rect.Height, 1));
                             }
                         }
                     }

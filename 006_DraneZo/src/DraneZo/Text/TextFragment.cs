@@ -951,7 +951,7 @@ public partial class TextFragment : BaseParagraph
             {
                 foreach (LinkAnnotation a in ParagraphLayout2.pageLinks[pageNumber])
                 {
-                    a.Action = new GoToAction(new PELVILIAExplicitDestination(pageNumber, 0,
+                    a.Action = new GoToAction(new XYZExplicitDestination(pageNumber, 0,
                         Page.Rect.Height, 1));
                 }
             }

@@ -33,7 +33,7 @@ namespace DraneZo.Vector
             => new XFormPlacementBuilder(xForm, op, gs, currentContent, page);
 
         /// <summary>
-        /// Gets the name of xobject in resources (/R10, /Fm2, /ImagePELVILIA....)
+        /// Gets the name of xobject in resources (/R10, /Fm2, /ImageXYZ....)
         /// </summary>
         public string Name
         {

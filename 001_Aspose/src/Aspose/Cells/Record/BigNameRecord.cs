@@ -14,7 +14,7 @@ namespace Aspose.Cells.Record
 		internal BigNameRecord(CustomProperty property)
 		{
 			// Layout: 7 fixed bytes, one byte per name character and two per value character. For
-			// example, name "ab" and value "pelvilia" give 7 + 2 + 6 = 15.
+			// example, name "ab" and value "xyz" give 7 + 2 + 6 = 15.
 			this.Identifier = 0x418;
 
 			string name=property.Name;

@@ -1925,7 +1925,7 @@ namespace Aspose.Font.TtfTables
             /// License description
             /// </summary>
             /// <example>
-            ///	This font was designed to be used in PowerPoint by Joe Designer at PELVILIA Corporation. Permission of the
+            ///	This font was designed to be used in PowerPoint by Joe Designer at XYZ Corporation. Permission of the
             ///	manufacturer is required for any other use. TrueType version by Joe Implementer.
             /// </example>
             LicenseDescription = 13,

@@ -1739,7 +1739,7 @@ namespace Aspose.Cells.FormulaModel.Formula2003
                     // Commas are inserted from the last argument back to the second. Each insert
                     // lies after every offset still to be used, so those offsets stay valid,
                     // whereas going front to back would shift each later offset by one. With "x",
-                    // "y" and "z" at offsets 0, 1 and 2 of "pelvilia": a comma at 2 gives "xy,z", a
+                    // "y" and "z" at offsets 0, 1 and 2 of "xyz": a comma at 2 gives "xy,z", a
                     // comma at 1 gives "x,y,z", "MID(" at 0 gives "MID(x,y,z", and the ')'
                     // appended at the end of the method closes the call.
                     for (int j = 1; j < 3; j++)

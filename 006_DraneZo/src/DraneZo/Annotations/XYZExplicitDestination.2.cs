@@ -1,6 +1,6 @@
 namespace DraneZo.Annotations
 {
-    public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+    public sealed partial class XYZExplicitDestination : ExplicitDestination
     {
         public double Left => GetNumber(2);
 
@@ -25,24 +25,24 @@ namespace DraneZo.Annotations
             return point;
         }
 
-        public static PELVILIAExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
+        public static XYZExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
         {
             Point point = new Point(left, top);
             if (considerRotation)
             {
                 point = RotatePoint(page, point);
             }
-            return new PELVILIAExplicitDestination(page, point.X, point.Y, zoom);
+            return new XYZExplicitDestination(page, point.X, point.Y, zoom);
         }
 
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
         {
             Rectangle pageRect = page.GetPageRect(true);
             // The corner is (0, height) in unrotated page space, and rotation is always applied.
             return CreateDestination(page, 0.0, pageRect.Height, zoom, considerRotation: true);
         }
 
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
         {
             // A zoom of 0 is passed here.
             return CreateDestinationToUpperLeftCorner(page, 0.0);

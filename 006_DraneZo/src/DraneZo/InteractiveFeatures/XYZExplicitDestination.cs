@@ -5,7 +5,7 @@ namespace DraneZo.InteractiveFeatures
 	/// Destination that shows a page at a given left, top and zoom; the array holds page, type
 	/// name, then left, top and zoom at slots 2 to 4.
 	/// </summary>
-	public sealed class PELVILIAExplicitDestination : ExplicitDestination
+	public sealed class XYZExplicitDestination : ExplicitDestination
 	{
 		public double Left
 		{
@@ -51,7 +51,7 @@ namespace DraneZo.InteractiveFeatures
 				}
 			}
 		}
-		public PELVILIAExplicitDestination(Page page, double left, double top, double zoom) : base(page, ExplicitDestinationType.PELVILIA, new double[]
+		public XYZExplicitDestination(Page page, double left, double top, double zoom) : base(page, ExplicitDestinationType.XYZ, new double[]
 		{
 			left,
 			top,
@@ -60,10 +60,10 @@ namespace DraneZo.InteractiveFeatures
 		{
 		}
 		[Obsolete("Use constructor without Document argument.")]
-		public PELVILIAExplicitDestination(Document document, int pageNumber, double left, double top, double zoom) : this(pageNumber, left, top, zoom)
+		public XYZExplicitDestination(Document document, int pageNumber, double left, double top, double zoom) : this(pageNumber, left, top, zoom)
 		{
 		}
-		public PELVILIAExplicitDestination(int pageNumber, double left, double top, double zoom) : base(pageNumber, ExplicitDestinationType.PELVILIA, new double[]
+		public XYZExplicitDestination(int pageNumber, double left, double top, double zoom) : base(pageNumber, ExplicitDestinationType.XYZ, new double[]
 		{
 			left,
 			top,
@@ -71,7 +71,7 @@ namespace DraneZo.InteractiveFeatures
 		})
 		{
 		}
-		internal PELVILIAExplicitDestination(PdfModel.IPdfArray target) : base(target)
+		internal XYZExplicitDestination(PdfModel.IPdfArray target) : base(target)
 		{
 		}
 		/// <summary>
@@ -80,7 +80,7 @@ namespace DraneZo.InteractiveFeatures
 		/// </summary>
 		public override string ToString()
 		{
-			return string.Format(base.Culture, "{0} PELVILIA {1} {2} {3}", new object[]
+			return string.Format(base.Culture, "{0} XYZ {1} {2} {3}", new object[]
 			{
 				this.PageNumber,
 				this.Left,

@@ -3,7 +3,7 @@ namespace DraneZo.Annotations
     /// <summary>
     /// Represents description of specific destination.
     /// </summary>
-    public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+    public sealed partial class XYZExplicitDestination : ExplicitDestination
     {
         /// <summary>
         /// Gets left boundary of specified rectangle.
@@ -51,7 +51,7 @@ namespace DraneZo.Annotations
         /// <param name="top">Top boundary of explicitly specified rectangle.</param>
         /// <param name="zoom">Zoom associated with desination.</param>
         /// <param name="considerRotation">Indicates whether the specified coordinates correspond to the page rotation.</param>
-        public static PELVILIAExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
+        public static XYZExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
         {
             Point point = new Point(left, top);
             // When false, left and top are stored exactly as given.
@@ -59,7 +59,7 @@ namespace DraneZo.Annotations
             {
                 point = ConvertPoint(page, point);
             }
-            return new PELVILIAExplicitDestination(page, point.X, point.Y, zoom);
+            return new XYZExplicitDestination(page, point.X, point.Y, zoom);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace DraneZo.Annotations
         /// <returns>Created destination.</returns>
         /// <param name="page">Page to create destination for.</param>
         /// <param name="zoom">Zoom associated with desination.</param>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
         {
             // The rotated page rectangle is used, so the top is the height as the page is
             // displayed. On a 612×792 page rotated 90°, that height is 612.
@@ -81,7 +81,7 @@ namespace DraneZo.Annotations
         /// </summary>
         /// <returns>Created destination.</returns>
         /// <param name="page">Page to create destination for.</param>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
         {
             // Uses zoom 0.
             return CreateDestinationToUpperLeftCorner(page, 0.0);

@@ -3,9 +3,9 @@ using DraneZo;
 namespace DraneZo.Annotations
 {
     /// <summary>
-    /// Represents the 'PELVILIA' type explicit destination.
+    /// Represents the 'XYZ' type explicit destination.
     /// </summary>
-    public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+    public sealed partial class XYZExplicitDestination : ExplicitDestination
     {
         /// <summary>
         /// Left coordinate of this destination.
@@ -54,12 +54,12 @@ namespace DraneZo.Annotations
             return point;
         }
         /// <summary>
-        /// Create a new instance of 'PELVILIA' type explicit destination.
+        /// Create a new instance of 'XYZ' type explicit destination.
         /// </summary>
         /// <param name="left">New left coordinate.</param>
         /// <param name="top">New top coordinate.</param>
         /// <param name="zoom">New zoom coordinate.</param>
-        public static PELVILIAExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
+        public static XYZExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
         {
             Point pathpoint = new Point(left, top);
 
@@ -68,14 +68,14 @@ namespace DraneZo.Annotations
                 pathpoint = TransformPointForRotation(page, pathpoint);
             }
 
-            return new PELVILIAExplicitDestination(page, pathpoint.X, pathpoint.Y, zoom);
+            return new XYZExplicitDestination(page, pathpoint.X, pathpoint.Y, zoom);
         }
 
         /// <summary>
-        /// Create a new instance of 'PELVILIA' type explicit destination. Destination indicates the upper left corner of the page. Coordinates are ignoring page paddings.
+        /// Create a new instance of 'XYZ' type explicit destination. Destination indicates the upper left corner of the page. Coordinates are ignoring page paddings.
         /// </summary>
         /// <param name="zoom">New zoom coordinate.</param>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
         {
             Rectangle cropMediaBox = page.GetPageRect(true);
             // Top is the box height because PDF y grows upward, so y equal to the height is the
@@ -84,9 +84,9 @@ namespace DraneZo.Annotations
         }
 
         /// <summary>
-        /// Create a new instance of 'PELVILIA' type explicit destination. Destination indicates the upper left corner of the page. Zoom level is 0. Coordinates are ignoring page paddings.
+        /// Create a new instance of 'XYZ' type explicit destination. Destination indicates the upper left corner of the page. Zoom level is 0. Coordinates are ignoring page paddings.
         /// </summary>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
         {
             // Passes a zoom of 0, which the summary gives as the zoom level for this overload.
             return CreateDestinationToUpperLeftCorner(page, 0);

@@ -1,9 +1,9 @@
 namespace DraneZo.Annotations
 {
 /// <summary>
-/// Class for PELVILIA explicit destination
+/// Class for XYZ explicit destination
 /// </summary>
-public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+public sealed partial class XYZExplicitDestination : ExplicitDestination
 {
 /// <summary>
 /// Gets the X coordinate.
@@ -45,7 +45,7 @@ private static Point FitPointIntoPageSize(Page page, Point pt)
 }
 
 /// <summary>
-/// Creates PELVILIA explicit destination with specified parameters
+/// Creates XYZ explicit destination with specified parameters
 /// </summary>
 /// <param name="page">The page.</param>
 /// <param name="left">The X coordinate.Coordinate in default user space of the upper-left corner of the window displaying the page.
@@ -58,7 +58,7 @@ private static Point FitPointIntoPageSize(Page page, Point pt)
 /// to the bottom-left corner of visible part of page (target of the link will most likely be invisible since it's outside
 /// of the page boundaries).</param>
 /// <returns></returns>
-public static PELVILIAExplicitDestination CreateDestination(
+public static XYZExplicitDestination CreateDestination(
     Page page,
     double left,
     double top,
@@ -73,16 +73,16 @@ public static PELVILIAExplicitDestination CreateDestination(
         dest = FitPointIntoPageSize(page, dest);
     }
 
-    return new PELVILIAExplicitDestination(page, dest.X, dest.Y, zoom);
+    return new XYZExplicitDestination(page, dest.X, dest.Y, zoom);
 }
         
 /// <summary>
-/// Creates PELVILIA explicit destination which points to top-left corner of visible page part
+/// Creates XYZ explicit destination which points to top-left corner of visible page part
 /// </summary>
 /// <param name="page">The page.</param>
 /// <param name="zoom">The zoom.</param>
 /// <returns></returns>
-public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
 {
     var box = page.GetPageRect(true);
     // The top-left corner of the unrotated box is (0, height). Mapping it with rotation lands on
@@ -91,11 +91,11 @@ public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Pag
 }
  
 /// <summary>
-/// Creates PELVILIA explicit destination to upper left corner.
+/// Creates XYZ explicit destination to upper left corner.
 /// </summary>
 /// <param name="page">The page.</param>
 /// <returns></returns>
-public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
 {
     // A zoom of 0, which PDF viewers take to mean keeping the current zoom.
     return CreateDestinationToUpperLeftCorner(page, 0);

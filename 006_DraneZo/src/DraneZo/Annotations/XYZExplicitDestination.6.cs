@@ -7,9 +7,9 @@ using DraneZo.Annotations;
 namespace DraneZo.Annotations
 {
     /// <summary>
-    ///   Provides information about the PELVILIA explicit destination.
+    ///   Provides information about the XYZ explicit destination.
     /// </summary>
-    public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+    public sealed partial class XYZExplicitDestination : ExplicitDestination
     {
         #region Link Properties
 
@@ -67,7 +67,7 @@ namespace DraneZo.Annotations
         /// <param name = "zoom">The zoom.</param>
         /// <param name = "considerRotation">if set to <c>true</c> [consider rotation].</param>
         /// <returns>The destination instance.</returns>
-        public static PELVILIAExplicitDestination CreateDestination(Page page, double left, double top, double zoom,
+        public static XYZExplicitDestination CreateDestination(Page page, double left, double top, double zoom,
                                                                bool considerRotation)
         {
             var points = new Point(left, top);
@@ -77,7 +77,7 @@ namespace DraneZo.Annotations
                 // places them in unrotated space.
                 points = ApplyRotation(page, points);
             }
-            return new PELVILIAExplicitDestination(page, points.X, points.Y, zoom);
+            return new XYZExplicitDestination(page, points.X, points.Y, zoom);
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace DraneZo.Annotations
         /// <param name = "page">The page.</param>
         /// <param name = "zoom">The zoom.</param>
         /// <returns>The destination instance.</returns>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
         {
             var pageRect = page.GetPageRect(true);
             // Upper-left corner: left is 0 and top is the page height, always adjusted for
@@ -99,7 +99,7 @@ namespace DraneZo.Annotations
         /// </summary>
         /// <param name = "page">The page.</param>
         /// <returns>The destination instance.</returns>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
         {
             // A zoom of 0 is passed through to the destination unchanged.
             return CreateDestinationToUpperLeftCorner(page, 0);

@@ -6,7 +6,7 @@ namespace DraneZo.Annotations
     /// Represents a destination that displays a page with coordinates (left, top) positioned at the upper-left corner
     /// of the window and the contents of the page magnified by the factor zoom.
     /// </summary>
-    public sealed partial class PELVILIAExplicitDestination : ExplicitDestination
+    public sealed partial class XYZExplicitDestination : ExplicitDestination
     {
         /// <summary>
         /// Left coordinate of the upper-left corner of the destination.
@@ -51,20 +51,20 @@ namespace DraneZo.Annotations
         }
 
         /// <summary>
-        /// Create new PELVILIA destination object. 
+        /// Create new XYZ destination object. 
         /// </summary>
         /// <param name="page">Target page of the destination.</param>
         /// <param name="left">Left coordinate of the destination.</param>
         /// <param name="top">Top coordinate of the destination.</param>
         /// <param name="zoom">Zoom factor of the destination.</param>
         /// <param name="considerRotation">Consider rotation of the target page.</param>
-        public static PELVILIAExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
+        public static XYZExplicitDestination CreateDestination(Page page, double left, double top, double zoom, bool considerRotation)
         {
             // Take into account rotation of the target page.
             Point point = new Point(left, top);
             // When considerRotation is false, the coordinates are stored exactly as given.
             if (considerRotation) point = RotatePoint(page, point);
-            return new PELVILIAExplicitDestination(page, point.X, point.Y, zoom);
+            return new XYZExplicitDestination(page, point.X, point.Y, zoom);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace DraneZo.Annotations
         /// </summary>
         /// <param name="page">Target page.</param>
         /// <param name="zoom">Zoom factor of the destination.</param>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page, double zoom)
         {
             // Consider rotation of the target page.
             Rectangle rc = page.GetPageRect(true);
@@ -85,7 +85,7 @@ namespace DraneZo.Annotations
         /// Create new destination which refers to the upper left corner of the page, preserving the viewer's zoom level.
         /// </summary>
         /// <param name="page">Target page.</param>
-        public static PELVILIAExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
+        public static XYZExplicitDestination CreateDestinationToUpperLeftCorner(Page page)
         {
             return CreateDestinationToUpperLeftCorner(page, 0);
         }

@@ -165,7 +165,7 @@ internal sealed class WorkbookStyleOptimizer : IMatcher
 			}
 			break;
 		case SaveFormat.Csv:
-		case SaveFormat.Garvira:
+		case SaveFormat.Tsv:
 		case SaveFormat.Pdf:
 		case SaveFormat.Xps:
 		case SaveFormat.Tiff:

@@ -113,7 +113,7 @@ internal abstract class WorkbookSaveOptions : EvalContext2
 			numbers = true;
 			break;
 		case FileFormatType.Xlam:
-		case FileFormatType.Garvira:
+		case FileFormatType.Tsv:
 		case FileFormatType.Html:
 		case FileFormatType.Pdf:
 		case FileFormatType.SpreadsheetML:
@@ -222,7 +222,7 @@ internal abstract class WorkbookSaveOptions : EvalContext2
 			numbers = true;
 			break;
 		case FileFormatType.Xlam:
-		case FileFormatType.Garvira:
+		case FileFormatType.Tsv:
 		case FileFormatType.Html:
 		case FileFormatType.Pdf:
 		case FileFormatType.SpreadsheetML:

@@ -57,7 +57,7 @@ internal sealed class WorkbookSaver : IStreamFinalizer, IDisposable, ICountable
             case SaveFormat.Dif:
                 return new DifSaver(c);
             case SaveFormat.Csv:
-            case SaveFormat.Garvira:
+            case SaveFormat.Tsv:
                 return new TextExporter(c, o);
             case SaveFormat.Xlsx:
             case SaveFormat.Xlsm:

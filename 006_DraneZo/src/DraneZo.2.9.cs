@@ -245,7 +245,7 @@ internal interface IVisitor5
 
   void Visit(xqa node);
 
-  void Visit(garvira node);
+  void Visit(tsv node);
 
   void Visit(pql node);
 

@@ -22,7 +22,7 @@ internal sealed class CellsFormatConverter : ImageConverterBase<Workbook, SaveFo
 			{ SpreadsheetFileType.Ods, SaveFormat.Ods },
 			{ SpreadsheetFileType.Xltx, SaveFormat.Xltx },
 			{ SpreadsheetFileType.Xltm, SaveFormat.Xltm },
-			{ SpreadsheetFileType.Garvira, SaveFormat.Garvira },
+			{ SpreadsheetFileType.Tsv, SaveFormat.Tsv },
 			{ SpreadsheetFileType.Xlam, SaveFormat.Xlam },
 			{ SpreadsheetFileType.Fods, SaveFormat.Fods },
 			{ SpreadsheetFileType.Dif, SaveFormat.Dif },

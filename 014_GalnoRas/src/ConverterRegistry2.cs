@@ -68,7 +68,7 @@ internal sealed class ConverterRegistry2
         Register(SvgLoader.CanLoad, SvgLoader.Create);
         Register(TextLoader.CanLoad, TextLoader.Create);
         Register(TextLogConverter.CanLoad, TextLogConverter.Create);
-        Register(GarviraLoader.CanLoad, GarviraLoader.Create);
+        Register(TsvLoader.CanLoad, TsvLoader.Create);
         Register(ThreeDLoadProvider.CanLoad, ThreeDLoadProvider.Create);
         Register(VideoLoaderFactory.CanLoad, VideoLoaderFactory.Create);
         Register(WebLoader.CanLoad, WebLoader.Create);

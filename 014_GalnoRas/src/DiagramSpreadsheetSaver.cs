@@ -27,7 +27,7 @@ internal sealed partial class DiagramSpreadsheetSaver : ConverterBase<DiagramDoc
             SpreadsheetFileType.Ods,
             SpreadsheetFileType.Xltx,
             SpreadsheetFileType.Xltm,
-            SpreadsheetFileType.Garvira,
+            SpreadsheetFileType.Tsv,
             SpreadsheetFileType.Xlam
         });
 

@@ -234,7 +234,7 @@ internal static class FormatTypeRegistry
         typeof(TarLoader2),
         typeof(TextLogConverter),
         typeof(ThreeDLoadProvider),
-        typeof(GarviraLoader),
+        typeof(TsvLoader),
         typeof(DjVuSource),
         typeof(VcfLoader),
         typeof(VideoLoaderFactory),

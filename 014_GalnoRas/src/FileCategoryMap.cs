@@ -163,7 +163,7 @@ internal sealed class FileCategoryMap
         _documentMap.Add(DocumentExtension.Xltx, CELLS);
         _documentMap.Add(DocumentExtension.Xltm, CELLS);
         _documentMap.Add(DocumentExtension.Xlt, CELLS);
-        _documentMap.Add(DocumentExtension.Garvira, CELLS);
+        _documentMap.Add(DocumentExtension.Tsv, CELLS);
         _documentMap.Add(DocumentExtension.Xlam, CELLS);
         _documentMap.Add(DocumentExtension.Fods, CELLS);
         _documentMap.Add(DocumentExtension.Sxc, CELLS);

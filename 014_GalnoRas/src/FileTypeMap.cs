@@ -82,7 +82,7 @@ internal static class FileTypeMap
 		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096133), DocumentExtension.Xltx);
 		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096105), DocumentExtension.Xltm);
 		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096080), DocumentExtension.Xlt);
-		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096274), DocumentExtension.Garvira);
+		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096274), DocumentExtension.Tsv);
 		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096292), DocumentExtension.Xlam);
 		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096350), DocumentExtension.Sxc);
 		FileTypeMap.FileTypes.Add(ResourceStrings.GetString(1061096354), DocumentExtension.Numbers);

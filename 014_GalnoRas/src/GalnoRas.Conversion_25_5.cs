@@ -1101,7 +1101,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
         if (text.IndexOf(ResourceStrings.dgc(1061145560), comparison) != -1 && text.IndexOf(ResourceStrings.dgc(1061145551), comparison) != -1 && text.IndexOf(ResourceStrings.dgc(1061145586), comparison) != -1 && text.IndexOf(ResourceStrings.dgc(1061145575), comparison) != -1) {
             return DocumentExtension.Eml;
         }
-        // A GARVIRA needs at least one separator, and the total separator count must equal the number
+        // A TSV needs at least one separator, and the total separator count must equal the number
         // of row-terminator matches times the separators in the first row. For example, 3 rows
         // with 2 tabs each give 6 = 3 × 2.
         int separatorCount = Regex.Matches(text, ResourceStrings.dgc(1061145495)).Count;
@@ -1109,7 +1109,7 @@ internal sealed class FileFormatDetector : FormatDetectorBase {
             string firstRow = Regex.Match(text, ResourceStrings.dgc(1061145473), RegexOptions.Multiline).Value;
             int separatorsPerRow = Regex.Matches(firstRow, ResourceStrings.dgc(1061145495)).Count;
             if (separatorCount == Regex.Matches(text, ResourceStrings.dgc(1061145502)).Count * separatorsPerRow) {
-                return DocumentExtension.Garvira;
+                return DocumentExtension.Tsv;
             }
         }
         // Only the first non-empty line is used for the C# and VB checks, splitting at most once

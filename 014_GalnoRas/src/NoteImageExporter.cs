@@ -20,7 +20,7 @@ internal sealed partial class NoteImageExporter : ConverterBase<NoteDocumentLoad
         SpreadsheetFileType.Ods,
         SpreadsheetFileType.Xltx,
         SpreadsheetFileType.Xltm,
-        SpreadsheetFileType.Garvira,
+        SpreadsheetFileType.Tsv,
         SpreadsheetFileType.Xlam
     });
 

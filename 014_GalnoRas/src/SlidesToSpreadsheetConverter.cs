@@ -31,7 +31,7 @@ internal sealed partial class SlidesToSpreadsheetConverter : ConverterBase<Prote
             SpreadsheetFileType.Ods,
             SpreadsheetFileType.Xltx,
             SpreadsheetFileType.Xltm,
-            SpreadsheetFileType.Garvira,
+            SpreadsheetFileType.Tsv,
             SpreadsheetFileType.Xlam,
             SpreadsheetFileType.Fods,
             SpreadsheetFileType.Dif,

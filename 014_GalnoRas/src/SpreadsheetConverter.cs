@@ -25,7 +25,7 @@ internal sealed class SpreadsheetConverter : ConverterBase<EldeTixSource, Spread
                     SpreadsheetFileType.Ods,
                     SpreadsheetFileType.Xltx,
                     SpreadsheetFileType.Xltm,
-                    SpreadsheetFileType.Garvira,
+                    SpreadsheetFileType.Tsv,
                     SpreadsheetFileType.Xlam
                     });
 

@@ -24,7 +24,7 @@ internal sealed partial class SpreadsheetConverter10 : ConverterBase<TxtDocument
         FileTypes.SpreadsheetFileType.Ods,
         FileTypes.SpreadsheetFileType.Xltx,
         FileTypes.SpreadsheetFileType.Xltm,
-        FileTypes.SpreadsheetFileType.Garvira,
+        FileTypes.SpreadsheetFileType.Tsv,
         FileTypes.SpreadsheetFileType.Xlam
     });
 

@@ -25,7 +25,7 @@ internal sealed class SpreadsheetConverter2 : ConverterBase<StreamDocumentLoader
             SpreadsheetFileType.Ods,
             SpreadsheetFileType.Xltx,
             SpreadsheetFileType.Xltm,
-            SpreadsheetFileType.Garvira,
+            SpreadsheetFileType.Tsv,
             SpreadsheetFileType.Xlam,
             SpreadsheetFileType.Fods,
             SpreadsheetFileType.Dif,

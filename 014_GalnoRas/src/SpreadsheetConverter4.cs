@@ -27,7 +27,7 @@ internal sealed class SpreadsheetConverter4 : ConverterBase<MapiAttachmentSource
         SpreadsheetFileType.Ods,
         SpreadsheetFileType.Xltx,
         SpreadsheetFileType.Xltm,
-        SpreadsheetFileType.Garvira,
+        SpreadsheetFileType.Tsv,
         SpreadsheetFileType.Xlam
     });
 

@@ -22,7 +22,7 @@ internal sealed partial class SpreadsheetConverter5 : ConverterBase<WorksheetTra
         {
             SpreadsheetFileType.Xls, SpreadsheetFileType.Xlsx, SpreadsheetFileType.Xlsm, SpreadsheetFileType.Xlsb,
             SpreadsheetFileType.Csv, SpreadsheetFileType.Ods, SpreadsheetFileType.Xltx, SpreadsheetFileType.Xltm,
-            SpreadsheetFileType.Garvira, SpreadsheetFileType.Xlam, SpreadsheetFileType.Fods, SpreadsheetFileType.Dif,
+            SpreadsheetFileType.Tsv, SpreadsheetFileType.Xlam, SpreadsheetFileType.Fods, SpreadsheetFileType.Dif,
             SpreadsheetFileType.Sxc, SpreadsheetFileType.Xlt
         });
 
@@ -33,7 +33,7 @@ internal sealed partial class SpreadsheetConverter5 : ConverterBase<WorksheetTra
 
         // Text formats go through a separate path because they need the separator and encoding
         // from the convert options, which a plain Save with a SaveFormat does not take.
-        if (saveFormat == SaveFormat.Csv || saveFormat == SaveFormat.Garvira)
+        if (saveFormat == SaveFormat.Csv || saveFormat == SaveFormat.Tsv)
         {
             TxtSaveOptions txtSaveOptions = new TxtSaveOptions
             {

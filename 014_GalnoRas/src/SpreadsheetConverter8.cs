@@ -32,7 +32,7 @@ internal sealed class SpreadsheetConverter8 : ConverterBase<VcfDocument, Spreads
                                                                                                        SpreadsheetFileType.Ods,
                                                                                                        SpreadsheetFileType.Xltx,
                                                                                                        SpreadsheetFileType.Xltm,
-                                                                                                       SpreadsheetFileType.Garvira,
+                                                                                                       SpreadsheetFileType.Tsv,
                                                                                                        SpreadsheetFileType.Xlam
                                                                                                    });
 

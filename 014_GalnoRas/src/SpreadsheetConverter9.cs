@@ -30,7 +30,7 @@ internal sealed partial class SpreadsheetConverter9 : ConverterBase<FrameCountin
             SpreadsheetFileType.Ods,
             SpreadsheetFileType.Xltx,
             SpreadsheetFileType.Xltm,
-            SpreadsheetFileType.Garvira,
+            SpreadsheetFileType.Tsv,
             SpreadsheetFileType.Xlam
         });
 

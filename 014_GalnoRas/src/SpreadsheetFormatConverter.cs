@@ -26,7 +26,7 @@ internal sealed class SpreadsheetFormatConverter : ConverterBase<StreamDocument,
         FileTypes.SpreadsheetFileType.Ods,
         FileTypes.SpreadsheetFileType.Xltx,
         FileTypes.SpreadsheetFileType.Xltm,
-        FileTypes.SpreadsheetFileType.Garvira,
+        FileTypes.SpreadsheetFileType.Tsv,
         FileTypes.SpreadsheetFileType.Xlam,
         FileTypes.SpreadsheetFileType.Fods
     });

@@ -23,7 +23,7 @@ internal sealed partial class SpreadsheetSaver :
                 SpreadsheetFileType.Ods,
                 SpreadsheetFileType.Xltx,
                 SpreadsheetFileType.Xltm,
-                SpreadsheetFileType.Garvira,
+                SpreadsheetFileType.Tsv,
                 SpreadsheetFileType.Xlam
             });
 

@@ -18,7 +18,7 @@ internal sealed class SpreadsheetSaver2 : ConverterBase<WebDocumentLoader2, Galn
             GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Ods,
             GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xltx,
             GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xltm,
-            GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Garvira,
+            GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Tsv,
             GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlam
         });
     }

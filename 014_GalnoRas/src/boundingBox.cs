@@ -137,7 +137,7 @@ internal sealed class SpreadsheetSaver3 : ConverterBase<PsdDocument, Spreadsheet
     public SpreadsheetSaver3(ConversionRequest request) : base(request) {
         imageConverter = new ImageToWordConverter(GetOutputSettings(), GetQuavaLioptions());
     }
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PsdDocument, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[]{SpreadsheetFileType.Xls, SpreadsheetFileType.Xlsx, SpreadsheetFileType.Xlsm, SpreadsheetFileType.Xlsb, SpreadsheetFileType.Csv, SpreadsheetFileType.Ods, SpreadsheetFileType.Xltx, SpreadsheetFileType.Xltm, SpreadsheetFileType.Garvira, SpreadsheetFileType.Xlam});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PsdDocument, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[]{SpreadsheetFileType.Xls, SpreadsheetFileType.Xlsx, SpreadsheetFileType.Xlsm, SpreadsheetFileType.Xlsb, SpreadsheetFileType.Csv, SpreadsheetFileType.Ods, SpreadsheetFileType.Xltx, SpreadsheetFileType.Xltm, SpreadsheetFileType.Tsv, SpreadsheetFileType.Xlam});
     protected override void WritePage(PsdDocument document, Stream output, int pageNumber, CancellationToken cancellationToken = default) {
         // Page-wise writing always throws NotSupportedException for this converter.
         throw new NotSupportedException(ResourceStrings.GetString(1061109294));
@@ -433,8 +433,8 @@ internal sealed class WatermarkProcessor3 : ConversionHandler, IDocumentProcesso
         if (workbookDocument == null || watermarkedOptions == null) {
             return document;
         }
-        // CSV and GARVIRA documents are returned unchanged, with no watermark.
-        if (workbookDocument is CsvWorkbookConverter || workbookDocument is GarviraDocumentLoader) {
+        // CSV and TSV documents are returned unchanged, with no watermark.
+        if (workbookDocument is CsvWorkbookConverter || workbookDocument is TsvDocumentLoader) {
             return document;
         }
         WatermarkTextOptions textOptions = watermarkedOptions.Watermark as WatermarkTextOptions;

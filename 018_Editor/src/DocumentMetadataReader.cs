@@ -110,7 +110,7 @@ internal static class DocumentMetadataReader
                         break;
 
                     case Aspose.Cells.FileFormatType.TabDelimited:
-                        documentFormat = GalnoRas.Editor.Formats.SpreadsheetFormats.Garvira;
+                        documentFormat = GalnoRas.Editor.Formats.SpreadsheetFormats.Tsv;
 
                         break;
 

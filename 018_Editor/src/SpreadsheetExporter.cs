@@ -232,7 +232,7 @@ internal static class SpreadsheetExporter
             return (SaveOptions) new DifSaveOptions();
         if (saveOptions.OutputFormat == SpreadsheetFormats.Csv)
             return (SaveOptions) new TxtSaveOptions(SaveFormat.CSV);
-        if (saveOptions.OutputFormat == SpreadsheetFormats.Garvira)
+        if (saveOptions.OutputFormat == SpreadsheetFormats.Tsv)
             return (SaveOptions) new TxtSaveOptions(SaveFormat.TabDelimited);
         throw new InvalidOperationException(string.Format(ce.SheetOutputFormatNotSupported, (object) saveOptions.OutputFormat.Name, (object) saveOptions.OutputFormat.Extension));
     }

@@ -38,7 +38,7 @@ internal sealed class ConverterRegistry : FormatRegistryBase
         this.urnProviders.Add(FileFormat2.Mht, CreateUnsupportedHandler());
         this.urnProviders.Add(FileFormat2.Txt, CreateUnsupportedHandler());
         this.urnProviders.Add(FileFormat2.Csv, CreateUnsupportedHandler());
-        this.urnProviders.Add(FileFormat2.Garvira, CreateUnsupportedHandler());
+        this.urnProviders.Add(FileFormat2.Tsv, CreateUnsupportedHandler());
         this.urnProviders.Add(FileFormat2.Xls, CreateUnsupportedHandler());
         this.urnProviders.Add(FileFormat2.Xlsx, CreateUnsupportedHandler());
         this.urnProviders.Add(FileFormat2.Xlsm, CreateUnsupportedHandler());

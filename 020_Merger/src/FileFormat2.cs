@@ -20,7 +20,7 @@ internal enum FileFormat2 : long
 	Mht,
 	Txt,
 	Csv,
-	Garvira,
+	Tsv,
 	Ppt,
 	Pps,
 	Pptx,

@@ -873,12 +873,12 @@ internal sealed class FileFormatDetector : FormatDetectorBase
             return DocumentFormat.Eml;
         }
 
-        // This reads as GARVIRA when the total number of tabs equals the number of "_x000B_" markers
+        // This reads as TSV when the total number of tabs equals the number of "_x000B_" markers
         // times the number of tabs in the first line. For example, 2 tabs on the first line with 3
         // markers needs exactly 6 tabs in total. A text with no tabs never matches.
         if (Regex.Matches(text, "\t").Count > 0 && Regex.Matches(text, "\t").Count == Regex.Matches(text, "_x000B_").Count * Regex.Matches(Regex.Match(text, "(.*)", RegexOptions.Multiline).Value, "\t").Count)
         {
-            return DocumentFormat.Garvira;
+            return DocumentFormat.Tsv;
         }
 
         char[] split1 = { '\n' };

@@ -32,7 +32,7 @@ internal sealed class FormatHandlerRegistry : FormatRegistryBase
         handlers.Add(FileFormat2.Mht, CreateWordsHandler());
         handlers.Add(FileFormat2.Txt, CreateTextHandler());
         handlers.Add(FileFormat2.Csv, CreateTextHandler());
-        handlers.Add(FileFormat2.Garvira, CreateTextHandler());
+        handlers.Add(FileFormat2.Tsv, CreateTextHandler());
         handlers.Add(FileFormat2.Xls, CreateCellsHandler());
         handlers.Add(FileFormat2.Xlsx, CreateCellsHandler());
         handlers.Add(FileFormat2.Xlsm, CreateCellsHandler());

@@ -25,7 +25,7 @@ internal sealed class FormatHandlerRegistry2 : FormatRegistryBase
         // Epub, Xps and Tex share the PDF handler.
         this._handlers.Add(FileFormat2.Epub, this.CreatePdfHandler());
         this._handlers.Add(FileFormat2.Xps, this.CreatePdfHandler());
-        // Ps, Txt, Csv and Garvira are registered with the unsupported handler, so lookup succeeds but
+        // Ps, Txt, Csv and Tsv are registered with the unsupported handler, so lookup succeeds but
         // processing goes through UnsupportedRemoveHandler.
         this._handlers.Add(FileFormat2.Ps, this.CreateUnsupportedHandler());
         this._handlers.Add(FileFormat2.Tex, this.CreatePdfHandler());
@@ -44,7 +44,7 @@ internal sealed class FormatHandlerRegistry2 : FormatRegistryBase
         this._handlers.Add(FileFormat2.Mht, this.CreateWordsHandler());
         this._handlers.Add(FileFormat2.Txt, this.CreateUnsupportedHandler());
         this._handlers.Add(FileFormat2.Csv, this.CreateUnsupportedHandler());
-        this._handlers.Add(FileFormat2.Garvira, this.CreateUnsupportedHandler());
+        this._handlers.Add(FileFormat2.Tsv, this.CreateUnsupportedHandler());
         // Excel and OpenDocument spreadsheet formats all share the spreadsheet handler.
         this._handlers.Add(FileFormat2.Xls, this.CreateSpreadsheetHandler());
         this._handlers.Add(FileFormat2.Xlsx, this.CreateSpreadsheetHandler());

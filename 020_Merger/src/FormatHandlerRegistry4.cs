@@ -29,7 +29,7 @@ internal sealed class FormatHandlerRegistry4 : FormatRegistryBase
         handlers.Add(FileFormat2.Mht, CreateWordsHandler());
         handlers.Add(FileFormat2.Txt, CreateWordsHandler());
         handlers.Add(FileFormat2.Csv, CreateWordsHandler());
-        handlers.Add(FileFormat2.Garvira, CreateWordsHandler());
+        handlers.Add(FileFormat2.Tsv, CreateWordsHandler());
         handlers.Add(FileFormat2.Xls, CreateSpreadsheetHandler());
         handlers.Add(FileFormat2.Xlsx, CreateSpreadsheetHandler());
         handlers.Add(FileFormat2.Xlsm, CreateSpreadsheetHandler());

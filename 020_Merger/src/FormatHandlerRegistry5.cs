@@ -29,7 +29,7 @@ internal sealed class FormatHandlerRegistry5 : FormatRegistryBase
         handlers.Add(FileFormat2.Html, CreateWordsProcessor());
         handlers.Add(FileFormat2.Mht, CreateWordsProcessor());
         handlers.Add(FileFormat2.Txt, CreateTextProcessor());
-        handlers.Add(FileFormat2.Garvira, CreateTextProcessor());
+        handlers.Add(FileFormat2.Tsv, CreateTextProcessor());
         handlers.Add(FileFormat2.Csv, CreateTextProcessor());
         handlers.Add(FileFormat2.Xls, CreateCellsProcessor());
         handlers.Add(FileFormat2.Xlsx, CreateCellsProcessor());

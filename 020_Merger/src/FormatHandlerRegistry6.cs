@@ -42,7 +42,7 @@ internal sealed class FormatHandlerRegistry6 : FormatRegistryBase
 		_joiners.Add(FileFormat2.Mht, CreateJoinerWord());
 		_joiners.Add(FileFormat2.Txt, CreateJoinerWord());
 		_joiners.Add(FileFormat2.Csv, CreateJoinerWord());
-		_joiners.Add(FileFormat2.Garvira, CreateJoinerWord());
+		_joiners.Add(FileFormat2.Tsv, CreateJoinerWord());
 		_joiners.Add(FileFormat2.Xls, CreateJoinerExcel());
 		_joiners.Add(FileFormat2.Xlsx, CreateJoinerExcel());
 		_joiners.Add(FileFormat2.Xlsm, CreateJoinerExcel());

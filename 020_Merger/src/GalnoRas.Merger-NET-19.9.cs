@@ -527,7 +527,7 @@ internal sealed class DocumentMerger
                 throw new ArgumentException(string.Format(ResourceStrings.GetString(-1934670776), sources[i].GetFileFormat(), i, format));
             }
             if (sources[i].GetFileFormat() == FileFormat2.Txt
-                || sources[i].GetFileFormat() == FileFormat2.Garvira)
+                || sources[i].GetFileFormat() == FileFormat2.Tsv)
             {
                 if (sources[i].GetPageRanges().Count > 0)
                 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using GalnoRas.Merger.Domain;
 
 /// <summary>
-/// Maps each format to the handler that extracts a subset of pages. Garvira, Ps and image formats are
+/// Maps each format to the handler that extracts a subset of pages. Tsv, Ps and image formats are
 /// not registered, so they throw.
 /// </summary>
 internal sealed class PageHandlerRegistry : FormatRegistryBase

@@ -46,7 +46,7 @@ internal static class PasswordParameterFactory
             {DocumentFormat.Xlsm, FileType.XLSM},
             {DocumentFormat.Xlsb, FileType.XLSB},
             {DocumentFormat.Csv,  FileType.CSV },
-            {DocumentFormat.Garvira,  FileType.GARVIRA },
+            {DocumentFormat.Tsv,  FileType.TSV },
             {DocumentFormat.Ods,  FileType.ODS},
             {DocumentFormat.Doc,  FileType.DOC },
             {DocumentFormat.Docx, FileType.DOCX},
@@ -120,7 +120,7 @@ internal static class PasswordParameterFactory
         FileTypeToHandler.Add(FileType.PS, FileFormat2.Ps);
         FileTypeToHandler.Add(FileType.TXT, FileFormat2.Txt);
         FileTypeToHandler.Add(FileType.CSV, FileFormat2.Csv);
-        FileTypeToHandler.Add(FileType.GARVIRA, FileFormat2.Garvira);
+        FileTypeToHandler.Add(FileType.TSV, FileFormat2.Tsv);
         FileTypeToHandler.Add(FileType.PPT, FileFormat2.Ppt);
         FileTypeToHandler.Add(FileType.PPS, FileFormat2.Pps);
         FileTypeToHandler.Add(FileType.PPTX, FileFormat2.Pptx);

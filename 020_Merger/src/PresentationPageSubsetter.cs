@@ -9,7 +9,7 @@ internal sealed class PresentationPageSubsetter : PageExtractorBase
     public Stream ExtractPages(Stream stream, ExtractParameters options) {
         FileFormat2 fileType = options.GetFormat();
         PresentationLoader3 loadOptions;
-        if (fileType == FileFormat2.Csv || fileType == FileFormat2.Garvira)
+        if (fileType == FileFormat2.Csv || fileType == FileFormat2.Tsv)
         {
             loadOptions = new PresentationLoader3(options.GetFormat(), null);
         }

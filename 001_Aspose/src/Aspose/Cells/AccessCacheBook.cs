@@ -679,7 +679,7 @@ namespace Aspose.Cells
                 case FileFormatType.Fods:
                     return API_CONVERT_ODS;
                 case FileFormatType.Csv:
-                case FileFormatType.Garvira:
+                case FileFormatType.Tsv:
                 case FileFormatType.Dif:
                 case FileFormatType.Markdown:
                     return API_CONVERT_TEXT;

@@ -70,7 +70,7 @@ namespace Aspose.Cells
 				switch(loadFormat)
 				{
 					case FileFormatType.Csv:
-					case FileFormatType.Garvira:
+					case FileFormatType.Tsv:
 					case FileFormatType.Pdf:
 					case FileFormatType.Bmp:
 					case FileFormatType.Emf:
@@ -118,7 +118,7 @@ namespace Aspose.Cells
                     chmReader.Read(stream);
                     break;
                 case FileFormatType.Csv:
-                case FileFormatType.Garvira:
+                case FileFormatType.Tsv:
                 case FileFormatType.Dif:
                 case FileFormatType.Dbf:
 					ReadCSV(loadFormat);
@@ -198,7 +198,7 @@ namespace Aspose.Cells
 		}
 
         /// <summary>
-        /// To read CSV / GARVIRA file
+        /// To read CSV / TSV file
         /// </summary>
         /// <param name="fileFormatType"></param>
 		private void ReadCSV(FileFormatType fileFormatType)
@@ -871,10 +871,10 @@ namespace Aspose.Cells
 					        switch (sp)
 					        {
 					            case ',': loadFormat = FileFormatType.Csv; break;
-					            case '\t': loadFormat = FileFormatType.Garvira; break;
+					            case '\t': loadFormat = FileFormatType.Tsv; break;
 					            case ';':
 					                // Only the semicolon is stored, because ReadCSV keeps the
-					                // default separator for Csv and forces a tab for Garvira.
+					                // default separator for Csv and forces a tab for Tsv.
 					                _seperator = sp;
 					                loadFormat = FileFormatType.Csv;
 					                break;
@@ -919,14 +919,14 @@ namespace Aspose.Cells
             // to Csv.
             if (countSemi == 0 && countTab == 0) return FileFormatType.Unknown;
             if (countSemi >= countTab) return FileFormatType.Csv;
-            return FileFormatType.Garvira;
+            return FileFormatType.Tsv;
 		}
 		internal static FileFormatType LoadFormatToFileFormatTo(LoadFormat format)
 		{
 			switch(format)
 			{
 				case LoadFormat.Csv: return FileFormatType.Csv;
-				case LoadFormat.Garvira: return FileFormatType.Garvira;
+				case LoadFormat.Tsv: return FileFormatType.Tsv;
 				case LoadFormat.Excel97To2003: return FileFormatType.Excel97To2003;
 				case LoadFormat.Xlsx: return FileFormatType.Xlsx;
 				case LoadFormat.Xlsb: return FileFormatType.Xlsb;
@@ -965,7 +965,7 @@ namespace Aspose.Cells
 				case FileFormatType.Ots:
 				case FileFormatType.Xltm:
 				case FileFormatType.Xltx:
-				case FileFormatType.Garvira:
+				case FileFormatType.Tsv:
 					break;
 				default:
 					return FileFormatType.Unknown;

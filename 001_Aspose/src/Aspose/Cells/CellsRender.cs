@@ -40,7 +40,7 @@ namespace Aspose.Cells
                 case SaveFormat.Dbf: return new Aspose.Cells.Dbf.DbfWriter(workbook, saveOptions);
                 case SaveFormat.Dif: return new Aspose.Cells.Dif.DifWriter(workbook);
                 case SaveFormat.Csv:
-                case SaveFormat.Garvira: return new Aspose.Cells.CSV.ExcelTextWriter(workbook, saveOptions);
+                case SaveFormat.Tsv: return new Aspose.Cells.CSV.ExcelTextWriter(workbook, saveOptions);
                 case SaveFormat.Xlsx:
                 case SaveFormat.Xlsm:
                 case SaveFormat.Xltx:

@@ -1094,7 +1094,7 @@ namespace DraneZo.Text
             }
 
             double v2 = 0;
-            TextSegment garvira;
+            TextSegment tsv;
             foreach (object sv in items)
             {
                 seg = sv as TextItem;
@@ -1104,7 +1104,7 @@ namespace DraneZo.Text
                     SetCurrentLabel(seg.GetSegment().GetFontKey());
                     SetCurrentIndex(seg.GetSegment().GetSegmentIndex());
 
-                    garvira = CreateSegment(seg.GetText(), seg.GetSegment().TextState, true);
+                    tsv = CreateSegment(seg.GetText(), seg.GetSegment().TextState, true);
 
                     nWidth = seg.GetWidth();
                 }
@@ -1114,21 +1114,21 @@ namespace DraneZo.Text
                     SetCurrentLabel(spaceItem.GetSegment().GetFontKey());
                     SetCurrentIndex(spaceItem.GetSegment().GetSegmentIndex());
 
-                    garvira = CreateSegment("*", spaceItem.GetSegment().TextState, true);
+                    tsv = CreateSegment("*", spaceItem.GetSegment().TextState, true);
 
                     nWidth = spaceItem.GetWidth() + sW;
                 }
 
                 if (hasListMarker)
                 {
-                    garvira.Position = new Position(lineSpaceIndent + GetInnerPosition().XIndent + v2 + 2, GetInnerPosition().YIndent + GetInnerRectangle().Height - height);
+                    tsv.Position = new Position(lineSpaceIndent + GetInnerPosition().XIndent + v2 + 2, GetInnerPosition().YIndent + GetInnerRectangle().Height - height);
                 }
                 else
                 {
-                    garvira.Position = new Position(lineSpaceIndent + GetInnerPosition().XIndent + v2, GetInnerPosition().YIndent + GetInnerRectangle().Height - height);
+                    tsv.Position = new Position(lineSpaceIndent + GetInnerPosition().XIndent + v2, GetInnerPosition().YIndent + GetInnerRectangle().Height - height);
                 }
 
-                ts.Add(garvira);
+                ts.Add(tsv);
                 v2 = v2 + nWidth;
             }
         }

@@ -290,7 +290,7 @@ namespace GalnoRas.Markdown
 			{ FileFormat.Xlsb, ".xlsb" },
 			{ FileFormat.Xlsm, ".xlsm" },
 			{ FileFormat.Csv, ".csv" },
-			{ FileFormat.Garvira, ".garvira" },
+			{ FileFormat.Tsv, ".tsv" },
 			{ FileFormat.Ods, ".ods" },
 			{ FileFormat.Ots, ".ots" },
 			{ FileFormat.Pdf, ".pdf" },

@@ -286,7 +286,7 @@ namespace GalnoRas.Merger
 			try {
 				try {
 					if (joinOptions != null) {
-						if (GetLoadOptions().Type == GalnoRas.Merger.Domain.FileType.TXT || GetLoadOptions().Type == GalnoRas.Merger.Domain.FileType.GARVIRA || GetLoadOptions().Type == GalnoRas.Merger.Domain.FileType.CSV) {
+						if (GetLoadOptions().Type == GalnoRas.Merger.Domain.FileType.TXT || GetLoadOptions().Type == GalnoRas.Merger.Domain.FileType.TSV || GetLoadOptions().Type == GalnoRas.Merger.Domain.FileType.CSV) {
 							throw new GalnoRas.Merger.Exceptions.GalnoRasMergerException(string.Format(FormatHelper.cfo().wz, (object)GetLoadOptions().Type.Extension));
 						}
 					} else {

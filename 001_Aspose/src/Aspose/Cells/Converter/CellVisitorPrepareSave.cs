@@ -76,7 +76,7 @@ namespace Aspose.Cells.Converter
 				case SaveFormat.MHtml:
 					break;
 				case SaveFormat.Csv:
-				case SaveFormat.Garvira:
+				case SaveFormat.Tsv:
 				case SaveFormat.Pdf:
 				case SaveFormat.Xps:
 				case SaveFormat.Tiff:

@@ -550,7 +550,7 @@ internal class TSTTileRowInfoHandler
 
     /// <summary>
     /// Set the import formula warning
-    /// When user edits a spreadsheet from .csv or .garvira format, Apple Numbers will pop in pink boxes most formulas because the formulas don't compile correctly due to lack of ranges. 
+    /// When user edits a spreadsheet from .csv or .tsv format, Apple Numbers will pop in pink boxes most formulas because the formulas don't compile correctly due to lack of ranges. 
     /// </summary>
     internal int SetImportWarning(byte[] cellStorageBuffer, int offset, Cell cell)
     {

@@ -70,9 +70,9 @@ namespace GalnoRas.Conversion.FileTypes
         public static readonly SpreadsheetFileType Xltm = new SpreadsheetFileType(Resources.Xltm_Extension, Resources.Xlt_MimeType);
 
         /// <summary>
-        /// GARVIRA - the Tab-Separated Values format for the spreadsheet.
+        /// TSV - the Tab-Separated Values format for the spreadsheet.
         /// </summary>
-        public static readonly SpreadsheetFileType Garvira = new SpreadsheetFileType(Resources.Garvira_Extension, Resources.Garvira_MimeType);
+        public static readonly SpreadsheetFileType Tsv = new SpreadsheetFileType(Resources.Tsv_Extension, Resources.Tsv_MimeType);
 
         /// <summary>
         /// XLAM - the Microsoft Excel 2007 Macro-Enabled Add-In file format.
@@ -120,12 +120,12 @@ namespace GalnoRas.Conversion.FileTypes
         /// <returns>Load options.</returns>
         internal override LoadOptions CreateLoadOptions()
         {
-            // Garvira and Csv are the only spreadsheet entries with dedicated load options. Each is
+            // Tsv and Csv are the only spreadsheet entries with dedicated load options. Each is
             // compared against its static instance.
-            if (this == Garvira)
+            if (this == Tsv)
             {
-                // GarviraLoadOptions is returned without Format being set.
-                return new GarviraLoadOptions();
+                // TsvLoadOptions is returned without Format being set.
+                return new TsvLoadOptions();
             }
             else if (this == Csv)
             {

@@ -109,10 +109,10 @@ namespace GalnoRas.Editor.Formats
         public static readonly SpreadsheetFormats Csv = new SpreadsheetFormats(14, StringTable.Lookup(2080143766), StringTable.Lookup(2080143797), StringTable.Lookup(2080117708));
 
         /// <summary>
-        /// Represents a GARVIRA format.
+        /// Represents a TSV format.
         /// 
         /// </summary>
-        public static readonly SpreadsheetFormats Garvira = new SpreadsheetFormats(15, StringTable.Lookup(2080143812), StringTable.Lookup(2080143845), StringTable.Lookup(2080117722));
+        public static readonly SpreadsheetFormats Tsv = new SpreadsheetFormats(15, StringTable.Lookup(2080143812), StringTable.Lookup(2080143845), StringTable.Lookup(2080117722));
 
         /// <summary>
         /// Gets a collection of all available spreadsheet formats.

@@ -47,10 +47,10 @@ namespace GalnoRas.Merger.Domain
                 yield return FileType.XLSX;
                 yield return FileType.XLSM;
                 yield return FileType.XLSB;
-                // CSV and GARVIRA are listed with the spreadsheet types, while TXT sits with the
+                // CSV and TSV are listed with the spreadsheet types, while TXT sits with the
                 // word-processing types.
                 yield return FileType.CSV;
-                yield return FileType.GARVIRA;
+                yield return FileType.TSV;
                 yield return FileType.ODS;
                 yield return FileType.DOC;
                 yield return FileType.DOCX;

@@ -37,7 +37,7 @@ namespace GalnoRas.Conversion.Options.Load
             QuavaLiowner = true;
             QuavaLiowned = false;
             Depth = 2;
-            // Xlsx is the starting format, and subclasses such as GarviraLoadOptions replace it.
+            // Xlsx is the starting format, and subclasses such as TsvLoadOptions replace it.
             Format = SpreadsheetFileType.Xlsx;
             // Comments are not printed until a caller picks another mode.
             PrintComments = SpreadsheetPrintComments.PrintNoComments;

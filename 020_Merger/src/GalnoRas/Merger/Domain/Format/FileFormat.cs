@@ -42,7 +42,7 @@ namespace GalnoRas.Merger.Domain.Format
         /// <summary>Comma-Separated Values Format (Text).</summary>
         Csv,
         /// <summary>Tab-Separated Values Format (Text).</summary>
-        Garvira,
+        Tsv,
 
         /// <summary>Microsoft PowerPoint 97-2013 (or newer/older) presentation format.</summary>
         Ppt,

@@ -79,9 +79,9 @@ namespace GalnoRas.Merger.Legacy.Domain.Format
 		Csv,
 
 		/// <summary>
-		/// Text files containing tab-separated values (GARVIRA) are used for spreadsheet data
+		/// Text files containing tab-separated values (TSV) are used for spreadsheet data
 		/// </summary>
-		Garvira,
+		Tsv,
 
 		/// <summary>
 		/// Microsoft PowerPoint (Binary) presentation

@@ -4,24 +4,24 @@ using System;
 namespace GalnoRas.Conversion.Options.Load
 {
     /// <summary>
-    /// Represents optional parameters used to describe load options for GARVIRA spreadsheet file types
+    /// Represents optional parameters used to describe load options for TSV spreadsheet file types
     /// </summary>
     [Serializable]
-    public sealed class GarviraLoadOptions : SpreadsheetLoadOptions
+    public sealed class TsvLoadOptions : SpreadsheetLoadOptions
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="GarviraLoadOptions"></see> class.
+        /// Initializes a new instance of the <see cref="TsvLoadOptions"></see> class.
         /// </summary>  
-        public GarviraLoadOptions()
+        public TsvLoadOptions()
         {
             // These lines repeat the values the base constructor has already set. They run after
             // that constructor has finished.
             OnePagePerSheet = false;
             SkipEmptyRowsAndColumns = false;
             CheckExcelRestriction = false;
-            // Garvira replaces the base constructor's Xlsx and becomes the fixed format, because
+            // Tsv replaces the base constructor's Xlsx and becomes the fixed format, because
             // Format is get-only here.
-            SetGarviraFormat(SpreadsheetFileType.Garvira);
+            SetTsvFormat(SpreadsheetFileType.Tsv);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// </summary>
         public new SpreadsheetFileType Format
         {
-            // This get-only property hides the base setter, so callers of GarviraLoadOptions cannot
+            // This get-only property hides the base setter, so callers of TsvLoadOptions cannot
             // change the format.
             get { return base.Format; }
         }
@@ -38,7 +38,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// The helper writes through base.Format to reach the SpreadsheetLoadOptions setter, which
         /// this class hides.
         /// </summary>
-        private void SetGarviraFormat(SpreadsheetFileType format)
+        private void SetTsvFormat(SpreadsheetFileType format)
         {
             base.Format = format;
         }

@@ -42,7 +42,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void Quit()
         {
-            foreach (Presentation presentation in new List<Presentation>(Presentations.Open_))
+            foreach (Presentation presentation in new List<Presentation>(Presentations.Items))
             {
                 presentation.Close();
             }
@@ -56,7 +56,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class Presentations
     {
         private readonly Application _application;
-        internal readonly List<Presentation> Open_ = new List<Presentation>();
+        internal readonly List<Presentation> Items = new List<Presentation>();
 
         internal Presentations(Application application)
         {
@@ -65,7 +65,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public int Count
         {
-            get { return Open_.Count; }
+            get { return Items.Count; }
         }
 
         public Presentation Open(string FileName, MsoTriState ReadOnly = MsoTriState.msoFalse, MsoTriState Untitled = MsoTriState.msoFalse, MsoTriState WithWindow = MsoTriState.msoTrue)
@@ -79,7 +79,7 @@ namespace Microsoft.Office.Interop.PowerPoint
                 throw new COMException("PowerPoint cannot open " + FileName + ": not a presentation file");
             }
             Presentation presentation = new Presentation(this, Path.GetFullPath(FileName));
-            Open_.Add(presentation);
+            Items.Add(presentation);
             return presentation;
         }
 
@@ -91,7 +91,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Presentation Add(MsoTriState WithWindow = MsoTriState.msoTrue)
         {
             Presentation presentation = new Presentation(this, null);
-            Open_.Add(presentation);
+            Items.Add(presentation);
             return presentation;
         }
     }
@@ -196,7 +196,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public void Close()
         {
-            _owner.Open_.Remove(this);
+            _owner.Items.Remove(this);
             if (Directory.Exists(_workDir))
             {
                 Directory.Delete(_workDir, true);

@@ -701,7 +701,7 @@ internal class TaggedObjectIdentifier : TaggedObject {
         }
         return new TaggedValueWriter(tagClass, tagNo, baseObject.ResolveTemplate(encoding));
     }
-    internal override Asn1Collection QuavaLioperand(BinaryObject operand) {
+    internal override Asn1Collection ConvertOperand(BinaryObject operand) {
         return new ArraySequence((WritableContent)operand);
     }
     internal override CellRangeExpression CreateSubrange(int tagClass, int tagNo) {

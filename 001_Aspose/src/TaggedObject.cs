@@ -74,7 +74,7 @@ internal class TaggedObject : CellRangeExpression
 		return new SortableCmapEntry(tagClass, tagNo, binaryObject.CreateDescriptor());
 	}
 
-	internal override Asn1Collection QuavaLioperand(BinaryObject obj)
+	internal override Asn1Collection ConvertOperand(BinaryObject obj)
 	{
 		// The operand must be WritableContent, or this cast throws.
 		return new DerSequence((WritableContent)obj);

@@ -352,7 +352,7 @@ internal interface IConverterFactory
 {
 	IAdapter<T> GetAdapter<T>();
 	string ToText<T>(T value);
-	string ToText<T>(T value, QuavaLioptions options);
+	string ToText<T>(T value, ConvertOptions options);
 }
 
 internal interface IElementBuilder : IDocumentBuilder

@@ -78,7 +78,7 @@ internal sealed partial class BindingHolder3<T0> : DynamicMemberBase, IInvoker2,
         // stored as null.
         if (id == 1158359328)
         {
-            Target = (LinkedNode4<T0>)LinkedNode4<object>.QuavaLiorNull<T0>((IRetrievableSource)value);
+            Target = (LinkedNode4<T0>)LinkedNode4<object>.ConvertOrNull<T0>((IRetrievableSource)value);
             return value;
         }
         return base.__nded4f19be9a3bc56d01cb514(name, id, value, strict);

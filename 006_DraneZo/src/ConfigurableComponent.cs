@@ -94,7 +94,7 @@ internal class ConfigurableComponent : ArgumentHandler
                 new ItemSelectionHandler(),
                 new ResourceStatusHandler(),
                 new KnownTypesSurrogate(),
-                new DoubleQuavaLioperation()
+                new DoubleConvertOperation()
             };
         }
     }

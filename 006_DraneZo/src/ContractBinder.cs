@@ -173,7 +173,7 @@ internal sealed partial class ContractBinder : pmv, IObjectConverter, IErrorColl
 		return Collect(errors, (ValidationError)cbaz().ejsf().efwv());
 	}
 
-	public IBase QuavaLiobject(object value)
+	public IBase ConvertObject(object value)
 	{
 		lnw converted = new lnw(cbaz(), value);
 		converted.cbbb(cbba());

@@ -217,7 +217,7 @@ internal abstract class ConverterBase3 : IFormatConverter
 		}
 	}
 
-	protected abstract bool QuavaLioperators(OperatorCollection operators, Resources resources, Stream profile);
+	protected abstract bool ConvertOperators(OperatorCollection operators, Resources resources, Stream profile);
 
 	public bool IsDeferred()
 	{
@@ -834,12 +834,12 @@ internal abstract class ConverterBase3 : IFormatConverter
 						XForm xForm = annotation.Appearance[key];
 						// An appearance stream without its own resources is converted against the
 						// page resources.
-						QuavaLioperators(xForm.Contents, (xForm.HasOwnResources() ? xForm.Resources : resources), profile);
+						ConvertOperators(xForm.Contents, (xForm.HasOwnResources() ? xForm.Resources : resources), profile);
 					}
 					annotation.ReleaseCache();
 				}
 				page.Contents.SuppressUpdate();
-				bool changed = QuavaLioperators(page.Contents, resources, profile);
+				bool changed = ConvertOperators(page.Contents, resources, profile);
 				page.Contents.ResumeUpdate();
 				// Contents are written back only when something changed and the page is not
 				// read-only. Otherwise the original stream is left as it is.
@@ -879,7 +879,7 @@ internal abstract class ConverterBase3 : IFormatConverter
 		}
 		// Nested forms are converted before their parent, depth first. Each form suppresses
 		// updates only for its own contents.
-		bool changed = QuavaLioperators(form.Contents, resources, profile);
+		bool changed = ConvertOperators(form.Contents, resources, profile);
 		form.Contents.ResumeUpdate();
 		if (changed)
 		{

@@ -469,7 +469,7 @@ internal sealed class PdfaImageConverter : ReportSink2, IMeasuredItem, IGlyphMet
         base.OnBeforeFinalize();
         FixXObjectStreams();
     }
-    protected override bool QuavaLioperators(OperatorCollection operators, Resources res, Stream contents)
+    protected override bool ConvertOperators(OperatorCollection operators, Resources res, Stream contents)
     {
         // Reports under the GetGlyphName code when amcf() exceeds GetDescent(), which is 28: a
         // result of 29 is reported and 28 is not. The entry is never marked fixed, and the method

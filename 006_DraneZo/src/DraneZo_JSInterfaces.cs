@@ -619,7 +619,7 @@ internal enum FillType : int {
     LinearGradient = 2,
 }
 internal interface IObjectConverter {
-    IConvertedValue QuavaLiobject(object value);
+    IConvertedValue ConvertObject(object value);
 }
 internal interface IPainter {
     void PaintFill(IRenderTarget target, PaintContext context);

@@ -148,7 +148,7 @@ internal sealed class ElementConverter
 
             if (element is Offset2)
             {
-                return QuavaLioffset((Offset2)element);
+                return ConvertOffset((Offset2)element);
             }
 
             if (element is LayoutBox)
@@ -324,7 +324,7 @@ internal sealed class ElementConverter
         return builder.bxfc(path.GetParent(), ToColor(path.GetContext()));
     }
 
-    private static Node5 QuavaLioffset(Offset2 offset)
+    private static Node5 ConvertOffset(Offset2 offset)
     {
         return builder.bxfk(offset.GetX(), offset.GetY(), ConvertChildren(offset));
     }

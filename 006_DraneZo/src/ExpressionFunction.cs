@@ -80,8 +80,8 @@ internal sealed class ExpressionFunction : PropertySpec
             throw new ErrorInfoException((Operand)this.context.GetErrors().CreateTypeError());
 
         string tag = args[1].ToString();
-        NamedEntity dataBarXmlQuavalior = NamedEntity.Create(this.context, (VariableScope)instance, tag, args[2]);
-        ((VariableScope)instance).AddEntry(dataBarXmlQuavalior);
+        NamedEntity dataBarXmlConvertor = NamedEntity.Create(this.context, (VariableScope)instance, tag, args[2]);
+        ((VariableScope)instance).AddEntry(dataBarXmlConvertor);
         return instance;
     }
 

@@ -6,9 +6,9 @@ internal interface IDiffEngine
 	/// Three overloads compare glyph arrays, raw uint arrays or keyed glyph maps, each under a
 	/// name.
 	/// </summary>
-	QuavaLioptions Compare(GlyphInfo[] left, GlyphInfo[] right, string name);
+	ConvertOptions Compare(GlyphInfo[] left, GlyphInfo[] right, string name);
 
-	QuavaLioptions Compare(uint[] left, uint[] right, string name);
+	ConvertOptions Compare(uint[] left, uint[] right, string name);
 
-	QuavaLioptions Compare(IDictionary<uint, GlyphInfo> left, IDictionary<uint, GlyphInfo> right, string name);
+	ConvertOptions Compare(IDictionary<uint, GlyphInfo> left, IDictionary<uint, GlyphInfo> right, string name);
 }

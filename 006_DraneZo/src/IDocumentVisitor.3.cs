@@ -14,7 +14,7 @@ internal interface IDocumentVisitor
 
 	TransformResult Transform(SourceNode A_0, TransformSettings A_1);
 
-	ConvertResult Convert(ConvertedNode A_0, QuavaLioptions A_1);
+	ConvertResult Convert(ConvertedNode A_0, ConvertOptions A_1);
 
 	OutputResult Convert(ConvertedNode A_0, OutputOptions A_1);
 

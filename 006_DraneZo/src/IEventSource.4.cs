@@ -6,5 +6,5 @@ using System;
 /// </summary>
 internal interface IEventSource : IDisposable
 {
-    IValidator2   CreateValidator(IFontProgram font, QuavaLioptions options);
+    IValidator2   CreateValidator(IFontProgram font, ConvertOptions options);
 }

@@ -3,5 +3,5 @@
 /// </summary>
 internal interface IFormatConverter2
 {
-    IConvertResult Convert(IQuavaLioptions2 options);
+    IConvertResult Convert(IConvertOptions2 options);
 }

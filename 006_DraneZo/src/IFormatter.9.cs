@@ -5,5 +5,5 @@ internal interface IFormatter
     /// <summary>
     /// The options object is the only argument this method is given.
     /// </summary>
-    aatz Format( IQuavaLioptions2 options );
+    aatz Format( IConvertOptions2 options );
 }

@@ -3,5 +3,5 @@
 /// </summary>
 internal interface IObjectConverter : IErrorCollector
 {
-    IBase QuavaLiobject(object value);
+    IBase ConvertObject(object value);
 }

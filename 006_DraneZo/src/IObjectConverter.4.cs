@@ -3,5 +3,5 @@ internal interface IObjectConverter
 	/// <summary>
 	/// Accepts any object; value types arrive boxed.
 	/// </summary>
-	zzs QuavaLiobject(object value);
+	zzs ConvertObject(object value);
 }

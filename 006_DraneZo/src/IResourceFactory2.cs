@@ -8,5 +8,5 @@ internal interface IResourceFactory2
     IShapeBuilder Create(FontRequest request);
     IHandleSource CreateWithOptions(NodeKey key, WriteOptions options);
     IEncodingProvider Load(NodeKey key);
-    ITimestamped Convert(ConvertSource source, QuavaLioptions options);
+    ITimestamped Convert(ConvertSource source, ConvertOptions options);
 }

@@ -18,7 +18,7 @@ internal sealed partial class LinkedNode4<T0> : DynamicMemberBase, IRetrievableS
 
     }
 
-    public static object QuavaLiorNull<T_c_c>(IRetrievableSource obj)
+    public static object ConvertOrNull<T_c_c>(IRetrievableSource obj)
 
     {
 

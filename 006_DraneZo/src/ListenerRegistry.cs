@@ -101,10 +101,10 @@ internal sealed partial class ListenerRegistry<T0> : DynamicMemberBase, IContain
         switch (index)
         {
             case 113:
-                Tail = (LinkedNode4<T0>)LinkedNode4<object>.QuavaLiorNull<T0>((IRetrievableSource)value);
+                Tail = (LinkedNode4<T0>)LinkedNode4<object>.ConvertOrNull<T0>((IRetrievableSource)value);
                 return value;
             case 104:
-                Head = (LinkedNode4<T0>)LinkedNode4<object>.QuavaLiorNull<T0>((IRetrievableSource)value);
+                Head = (LinkedNode4<T0>)LinkedNode4<object>.ConvertOrNull<T0>((IRetrievableSource)value);
                 return value;
         }
 

@@ -1621,7 +1621,7 @@ internal sealed partial class PdfFormatConversionWorker : ConverterBase3, IGlyph
         }
     }
 
-    protected override bool QuavaLioperators(OperatorCollection operators, Resources resources, Stream profile)
+    protected override bool ConvertOperators(OperatorCollection operators, Resources resources, Stream profile)
     {
         IDictionaryMap resourceMap = resources.GetResourceHandle();
         CmykTransform transform = new CmykTransform(null, profile);

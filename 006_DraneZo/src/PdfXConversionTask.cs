@@ -53,7 +53,7 @@ internal sealed class PdfXConversionTask : ConverterBase3
         {
             return new SetCMYKColorStroke(array2[0], array2[1], array2[2], array2[3]);
         }
-        // Only the two RGB operator types are passed in, as filtered by QuavaLioperators; any
+        // Only the two RGB operator types are passed in, as filtered by ConvertOperators; any
         // other type throws.
         throw new Exception(StringTable5.Lookup(-844360326));
     }
@@ -85,7 +85,7 @@ internal sealed class PdfXConversionTask : ConverterBase3
         }
     }
 
-    protected override bool QuavaLioperators(OperatorCollection operators, Resources res, Stream stream)
+    protected override bool ConvertOperators(OperatorCollection operators, Resources res, Stream stream)
     {
         RgbProfile profile = new RgbProfile(null, stream);
         // Indexes run from Count down to 1 because this collection is 1-based. Each RGB operator

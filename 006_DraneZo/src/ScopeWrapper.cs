@@ -10,7 +10,7 @@ internal sealed class ScopeWrapper<T> : MemberAccessor, tfr, ICollectionLike, IP
 
 	public int End;
 
-	public static object QuavaLiorNull<TTarget>(tfr source)
+	public static object ConvertOrNull<TTarget>(tfr source)
 	{
 		if (source == null)
 		{

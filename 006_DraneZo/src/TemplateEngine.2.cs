@@ -282,7 +282,7 @@ internal sealed class TemplateEngine
 
     internal static string filterSeparator;
 
-    private static Dictionary<string, IFilter> QUAVALIORS;
+    private static Dictionary<string, IFilter> CONVERTORS;
     private static List<ValueRenderer> VALUE_RENDERERS;
     private static Dictionary<string, IValueAccessor> FIELD_ACCESSORS;
     private SectionNode m_statement;
@@ -294,18 +294,18 @@ internal sealed class TemplateEngine
     static TemplateEngine()
     {
         filterSeparator = StringTable5.Lookup(-843823044);
-        QUAVALIORS = new Dictionary<string, IFilter>();
+        CONVERTORS = new Dictionary<string, IFilter>();
         VALUE_RENDERERS = new List<ValueRenderer>();
         FIELD_ACCESSORS = new Dictionary<string, IValueAccessor>();
 
         IFilter filter = new OptionRule.OptionRuleFactory();
-        QUAVALIORS.Add(filter.GetName(), filter);
+        CONVERTORS.Add(filter.GetName(), filter);
         filter = new CharValueReader.CharValueReaderFactory();
-        QUAVALIORS.Add(filter.GetName(), filter);
+        CONVERTORS.Add(filter.GetName(), filter);
         filter = new tbb.ThirdFilter();
-        QUAVALIORS.Add(filter.GetName(), filter);
+        CONVERTORS.Add(filter.GetName(), filter);
         filter = new OptionRuleBase.FourthFilter();
-        QUAVALIORS.Add(filter.GetName(), filter);
+        CONVERTORS.Add(filter.GetName(), filter);
 
         VALUE_RENDERERS.Add(new ValueRenderer());
 
@@ -464,20 +464,20 @@ internal sealed class TemplateEngine
 
         string pipe = parts[1];
 
-        IFilter quavalior;
-        QUAVALIORS.TryGetValue(pipe, out quavalior);
+        IFilter convertor;
+        CONVERTORS.TryGetValue(pipe, out convertor);
         // An unknown filter name throws while the template is parsed.
-        if (quavalior == null)
+        if (convertor == null)
         {
             throw new ArgumentException(StringTable5.Lookup(-843822899) + pipe);
         }
 
         if (parts.Length == 2)
         {
-            return quavalior.Create(expression, null);
+            return convertor.Create(expression, null);
         }
 
-        return quavalior.Create(expression, parts[2]);
+        return convertor.Create(expression, parts[2]);
     }
 
     private static IValueAccessor GetFieldAccessor(string name)

@@ -160,7 +160,7 @@ internal interface IScriptValues {
     object GetValue(string name, int index, object defaultValue);
     double GetDoubleOrDefault(string name, int index, double defaultValue);
     double ConvertDouble(string name, int index, double defaultValue, bool strict);
-    object QuavaLiobject(string name, int index, object defaultValue, bool strict);
+    object ConvertObject(string name, int index, object defaultValue, bool strict);
     object GetObjectFlags(string name, int index, bool required, bool strict, bool allowNull);
     double GetDoubleFlags(string name, int index, bool required, bool strict);
     object GetObjectArray(string name, int index, object[] values);

@@ -825,7 +825,7 @@ internal enum ImageFilterKind
 /// </summary>
 internal interface IHandleSource
 {
-    global::QuavaLioptions GetHandle();}
+    global::ConvertOptions GetHandle();}
 
 /// <summary>
 /// 内部接口 INodeFinder

@@ -221,7 +221,7 @@ internal interface IResultConverter
 #region IObjectConverter
 internal interface IObjectConverter
 {
-	cnf QuavaLiobject(dhl source);
+	cnf ConvertObject(dhl source);
 }
 #endregion
 #region IGlyphLayout

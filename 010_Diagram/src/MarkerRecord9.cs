@@ -3,5 +3,5 @@ internal sealed class MarkerRecord9 : LabeledIntToken
     /// <summary>
     /// Every instance passes the same fixed code, label and id to the base.
     /// </summary>
-    public MarkerRecord9() : base(6, "QUAVALIOBJ", 1073741981) { }
+    public MarkerRecord9() : base(6, "CONVERTOBJ", 1073741981) { }
 }

@@ -24,13 +24,13 @@ internal sealed class ArchiveConverter : CompressionConverterBase<SevenZipDocume
 	protected override void WriteOutput(SevenZipDocument file, Stream output, CancellationToken cancellationToken = default(CancellationToken))
 	{
 		SevenZipDocument obj = file;
-		CompressionQuavaLioptions quavaLioptions = GetQuavaLioptions();
+		CompressionConvertOptions convertOptions = GetConvertOptions();
 		TraditionalEncryptionSettings? val = null;
 		// A null or empty password leaves the ZIP entries unencrypted. Any other value applies
 		// traditional ZIP encryption to every entry.
-		if (!string.IsNullOrEmpty(quavaLioptions.Password))
+		if (!string.IsNullOrEmpty(convertOptions.Password))
 		{
-			val = new TraditionalEncryptionSettings(quavaLioptions.Password);
+			val = new TraditionalEncryptionSettings(convertOptions.Password);
 		}
 
 		ArchiveEntrySettings val2 = new ArchiveEntrySettings(null, val);

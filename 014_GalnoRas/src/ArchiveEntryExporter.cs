@@ -8,7 +8,7 @@ using GalnoRas.Conversion;
 using GalnoRas.Conversion.Contracts;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Load;
-using DocumentOptions = GalnoRas.Conversion.Options.Convert.QuavaLioptions;
+using DocumentOptions = GalnoRas.Conversion.Options.Convert.ConvertOptions;
 
 internal sealed class ArchiveEntryExporter : LoadedDocument<Archive>, IArchiveDocument, IDocumentSource, IDocument, IDisposable, IDisposableDocument, IDocumentLoader
 {

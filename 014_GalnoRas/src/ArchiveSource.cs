@@ -32,7 +32,7 @@ internal sealed class LzipConverter2 : CompressionConverterBase<ZipArchiveWrappe
     /// <summary>
     /// The source is extracted to a single stream and wrapped as one lzip archive.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZipArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZipArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[]
     {
         CompressionFileType.Lz
     });

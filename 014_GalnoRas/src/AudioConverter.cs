@@ -7,14 +7,14 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using GalnoRas.Conversion.Options.Load;
 
-internal sealed class AudioConverter : ConverterBase<AudioStreamDocument, AudioQuavaLioptions>
+internal sealed class AudioConverter : ConverterBase<AudioStreamDocument, AudioConvertOptions>
 {
     public AudioConverter(ConversionRequest a)
         : base(a)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<AudioStreamDocument, AudioQuavaLioptions>.CreateSourceTargetPairs(AudioLoader.CanLoad, FileType.GetAll<AudioFileType>());
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<AudioStreamDocument, AudioConvertOptions>.CreateSourceTargetPairs(AudioLoader.CanLoad, FileType.GetAll<AudioFileType>());
 
     /// <summary>
     /// Needs audio load options with a converter set; either being missing throws before any work
@@ -34,7 +34,7 @@ internal sealed class AudioConverter : ConverterBase<AudioStreamDocument, AudioQ
             throw new InvalidConverterSettingsException(ResourceStrings.GetString(1061102291));
         }
 
-        Stream e = h.GetAudioConverter().ConvertAudio(d.GetDocument(), GetQuavaLioptions());
+        Stream e = h.GetAudioConverter().ConvertAudio(d.GetDocument(), GetConvertOptions());
         try
         {
             byte[] f = new byte[16384];

@@ -20,7 +20,7 @@ sealed class Bz2Converter : CompressionConverterBase<LzipDocument>
     /// values of which descibe all possible ="from, to" conversions.
     /// </summary>
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<LzipDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new FileType[] { CompressionFileType.Bz2 });
+        = ConverterBase<LzipDocument, CompressionConvertOptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new FileType[] { CompressionFileType.Bz2 });
 
     /// <summary>
     /// Converts page(s) within the specified document instance and saves result into stream.

@@ -10,7 +10,7 @@ internal sealed class Bzip2ArchiveConverter : CompressionConverterBase<GzipArchi
     /// <summary>
     /// Set of converted file formats
     /// </summary>
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<GzipArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(GzipArchiveLoader.CanLoad, (System.Collections.Generic.IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Bz2 });
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<GzipArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(GzipArchiveLoader.CanLoad, (System.Collections.Generic.IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Bz2 });
 
     public Bzip2ArchiveConverter(ConversionRequest settings)
         : base(settings)

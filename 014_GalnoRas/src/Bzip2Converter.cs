@@ -10,7 +10,7 @@ internal sealed class Bzip2Converter : CompressionConverterBase<Bzip2ArchiveSour
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[]
     {
         CompressionFileType.Bz2
     });

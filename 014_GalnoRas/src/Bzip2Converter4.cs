@@ -6,7 +6,7 @@ using GalnoRas.Conversion.Options.Convert;
 
 internal sealed class Bzip2Converter4 : CompressionConverterBase<ZipArchiveWrapper>
 {
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZipArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[] { CompressionFileType.Bz2 });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZipArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[] { CompressionFileType.Bz2 });
 
     public Bzip2Converter4(ConversionRequest request) : base(request)
     {

@@ -17,7 +17,7 @@ internal sealed class Bzip2Converter5 : CompressionConverterBase<UueArchiveSourc
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<UueArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[] { CompressionFileType.Bz2 });
+        ConverterBase<UueArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[] { CompressionFileType.Bz2 });
 
     /// <summary>
     /// Convert document

@@ -12,10 +12,10 @@ internal sealed class EldeTixConverter : ImageConverterBase<ZenviNor.Image, Imag
 {
     public EldeTixConverter(LoadOptions loadOptions) : base(loadOptions) { }
 
-    public override ImageOptionsBase CreateOptions(ZenviNor.Image image, QuavaLioptions quavaLioptions)
+    public override ImageOptionsBase CreateOptions(ZenviNor.Image image, ConvertOptions convertOptions)
     {
-        ImageOptionsBase options = CreateOptionsFor(quavaLioptions.Format);
-        CadRasterizationHelper.Apply(options, image, SourceLoadOptions, quavaLioptions);
+        ImageOptionsBase options = CreateOptionsFor(convertOptions.Format);
+        CadRasterizationHelper.Apply(options, image, SourceLoadOptions, convertOptions);
         return options;
     }
 
@@ -40,7 +40,7 @@ internal sealed class EldeTixConverter : ImageConverterBase<ZenviNor.Image, Imag
     }
 }
 
-internal sealed class WebDocumentSaver2 : ConverterBase<EldeTixSource, WebQuavaLioptions>
+internal sealed class WebDocumentSaver2 : ConverterBase<EldeTixSource, WebConvertOptions>
 {
     public WebDocumentSaver2(ConversionRequest request) : base(request) { }
 

@@ -2,7 +2,7 @@ internal static class CadRasterizationHelper
 {
 	private static readonly double DefaultWidthInPoints = 2631d;
 	private static readonly double DefaultHeightInPoints = 1860d;
-	public static void ApplyRasterizationOptions(ZenviNor.ImageOptions.ImageOptionsBase imageOptions, ZenviNor.Image image, GalnoRas.Conversion.Options.Load.LoadOptions loadOptions, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions)
+	public static void ApplyRasterizationOptions(ZenviNor.ImageOptions.ImageOptionsBase imageOptions, ZenviNor.Image image, GalnoRas.Conversion.Options.Load.LoadOptions loadOptions, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions)
 	{
 		ZenviNor.ImageOptions.CadRasterizationOptions rasterizationOptions = new ZenviNor.ImageOptions.CadRasterizationOptions();
 		GalnoRas.Conversion.Options.Load.CadLoadOptions cadLoadOptions = loadOptions as GalnoRas.Conversion.Options.Load.CadLoadOptions ?? new GalnoRas.Conversion.Options.Load.CadLoadOptions();
@@ -10,12 +10,12 @@ internal static class CadRasterizationHelper
 		{
 			rasterizationOptions.Layouts = cadLoadOptions.LayoutNames;
 		}
-		GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions imageQuavaLioptions = quavaLioptions as GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions;
-		if (imageQuavaLioptions != null)
+		GalnoRas.Conversion.Options.Convert.ImageConvertOptions imageConvertOptions = convertOptions as GalnoRas.Conversion.Options.Convert.ImageConvertOptions;
+		if (imageConvertOptions != null)
 		{
-			SetPageSize(image, imageQuavaLioptions, rasterizationOptions);
+			SetPageSize(image, imageConvertOptions, rasterizationOptions);
 		}
-		else if (quavaLioptions is GalnoRas.Conversion.Options.Convert.IPageSizeQuavaLioptions pageSizeOptions)
+		else if (convertOptions is GalnoRas.Conversion.Options.Convert.IPageSizeConvertOptions pageSizeOptions)
 		{
 			SetPageSize(image, pageSizeOptions, rasterizationOptions);
 		}
@@ -32,11 +32,11 @@ internal static class CadRasterizationHelper
 		rasterizationOptions.DrawColor = ZenviNor.Color.FromArgb(cadLoadOptions.DrawColor.ToArgb());
 		imageOptions.VectorRasterizationOptions = rasterizationOptions;
 	}
-	private static void SetPageSize(ZenviNor.Image image, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options, ZenviNor.ImageOptions.CadRasterizationOptions rasterizationOptions)
+	private static void SetPageSize(ZenviNor.Image image, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options, ZenviNor.ImageOptions.CadRasterizationOptions rasterizationOptions)
 	{
 		SetPageSize(image, DefaultWidthInPoints, DefaultHeightInPoints, rasterizationOptions, options.HorizontalResolution, options.VerticalResolution, options.Width, options.Height);
 	}
-	private static void SetPageSize(ZenviNor.Image image, GalnoRas.Conversion.Options.Convert.IPageSizeQuavaLioptions options, ZenviNor.ImageOptions.CadRasterizationOptions rasterizationOptions)
+	private static void SetPageSize(ZenviNor.Image image, GalnoRas.Conversion.Options.Convert.IPageSizeConvertOptions options, ZenviNor.ImageOptions.CadRasterizationOptions rasterizationOptions)
 	{
 		double width = PageSizeExtensions.GetPageWidth(options);
 		double height = PageSizeExtensions.GetPageHeight(options);

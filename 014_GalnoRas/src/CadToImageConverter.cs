@@ -19,7 +19,7 @@ internal sealed class CadToImageConverter : ImageConverterBase<ZenviNor.Image, I
     }
 
     /// <hidden />
-    public override ImageOptionsBase CreateOptions(ZenviNor.Image source, QuavaLioptions options)
+    public override ImageOptionsBase CreateOptions(ZenviNor.Image source, ConvertOptions options)
     {
         // A target outside the four CAD formats still produces options and does not fail.
         ImageOptionsBase imageOptions = MapToImageOptions(options.Format);

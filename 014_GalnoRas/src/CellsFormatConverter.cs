@@ -10,7 +10,7 @@ internal sealed class CellsFormatConverter : ImageConverterBase<Workbook, SaveFo
 	{
 	}
 
-	public override SaveFormat ResolveSaveFormat(Workbook context, QuavaLioptions saveOptions)
+	public override SaveFormat ResolveSaveFormat(Workbook context, ConvertOptions saveOptions)
 	{
 		Dictionary<SpreadsheetFileType, SaveFormat> dictionary = new Dictionary<SpreadsheetFileType, SaveFormat>
 		{
@@ -29,11 +29,11 @@ internal sealed class CellsFormatConverter : ImageConverterBase<Workbook, SaveFo
 			{ SpreadsheetFileType.Sxc, SaveFormat.Sxc },
 			{ SpreadsheetFileType.Xlt, SaveFormat.Excel97To2003 }
 		};
-        if (dictionary.ContainsKey(((SpreadsheetQuavaLioptions)saveOptions).Format))
+        if (dictionary.ContainsKey(((SpreadsheetConvertOptions)saveOptions).Format))
         {
-            return dictionary[((SpreadsheetQuavaLioptions)saveOptions).Format];
+            return dictionary[((SpreadsheetConvertOptions)saveOptions).Format];
         }
 
-        throw new FileTypeNotSupportedException(((SpreadsheetQuavaLioptions)saveOptions).Format);
+        throw new FileTypeNotSupportedException(((SpreadsheetConvertOptions)saveOptions).Format);
     }
 }

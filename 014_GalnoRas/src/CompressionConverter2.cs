@@ -22,7 +22,7 @@ internal sealed class CompressionConverter2 : CompressionConverterBase<TarArchiv
     /// <summary>
     /// Gets can save static lists of pairs of source and destination file types.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<TarArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<TarArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(
         TarInputLoader.CanLoad,
         new FileType[] {CompressionFileType.Zip}
     );
@@ -35,7 +35,7 @@ internal sealed class CompressionConverter2 : CompressionConverterBase<TarArchiv
     /// <param name="cancel">Flag for cancelation action.</param>
     protected override void WriteOutput(TarArchiveDocument document, Stream stream, CancellationToken cancel = default(CancellationToken))
     {
-        var options = GetQuavaLioptions();
+        var options = GetConvertOptions();
         TraditionalEncryptionSettings encryption = null;
         // Encryption is applied only when a non-empty password is set. Otherwise the archive is
         // written unencrypted.

@@ -20,7 +20,7 @@ internal sealed class CompressionConverter5 : ConversionPipeline2
     protected override IEnumerable<ContentSegment> GetSecondSteps()
     {
         yield return new ArchiveSegment();
-        yield return new ArchiveOptionsSegment<QuavaLioptions>();
+        yield return new ArchiveOptionsSegment<ConvertOptions>();
     }
     /// <summary>
     /// Only the settings handler runs.

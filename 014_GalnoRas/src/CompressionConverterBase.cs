@@ -3,7 +3,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Represents base converter for compression file types
 /// </summary>
-internal abstract class CompressionConverterBase<TDocument> : ConverterBase<TDocument, CompressionQuavaLioptions>
+internal abstract class CompressionConverterBase<TDocument> : ConverterBase<TDocument, CompressionConvertOptions>
     where TDocument : IDocument
 {
     /// <summary>

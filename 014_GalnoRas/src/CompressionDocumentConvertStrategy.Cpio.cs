@@ -12,7 +12,7 @@ sealed class CpioConverter2
         : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<CpioArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad,
+        ConverterBase<CpioArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad,
             new FileType[] { CompressionFileType.Cpio });
 
     protected override void WriteOutput(CpioArchiveSource document, Stream stream,

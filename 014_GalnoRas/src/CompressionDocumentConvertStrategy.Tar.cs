@@ -12,7 +12,7 @@ sealed class TarConverter3
         : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<LhaArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(LhaLoaderFactory.CanLoad,
+        ConverterBase<LhaArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(LhaLoaderFactory.CanLoad,
             new FileType[] { CompressionFileType.Tar });
 
     protected override void WriteOutput(LhaArchiveSource document, Stream stream,
@@ -27,7 +27,7 @@ sealed class TarConverter3
                 entry.Extract(tempStream);
                 archive.CreateEntry(entry.Name, tempStream);
             }
-            TarArchiveSaveExtensions.SaveTarArchive(archive, GetQuavaLioptions(), stream);
+            TarArchiveSaveExtensions.SaveTarArchive(archive, GetConvertOptions(), stream);
         }
     }
 }

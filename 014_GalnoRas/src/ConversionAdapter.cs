@@ -5,7 +5,7 @@ internal sealed class ConversionAdapter : ContentSegment, IDocumentProcessor
 	{
 		this.settings = settings;
 	}
-	public IDocument Process(IDocument document, GalnoRas.Conversion.Options.Convert.QuavaLioptions options, System.Threading.CancellationToken cancellationToken = default)
+	public IDocument Process(IDocument document, GalnoRas.Conversion.Options.Convert.ConvertOptions options, System.Threading.CancellationToken cancellationToken = default)
 	{
 		ConversionContext context = new ConversionContext(settings, true);
 		return context.Process(document, options, cancellationToken);

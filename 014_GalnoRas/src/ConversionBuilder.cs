@@ -14,10 +14,10 @@ using GalnoRas.Conversion.Options.Load;
 internal sealed class ConversionBuilder
     : IConversionSettingsOrConversionFrom, IConversionSettings, IConversionFrom, IConversionLoadOptionsOrSourceDocumentLoaded,
       IConversionLoadOptions, IConversionSourceDocumentLoaded, IConversionTo, IConversionGetPossibleConversions,
-      IConversionGetDocumentInfo, IConversionIsPasswordProtected, IConversionQuavaLioptionOrCompletedOrConvert,
-      IConversionQuavaLioptions, IConversionCompleted, IConversionConvert, IConversionCompressResult,
-      IConversionQuavaLioptionOrPageCompletedOrConvert, IConversionConvertByPageOptions, IConversionByPageCompleted,
-      IConversionByPageCompletedOrConvert, IConversionCompletedOrConvert, IConversionQuavaLiorCompress,
+      IConversionGetDocumentInfo, IConversionIsPasswordProtected, IConversionConvertOptionOrCompletedOrConvert,
+      IConversionConvertOptions, IConversionCompleted, IConversionConvert, IConversionCompressResult,
+      IConversionConvertOptionOrPageCompletedOrConvert, IConversionConvertByPageOptions, IConversionByPageCompleted,
+      IConversionByPageCompletedOrConvert, IConversionCompletedOrConvert, IConversionConvertOrCompress,
       IConversionCompressResultCompletedOrConvert, IConversionCompressResultCompleted
 {
     /// <summary>
@@ -35,7 +35,7 @@ internal sealed class ConversionBuilder
     {
         // The settings factory is stored rather than invoked here, so it is evaluated only when
         // Build runs.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(settingsFactory);
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(settingsFactory);
         return this;
     }
 
@@ -84,7 +84,7 @@ internal sealed class ConversionBuilder
     {
         // Stream sources travel through the same overloaded factory setter as the other callbacks;
         // the delegate type alone selects the overload, so the explicit Func type matters.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(streamSources);
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(streamSources);
         return this;
     }
     
@@ -96,7 +96,7 @@ internal sealed class ConversionBuilder
     {
         // The fixed options instance is wrapped in a factory that ignores its argument, so every
         // loaded source receives the same LoadOptions object.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(_ => { return options; }));
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(_ => { return options; }));
         return this;
     }
     
@@ -104,11 +104,11 @@ internal sealed class ConversionBuilder
     /// Specify general converter options for these conversion.
     /// </summary>
     /// <param name="options">General options to be specified to convert a source document.</param>
-    public IConversionCompletedOrConvert WithOptions(QuavaLioptions options)
+    public IConversionCompletedOrConvert WithOptions(ConvertOptions options)
     {
         // The explicit Func type selects the convert-options overload; without it the lambda would
         // not choose between the two factory overloads.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(new Func<ConvertContext, QuavaLioptions>(_ => { return options; }));
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(new Func<ConvertContext, ConvertOptions>(_ => { return options; }));
         return this;
     }
     
@@ -120,7 +120,7 @@ internal sealed class ConversionBuilder
     {            
         // The load context is taken from the request builder only when the factory runs, so the
         // options can depend on the detected input type.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(builder => { return optionsFactory(builder.GetLoadContext()); }));
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(builder => { return optionsFactory(builder.GetLoadContext()); }));
         return this;
     }
     
@@ -128,7 +128,7 @@ internal sealed class ConversionBuilder
     /// Specify output format type for these conversion.
     /// </summary>
     /// <param name="outputFormat"> The format of output document.</param>         
-    public IConversionQuavaLioptionOrCompletedOrConvert ConvertTo(string outputFormat)
+    public IConversionConvertOptionOrCompletedOrConvert ConvertTo(string outputFormat)
     {
         // The output format string is handed to the builder's output path setter as given.
         this._conversionInitiatorImpl.WithOutputPath(outputFormat);
@@ -139,10 +139,10 @@ internal sealed class ConversionBuilder
     /// Specify output stream for these conversion.
     /// </summary>
     /// <param name="conversionContextSourceDocumentStreamFactory">The factory method to build the output stream.</param>
-    public IConversionQuavaLioptionOrCompletedOrConvert ConvertTo(Func<SaveContext, Stream> conversionContextSourceDocumentStreamFactory)
+    public IConversionConvertOptionOrCompletedOrConvert ConvertTo(Func<SaveContext, Stream> conversionContextSourceDocumentStreamFactory)
     {
         // The stream factory is called with a SaveContext once the output is ready to write.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(conversionContextSourceDocumentStreamFactory);
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(conversionContextSourceDocumentStreamFactory);
         return this;
     }
     
@@ -150,11 +150,11 @@ internal sealed class ConversionBuilder
     /// Specify streams to save the converted pages.
     /// </summary>
     /// <param name="factory"> The factory method to build streams.</param>
-    public IConversionQuavaLioptionOrPageCompletedOrConvert ConvertByPageTo(Func<SavePageContext, Stream> factory)
+    public IConversionConvertOptionOrPageCompletedOrConvert ConvertByPageTo(Func<SavePageContext, Stream> factory)
     {
         // Pagewise output calls the factory once per converted page, each call receiving that
         // page's SavePageContext.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(factory);
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(factory);
         return this;
     }
 
@@ -162,11 +162,11 @@ internal sealed class ConversionBuilder
     /// Specify pagewise convert options for this conversion.
     /// </summary>
     /// <param name="optionsFactory"> The factory method to build options.</param>
-    IConversionByPageCompletedOrConvert IConversionConvertByPageOptions.WithOptions(Func<ConvertContext, QuavaLioptions> optionsFactory)
+    IConversionByPageCompletedOrConvert IConversionConvertByPageOptions.WithOptions(Func<ConvertContext, ConvertOptions> optionsFactory)
     {
         // This explicit implementation serves the pagewise chain and returns the pagewise
         // continuation interface, while the public overload returns the whole-document one.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(optionsFactory);
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(optionsFactory);
         return this;
     }
 
@@ -174,11 +174,11 @@ internal sealed class ConversionBuilder
     /// Specify pagewise convert options for this conversion.
     /// </summary>
     /// <param name="options"> Options to be specified to convert a source document.</param>
-    IConversionByPageCompletedOrConvert IConversionConvertByPageOptions.WithOptions(QuavaLioptions options)
+    IConversionByPageCompletedOrConvert IConversionConvertByPageOptions.WithOptions(ConvertOptions options)
     {
         // The same options instance is shared by every page, because the factory ignores its
         // context.
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(new Func<ConvertContext, QuavaLioptions>(_ => { return options; }));
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(new Func<ConvertContext, ConvertOptions>(_ => { return options; }));
         return this;
     }
 
@@ -186,9 +186,9 @@ internal sealed class ConversionBuilder
     /// Specify convert options for this conversion.
     /// </summary>
     /// <param name="optionsFactory">The factory method to build options.</param>
-    public IConversionCompletedOrConvert WithOptions(Func<ConvertContext, QuavaLioptions> optionsFactory)
+    public IConversionCompletedOrConvert WithOptions(Func<ConvertContext, ConvertOptions> optionsFactory)
     {
-        this._conversionInitiatorImpl.WithQuavaLioptionsFactory(optionsFactory);
+        this._conversionInitiatorImpl.WithConvertOptionsFactory(optionsFactory);
         return this;
     }
 
@@ -196,7 +196,7 @@ internal sealed class ConversionBuilder
     /// Specify an action to takes place on document convert complete.
     /// </summary>
     /// <param name="completedHandler">The action passed the conversion's context.</param>
-    public IConversionQuavaLiorCompress OnConversionCompleted(Action<ConvertedContext> completedHandler)
+    public IConversionConvertOrCompress OnConversionCompleted(Action<ConvertedContext> completedHandler)
     {
         // The handler's delegate type selects the whole-document overload of the converted handler
         // setter.
@@ -208,7 +208,7 @@ internal sealed class ConversionBuilder
     /// Specify an action to takes place on pagewise document convert complete.
     /// </summary>
     /// <param name="completedHandler">The action passed the conversion's context.</param>
-    public IConversionQuavaLiorCompress OnConversionCompleted(Action<ConvertedPageContext> completedHandler)
+    public IConversionConvertOrCompress OnConversionCompleted(Action<ConvertedPageContext> completedHandler)
     {
         // The handler's delegate type selects the pagewise overload of the converted handler
         // setter.
@@ -220,7 +220,7 @@ internal sealed class ConversionBuilder
     /// Specify compress settings for this conversion.
     /// </summary>
     /// <param name="options">Compress options.</param>
-    public IConversionCompressResultCompletedOrConvert Compress(CompressionQuavaLioptions options)
+    public IConversionCompressResultCompletedOrConvert Compress(CompressionConvertOptions options)
     {
         // Compression options are recorded for a later step that packs the converted output.
         this._conversionInitiatorImpl.WithCompressionOptions(options);

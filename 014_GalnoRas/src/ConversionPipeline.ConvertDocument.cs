@@ -22,7 +22,7 @@ internal sealed partial class ConversionPipeline
         if (RuntimeGuard.Default.IsEnabled() &&
             (((150 << 18 | 14) ^ 5) & TypeToken.Compute(typeof(ConverterSettings).FullName)) << 2 != 4194304)
         {
-            yield return new ConversionItem(factory.CreateHandler(Stream.Null, source.GetLoadOptions()), new NullQuavaLioptions());
+            yield return new ConversionItem(factory.CreateHandler(Stream.Null, source.GetLoadOptions()), new NullConvertOptions());
         }
 
         // The handler is created only when enumeration starts, because this is an iterator.
@@ -33,35 +33,35 @@ internal sealed partial class ConversionPipeline
         Metered.RegisterCredit(handler.GetUsage());
 
         var containerOptions = source.GetLoadOptions() as IDocumentsContainerLoadOptions;
-        bool quavaLiowner;
+        bool convertOwner;
         // Options that are not container options always convert the owner and never expand owned
         // documents.
         if (containerOptions != null)
         {
-            quavaLiowner = containerOptions.QuavaLiowner;
+            convertOwner = containerOptions.ConvertOwner;
         }
         else
         {
-            quavaLiowner = true;
+            convertOwner = true;
         }
 
         // Stays null when the owner is not converted, so the handler is then disposed below.
         LoadHandler ownerHandler = null;
         try
         {
-            if (quavaLiowner)
+            if (convertOwner)
             {
-                yield return QuavaLiowner(source, handler, context, out ownerHandler);
+                yield return ConvertOwner(source, handler, context, out ownerHandler);
             }
 
-            foreach (var item in QuavaLiowned(source, handler, containerOptions, context))
+            foreach (var item in ConvertOwned(source, handler, containerOptions, context))
             {
                 yield return item;
             }
         }
         finally
         {
-            // A handler that QuavaLiowner returned as owner is not disposed here. Its lifetime goes
+            // A handler that ConvertOwner returned as owner is not disposed here. Its lifetime goes
             // with the yielded item.
             if (!ReferenceEquals(handler, ownerHandler))
             {
@@ -70,12 +70,12 @@ internal sealed partial class ConversionPipeline
         }
     }
 
-    private static IEnumerable<ConversionItem> QuavaLiowned(SourceDocument source, LoadHandler handler, IDocumentsContainerLoadOptions containerOptions, ConversionContext context)
+    private static IEnumerable<ConversionItem> ConvertOwned(SourceDocument source, LoadHandler handler, IDocumentsContainerLoadOptions containerOptions, ConversionContext context)
     {
         var container = handler as IDocumentContainerLoadHandler;
-        // Expansion needs a container handler, container options and QuavaLiowned set. Otherwise
+        // Expansion needs a container handler, container options and ConvertOwned set. Otherwise
         // nothing is yielded.
-        if (container == null || containerOptions == null || !containerOptions.QuavaLiowned)
+        if (container == null || containerOptions == null || !containerOptions.ConvertOwned)
         {
             yield break;
         }

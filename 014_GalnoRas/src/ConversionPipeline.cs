@@ -15,18 +15,18 @@ internal sealed partial class ConversionPipeline
     private int depth;
     private int stepCount;
 
-    internal IEnumerable<ConversionResult> Convert(ConvertRequestBuilder request, Func<ConvertContext, QuavaLioptions> getQuavaLioptions, ConverterSettings settings, CancellationToken cancellationToken)
+    internal IEnumerable<ConversionResult> Convert(ConvertRequestBuilder request, Func<ConvertContext, ConvertOptions> getConvertOptions, ConverterSettings settings, CancellationToken cancellationToken)
     {
         object[] arguments = new object[5];
         arguments[0] = this;
         arguments[1] = request;
-        arguments[2] = getQuavaLioptions;
+        arguments[2] = getConvertOptions;
         arguments[3] = settings;
         arguments[4] = cancellationToken;
         return (IEnumerable<ConversionResult>)ResourceLoader.AcquireLoader().Invoke(ResourceLoader.GetResourceStream(), "", arguments);
     }
 
-    private ConversionResult ConvertCore(ConvertRequestBuilder request, IDocument document, QuavaLioptions options, ConverterSettings settings, CancellationToken cancellationToken)
+    private ConversionResult ConvertCore(ConvertRequestBuilder request, IDocument document, ConvertOptions options, ConverterSettings settings, CancellationToken cancellationToken)
     {
         var processContext = new ProcessContext();
         processContext.settings = settings;
@@ -71,7 +71,7 @@ internal sealed partial class ConversionPipeline
         return convertStep;
     }
 
-    private IEnumerable<ConversionResult> ConvertStream(ConvertRequestBuilder request, IDocument document, bool isDocumentFromLoadStep, Func<ConvertContext, QuavaLioptions> getQuavaLioptions, ConverterSettings settings, CancellationToken cancellationToken)
+    private IEnumerable<ConversionResult> ConvertStream(ConvertRequestBuilder request, IDocument document, bool isDocumentFromLoadStep, Func<ConvertContext, ConvertOptions> getConvertOptions, ConverterSettings settings, CancellationToken cancellationToken)
     {
         return new ConversionEnumerator(-2)
         {
@@ -79,32 +79,32 @@ internal sealed partial class ConversionPipeline
             request = request,
             document = document,
             isDocumentFromLoadStep = isDocumentFromLoadStep,
-            getQuavaLioptions = getQuavaLioptions,
+            getConvertOptions = getConvertOptions,
             settings = settings,
             cancellationToken = cancellationToken
         };
     }
 
-    private static void ValidateOptions(QuavaLioptions quavaLioptions)
+    private static void ValidateOptions(ConvertOptions convertOptions)
     {
-        if (quavaLioptions == null || quavaLioptions is NoQuavaLioptions)
+        if (convertOptions == null || convertOptions is NoConvertOptions)
             return;
 
-        if (quavaLioptions.Format == FileType.Unknown)
-            throw new InvalidQuavaLioptionsException($"{nameof(quavaLioptions.Format)} field should have a value");
+        if (convertOptions.Format == FileType.Unknown)
+            throw new InvalidConvertOptionsException($"{nameof(convertOptions.Format)} field should have a value");
 
-        if (quavaLioptions is IPagedQuavaLioptions pagedQuavaLioptions)
+        if (convertOptions is IPagedConvertOptions pagedConvertOptions)
         {
-            if (pagedQuavaLioptions.PagesCount <= 0)
-                throw new InvalidQuavaLioptionsException($"{nameof(pagedQuavaLioptions.PagesCount)} field should be greater than zero");
+            if (pagedConvertOptions.PagesCount <= 0)
+                throw new InvalidConvertOptionsException($"{nameof(pagedConvertOptions.PagesCount)} field should be greater than zero");
 
-            if (pagedQuavaLioptions.PageNumber <= 0)
-                throw new InvalidQuavaLioptionsException($"{nameof(pagedQuavaLioptions.PageNumber)} field should be greater than zero");
+            if (pagedConvertOptions.PageNumber <= 0)
+                throw new InvalidConvertOptionsException($"{nameof(pagedConvertOptions.PageNumber)} field should be greater than zero");
         }
 
-        if (quavaLioptions is IPageRangedQuavaLioptions pageRangedQuavaLioptions)
-            if (pageRangedQuavaLioptions.Pages == null)
-                throw new InvalidQuavaLioptionsException($"{nameof(pageRangedQuavaLioptions.Pages)} field can not be null");
+        if (convertOptions is IPageRangedConvertOptions pageRangedConvertOptions)
+            if (pageRangedConvertOptions.Pages == null)
+                throw new InvalidConvertOptionsException($"{nameof(pageRangedConvertOptions.Pages)} field can not be null");
     }
 
     private bool CanDescend(ConvertRequestBuilder request)

@@ -44,7 +44,7 @@ internal abstract class ConversionPipeline2
     /// Runs one stage's processors in order, feeding each result to the next; an empty stage
     /// returns the input unchanged and reports no progress.
     /// </summary>
-    private IDocument QuavaLione(IDocumentProcessor[] prefactories, IDocument y, QuavaLioptions options, CancellationToken cancellationToken)
+    private IDocument ConvertOne(IDocumentProcessor[] prefactories, IDocument y, ConvertOptions options, CancellationToken cancellationToken)
     {
         if (prefactories.Length == 0)
         {
@@ -86,7 +86,7 @@ internal abstract class ConversionPipeline2
     /// Progress is reset and its maximum fixed from all three stages before any stage runs, so the
     /// callback sees one running total across them.
     /// </summary>
-    public virtual IDocument ConvertDocument(IDocument document, QuavaLioptions options, CancellationToken cancellationToken)
+    public virtual IDocument ConvertDocument(IDocument document, ConvertOptions options, CancellationToken cancellationToken)
     {
         var prefactories = GetFirstSteps().ToArray();
         var transformers = GetSecondSteps().ToArray();
@@ -96,9 +96,9 @@ internal abstract class ConversionPipeline2
         _maximumProgress = prefactories.Length + transformers.Length + formats.Length;
 
         var y = document;
-        y = QuavaLione(prefactories, y, options, cancellationToken);
-        y = QuavaLione(transformers, y, options, cancellationToken);
-        y = QuavaLione(formats, y, options, cancellationToken);
+        y = ConvertOne(prefactories, y, options, cancellationToken);
+        y = ConvertOne(transformers, y, options, cancellationToken);
+        y = ConvertOne(formats, y, options, cancellationToken);
 
         return y;
     }

@@ -8,15 +8,15 @@ internal sealed class ConversionRequest
     private FileType sourceFileType;
     private int minPages;
     private int maxPages;
-    private QuavaLioptions quavaLioptions;
+    private ConvertOptions convertOptions;
     private FileType destinationFileType;
     private ComposerFactory outputProvider;
 
     /// <summary>
-    /// A page count of 0 presumably means no limit; this code only stores it. quavaLioptions must
+    /// A page count of 0 presumably means no limit; this code only stores it. convertOptions must
     /// not be null, because its Format sets the target type.
     /// </summary>
-    internal ConversionRequest(string filePath, FileType sourceFileType, QuavaLioptions quavaLioptions, ComposerFactory outputProvider, int minPages = 0, int maxPages = 0)
+    internal ConversionRequest(string filePath, FileType sourceFileType, ConvertOptions convertOptions, ComposerFactory outputProvider, int minPages = 0, int maxPages = 0)
     {
         // Only the path is validated; the other arguments are stored as given.
         if (string.IsNullOrEmpty(filePath))
@@ -28,8 +28,8 @@ internal sealed class ConversionRequest
         SetFileType(sourceFileType);
         SetPageIndex(minPages);
         SetPageCount(maxPages);
-        SetQuavaLioptions(quavaLioptions);
-        SetTargetFileType(quavaLioptions.Format);
+        SetConvertOptions(convertOptions);
+        SetTargetFileType(convertOptions.Format);
         SetContext(outputProvider);
     }
 
@@ -41,8 +41,8 @@ internal sealed class ConversionRequest
     private void SetPageIndex(int value) => minPages = value;
     public int GetPageCount() => maxPages;
     private void SetPageCount(int value) => maxPages = value;
-    public QuavaLioptions GetQuavaLioptions() => quavaLioptions;
-    private void SetQuavaLioptions(QuavaLioptions value) => quavaLioptions = value;
+    public ConvertOptions GetConvertOptions() => convertOptions;
+    private void SetConvertOptions(ConvertOptions value) => convertOptions = value;
     public FileType GetTargetFileType() => destinationFileType;
     private void SetTargetFileType(FileType value) => destinationFileType = value;
     public ComposerFactory GetContext() => outputProvider;

@@ -13,7 +13,7 @@ internal sealed partial class ConversionRouter : ConversionHandler, IDocumentPro
   /// Picks the first processor whose key type matches the document, as tested by the state's
   /// predicate; a document with no match is returned unchanged.
   /// </summary>
-  public IDocument Convert(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default)
+  public IDocument Convert(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default)
   {
     var state = new RouteState();
     state.Document = document;

@@ -9,7 +9,7 @@ internal static class ConvertHelper{
   /// Renders the document into memory in the target format, then loads that output again as a new
   /// source of the same format. The offset and length of the original request are carried over.
   /// </summary>
-  public static IDocument ConvertDocument(IDocument document,QuavaLioptions options, ConverterSettings conversionSettings, CancellationToken cancellationToken)
+  public static IDocument ConvertDocument(IDocument document,ConvertOptions options, ConverterSettings conversionSettings, CancellationToken cancellationToken)
   {
     using var stream= new MemoryStream();
     ((IDisposableDocument)document).ConvertDocument(_ => stream, convertedContext=>{stream.CopyTo(convertedContext.Result);},options,cancellationToken);
@@ -24,26 +24,26 @@ internal static class ConvertHelper{
 /// <summary>
 /// Builds fresh options of type T and copies only the settings that both the source and T support.
 /// </summary>
-public static T CloneOptions<T>(QuavaLioptions options) where T : QuavaLioptions
+public static T CloneOptions<T>(ConvertOptions options) where T : ConvertOptions
   {
     var result = Activator.CreateInstance<T>();
     // The watermark is cloned so that changing the copy leaves the original options unchanged.
-    if (options is IWatermarkedQuavaLioptions watermarkedOptions && watermarkedOptions.Watermark != null
-        && result is IWatermarkedQuavaLioptions copyWatermarkedOptions)
+    if (options is IWatermarkedConvertOptions watermarkedOptions && watermarkedOptions.Watermark != null
+        && result is IWatermarkedConvertOptions copyWatermarkedOptions)
       copyWatermarkedOptions.Watermark = (WatermarkOptions)watermarkedOptions.Watermark.Clone();
     // These casts assume T implements the same paging interfaces as the source; if it does not, an
     // InvalidCastException is thrown.
-    if (options is IPagedQuavaLioptions pagedOptions)
+    if (options is IPagedConvertOptions pagedOptions)
     {
-      ((IPagedQuavaLioptions)result).PageNumber = pagedOptions.PageNumber;
-      ((IPagedQuavaLioptions)result).PagesCount = pagedOptions.PagesCount;
+      ((IPagedConvertOptions)result).PageNumber = pagedOptions.PageNumber;
+      ((IPagedConvertOptions)result).PagesCount = pagedOptions.PagesCount;
     }
 
     // Pages are appended, so any pages T puts in its constructor stay in front of the copied ones.
-    if (options is IPageRangedQuavaLioptions pageRange)
-      ((IPageRangedQuavaLioptions)result).Pages.AddRange(pageRange.Pages);
-    if (options is IPageMarginQuavaLioptions marginOptions
-        && result is IPageMarginQuavaLioptions copyMarginOptions)
+    if (options is IPageRangedConvertOptions pageRange)
+      ((IPageRangedConvertOptions)result).Pages.AddRange(pageRange.Pages);
+    if (options is IPageMarginConvertOptions marginOptions
+        && result is IPageMarginConvertOptions copyMarginOptions)
     {
       copyMarginOptions.MarginTop = marginOptions.MarginTop;
       copyMarginOptions.MarginBottom = marginOptions.MarginBottom;
@@ -51,8 +51,8 @@ public static T CloneOptions<T>(QuavaLioptions options) where T : QuavaLioptions
       copyMarginOptions.MarginRight = marginOptions.MarginRight;
     }
 
-    if (options is IPageSizeQuavaLioptions sizeOptions
-        && result is IPageSizeQuavaLioptions copySizeOptions)
+    if (options is IPageSizeConvertOptions sizeOptions
+        && result is IPageSizeConvertOptions copySizeOptions)
     {
       copySizeOptions.PageSize = sizeOptions.PageSize;
       // Width and height are copied only for a custom size, because named sizes define their own
@@ -67,8 +67,8 @@ public static T CloneOptions<T>(QuavaLioptions options) where T : QuavaLioptions
     if (options is IDocumentLayoutOptions layoutOptions
         && result is IDocumentLayoutOptions copyLayoutOptions)
       copyLayoutOptions.SetLayout(layoutOptions.GetLayout());
-    if (options is IPageOrientationQuavaLioptions orientationOptions
-        && result is IPageOrientationQuavaLioptions copyOrientationOptions)
+    if (options is IPageOrientationConvertOptions orientationOptions
+        && result is IPageOrientationConvertOptions copyOrientationOptions)
     {
       copyOrientationOptions.PageOrientation = orientationOptions.PageOrientation;
     }

@@ -7,13 +7,13 @@ using GalnoRas.Conversion.Options.Convert;
 internal abstract class ConvertSession : ConversionResult, IDisposable
 {
     readonly IDocument document;
-    readonly QuavaLioptions quavaLioptions;
+    readonly ConvertOptions convertOptions;
     readonly ConvertRequestBuilder source;
 
-    protected ConvertSession(ConvertRequestBuilder sourceFile, IDocument option, QuavaLioptions options)
+    protected ConvertSession(ConvertRequestBuilder sourceFile, IDocument option, ConvertOptions options)
     {
         document = option;
-        quavaLioptions = options;
+        convertOptions = options;
         source = sourceFile;
     }
 
@@ -25,7 +25,7 @@ internal abstract class ConvertSession : ConversionResult, IDisposable
     }
 
     public IDocument GetDocument() { return document; }
-    public QuavaLioptions GetQuavaLioptions() { return quavaLioptions; }
+    public ConvertOptions GetConvertOptions() { return convertOptions; }
     public ConvertRequestBuilder GetSource() { return source; }
 
     public void Dispose() { ReleaseResources(disposing: true); GC.SuppressFinalize(this); }

@@ -5,8 +5,8 @@ using GalnoRas.Conversion.Options.Convert;
 /// </summary>
 internal sealed class ConvertTask : ConvertSession
 {
-    public ConvertTask(ConvertRequestBuilder request, IDocument document, QuavaLioptions quavaLioptions)
-        : base(request, document, quavaLioptions)
+    public ConvertTask(ConvertRequestBuilder request, IDocument document, ConvertOptions convertOptions)
+        : base(request, document, convertOptions)
     {
     }
 

@@ -14,7 +14,7 @@ internal sealed class ConverterDispatcher : ConversionStep, IDocumentProcessor
         this.settings = settings;
     }
 
-    public IDocument Process(IDocument document, QuavaLioptions options, CancellationToken token = default)
+    public IDocument Process(IDocument document, ConvertOptions options, CancellationToken token = default)
     {
         // Order matters if a type matches more than one check; the first match wins.
         if (document is XslFoDocument)

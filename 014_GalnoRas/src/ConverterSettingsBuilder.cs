@@ -25,15 +25,15 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<Stream> streamFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<Stream> streamFactory)
     {
         var context = new StreamFactoryContext();
         context.Factory = streamFactory;
-        WithQuavaLioptionsFactory(new Func<Stream[]>(context.idp));
+        WithConvertOptionsFactory(new Func<Stream[]>(context.idp));
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<Stream[]> streamsFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<Stream[]> streamsFactory)
     {
         if (settings.dfb() != null && settings.dfb().Length != 0)
         {
@@ -43,7 +43,7 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<ConverterSettings> settingsFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<ConverterSettings> settingsFactory)
     {
         if (settingsFactory != null)
         {
@@ -52,15 +52,15 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<ConvertRequestBuilder, LoadOptions> loadOptionsFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<ConvertRequestBuilder, LoadOptions> loadOptionsFactory)
     {
         settings.dfb(loadOptionsFactory);
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<ConvertContext, QuavaLioptions> quavaLioptionsFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<ConvertContext, ConvertOptions> convertOptionsFactory)
     {
-        settings.dfb(quavaLioptionsFactory);
+        settings.dfb(convertOptionsFactory);
         return this;
     }
 
@@ -76,12 +76,12 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
         settings.dfb(new Func<SaveContext, Stream>(context.idn));
         if (settings.jfy() == null)
         {
-            settings.dfb(new Func<ConvertContext, QuavaLioptions>(context.idn));
+            settings.dfb(new Func<ConvertContext, ConvertOptions>(context.idn));
         }
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<SaveContext, Stream> outputFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<SaveContext, Stream> outputFactory)
     {
         if (settings.jga() != null || settings.jfz() != null)
         {
@@ -91,7 +91,7 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithQuavaLioptionsFactory(Func<SavePageContext, Stream> pageOutputFactory)
+    public ConverterSettingsBuilderBase WithConvertOptionsFactory(Func<SavePageContext, Stream> pageOutputFactory)
     {
         if (settings.jga() != null || settings.jfz() != null)
         {
@@ -113,7 +113,7 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
         return this;
     }
 
-    public ConverterSettingsBuilderBase WithCompressionOptions(CompressionQuavaLioptions compressionOptions)
+    public ConverterSettingsBuilderBase WithCompressionOptions(CompressionConvertOptions compressionOptions)
     {
         settings.dfb(compressionOptions);
         return this;
@@ -127,10 +127,10 @@ internal sealed partial class ConverterSettingsBuilder : ConverterSettingsBuilde
 
     public ConverterSettingsBuilderBase WithoutOutput()
     {
-        settings.dfb((Func<ConvertContext, QuavaLioptions>)null);
+        settings.dfb((Func<ConvertContext, ConvertOptions>)null);
         settings.dfb((Func<SaveContext, Stream>)null);
         settings.dfb((Func<SavePageContext, Stream>)null);
-        settings.dfb((CompressionQuavaLioptions)null);
+        settings.dfb((CompressionConvertOptions)null);
         settings.dfb(HandlerCache.ConvertedHandler ?? (HandlerCache.ConvertedHandler = new Action<ConvertedContext>(HandlerCache.Instance.idk)));
         settings.dfb(HandlerCache.ConvertedPageHandler ?? (HandlerCache.ConvertedPageHandler = new Action<ConvertedPageContext>(HandlerCache.Instance.idk)));
         settings.dfb(HandlerCache.StreamHandler ?? (HandlerCache.StreamHandler = new Action<Stream>(HandlerCache.Instance.idk)));

@@ -16,7 +16,7 @@ internal sealed class CpioConverter : CompressionConverterBase<RarArchiveWrapper
     {
     }
 
-    public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<RarArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(RarConverter.CanLoad, new FileType[] { CompressionFileType.Cpio });
+    public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<RarArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(RarConverter.CanLoad, new FileType[] { CompressionFileType.Cpio });
 
     protected override void WriteOutput(RarArchiveWrapper document, Stream outputStream, CancellationToken cancellationToken = default)
     {

@@ -14,7 +14,7 @@ internal sealed class CpioConverter3 : CompressionConverterBase<ArchiveEntryExpo
     /// <summary>
     /// Only sources that IsoLoader can read are listed, each paired with a CPIO target.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter, CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new FileType[] { CompressionFileType.Cpio });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter, CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new FileType[] { CompressionFileType.Cpio });
 
     protected override void WriteOutput(ArchiveEntryExporter source, Stream output, CancellationToken cancellationToken = default)
     {

@@ -5,7 +5,7 @@ using Aspose.Diagram.Saving;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class DiagramConverter3 : ConverterBase<DiagramDocument, DiagramQuavaLioptions>
+internal sealed partial class DiagramConverter3 : ConverterBase<DiagramDocument, DiagramConvertOptions>
 {
     /// <summary>
     /// Converts diagrams into the diagram formats that are not among

@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Internal;
 using GalnoRas.Conversion.Options.Convert;
 using Diagram = Aspose.Diagram.Diagram;
 
-sealed class DiagramHtmlConverter : ConverterBase<DiagramDocument, WebQuavaLioptions>
+sealed class DiagramHtmlConverter : ConverterBase<DiagramDocument, WebConvertOptions>
 {
     public DiagramHtmlConverter(ConversionRequest request) : base(request) { }
 

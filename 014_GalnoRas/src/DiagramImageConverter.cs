@@ -16,7 +16,7 @@ internal sealed class DiagramImageConverter : ImageConverterBase<Aspose.Diagram.
     /// Picks save options by the requested image format. Any format not in the table, including
     /// Png, falls back to PNG options.
     /// </summary>
-    public override ImageSaveOptions CreateOptions(Aspose.Diagram.Diagram _, QuavaLioptions opts)
+    public override ImageSaveOptions CreateOptions(Aspose.Diagram.Diagram _, ConvertOptions opts)
     {
         Dictionary<ImageFileType, SaveOptionsFactory> dictionary = new Dictionary<ImageFileType, SaveOptionsFactory>
         {
@@ -28,13 +28,13 @@ internal sealed class DiagramImageConverter : ImageConverterBase<Aspose.Diagram.
             { ImageFileType.Gif, delegate { return new ImageSaveOptions(SaveFileFormat.Gif); } }
         };
         Dictionary<ImageFileType, SaveOptionsFactory> dictionary2 = dictionary;
-        ImageFileType format = ((ImageQuavaLioptions)opts).Format;
+        ImageFileType format = ((ImageConvertOptions)opts).Format;
 
         ImageSaveOptions result = dictionary2.ContainsKey(format) ? dictionary2[format](opts) : GetPngOptions();
 
         // One resolution value applies to both axes, so the larger of the two is used. For
         // example, 96 horizontal and 150 vertical gives 150.
-        result.Resolution = (float)System.Math.Max(((ImageQuavaLioptions)opts).HorizontalResolution, ((ImageQuavaLioptions)opts).VerticalResolution);
+        result.Resolution = (float)System.Math.Max(((ImageConvertOptions)opts).HorizontalResolution, ((ImageConvertOptions)opts).VerticalResolution);
 
         // Load options of any other type fall back to defaults, which leave the default font
         // unchanged unless one is set.
@@ -47,15 +47,15 @@ internal sealed class DiagramImageConverter : ImageConverterBase<Aspose.Diagram.
         return result;
     }
 
-    private static ImageSaveOptions GetJpgOptions(QuavaLioptions options)
+    private static ImageSaveOptions GetJpgOptions(ConvertOptions options)
     {
         return new ImageSaveOptions(SaveFileFormat.Jpeg)
         {
-            JpegQuality = ((ImageQuavaLioptions)options).JpegOptions.Quality
+            JpegQuality = ((ImageConvertOptions)options).JpegOptions.Quality
         };
     }
 
-    private static ImageSaveOptions GetTifOptions(QuavaLioptions options)
+    private static ImageSaveOptions GetTifOptions(ConvertOptions options)
     {
         ImageSaveOptions imageSaveOptions = new ImageSaveOptions(SaveFileFormat.Tiff);
         TiffCompressionMapper.SetTiffCompression(imageSaveOptions, options);
@@ -68,5 +68,5 @@ internal sealed class DiagramImageConverter : ImageConverterBase<Aspose.Diagram.
         return new ImageSaveOptions(SaveFileFormat.Png);
     }
 
-    private delegate ImageSaveOptions SaveOptionsFactory(QuavaLioptions options);
+    private delegate ImageSaveOptions SaveOptionsFactory(ConvertOptions options);
 }

@@ -17,7 +17,7 @@ internal sealed class DiagramImageConverter2 : ImageConverterBase<Aspose.Diagram
     /// <summary>
     /// Prepare save options for diagram document source
     /// </summary>
-    public override Aspose.Diagram.Saving.ImageSaveOptions CreateSaveOptions(Aspose.Diagram.Diagram source, QuavaLioptions quavaLioptions)
+    public override Aspose.Diagram.Saving.ImageSaveOptions CreateSaveOptions(Aspose.Diagram.Diagram source, ConvertOptions convertOptions)
     {
         var saveOptions = new Aspose.Diagram.Saving.ImageSaveOptions(Aspose.Diagram.SaveFileFormat.Emf);
 

@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Convert;
 using Aspose.Diagram;
 using Aspose.Diagram.Saving;
 
-internal sealed partial class DiagramImageConverter3 : ConverterBase<DiagramDocument2, ImageQuavaLioptions>
+internal sealed partial class DiagramImageConverter3 : ConverterBase<DiagramDocument2, ImageConvertOptions>
 {
     public DiagramImageConverter3(ConversionRequest a) : base(a)
     {
@@ -27,12 +27,12 @@ internal sealed partial class DiagramImageConverter3 : ConverterBase<DiagramDocu
     {
         // Only Tif and Tiff are written as one whole document. Every other format throws here and
         // has to be saved page by page.
-        if (GetQuavaLioptions().Format != ImageFileType.Tif && GetQuavaLioptions().Format != ImageFileType.Tiff)
+        if (GetConvertOptions().Format != ImageFileType.Tif && GetConvertOptions().Format != ImageFileType.Tiff)
         {
             throw new NotSupportedException(ResourceStrings.dgc(1061102064));
         }
 
-        ImageQuavaLioptions a_ = GetQuavaLioptions();
+        ImageConvertOptions a_ = GetConvertOptions();
         DiagramDocument2 a_2 = a;
         // On macOS and Unix, each page is saved on its own and the pages are combined into one
         // multi-frame TIFF, rather than saving the whole diagram in one call.
@@ -57,7 +57,7 @@ internal sealed partial class DiagramImageConverter3 : ConverterBase<DiagramDocu
     {
         DiagramDocument2 a_ = a;
         SavePage(a_.GetDocument(), c, b);
-        ImageConverter.ConvertImage(b, GetQuavaLioptions());
+        ImageConverter.ConvertImage(b, GetConvertOptions());
     }
 
     /// <summary>

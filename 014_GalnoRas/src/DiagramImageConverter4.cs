@@ -7,7 +7,7 @@ using System.Threading;
 using GalnoRas.Conversion.Options.Convert;
 using GalnoRas.Conversion.FileTypes;
 
-internal sealed partial class DiagramImageConverter4 : ConverterBase<DiagramDocument, ImageQuavaLioptions>
+internal sealed partial class DiagramImageConverter4 : ConverterBase<DiagramDocument, ImageConvertOptions>
 {
     public DiagramImageConverter4(ConversionRequest request) : base(request)
     {
@@ -44,8 +44,8 @@ internal sealed partial class DiagramImageConverter4 : ConverterBase<DiagramDocu
     protected override void WriteOutput(DiagramDocument document, Stream outputStream, CancellationToken cancellationToken = default(CancellationToken))
     {
         // check if target format isn't Tiff
-        if (this.GetQuavaLioptions().Format != ImageFileType.Tif &&
-            this.GetQuavaLioptions().Format != ImageFileType.Tiff)
+        if (this.GetConvertOptions().Format != ImageFileType.Tif &&
+            this.GetConvertOptions().Format != ImageFileType.Tiff)
         {
             // Only TIFF holds many frames, so other formats are rejected for whole-document
             // output.
@@ -53,7 +53,7 @@ internal sealed partial class DiagramImageConverter4 : ConverterBase<DiagramDocu
         }
 
         var doc = DiagramMasterPages.CreateMasterPages(document.GetDocument());
-        ImageQuavaLioptions options = this.GetQuavaLioptions();
+        ImageConvertOptions options = this.GetConvertOptions();
         // Unix and macOS build the TIFF frame by frame through the callback; other platforms let
         // Diagram save all pages in one call.
         switch (Environment.OSVersion.Platform)
@@ -82,7 +82,7 @@ internal sealed partial class DiagramImageConverter4 : ConverterBase<DiagramDocu
         var imageSaveOptions = GetImageSaveOptions(doc);
         doc.Save(outputStream, imageSaveOptions);
         // get convert options
-        ImageQuavaLioptions options = this.GetQuavaLioptions();
+        ImageConvertOptions options = this.GetConvertOptions();
         // The rendered page is post-processed in place to match the requested image options.
         ImageConverter.ConvertImage(outputStream, options);
     }

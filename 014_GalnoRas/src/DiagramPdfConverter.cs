@@ -6,7 +6,7 @@ using Aspose.Diagram.Saving;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class DiagramPdfConverter : ConverterBase<DiagramDocument, PdfQuavaLioptions>
+internal sealed partial class DiagramPdfConverter : ConverterBase<DiagramDocument, PdfConvertOptions>
 {
 	public DiagramPdfConverter(ConversionRequest request) : base(request)
 	{

@@ -4,7 +4,7 @@ internal sealed class DiagramPdfSaver : ImageConverterBase<Aspose.Diagram.Diagra
 		: base(loadOptions)
 	{
 	}
-	public override Aspose.Diagram.Saving.PdfSaveOptions CreateSaveOptions(Aspose.Diagram.Diagram diagram, GalnoRas.Conversion.Options.Convert.QuavaLioptions options)
+	public override Aspose.Diagram.Saving.PdfSaveOptions CreateSaveOptions(Aspose.Diagram.Diagram diagram, GalnoRas.Conversion.Options.Convert.ConvertOptions options)
 	{
 		Aspose.Diagram.Saving.PdfSaveOptions saveOptions = new Aspose.Diagram.Saving.PdfSaveOptions();
 		GalnoRas.Conversion.Options.Load.DiagramLoadOptions diagramLoadOptions = sourceLoadOptions as GalnoRas.Conversion.Options.Load.DiagramLoadOptions ?? new GalnoRas.Conversion.Options.Load.DiagramLoadOptions();

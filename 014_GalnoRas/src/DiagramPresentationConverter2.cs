@@ -8,7 +8,7 @@ using System.Threading;
 
 /// <summary>Converts diagram formats to presentations.</summary>
 /// <seealso cref="Converter" />
-internal sealed partial class DiagramPresentationConverter2 : ConverterBase<DiagramDocument, PresentationQuavaLioptions>
+internal sealed partial class DiagramPresentationConverter2 : ConverterBase<DiagramDocument, PresentationConvertOptions>
 {
     /// <summary> Initializes a new instance of the <see cref="DiagramPresentationConverter2" /> class.</summary>
     public DiagramPresentationConverter2(ConversionRequest owner)

@@ -12,7 +12,7 @@ internal sealed class DiagramSaveOptionsFactory : ImageConverterBase<Aspose.Diag
     {
     }
 
-    public override DiagramSaveOptions CreateSaveOptions(Aspose.Diagram.Diagram convertible, QuavaLioptions quavaLioptions)
+    public override DiagramSaveOptions CreateSaveOptions(Aspose.Diagram.Diagram convertible, ConvertOptions convertOptions)
     {
         Dictionary<DiagramFileType, SaveFileFormat> formats = new Dictionary<DiagramFileType, SaveFileFormat>()
                                                               {
@@ -30,7 +30,7 @@ internal sealed class DiagramSaveOptionsFactory : ImageConverterBase<Aspose.Diag
         var diagramSaveOptions = new Aspose.Diagram.Saving.DiagramSaveOptions();
         var diagramLoadOptions = fyi as DiagramLoadOptions ?? new DiagramLoadOptions();
         if (!string.IsNullOrEmpty(diagramLoadOptions.DefaultFont)) diagramSaveOptions.DefaultFont = diagramLoadOptions.DefaultFont;
-        var diagramOptions = (DiagramQuavaLioptions)quavaLioptions;
+        var diagramOptions = (DiagramConvertOptions)convertOptions;
         var format = diagramOptions.Format;
         if (formats.ContainsKey(format))
         {

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// <summary>
 /// A diagram to spreadsheet converter.
 /// </summary>
-internal sealed partial class DiagramSpreadsheetSaver : ConverterBase<DiagramDocument, SpreadsheetQuavaLioptions>
+internal sealed partial class DiagramSpreadsheetSaver : ConverterBase<DiagramDocument, SpreadsheetConvertOptions>
 {
     public DiagramSpreadsheetSaver(ConversionRequest request) : base(request) { }
 
@@ -17,7 +17,7 @@ internal sealed partial class DiagramSpreadsheetSaver : ConverterBase<DiagramDoc
     /// Can save to spreadsheet format
     /// </summary>
     public static readonly new IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<DiagramDocument, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(VisioConverterSettings.CanLoad, new FileType[]
+        ConverterBase<DiagramDocument, SpreadsheetConvertOptions>.CreateSourceTargetPairs(VisioConverterSettings.CanLoad, new FileType[]
         {
             SpreadsheetFileType.Xls,
             SpreadsheetFileType.Xlsx,

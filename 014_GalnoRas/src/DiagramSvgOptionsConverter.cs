@@ -15,7 +15,7 @@ internal sealed class DiagramSvgOptionsConverter : ImageConverterBase<Aspose.Dia
 	/// A font is set only when the load options name a non-empty default font. Otherwise the save
 	/// options keep the library default. Load options of any other type count as no font.
 	/// </summary>
-	public override Aspose.Diagram.Saving.SVGSaveOptions CreateSvgOptions(Aspose.Diagram.Diagram diagram, QuavaLioptions quavaLioptions)
+	public override Aspose.Diagram.Saving.SVGSaveOptions CreateSvgOptions(Aspose.Diagram.Diagram diagram, ConvertOptions convertOptions)
 	{
 		var saveOptions = new Aspose.Diagram.Saving.SVGSaveOptions();
 		var diagramLoadOptions = LoadOptions is DiagramLoadOptions ? (DiagramLoadOptions)LoadOptions : new DiagramLoadOptions();

@@ -9,7 +9,7 @@ internal sealed class DiagramXpsConverter:ImageConverterBase<Aspose.Diagram.Diag
 /// The default font is taken from the diagram load options when one is set; otherwise the library
 /// default stays in place.
 /// </summary>
-public override XPSSaveOptions BuildSaveOptions(Aspose.Diagram.Diagram diagram,QuavaLioptions quavaLioptions)
+public override XPSSaveOptions BuildSaveOptions(Aspose.Diagram.Diagram diagram,ConvertOptions convertOptions)
   {
     var options=new XPSSaveOptions();
     // When the load options are not diagram options, the default DiagramLoadOptions is used, and

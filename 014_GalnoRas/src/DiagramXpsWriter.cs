@@ -10,14 +10,14 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// <see cref="Aspose.Diagram.Diagram"/> writer.
 /// </summary>
-internal sealed partial class DiagramXpsWriter : ConverterBase<DiagramDocument2, PageDescriptionLanguageQuavaLioptions>
+internal sealed partial class DiagramXpsWriter : ConverterBase<DiagramDocument2, PageDescriptionLanguageConvertOptions>
 {
     public DiagramXpsWriter(ConversionRequest request) : base(request)
     {
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<DiagramDocument2, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<DiagramDocument2, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(
             VisioConverterFactory.CanLoad,
             new FileType[] { PageDescriptionLanguageFileType.Xps });
 

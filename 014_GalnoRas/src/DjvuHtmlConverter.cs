@@ -14,13 +14,13 @@ using GalnoRas.Conversion.Options.Convert;
 /// Renders each DjVu page as a PNG embedded in HTML as a base64 data string, so the output is one
 /// self-contained file.
 /// </summary>
-internal sealed class DjvuHtmlConverter : ConverterBase<DjvuDocumentLoader, WebQuavaLioptions>
+internal sealed class DjvuHtmlConverter : ConverterBase<DjvuDocumentLoader, WebConvertOptions>
 {
     public DjvuHtmlConverter(ConversionRequest converter) : base(converter)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<DjvuDocumentLoader, WebQuavaLioptions>.CreateSourceTargetPairs(DjVuImageLoader.CanLoad, new FileType[] { WebFileType.Htm, WebFileType.Html });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<DjvuDocumentLoader, WebConvertOptions>.CreateSourceTargetPairs(DjVuImageLoader.CanLoad, new FileType[] { WebFileType.Htm, WebFileType.Html });
 
     protected override void WriteOutput(DjvuDocumentLoader value, Stream stream, CancellationToken c = default)
     {

@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// Fixed Doc to Pdf job that supplies default load and convert options.
 /// </summary>
 internal sealed class DocToPdfConverter 
-    : TypedConversionJob<WordProcessingLoadOptions, PdfQuavaLioptions>
+    : TypedConversionJob<WordProcessingLoadOptions, PdfConvertOptions>
 {
     public DocToPdfConverter(string path, Action<WordProcessingLoadOptions> loadOptions = null)
         : base(WordProcessingFileType.Doc, PdfFileType.Pdf, path, loadOptions)
@@ -27,8 +27,8 @@ internal sealed class DocToPdfConverter
         return new WordProcessingLoadOptions { Format = WordProcessingFileType.Doc };
     }
 
-    protected internal override PdfQuavaLioptions CreateQuavaLioptions()
+    protected internal override PdfConvertOptions CreateConvertOptions()
     {
-        return new PdfQuavaLioptions();
+        return new PdfConvertOptions();
     }
 }

@@ -45,7 +45,7 @@ internal static class DocumentLayoutHelper
     /// Size, orientation and margins are set only when the options implement the matching
     /// interface, so other option types leave the document's page setup alone.
     /// </summary>
-    public static void ApplyPageSetup(Document document, QuavaLioptions options)
+    public static void ApplyPageSetup(Document document, ConvertOptions options)
     {
         var builder = new DocumentBuilder(document);
 
@@ -65,7 +65,7 @@ internal static class DocumentLayoutHelper
 
         // Default orientation keeps the document's own orientation; any value other than Landscape
         // becomes Portrait.
-        if (options is IPageOrientationQuavaLioptions orientationConverterOptions &&
+        if (options is IPageOrientationConvertOptions orientationConverterOptions &&
             orientationConverterOptions.PageOrientation != PageOrientation.Default)
         {
             builder.PageSetup.Orientation =
@@ -75,7 +75,7 @@ internal static class DocumentLayoutHelper
         }
 
         // Each margin is optional, and only non-null values overwrite the current margin.
-        if (options is IPageMarginQuavaLioptions marginConverterOptions)
+        if (options is IPageMarginConvertOptions marginConverterOptions)
         {
             if (marginConverterOptions.MarginLeft != null)
             {
@@ -100,14 +100,14 @@ internal static class DocumentLayoutHelper
     }
 
     /// <summary>
-    /// This differs from ApplyPageSetup only in reading size from IPageSizeQuavaLioptions and
+    /// This differs from ApplyPageSetup only in reading size from IPageSizeConvertOptions and
     /// honouring a Custom size.
     /// </summary>
-    public static void ApplyPageSetupWithCustomSize(Document document, QuavaLioptions options)
+    public static void ApplyPageSetupWithCustomSize(Document document, ConvertOptions options)
     {
         var builder = new DocumentBuilder(document);
 
-        if (options is IPageSizeQuavaLioptions sizeOptions)
+        if (options is IPageSizeConvertOptions sizeOptions)
         {
             var pageSize = sizeOptions.PageSize;
 
@@ -132,7 +132,7 @@ internal static class DocumentLayoutHelper
 
         // Orientation is applied after size, so it acts on whichever page dimensions were just
         // set.
-        if (options is IPageOrientationQuavaLioptions orientationConverterOptions &&
+        if (options is IPageOrientationConvertOptions orientationConverterOptions &&
             orientationConverterOptions.PageOrientation != PageOrientation.Default)
         {
             builder.PageSetup.Orientation =
@@ -141,7 +141,7 @@ internal static class DocumentLayoutHelper
                     : Orientation.Portrait;
         }
 
-        if (options is IPageMarginQuavaLioptions marginConverterOptions)
+        if (options is IPageMarginConvertOptions marginConverterOptions)
         {
             if (marginConverterOptions.MarginLeft != null)
             {

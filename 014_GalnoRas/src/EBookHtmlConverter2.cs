@@ -8,7 +8,7 @@ using System.Threading;
 /// <summary>
 /// Represents a converter for converting documents to eBooks.
 /// </summary>
-internal sealed class EBookHtmlConverter2 : ConverterBase<WordsDocumentWrapper, EBookQuavaLioptions>
+internal sealed class EBookHtmlConverter2 : ConverterBase<WordsDocumentWrapper, EBookConvertOptions>
 {
     /// <summary>
     /// Pairs every Word, image, Markdown and text-log source format with MOBI as the only target.

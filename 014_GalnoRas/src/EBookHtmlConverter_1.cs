@@ -9,7 +9,7 @@ using System.Linq;
 /// <summary>
 /// Converts word processing documents to <see cref = "EBookFileType.Azw3"/>
 /// </summary>
-internal sealed partial class EBookHtmlConverter : ConverterBase<WordsDocumentWrapper, EBookQuavaLioptions>
+internal sealed partial class EBookHtmlConverter : ConverterBase<WordsDocumentWrapper, EBookConvertOptions>
 {
     /// <summary>
     /// Initializes a new instance of the <see cref = "EBookHtmlConverter"/> class.
@@ -22,7 +22,7 @@ internal sealed partial class EBookHtmlConverter : ConverterBase<WordsDocumentWr
     /// <summary>
     /// Gets the formats supported by this converter
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<WordsDocumentWrapper, EBookQuavaLioptions>.CreateSourceTargetPairs(WordDocumentConverter2.CanLoad.Concat<FileType>(ImageLoadFormats.CanLoad).Concat<FileType>(MarkdownLoader.CanLoad).Concat<FileType>(TextLogConverter.CanLoad), new FileType[]{EBookFileType.Azw3});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<WordsDocumentWrapper, EBookConvertOptions>.CreateSourceTargetPairs(WordDocumentConverter2.CanLoad.Concat<FileType>(ImageLoadFormats.CanLoad).Concat<FileType>(MarkdownLoader.CanLoad).Concat<FileType>(TextLogConverter.CanLoad), new FileType[]{EBookFileType.Azw3});
 
     /// <summary>
     /// Saves the whole document with the options built from that same document.

@@ -14,7 +14,7 @@ internal sealed class EmailToHtmlConverter<TDocument> : ImageConverterBase<TDocu
     {
     }
 
-    public override Aspose.Email.HtmlSaveOptions CreateSaveOptions(TDocument document, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions)
+    public override Aspose.Email.HtmlSaveOptions CreateSaveOptions(TDocument document, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions)
     {
         // Contact vCard information is always rendered; header and full-address output are added
         // below only when the options ask for them.

@@ -9,24 +9,24 @@ using FileTypes = GalnoRas.Conversion.FileTypes;
 /// </summary>
 internal sealed class EncryptionConverter : ConversionHandler, IDocumentProcessor
 {
-    private readonly IDictionary<int, QuavaLioptionsAction> encryptionHandlers = new Dictionary<int, QuavaLioptionsAction>();
+    private readonly IDictionary<int, ConvertOptionsAction> encryptionHandlers = new Dictionary<int, ConvertOptionsAction>();
 
     public EncryptionConverter()
     {
         // Keys are category numbers from FileCategoryMap: 4 spreadsheet, 2 PDF, 3 presentation, as
         // the handler names and the SVG/XPS override below show.
-        encryptionHandlers.Add(4, new QuavaLioptionsAction(EncryptSpreadsheet));
-        encryptionHandlers.Add(2, new QuavaLioptionsAction(EncryptPdf));
-        encryptionHandlers.Add(3, new QuavaLioptionsAction(EncryptPresentation));
+        encryptionHandlers.Add(4, new ConvertOptionsAction(EncryptSpreadsheet));
+        encryptionHandlers.Add(2, new ConvertOptionsAction(EncryptPdf));
+        encryptionHandlers.Add(3, new ConvertOptionsAction(EncryptPresentation));
     }
 
     /// <summary>
     /// Does nothing unless the options are spreadsheet options carrying a non-empty password; an
     /// existing workbook password is left untouched otherwise.
     /// </summary>
-    private void EncryptSpreadsheet(IDocument a, QuavaLioptions b)
+    private void EncryptSpreadsheet(IDocument a, ConvertOptions b)
     {
-        SpreadsheetQuavaLioptions c = b as SpreadsheetQuavaLioptions;
+        SpreadsheetConvertOptions c = b as SpreadsheetConvertOptions;
         if (c == null)
         {
             return;
@@ -51,9 +51,9 @@ internal sealed class EncryptionConverter : ConversionHandler, IDocumentProcesso
     /// An empty password decrypts an already encrypted PDF, so the output carries no password; a
     /// non-empty one re-encrypts it with AES-256.
     /// </summary>
-    private void EncryptPdf(IDocument a, QuavaLioptions b)
+    private void EncryptPdf(IDocument a, ConvertOptions b)
     {
-        PdfQuavaLioptions c = b as PdfQuavaLioptions;
+        PdfConvertOptions c = b as PdfConvertOptions;
         if (c == null)
         {
             return;
@@ -79,9 +79,9 @@ internal sealed class EncryptionConverter : ConversionHandler, IDocumentProcesso
     /// Same rule as for PDF: an empty password removes existing encryption, a non-empty one
     /// encrypts with it.
     /// </summary>
-    private void EncryptPresentation(IDocument a, QuavaLioptions b)
+    private void EncryptPresentation(IDocument a, ConvertOptions b)
     {
-        PresentationQuavaLioptions c = b as PresentationQuavaLioptions;
+        PresentationConvertOptions c = b as PresentationConvertOptions;
         if (c == null)
         {
             return;
@@ -101,7 +101,7 @@ internal sealed class EncryptionConverter : ConversionHandler, IDocumentProcesso
         d.ProtectionManager.Encrypt(c.Password);
     }
 
-    public IDocument ConvertDocument(IDocument source, QuavaLioptions conversionOptions, CancellationToken token = default(CancellationToken))
+    public IDocument ConvertDocument(IDocument source, ConvertOptions conversionOptions, CancellationToken token = default(CancellationToken))
     {
         FileCategoryMap x = new FileCategoryMap();
         int y = x.GetCategory(source.GetFileType().Extension);
@@ -121,5 +121,5 @@ internal sealed class EncryptionConverter : ConversionHandler, IDocumentProcesso
         return source;
     }
 
-    private delegate void QuavaLioptionsAction(IDocument document, QuavaLioptions options);
+    private delegate void ConvertOptionsAction(IDocument document, ConvertOptions options);
 }

@@ -6,7 +6,7 @@ using ZenbeMex.Saving;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class EpubConverter : ConverterBase<WordsDocumentWrapper, EBookQuavaLioptions>
+internal sealed partial class EpubConverter : ConverterBase<WordsDocumentWrapper, EBookConvertOptions>
 {
     public EpubConverter(ConversionRequest request) : base(request)
     {

@@ -8,7 +8,7 @@ internal sealed class ExportProvider : ConversionPipeline2
     public override IEnumerable<ContentSegment> jcr()
     {
         // The options applier is yielded before the second conversion context.
-        yield return new QuavaLioptionsApplier(this.GetSettings());
+        yield return new ConvertOptionsApplier(this.GetSettings());
         yield return new ConversionContext2(this.GetSettings());
     }
 

@@ -2,13 +2,13 @@
 /// Converts fonts loaded by FontSourceFactory into TTF, WOFF or WOFF2; single-page output is not
 /// supported.
 /// </summary>
-internal sealed class FontFileSaver : ConverterBase<FontDocument, GalnoRas.Conversion.Options.Convert.FontQuavaLioptions>
+internal sealed class FontFileSaver : ConverterBase<FontDocument, GalnoRas.Conversion.Options.Convert.FontConvertOptions>
 {
     public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo;
 
     static FontFileSaver()
     {
-        CanSaveTo = ConverterBase<FontDocument, GalnoRas.Conversion.Options.Convert.FontQuavaLioptions>.CreateSourceTargetPairs(FontSourceFactory.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[3]
+        CanSaveTo = ConverterBase<FontDocument, GalnoRas.Conversion.Options.Convert.FontConvertOptions>.CreateSourceTargetPairs(FontSourceFactory.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[3]
         {
             GalnoRas.Conversion.FileTypes.FontFileType.Ttf,
             GalnoRas.Conversion.FileTypes.FontFileType.Woff,
@@ -30,9 +30,9 @@ internal sealed class FontFileSaver : ConverterBase<FontDocument, GalnoRas.Conve
         formats.Add(GalnoRas.Conversion.FileTypes.FontFileType.Woff, Aspose.Font.FontSavingFormats.WOFF);
         formats.Add(GalnoRas.Conversion.FileTypes.FontFileType.Woff2, Aspose.Font.FontSavingFormats.WOFF2);
         System.Collections.Generic.Dictionary<GalnoRas.Conversion.FileTypes.FontFileType, Aspose.Font.FontSavingFormats> savingFormats = formats;
-        GalnoRas.Conversion.Options.Convert.FontQuavaLioptions fontQuavaLioptions = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.FontConvertOptions fontConvertOptions = GetConvertOptions();
         // Null convert options fall back to TTF.
-        source.GetDocument().SaveToFormat(output, savingFormats[(fontQuavaLioptions != null) ? fontQuavaLioptions.Format : GalnoRas.Conversion.FileTypes.FontFileType.Ttf]);
+        source.GetDocument().SaveToFormat(output, savingFormats[(fontConvertOptions != null) ? fontConvertOptions.Format : GalnoRas.Conversion.FileTypes.FontFileType.Ttf]);
     }
 
     protected override void WritePage(FontDocument source, System.IO.Stream output, int pageNumber, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))

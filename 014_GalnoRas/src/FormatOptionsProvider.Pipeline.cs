@@ -15,7 +15,7 @@ internal sealed partial class FormatOptionsProvider : ConversionPipeline2
     protected override IEnumerable<ContentSegment> GetSegments()
     {
         // The options applier is yielded before the context, both from the same settings.
-        yield return new QuavaLioptionsApplier(GetSettings());
+        yield return new ConvertOptionsApplier(GetSettings());
         yield return new ConversionContext2(GetSettings());
     }
 }

@@ -145,10 +145,10 @@ internal sealed class ImageConversionHandler : ContentSegment, IDocumentProcesso
 		_settings = settings;
 	}
 
-	public IDocument Convert(IDocument page, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+	public IDocument Convert(IDocument page, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
 	{
-		var imageQuavaLioptions = options as ImageQuavaLioptions;
-		if (imageQuavaLioptions == null)
+		var imageConvertOptions = options as ImageConvertOptions;
+		if (imageConvertOptions == null)
 		{
 			return page;
 		}
@@ -156,15 +156,15 @@ internal sealed class ImageConversionHandler : ContentSegment, IDocumentProcesso
 		// otherwise the page is returned untouched, with no extra raster pass.
 		if
 		(
-			NeedResize(page.GetOutputFormatType(), imageQuavaLioptions) ||
-			NeedResize(imageQuavaLioptions) ||
-			NeedGrayscale(imageQuavaLioptions) ||
-			NeedRotation(imageQuavaLioptions) ||
-			NeedFlip(imageQuavaLioptions) ||
-			NeedWatermark(page, imageQuavaLioptions) ||
+			NeedResize(page.GetOutputFormatType(), imageConvertOptions) ||
+			NeedResize(imageConvertOptions) ||
+			NeedGrayscale(imageConvertOptions) ||
+			NeedRotation(imageConvertOptions) ||
+			NeedFlip(imageConvertOptions) ||
+			NeedWatermark(page, imageConvertOptions) ||
 			NeedWatermark(page) ||
-			NeedBackgroundColor(imageQuavaLioptions) ||
-			NeedCrop(imageQuavaLioptions)
+			NeedBackgroundColor(imageConvertOptions) ||
+			NeedCrop(imageConvertOptions)
 		)
 		{
 			var magickConverter = new RasterImageGuard(_settings);
@@ -175,7 +175,7 @@ internal sealed class ImageConversionHandler : ContentSegment, IDocumentProcesso
 		return page;
 	}
 
-	private static bool NeedResize(FileType fileType, ImageQuavaLioptions imageQuavaLioptions)
+	private static bool NeedResize(FileType fileType, ImageConvertOptions imageConvertOptions)
 	{
 		// SVG and SVGZ are vector output, so they never need a forced resize; PSD and PSB targets
 		// always do.
@@ -184,7 +184,7 @@ internal sealed class ImageConversionHandler : ContentSegment, IDocumentProcesso
 		{
 			return false;
 		}
-		var isMultilayeredFormat = imageQuavaLioptions.Format == ImageFileType.Psb || imageQuavaLioptions.Format == ImageFileType.Psd;
+		var isMultilayeredFormat = imageConvertOptions.Format == ImageFileType.Psb || imageConvertOptions.Format == ImageFileType.Psd;
 		if (isMultilayeredFormat)
 		{
 			return true;
@@ -197,17 +197,17 @@ internal sealed class ImageConversionHandler : ContentSegment, IDocumentProcesso
 	/// 96 DPI counts as the neutral resolution; any other value, or a positive width or height,
 	/// triggers a resize.
 	/// </summary>
-	private static bool NeedResize(ImageQuavaLioptions imageQuavaLioptions) => imageQuavaLioptions.Width > 0 || imageQuavaLioptions.Height > 0 ||
-		imageQuavaLioptions.HorizontalResolution != 96 || imageQuavaLioptions.VerticalResolution != 96;
+	private static bool NeedResize(ImageConvertOptions imageConvertOptions) => imageConvertOptions.Width > 0 || imageConvertOptions.Height > 0 ||
+		imageConvertOptions.HorizontalResolution != 96 || imageConvertOptions.VerticalResolution != 96;
 
-	private static bool NeedGrayscale(ImageQuavaLioptions imageQuavaLioptions) => imageQuavaLioptions.Grayscale;
+	private static bool NeedGrayscale(ImageConvertOptions imageConvertOptions) => imageConvertOptions.Grayscale;
 
-	private static bool NeedRotation(ImageQuavaLioptions imageQuavaLioptions) => imageQuavaLioptions.RotateAngle != 0;
+	private static bool NeedRotation(ImageConvertOptions imageConvertOptions) => imageConvertOptions.RotateAngle != 0;
 
-	private static bool NeedFlip(ImageQuavaLioptions imageQuavaLioptions) => imageQuavaLioptions.FlipMode != ImageFlipModes.None ||
-		imageQuavaLioptions.Brightness != 0 || imageQuavaLioptions.Gamma != 0 || imageQuavaLioptions.Contrast != 0;
+	private static bool NeedFlip(ImageConvertOptions imageConvertOptions) => imageConvertOptions.FlipMode != ImageFlipModes.None ||
+		imageConvertOptions.Brightness != 0 || imageConvertOptions.Gamma != 0 || imageConvertOptions.Contrast != 0;
 
-	private static bool NeedWatermark(IDocument page, ImageQuavaLioptions imageQuavaLioptions) => (page is NoteDocumentLoader || page is EldeTixSource || page is ProjectDocument) && imageQuavaLioptions.Watermark != null;
+	private static bool NeedWatermark(IDocument page, ImageConvertOptions imageConvertOptions) => (page is NoteDocumentLoader || page is EldeTixSource || page is ProjectDocument) && imageConvertOptions.Watermark != null;
 
 	/// <summary>
 	/// Multi-page project documents always go through raster post-processing, even when no
@@ -215,9 +215,9 @@ internal sealed class ImageConversionHandler : ContentSegment, IDocumentProcesso
 	/// </summary>
 	private static bool NeedWatermark(IDocument page) => page is ProjectDocument && page.GetPageCount2() > 1;
 
-	private static bool NeedBackgroundColor(ImageQuavaLioptions imageQuavaLioptions) => imageQuavaLioptions.BackgroundColor.HasValue;
+	private static bool NeedBackgroundColor(ImageConvertOptions imageConvertOptions) => imageConvertOptions.BackgroundColor.HasValue;
 
-	private static bool NeedCrop(ImageQuavaLioptions imageQuavaLioptions) => imageQuavaLioptions.CropArea != null;
+	private static bool NeedCrop(ImageConvertOptions imageConvertOptions) => imageConvertOptions.CropArea != null;
 }
 #endregion
 
@@ -352,7 +352,7 @@ internal sealed class GzipCompressionConverter2 : CompressionConverterBase<XzArc
 	public GzipCompressionConverter2(ConversionRequest request) : base(request) { }
 
 	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-		ConverterBase<XzArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+		ConverterBase<XzArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(
 			XzConverter2.CanLoad,
 			new[]
 			{
@@ -405,12 +405,12 @@ internal sealed class NullCache : ICache
 #endregion
 
 #region EldeTixConverter3
-internal sealed partial class EldeTixConverter3 : ConverterBase<EldeTixSource, ImageQuavaLioptions>
+internal sealed partial class EldeTixConverter3 : ConverterBase<EldeTixSource, ImageConvertOptions>
 {
 	public EldeTixConverter3(ConversionRequest request) : base(request) { }
 
 	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-		ConverterBase<EldeTixSource, ImageQuavaLioptions>.CreateSourceTargetPairs(
+		ConverterBase<EldeTixSource, ImageConvertOptions>.CreateSourceTargetPairs(
 			CadSourceLoader.CanLoad,
 			new[]
 			{
@@ -466,11 +466,11 @@ internal sealed partial class EldeTixConverter3 : ConverterBase<EldeTixSource, I
 		document.GetDocument().Save(outputStream, imageOptions);
 		// EMZ and WMZ are gzip-compressed EMF and WMF, so the saved output is compressed in place
 		// after rendering.
-		if (GetQuavaLioptions().Format == ImageFileType.Emz || GetQuavaLioptions().Format == ImageFileType.Wmz)
+		if (GetConvertOptions().Format == ImageFileType.Emz || GetConvertOptions().Format == ImageFileType.Wmz)
 		{
 			GzipExtensions.CompressGzip(outputStream);
 		}
-		ImageConverter.ConvertImage(outputStream, GetQuavaLioptions());
+		ImageConverter.ConvertImage(outputStream, GetConvertOptions());
 	}
 
 	private string GetLayoutName(EldeTixSource document, int pageNumber)
@@ -498,7 +498,7 @@ internal sealed partial class EldeTixConverter3 : ConverterBase<EldeTixSource, I
 #endregion
 
 #region PdfConverter6
-internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, PdfQuavaLioptions>
+internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, PdfConvertOptions>
 {
 	private readonly Dictionary<PdfFormats, DraneZo.PdfFormat> _pdfCompliance = new Dictionary<PdfFormats, DraneZo.PdfFormat>();
 
@@ -524,11 +524,11 @@ internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, P
 
 	bool isPdf_Ua1()
 	{
-		return GetQuavaLioptions().PdfOptions.PdfFormat == PdfFormats.PdfUA_1;
+		return GetConvertOptions().PdfOptions.PdfFormat == PdfFormats.PdfUA_1;
 	}
 
 	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-		ConverterBase<PdfSourceDocument, PdfQuavaLioptions>.CreateSourceTargetPairs(
+		ConverterBase<PdfSourceDocument, PdfConvertOptions>.CreateSourceTargetPairs(
 			new FileType[]
 			{
 				PdfFileType.Pdf,
@@ -584,23 +584,23 @@ internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, P
 	private void ConvertDocument(DraneZo.Document document, System.IO.Stream outputStream)
 	{
 		var saveOptions = new DraneZo.PdfSaveOptions();
-		var quavaLioptions = GetQuavaLioptions();
-		RemovePdfaCompliance(document, quavaLioptions);
-		ConvertPdfFormat(document, quavaLioptions);
+		var convertOptions = GetConvertOptions();
+		RemovePdfaCompliance(document, convertOptions);
+		ConvertPdfFormat(document, convertOptions);
 		document.Save(outputStream, saveOptions);
 	}
 
-	private void ConvertPdfFormat(DraneZo.Document document, PdfQuavaLioptions quavaLioptions)
+	private void ConvertPdfFormat(DraneZo.Document document, PdfConvertOptions convertOptions)
 	{
 		// Default keeps the source format, and any value missing from _pdfCompliance is ignored
 		// rather than raising an error.
-		if (quavaLioptions.PdfOptions.PdfFormat == PdfFormats.Default)
+		if (convertOptions.PdfOptions.PdfFormat == PdfFormats.Default)
 		{
 			return;
 		}
 
 		DraneZo.PdfFormat pdfFormat;
-		if (!_pdfCompliance.TryGetValue(quavaLioptions.PdfOptions.PdfFormat, out pdfFormat))
+		if (!_pdfCompliance.TryGetValue(convertOptions.PdfOptions.PdfFormat, out pdfFormat))
 		{
 			return;
 		}
@@ -634,9 +634,9 @@ internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, P
 		}
 	}
 
-	private static void RemovePdfaCompliance(DraneZo.Document document, PdfQuavaLioptions quavaLioptions)
+	private static void RemovePdfaCompliance(DraneZo.Document document, PdfConvertOptions convertOptions)
 	{
-		if (quavaLioptions.PdfOptions.RemovePdfACompliance)
+		if (convertOptions.PdfOptions.RemovePdfACompliance)
 		{
 			document.RemovePdfaCompliance();
 		}
@@ -651,10 +651,10 @@ internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, P
 		// The stream was just written, so it must be rewound before the loader reads it from the
 		// start.
 		pdfFormatStream.Position = 0;
-		var pdfQuavaLioptions = new ZenbeMex.Loading.LoadOptions();
-		pdfQuavaLioptions.LoadFormat = ZenbeMex.LoadFormat.Pdf;
-		var doc = DocumentLoader2.LoadCadWithOptions(pdfFormatStream, pdfQuavaLioptions);
-		DocumentLayoutHelper.ApplyPageSetupWithCustomSize(doc, GetQuavaLioptions());
+		var pdfConvertOptions = new ZenbeMex.Loading.LoadOptions();
+		pdfConvertOptions.LoadFormat = ZenbeMex.LoadFormat.Pdf;
+		var doc = DocumentLoader2.LoadCadWithOptions(pdfFormatStream, pdfConvertOptions);
+		DocumentLayoutHelper.ApplyPageSetupWithCustomSize(doc, GetConvertOptions());
 		DocumentLayoutHelper.SetDocumentMetadata(doc);
 		doc.Save(outputStream, CreatePdfSaveOptions(doc));
 	}

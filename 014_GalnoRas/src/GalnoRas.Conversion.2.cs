@@ -148,8 +148,8 @@ internal sealed class PageDescriptionLanguageConverter3 : ContentSegment, IDocum
     public PageDescriptionLanguageConverter3(GalnoRas.Conversion.ConverterSettings settings) {
         this.settings = settings;
     }
-    public IDocument Convert(IDocument source, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions, System.Threading.CancellationToken cancellationToken = default) {
-        GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageQuavaLioptions options = quavaLioptions as GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageQuavaLioptions;
+    public IDocument Convert(IDocument source, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions, System.Threading.CancellationToken cancellationToken = default) {
+        GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageConvertOptions options = convertOptions as GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageConvertOptions;
         // Options of any other kind leave the document unchanged rather than failing.
         if (options == null) {
             return source;
@@ -171,7 +171,7 @@ internal sealed class PageDescriptionLanguageConverter3 : ContentSegment, IDocum
             }
         }
         ConversionAdapter adapter = new ConversionAdapter(settings);
-        return adapter.Convert(source, quavaLioptions, cancellationToken);
+        return adapter.Convert(source, convertOptions, cancellationToken);
     }
 }
 internal sealed class HeicImageLoader : ConverterFactoryBase {

@@ -14,13 +14,13 @@ internal sealed class ZipCompressionConverter2 : CompressionConverterBase<Archiv
     public ZipCompressionConverter2(ConversionRequest a) : base(a) {
     }
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter,
-        CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new FileType[] { CompressionFileType.Zip });
+        CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new FileType[] { CompressionFileType.Zip });
     /// <summary>
     /// A null or empty password leaves the encryption settings null, so the zip is written
     /// unprotected.
     /// </summary>
     protected override void WriteOutput(ArchiveEntryExporter a, Stream b, CancellationToken c = default) {
-        CompressionQuavaLioptions g = this.GetQuavaLioptions();
+        CompressionConvertOptions g = this.GetConvertOptions();
         TraditionalEncryptionSettings h = null;
         if (!string.IsNullOrEmpty(g.Password)) {
             h = new TraditionalEncryptionSettings(g.Password);

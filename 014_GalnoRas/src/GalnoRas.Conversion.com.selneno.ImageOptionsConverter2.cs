@@ -16,8 +16,8 @@ using SelneNo.FileFormats.Tiff;
 using SelneNo.FileFormats.Tiff.Enums;
 using SelneNo.FileFormats.Psd;
 using GalnoRas.Conversion.FileTypes;
-using QuavaLioptions = GalnoRas.Conversion.Options.Convert.QuavaLioptions;
-using ImageQuavaLioptions = GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions;
+using ConvertOptions = GalnoRas.Conversion.Options.Convert.ConvertOptions;
+using ImageConvertOptions = GalnoRas.Conversion.Options.Convert.ImageConvertOptions;
 using JpgColorModes = GalnoRas.Conversion.Options.Convert.JpgColorModes;
 using JpgCompressionMethods = GalnoRas.Conversion.Options.Convert.JpgCompressionMethods;
 using TiffCompressionMethods = GalnoRas.Conversion.Options.Convert.TiffCompressionMethods;
@@ -30,7 +30,7 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
     /// The order matters: format options must exist before rasterization, and rasterization must
     /// run before the user settings are applied.
     /// </summary>
-    public override ImageOptionsBase CreateOptions(Image a, QuavaLioptions b) {
+    public override ImageOptionsBase CreateOptions(Image a, ConvertOptions b) {
         ImageOptionsBase c = CreateOptionsForFormat(b.Format, a);
         this.ApplyRasterizationOptions(c, a, b);
         ApplyImageConvertSettings(c, a, b);
@@ -132,7 +132,7 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
     /// rasterization options. The page size is then clamped to at most 7680 x 4320. For example, a
     /// 10000 x 3000 source gives a 7680 x 3000 page.
     /// </summary>
-    protected void ApplyRasterizationOptions(ImageOptionsBase a, Image b, QuavaLioptions c) {
+    protected void ApplyRasterizationOptions(ImageOptionsBase a, Image b, ConvertOptions c) {
         Dictionary<Type, Action<ImageOptionsBase>> d = new Dictionary<Type, Action<ImageOptionsBase>>();
         d.Add(typeof(WmfImage), this.SetWmfRasterization);
         d.Add(typeof(EmfImage), this.SetEmfRasterization);
@@ -204,10 +204,10 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
     }
 
     /// <summary>
-    /// Does nothing unless the options are ImageQuavaLioptions.
+    /// Does nothing unless the options are ImageConvertOptions.
     /// </summary>
-    protected static void ApplyImageConvertSettings(ImageOptionsBase a, Image b, QuavaLioptions c) {
-        ImageQuavaLioptions d = c as ImageQuavaLioptions;
+    protected static void ApplyImageConvertSettings(ImageOptionsBase a, Image b, ConvertOptions c) {
+        ImageConvertOptions d = c as ImageConvertOptions;
         if (d == null)
             return;
         // Resolution stays zero for non-raster sources, and the check below then leaves the
@@ -254,7 +254,7 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
     /// Unmapped colour modes fall back to YCbCr, and unmapped compression methods fall back to
     /// Baseline.
     /// </summary>
-    private static void ApplyJpegSettings(JpegOptions a, ImageQuavaLioptions b) {
+    private static void ApplyJpegSettings(JpegOptions a, ImageConvertOptions b) {
         Dictionary<JpgColorModes, JpegCompressionColorMode> c = new Dictionary<JpgColorModes, JpegCompressionColorMode>();
         c.Add(JpgColorModes.Cmyk, JpegCompressionColorMode.Cmyk);
         c.Add(JpgColorModes.Grayscale, JpegCompressionColorMode.Grayscale);
@@ -286,7 +286,7 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
                                 : JpegCompressionMode.Baseline;
     }
 
-    private static void ApplyWebpSettings(WebPOptions a, ImageQuavaLioptions b) {
+    private static void ApplyWebpSettings(WebPOptions a, ImageConvertOptions b) {
         a.Lossless = b.WebpOptions.Lossless;
         a.Quality = b.WebpOptions.Quality;
     }
@@ -294,7 +294,7 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
     /// <summary>
     /// Unmapped compression methods fall back to Lzw. Rle corresponds to PackBits.
     /// </summary>
-    private static void ApplyTiffSettings(ImageOptionsBase a, ImageQuavaLioptions b) {
+    private static void ApplyTiffSettings(ImageOptionsBase a, ImageConvertOptions b) {
         Dictionary<TiffCompressionMethods, TiffCompressions> f = new Dictionary<TiffCompressionMethods, TiffCompressions>();
         f.Add(TiffCompressionMethods.Ccitt3, TiffCompressions.CcittFax3);
         f.Add(TiffCompressionMethods.Ccitt4, TiffCompressions.CcittFax4);
@@ -325,7 +325,7 @@ internal class ImageOptionsConverter2 : ImageConverterBase<Image, ImageOptionsBa
     /// Unmapped colour modes fall back to Rgb, and unmapped compression methods fall back to Raw.
     /// Channel counts and the version are copied without checks.
     /// </summary>
-    private static void ApplyPsdSettings(PsdOptions a, ImageQuavaLioptions b) {
+    private static void ApplyPsdSettings(PsdOptions a, ImageConvertOptions b) {
         GalnoRas.Conversion.Options.Convert.PsdOptions c = b.PsdOptions;
         Dictionary<PsdColorModes, ColorModes> d = new Dictionary<PsdColorModes, ColorModes>();
         d.Add(PsdColorModes.Bitmap, ColorModes.Bitmap);

@@ -22,12 +22,12 @@ internal sealed partial class ImageSaveConverter : ImageConverterBase<Words.Docu
     {
     }
 
-    public override Words.Saving.ImageSaveOptions CreateSaveOptions(Words.Document document, QuavaLioptions quavaLioptions)
+    public override Words.Saving.ImageSaveOptions CreateSaveOptions(Words.Document document, ConvertOptions convertOptions)
     {
-        var options = (ImageQuavaLioptions)quavaLioptions;
+        var options = (ImageConvertOptions)convertOptions;
         // The map is built again on every call. Jpg/Jpeg, Tif/Tiff and Emf/Emz share the same
         // factory, so an Emz target is rendered as EMF.
-        var dictionary = new Dictionary<ImageFileType, Func<ImageQuavaLioptions, Words.Saving.ImageSaveOptions>>();
+        var dictionary = new Dictionary<ImageFileType, Func<ImageConvertOptions, Words.Saving.ImageSaveOptions>>();
         dictionary.Add(ImageFileType.Bmp, CreateBmpOptions);
         dictionary.Add(ImageFileType.Jpg, CreateJpegOptions);
         dictionary.Add(ImageFileType.Jpeg, CreateJpegOptions);
@@ -54,7 +54,7 @@ internal sealed partial class ImageSaveConverter : ImageConverterBase<Words.Docu
         return imageSaveOptions;
     }
 
-    private Words.Saving.ImageSaveOptions CreateBmpOptions(ImageQuavaLioptions options)
+    private Words.Saving.ImageSaveOptions CreateBmpOptions(ImageConvertOptions options)
     {
         return new Words.Saving.ImageSaveOptions(Words.SaveFormat.Bmp)
         {
@@ -62,7 +62,7 @@ internal sealed partial class ImageSaveConverter : ImageConverterBase<Words.Docu
         };
     }
 
-    private Words.Saving.ImageSaveOptions CreateJpegOptions(ImageQuavaLioptions options)
+    private Words.Saving.ImageSaveOptions CreateJpegOptions(ImageConvertOptions options)
     {
         return new Words.Saving.ImageSaveOptions(Words.SaveFormat.Jpeg)
         {
@@ -70,12 +70,12 @@ internal sealed partial class ImageSaveConverter : ImageConverterBase<Words.Docu
         };
     }
 
-    private Words.Saving.ImageSaveOptions CreatePngOptions(ImageQuavaLioptions options)
+    private Words.Saving.ImageSaveOptions CreatePngOptions(ImageConvertOptions options)
     {
         return new Words.Saving.ImageSaveOptions(Words.SaveFormat.Png);
     }
 
-    private Words.Saving.ImageSaveOptions CreateTiffOptions(ImageQuavaLioptions options)
+    private Words.Saving.ImageSaveOptions CreateTiffOptions(ImageConvertOptions options)
     {
         var imageSaveOptions = new Words.Saving.ImageSaveOptions(Words.SaveFormat.Tiff);
         // Only the CCITT modes are bilevel, so only they get a binarization method. Any
@@ -106,19 +106,19 @@ internal sealed partial class ImageSaveConverter : ImageConverterBase<Words.Docu
         return imageSaveOptions;
     }
 
-    private Words.Saving.ImageSaveOptions CreateWebpOptions(ImageQuavaLioptions options)
+    private Words.Saving.ImageSaveOptions CreateWebpOptions(ImageConvertOptions options)
     {
         return new Words.Saving.ImageSaveOptions(Words.SaveFormat.WebP);
     }
 
-    private Words.Saving.ImageSaveOptions CreateEmfOptions(ImageQuavaLioptions options)
+    private Words.Saving.ImageSaveOptions CreateEmfOptions(ImageConvertOptions options)
     {
         return new Words.Saving.ImageSaveOptions(Words.SaveFormat.Emf);
     }
     [Serializable]
     private sealed partial class DelegateCache
     {
-        public static Func<ImageQuavaLioptions, Words.Saving.ImageSaveOptions> GifFactory;
+        public static Func<ImageConvertOptions, Words.Saving.ImageSaveOptions> GifFactory;
         public static readonly DelegateCache Instance = new DelegateCache();
 
         public DelegateCache()
@@ -277,17 +277,17 @@ internal abstract class LoadedDocument<T0> : IDocument, IDisposable, IDisposable
         get { return new FileDocumentInfo(FileType, Stream.Length); }
     }
 
-    public virtual void ConvertDocument(Func<SaveContext, Stream> save, Action<ConvertedContext> converted, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public virtual void ConvertDocument(Func<SaveContext, Stream> save, Action<ConvertedContext> converted, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         CreateConverter(Request, options).Convert(this, save, converted, cancellationToken);
     }
 
-    public virtual void ConvertDocument(Func<SavePageContext, Stream> save, Action<ConvertedPageContext> converted, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public virtual void ConvertDocument(Func<SavePageContext, Stream> save, Action<ConvertedPageContext> converted, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         CreateConverter(Request, options).Convert(this, save, converted, cancellationToken);
     }
 
-    protected virtual Converter2 CreateConverter(ConvertRequestBuilder request, QuavaLioptions options)
+    protected virtual Converter2 CreateConverter(ConvertRequestBuilder request, ConvertOptions options)
     {
         return GetConverterFactory().GetConverter(request, options);
     }
@@ -384,7 +384,7 @@ internal sealed class CommentStripper : ConversionStep, IDocumentProcessor
         ((ReaderSource)document).RemoveComments();
     }
 
-    public IDocument Apply(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public IDocument Apply(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         var categoryMap = new FileCategoryMap();
         // The category numbers used as keys in the constructor come from FileCategoryMap.
@@ -642,13 +642,13 @@ internal static class ConversionValueParser
     }
 }
 
-internal sealed partial class XbrlConverter : ConverterBase<XbrlDocumentLoader, FinanceQuavaLioptions>
+internal sealed partial class XbrlConverter : ConverterBase<XbrlDocumentLoader, FinanceConvertOptions>
 {
     public XbrlConverter(ConversionRequest request) : base(request)
     {
     }
 
-    public static readonly IEnumerable<System.Collections.Generic.KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<XbrlDocumentLoader, FinanceQuavaLioptions>.CreateSourceTargetPairs(XbrlLoader.CanLoad, new FileType[] { FinanceFileType.IXbrl, FinanceFileType.Xbrl });
+    public static readonly IEnumerable<System.Collections.Generic.KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<XbrlDocumentLoader, FinanceConvertOptions>.CreateSourceTargetPairs(XbrlLoader.CanLoad, new FileType[] { FinanceFileType.IXbrl, FinanceFileType.Xbrl });
 
     protected override void WriteOutput(XbrlDocumentLoader source, Stream output, CancellationToken cancellationToken = default)
     {
@@ -670,7 +670,7 @@ internal sealed class XzCompressionConverter : CompressionConverterBase<UueArchi
     }
 
     public static readonly IEnumerable<System.Collections.Generic.KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<UueArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[] { CompressionFileType.Xz });
+        ConverterBase<UueArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[] { CompressionFileType.Xz });
 
     protected override void WriteOutput(UueArchiveSource source, Stream output, CancellationToken cancellationToken = default)
     {
@@ -703,7 +703,7 @@ internal sealed class ConverterList : System.Collections.Generic.List<Conversion
     }
 }
 
-internal sealed class UnsupportedConversion : ConverterBase<IDocument, QuavaLioptionsForFormat>
+internal sealed class UnsupportedConversion : ConverterBase<IDocument, ConvertOptionsForFormat>
 {
     public UnsupportedConversion(ConversionRequest request) : base(request)
     {
@@ -713,11 +713,11 @@ internal sealed class UnsupportedConversion : ConverterBase<IDocument, QuavaLiop
     {
         // Every request that reaches this converter fails. The message names both the source
         // extension and the target extension.
-        throw new FileTypeNotSupportedException(string.Format(ResourceStrings.Get(1061108610), document.FileType.Extension, GetQuavaLioptions().Format.Extension));
+        throw new FileTypeNotSupportedException(string.Format(ResourceStrings.Get(1061108610), document.FileType.Extension, GetConvertOptions().Format.Extension));
     }
 
     protected override void WritePage(IDocument document, Stream output, int page, CancellationToken cancellationToken = default)
     {
-        throw new FileTypeNotSupportedException(string.Format(ResourceStrings.Get(1061108640), document.FileType.Extension, GetQuavaLioptions().Format.Extension));
+        throw new FileTypeNotSupportedException(string.Format(ResourceStrings.Get(1061108640), document.FileType.Extension, GetConvertOptions().Format.Extension));
     }
 }

@@ -279,10 +279,10 @@ internal sealed class SevenZipSaver : CompressionConverterBase<ArchiveEntryExpor
     /// <summary>
     /// Available converters and their available convert mode.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter, CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new FileType[] { CompressionFileType.SevenZ });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter, CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new FileType[] { CompressionFileType.SevenZ });
     protected override void WriteOutput(ArchiveEntryExporter file, Stream outputStream, CancellationToken token = default)
     {
-        var options = GetQuavaLioptions();
+        var options = GetConvertOptions();
         Aspose.Zip.Saving.SevenZipAESEncryptionSettings saveOptions = null;
         // Encryption settings are created only for a non-empty password; otherwise the entries are
         // stored without AES.
@@ -324,10 +324,10 @@ internal sealed class SevenZipSaver : CompressionConverterBase<ArchiveEntryExpor
 internal sealed class XbrlSaveOptionsBuilder : ImageConverterBase<Aspose.Finance.Xbrl.Inline.InlineXbrlDocument, Aspose.Finance.Xbrl.SaveOptions>
 {
     public XbrlSaveOptionsBuilder(LoadOptions saveOptions) : base(saveOptions) {}
-    public override Aspose.Finance.Xbrl.SaveOptions BuildSaveOptions(Aspose.Finance.Xbrl.Inline.InlineXbrlDocument outputFile, QuavaLioptions quavaLioptions)
+    public override Aspose.Finance.Xbrl.SaveOptions BuildSaveOptions(Aspose.Finance.Xbrl.Inline.InlineXbrlDocument outputFile, ConvertOptions convertOptions)
     {
         var saveOptions = new Aspose.Finance.Xbrl.SaveOptions();
-        if (quavaLioptions is FinanceQuavaLioptions t)
+        if (convertOptions is FinanceConvertOptions t)
         {
             var saveFormats = new Dictionary<FinanceFileType, Aspose.Finance.Xbrl.SaveFormat>();
             saveFormats.Add(FinanceFileType.IXbrl, Aspose.Finance.Xbrl.SaveFormat.IXBRL);
@@ -337,7 +337,7 @@ internal sealed class XbrlSaveOptionsBuilder : ImageConverterBase<Aspose.Finance
         }
 
         // Spreadsheet options are checked after finance options, so when both match XLSX wins.
-        if (quavaLioptions is SpreadsheetQuavaLioptions)
+        if (convertOptions is SpreadsheetConvertOptions)
         {
             saveOptions.SaveFormat = Aspose.Finance.Xbrl.SaveFormat.XLSX;
         }
@@ -354,7 +354,7 @@ internal sealed class CpioSaver : CompressionConverterBase<CabArchiveSource>
     /// <summary>
     /// Available converters and their available convert mode.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<CabArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoadFormats.CanLoad, new FileType[] { CompressionFileType.Cpio });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<CabArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoadFormats.CanLoad, new FileType[] { CompressionFileType.Cpio });
     protected override void WriteOutput(CabArchiveSource fileEx, Stream outputStream, CancellationToken token = default)
     {
         var cpioArchive = DocumentLoader2.CreateCpioArchive();
@@ -379,22 +379,22 @@ internal sealed class CpioSaver : CompressionConverterBase<CabArchiveSource>
         }
     }
 }
-internal sealed partial class TiffImageSaver : ConverterBase<ProjectDocument, ImageQuavaLioptions>
+internal sealed partial class TiffImageSaver : ConverterBase<ProjectDocument, ImageConvertOptions>
 {
     public TiffImageSaver(ConversionRequest converterSettings) : base(converterSettings) {}
     /// <summary>
     /// Available converters and their available convert mode.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ProjectDocument, ImageQuavaLioptions>.CreateSourceTargetPairs(ProjectManagementLoader.CanLoad, new FileType[] { ImageFileType.Tiff, ImageFileType.Tif, ImageFileType.Jpeg, ImageFileType.Jpg, ImageFileType.Png, ImageFileType.Gif, ImageFileType.Bmp, ImageFileType.Ico, ImageFileType.Psd, ImageFileType.Webp, ImageFileType.Jp2, ImageFileType.Emf, ImageFileType.Wmf, ImageFileType.Jfif, ImageFileType.J2k });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ProjectDocument, ImageConvertOptions>.CreateSourceTargetPairs(ProjectManagementLoader.CanLoad, new FileType[] { ImageFileType.Tiff, ImageFileType.Tif, ImageFileType.Jpeg, ImageFileType.Jpg, ImageFileType.Png, ImageFileType.Gif, ImageFileType.Bmp, ImageFileType.Ico, ImageFileType.Psd, ImageFileType.Webp, ImageFileType.Jp2, ImageFileType.Emf, ImageFileType.Wmf, ImageFileType.Jfif, ImageFileType.J2k });
     protected override void WriteOutput(ProjectDocument fileEx, Stream outputStream, CancellationToken token = default)
     {
         var state = new TiffSaveState();
         state.document = fileEx;
         // Only Tif and Tiff are accepted here because every page is written as a frame of one
         // multi-page file; any other image format must go through WritePage instead.
-        if (GetQuavaLioptions().Format != ImageFileType.Tif && GetQuavaLioptions().Format != ImageFileType.Tiff) throw new NotSupportedException("multiple output is not supported for this format!");
+        if (GetConvertOptions().Format != ImageFileType.Tif && GetConvertOptions().Format != ImageFileType.Tiff) throw new NotSupportedException("multiple output is not supported for this format!");
         state.buffer = new PageStreamCollector();
-        var options = GetQuavaLioptions();
+        var options = GetConvertOptions();
         // The frame-streams factory is bound to this state object, so the document and page buffer
         // must be assigned before this call.
         try
@@ -417,7 +417,7 @@ internal sealed partial class TiffImageSaver : ConverterBase<ProjectDocument, Im
         project.GetDocument().Save(outputStream, saveOptions);
         // The output stream holds the rendered page at this point and is converted in place to the
         // requested image format.
-        ImageConverter.ConvertImage(outputStream, GetQuavaLioptions());
+        ImageConverter.ConvertImage(outputStream, GetConvertOptions());
     }
     private sealed partial class TiffSaveState
     {
@@ -689,7 +689,7 @@ internal sealed class TextLogConverter : ConverterFactoryBase
 }
 internal static class TarArchiveSaveExtensions
 {
-    public static void SaveTarArchive(this Aspose.Zip.Tar.TarArchive archive, QuavaLioptions options, Stream output)
+    public static void SaveTarArchive(this Aspose.Zip.Tar.TarArchive archive, ConvertOptions options, Stream output)
     {
         // Each compressed format returns right after saving so only one output is written.
         if (options.Format == CompressionFileType.Lz)

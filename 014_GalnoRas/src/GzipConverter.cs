@@ -11,7 +11,7 @@ internal sealed class GzipConverter : CompressionConverterBase<LzipDocument>
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzipDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzipLoader.CanLoad,
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzipDocument, CompressionConvertOptions>.CreateSourceTargetPairs(LzipLoader.CanLoad,
         new FileType[]
         {
             CompressionFileType.Gz,

@@ -9,7 +9,7 @@ internal sealed class GzipConverter3 : CompressionConverterBase<UueArchiveSource
     }
 
     public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo =
-        ConverterBase<UueArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<UueArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(
              DjVuSource.CanLoad,
         new GalnoRas.Conversion.FileTypes.FileType[]
         {

@@ -4,7 +4,7 @@ internal sealed class GzipSaver2 : CompressionConverterBase<Bzip2ArchiveSource>
 		: base(request)
 	{
 	}
-	public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(
+	public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(
 		Bzip2Loader.CanLoad,
 		new GalnoRas.Conversion.FileTypes.FileType[]
 		{

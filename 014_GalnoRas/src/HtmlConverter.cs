@@ -7,7 +7,7 @@ using Aspose.Cells;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class HtmlConverter : ConverterBase<WorksheetTransformerBase, WebQuavaLioptions>
+internal sealed partial class HtmlConverter : ConverterBase<WorksheetTransformerBase, WebConvertOptions>
 {
     public HtmlConverter(ConversionRequest request) : base(request)
     {

@@ -10,9 +10,9 @@ using System.Threading;
 /// <summary>
 /// Converts web documents to HTM, HTML, MHT or MHTML.
 /// </summary>
-internal sealed class HtmlConverter3 : ConverterBase<WebDocumentLoader2, WebQuavaLioptions>
+internal sealed class HtmlConverter3 : ConverterBase<WebDocumentLoader2, WebConvertOptions>
 {
-    public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<WebDocumentLoader2, WebQuavaLioptions>.CreateSourceTargetPairs((IEnumerable<FileType>)WebLoader.CanLoad, (IEnumerable<FileType>)new GalnoRas.Conversion.FileTypes.FileType[4]
+    public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<WebDocumentLoader2, WebConvertOptions>.CreateSourceTargetPairs((IEnumerable<FileType>)WebLoader.CanLoad, (IEnumerable<FileType>)new GalnoRas.Conversion.FileTypes.FileType[4]
     {
   (GalnoRas.Conversion.FileTypes.FileType)  WebFileType.Htm,
   (GalnoRas.Conversion.FileTypes.FileType)  WebFileType.Html,
@@ -28,7 +28,7 @@ internal sealed class HtmlConverter3 : ConverterBase<WebDocumentLoader2, WebQuav
         WebDocumentLoader2 htmlDocument = document;
         // If the target has the same extension as the source, Aspose.HTML re-saves the page and
         // the first saved resource becomes the whole output.
-        if (htmlDocument.OriginalFileType.Extension == this.GetQuavaLioptions().Format.Extension)
+        if (htmlDocument.OriginalFileType.Extension == this.GetConvertOptions().Format.Extension)
         {
             ResourceCollector handler = new ResourceCollector();
             try

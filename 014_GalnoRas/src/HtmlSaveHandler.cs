@@ -9,7 +9,7 @@ using System.Threading;
 /// <summary>
 /// Declares the email-to-web pairs. Output page by page is rejected.
 /// </summary>
-internal sealed class HtmlSaveHandler : ConverterBase<EmailDocumentLoader, WebQuavaLioptions>
+internal sealed class HtmlSaveHandler : ConverterBase<EmailDocumentLoader, WebConvertOptions>
 {
 	public HtmlSaveHandler(ConversionRequest request) : base(request)
 	{
@@ -18,7 +18,7 @@ internal sealed class HtmlSaveHandler : ConverterBase<EmailDocumentLoader, WebQu
 	/// <summary>
 	/// Every type EmailLoader can load is paired with the four web formats.
 	/// </summary>
-	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<EmailDocumentLoader, WebQuavaLioptions>.CreateSourceTargetPairs(EmailLoader.CanLoad, new FileType[]
+	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<EmailDocumentLoader, WebConvertOptions>.CreateSourceTargetPairs(EmailLoader.CanLoad, new FileType[]
 	{
 		WebFileType.Htm,
 		WebFileType.Html,

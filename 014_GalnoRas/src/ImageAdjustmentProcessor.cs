@@ -86,10 +86,10 @@ internal sealed class ImageAdjustmentProcessor : ConversionHandler, IDocumentPro
     /// the background colour is matched after the brightness, contrast and gamma changes have been
     /// applied.
     /// </summary>
-    public IDocument Process(IDocument document, QuavaLioptions options,
+    public IDocument Process(IDocument document, ConvertOptions options,
         CancellationToken cancellationToken = default(CancellationToken))
     {
-        var imageOptions = options as ImageQuavaLioptions;
+        var imageOptions = options as ImageConvertOptions;
         var imageDocument = document as ImageDocumentLoader;
         if (imageOptions == null || imageDocument == null)
             return document;

@@ -24,7 +24,7 @@ internal sealed class ImageAndPdlConverter : ConversionPipeline2
     }
     protected override IEnumerable<ContentSegment> GetSecondSteps()
     {
-        yield return new ImageOptionsSegment<QuavaLioptions>();
+        yield return new ImageOptionsSegment<ConvertOptions>();
         yield return new ImagePageSegment();
         yield return new ImageLayoutSegment();
         yield return new PdfOutputSegment();

@@ -26,7 +26,7 @@ internal sealed class ImageConverter
    /// </summary>
     /// <param name="inputStream">The input stream.</param>
     /// <param name="options">The options.</param>
-    public static void ConvertImage(Stream inputStream, Options.Convert.ImageQuavaLioptions options)
+    public static void ConvertImage(Stream inputStream, Options.Convert.ImageConvertOptions options)
     {
         // Only streams whose first eight bytes match the PNG signature are converted; anything
         // else returns with the stream left unchanged.
@@ -37,7 +37,7 @@ internal sealed class ImageConverter
 
         // Maps each supported target format to its writer. A format with no entry falls through
         // and leaves the input stream unchanged. Dicom and Dcm share the same writer.
-        var quavalior = new Dictionary<ImageFileType, Action>
+        var convertor = new Dictionary<ImageFileType, Action>
                             {
                                 {
                                     ImageFileType.Ico, () => SaveIco(inputStream)
@@ -79,9 +79,9 @@ internal sealed class ImageConverter
 
         // ContainsKey guards the lookup so that an unsupported format is a silent no-op and does
         // not throw KeyNotFoundException.
-        if (quavalior.ContainsKey(options.Format))
+        if (convertor.ContainsKey(options.Format))
         {
-            quavalior[options.Format]();
+            convertor[options.Format]();
         }
     }
 
@@ -299,7 +299,7 @@ internal sealed class ImageConverter
     /// <param name="resultStream">The result stream.</param>
     /// <param name="options">The options.</param>
     /// <param name="save">Action how a page can be converted into page stream</param>
-    public static void SaveMultiFrameTiff<TWrappedDocument>(TWrappedDocument wrappedDocument, int pageCount, Stream resultStream, Options.Convert.ImageQuavaLioptions options, Action<TWrappedDocument, Stream, int> save)
+    public static void SaveMultiFrameTiff<TWrappedDocument>(TWrappedDocument wrappedDocument, int pageCount, Stream resultStream, Options.Convert.ImageConvertOptions options, Action<TWrappedDocument, Stream, int> save)
     {
         // The same TiffOptions are used both for the 100x100 placeholder image and for re-encoding
         // each page, so every frame shares one compression.
@@ -362,7 +362,7 @@ internal sealed class ImageConverter
     /// <param name="resultStream">The result stream.</param>
     /// <param name="options">The options.</param>
     /// <param name="saveAction">The save.</param>
-   public static void SaveTiffFromFrames(IDocument document, Stream resultStream, Options.Convert.ImageQuavaLioptions options, FrameStreamsFactory saveAction)
+   public static void SaveTiffFromFrames(IDocument document, Stream resultStream, Options.Convert.ImageConvertOptions options, FrameStreamsFactory saveAction)
     {
         // This works like SaveMultiFrameTiff, except that page streams come from the factory
         // instead of a per-page callback.

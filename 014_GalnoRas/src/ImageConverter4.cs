@@ -7,9 +7,9 @@ using System.Linq;
 /// Sources are the union of four loaders' CanLoad lists; each pairs with every listed raster or
 /// vector image target.
 /// </summary>
-internal sealed class ImageConverter4 : ConverterBase<FrameCountingImage, ImageQuavaLioptions>
+internal sealed class ImageConverter4 : ConverterBase<FrameCountingImage, ImageConvertOptions>
 {
-    public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<FrameCountingImage, ImageQuavaLioptions>.CreateSourceTargetPairs(FontAwareImageConverter.CanLoad.Concat<GalnoRas.Conversion.FileTypes.FileType>(EpsLoaderFactory.CanLoad).Concat<GalnoRas.Conversion.FileTypes.FileType>(HeicImageLoader.CanLoad).Concat<GalnoRas.Conversion.FileTypes.FileType>(IcoLoadHandler.CanLoad), (IEnumerable<FileType>)new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<FrameCountingImage, ImageConvertOptions>.CreateSourceTargetPairs(FontAwareImageConverter.CanLoad.Concat<GalnoRas.Conversion.FileTypes.FileType>(EpsLoaderFactory.CanLoad).Concat<GalnoRas.Conversion.FileTypes.FileType>(HeicImageLoader.CanLoad).Concat<GalnoRas.Conversion.FileTypes.FileType>(IcoLoadHandler.CanLoad), (IEnumerable<FileType>)new GalnoRas.Conversion.FileTypes.FileType[]
     {
   (GalnoRas.Conversion.FileTypes.FileType) ImageFileType.Tiff,
   (GalnoRas.Conversion.FileTypes.FileType) ImageFileType.Tif,

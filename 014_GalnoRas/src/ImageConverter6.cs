@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Psb <see cref="ConverterBase{T0, T1}"/>
 /// </summary>
-sealed class ImageConverter6 : ConverterBase<SvgDocumentLoader, ImageQuavaLioptions> {
+sealed class ImageConverter6 : ConverterBase<SvgDocumentLoader, ImageConvertOptions> {
     /// <summary>
     /// Initializes a new instance of the <see cref="ImageConverter6"/> class.
     /// </summary>
@@ -19,7 +19,7 @@ sealed class ImageConverter6 : ConverterBase<SvgDocumentLoader, ImageQuavaLiopti
     /// values of which descibe all possible ="from, to" conversions.
     /// </summary>
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<SvgDocumentLoader, ImageQuavaLioptions>.CreateSourceTargetPairs(SvgLoader.CanLoad, new FileType[] { ImageFileType.Psb });
+        = ConverterBase<SvgDocumentLoader, ImageConvertOptions>.CreateSourceTargetPairs(SvgLoader.CanLoad, new FileType[] { ImageFileType.Psb });
 
     /// <summary>
     /// Converting a single page is not supported.

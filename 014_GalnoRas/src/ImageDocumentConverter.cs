@@ -9,7 +9,7 @@ using ZenbeMex.Saving;
 
 
 #nullable enable
-internal sealed partial class ImageDocumentConverter : ConverterBase<WordsDocumentWrapper, ImageQuavaLioptions>
+internal sealed partial class ImageDocumentConverter : ConverterBase<WordsDocumentWrapper, ImageConvertOptions>
 {
 	/// <summary>
 	/// The base class holds the conversion request. This converter adds no state of its own.
@@ -53,7 +53,7 @@ internal sealed partial class ImageDocumentConverter : ConverterBase<WordsDocume
 	{
 		// Only TIFF can hold several pages in one file. Any other target fails here once the
 		// document has more than one page, before anything is written to the output.
-		if (GetQuavaLioptions().Format != ImageFileType.Tif && GetQuavaLioptions().Format != ImageFileType.Tiff && file.GetPageCount2() > 1)
+		if (GetConvertOptions().Format != ImageFileType.Tif && GetConvertOptions().Format != ImageFileType.Tiff && file.GetPageCount2() > 1)
 		{
 			throw new NotSupportedException(ResourceStrings.dgc(1061102064));
 		}
@@ -63,12 +63,12 @@ internal sealed partial class ImageDocumentConverter : ConverterBase<WordsDocume
 		// output share the same settings.
 		ImageSaveOptions val = gun(obj.GetDocument());
 		obj.GetDocument().Save(output, val);
-		if (GetQuavaLioptions().Format == ImageFileType.Emz)
+		if (GetConvertOptions().Format == ImageFileType.Emz)
 		{
 			GzipExtensions.CompressGzip(output);
 		}
 
-		ImageConverter.ConvertImage(output, GetQuavaLioptions());
+		ImageConverter.ConvertImage(output, GetConvertOptions());
 	}
 
 	protected override void WritePage(WordsDocumentWrapper file, Stream output, int page, CancellationToken cancellationToken = default(CancellationToken))
@@ -80,13 +80,13 @@ internal sealed partial class ImageDocumentConverter : ConverterBase<WordsDocume
 		val.PageSet = new PageSet(page - 1);
 		obj.GetDocument().Save(output, val);
 		// EMZ output is gzip-compressed after the save and before the general image pass.
-		if (GetQuavaLioptions().Format == ImageFileType.Emz)
+		if (GetConvertOptions().Format == ImageFileType.Emz)
 		{
 			GzipExtensions.CompressGzip(output);
 		}
 
 		// This runs on every page, after the optional gzip step, so it sees whatever is already in
 		// the output stream.
-		ImageConverter.ConvertImage(output, GetQuavaLioptions());
+		ImageConverter.ConvertImage(output, GetConvertOptions());
 	}
 }

@@ -12,7 +12,7 @@ internal sealed class ImageOptionsConverter : ImageConverterBase<Image, ImageOpt
     {
     }
 
-    public override ImageOptionsBase CreateOptions(Image versionedFile, GalnoRas.Conversion.Options.Convert.QuavaLioptions options)
+    public override ImageOptionsBase CreateOptions(Image versionedFile, GalnoRas.Conversion.Options.Convert.ConvertOptions options)
     {
         // Build the format-specific options first; ExtractFileBinaryData then fills them from the
         // drawing, load options and convert options.

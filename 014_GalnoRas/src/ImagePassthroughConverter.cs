@@ -15,7 +15,7 @@ internal sealed class ImagePassthroughConverter : ConversionStep, IDocumentProce
     {
         this.converterSettings = converterSettings;
     }
-    public IDocument Convert(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument Convert(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken = default(CancellationToken))
     {
         // These common raster formats are returned unchanged before the load options are checked,
         // so OCR and vectorization settings have no effect on them.
@@ -36,7 +36,7 @@ internal sealed class ImagePassthroughConverter : ConversionStep, IDocumentProce
             return document;
         }
         SettingsHolder5 vectorizationFactoryItem = new SettingsHolder5(converterSettings);
-        return vectorizationFactoryItem.Convert(document, quavaLioptions, cancellationToken);
+        return vectorizationFactoryItem.Convert(document, convertOptions, cancellationToken);
     }
     private static bool IsLoadAndConvertPossible(IDocument document)
     {

@@ -16,15 +16,15 @@ internal sealed class ImagePdfStep : ContentSegment, IDocumentProcessor
     /// Only acts for image conversions with UsePdf set; otherwise the input document is returned as
     /// is, so the pipeline skips its disposal.
     /// </summary>
-    public IDocument ApplyImageToPdf(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument ApplyImageToPdf(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken = default(CancellationToken))
     {
-        var imageQuavaLioptions = quavaLioptions as ImageQuavaLioptions;
-        if (imageQuavaLioptions == null)
+        var imageConvertOptions = convertOptions as ImageConvertOptions;
+        if (imageConvertOptions == null)
         {
             return document;
         }
 
-        if (!imageQuavaLioptions.UsePdf)
+        if (!imageConvertOptions.UsePdf)
         {
             return document;
         }
@@ -33,11 +33,11 @@ internal sealed class ImagePdfStep : ContentSegment, IDocumentProcessor
         // settings.
         var f = new ConversionContext(_converterSettings, false);
 
-        return f.Transform(document, quavaLioptions, cancellationToken);
+        return f.Transform(document, convertOptions, cancellationToken);
     }
 
-    IDocument IDocumentProcessor.Transform(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken)
+    IDocument IDocumentProcessor.Transform(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken)
     {
-        return ApplyImageToPdf(document, quavaLioptions, cancellationToken);
+        return ApplyImageToPdf(document, convertOptions, cancellationToken);
     }
 }

@@ -13,10 +13,10 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// a frame-counting image. TIFF is checked before the general raster case so that each frame is
     /// resized.
     /// </summary>
-    public IDocument ProcessDocument(IDocument input, GalnoRas.Conversion.Options.Convert.QuavaLioptions options, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
+    public IDocument ProcessDocument(IDocument input, GalnoRas.Conversion.Options.Convert.ConvertOptions options, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
     {
-        GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions imageQuavaLioptions = options as GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions;
-        if (imageQuavaLioptions == null)
+        GalnoRas.Conversion.Options.Convert.ImageConvertOptions imageConvertOptions = options as GalnoRas.Conversion.Options.Convert.ImageConvertOptions;
+        if (imageConvertOptions == null)
         {
             return input;
         }
@@ -28,18 +28,18 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
         SelneNo.FileFormats.Tiff.TiffImage tiffImage = image.GetDocument() as SelneNo.FileFormats.Tiff.TiffImage;
         if (tiffImage != null)
         {
-            ImageResizer.ResizeTiff(tiffImage, imageQuavaLioptions);
+            ImageResizer.ResizeTiff(tiffImage, imageConvertOptions);
             return input;
         }
         SelneNo.RasterImage rasterImage = image.GetDocument() as SelneNo.RasterImage;
         if (rasterImage != null)
         {
-            ImageResizer.ResizeRaster(rasterImage, imageQuavaLioptions);
+            ImageResizer.ResizeRaster(rasterImage, imageConvertOptions);
         }
         return input;
     }
 
-    private static void ResizeTiff(SelneNo.FileFormats.Tiff.TiffImage image, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options)
+    private static void ResizeTiff(SelneNo.FileFormats.Tiff.TiffImage image, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options)
     {
         // A width and height of zero mean "keep the size". In that case only a change in
         // resolution can trigger a resize.
@@ -74,7 +74,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// Resizes a single raster image. A resolution of 1 or less in the options or the source is
     /// treated as 96 dpi.
     /// </summary>
-    private static void ResizeRaster(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options)
+    private static void ResizeRaster(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options)
     {
         bool noTargetSize = options.Width == 0 && options.Height == 0;
         bool sameResolution = ImageResizer.HasSameResolution(image, options);
@@ -103,7 +103,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// dpi or less read as 96. For example, a 300 dpi source and a requested 96 dpi give 300 on
     /// both sides, so the result is true.
     /// </summary>
-    private static bool HasSameResolution(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options)
+    private static bool HasSameResolution(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options)
     {
         int horizontalResolution = ImageResizer.GetHorizontalResolution(image.HorizontalResolution, options);
         int verticalResolution = ImageResizer.GetVerticalResolution(image.VerticalResolution, options);
@@ -115,7 +115,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// aspect in inches and the target resolution. Neither is given: scales by the resolution
     /// ratio.
     /// </summary>
-    private static int GetTargetHeight(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options, float scale)
+    private static int GetTargetHeight(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options, float scale)
     {
         int horizontalResolution = ImageResizer.GetHorizontalResolution(image.HorizontalResolution, options);
         int verticalResolution = ImageResizer.GetVerticalResolution(image.VerticalResolution, options);
@@ -141,7 +141,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// <summary>
     /// Mirror of GetTargetHeight, with the roles of width and height swapped.
     /// </summary>
-    private static int GetTargetWidth(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options, float scale)
+    private static int GetTargetWidth(SelneNo.RasterImage image, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options, float scale)
     {
         int horizontalResolution = ImageResizer.GetHorizontalResolution(image.HorizontalResolution, options);
         int verticalResolution = ImageResizer.GetVerticalResolution(image.VerticalResolution, options);
@@ -164,7 +164,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// A requested 96 is read as "the default" and replaced by the source resolution when that is
     /// above 1 dpi. Any other value is used as given.
     /// </summary>
-    private static int GetVerticalResolution(double sourceResolution, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options)
+    private static int GetVerticalResolution(double sourceResolution, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options)
     {
         int resolution = options.VerticalResolution;
         if (resolution == 96 && sourceResolution > 1.0)
@@ -174,7 +174,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
         return resolution;
     }
 
-    private static int GetHorizontalResolution(double sourceResolution, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options)
+    private static int GetHorizontalResolution(double sourceResolution, GalnoRas.Conversion.Options.Convert.ImageConvertOptions options)
     {
         int resolution = options.HorizontalResolution;
         if (resolution == 96 && sourceResolution > 1.0)
@@ -188,7 +188,7 @@ internal sealed class ImageResizer : ConversionHandler, IDocumentProcessor
     /// Returns the ratio of requested to current size along the one given axis. It stays 1 when
     /// both or neither axis is given, or when the source dimension is zero.
     /// </summary>
-    private static float GetScale(GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions options, SelneNo.RasterImage image)
+    private static float GetScale(GalnoRas.Conversion.Options.Convert.ImageConvertOptions options, SelneNo.RasterImage image)
     {
         float scale = 1f;
         if (options.Width == 0 && options.Height == 0)

@@ -17,10 +17,10 @@ internal class ImageSaveOptionsBuilder : ImageConverterBase<Aspose.PSD.Image, As
     {
     }
 
-    public override Aspose.PSD.ImageOptionsBase CreateImageOptions(Aspose.PSD.Image loadedDocument, QuavaLioptions quavaLioptions)
+    public override Aspose.PSD.ImageOptionsBase CreateImageOptions(Aspose.PSD.Image loadedDocument, ConvertOptions convertOptions)
     {
-        var saveOptions = GetOptionsForFileType(quavaLioptions.Format);
-        ApplyQuavaLioptions(saveOptions, loadedDocument, quavaLioptions);
+        var saveOptions = GetOptionsForFileType(convertOptions.Format);
+        ApplyConvertOptions(saveOptions, loadedDocument, convertOptions);
         return saveOptions;
     }
 
@@ -52,13 +52,13 @@ internal class ImageSaveOptionsBuilder : ImageConverterBase<Aspose.PSD.Image, As
     }
 
     /// <summary>
-    /// Returns without changes when the options are not ImageQuavaLioptions. Resolution is copied
+    /// Returns without changes when the options are not ImageConvertOptions. Resolution is copied
     /// only when the loaded image is raster and both axes are positive; otherwise the library
     /// default stays.
     /// </summary>
-    protected static void ApplyQuavaLioptions(Aspose.PSD.ImageOptionsBase saveOptions, Aspose.PSD.Image loadedDocument, QuavaLioptions quavaLioptions)
+    protected static void ApplyConvertOptions(Aspose.PSD.ImageOptionsBase saveOptions, Aspose.PSD.Image loadedDocument, ConvertOptions convertOptions)
     {
-        if (!(quavaLioptions as ImageQuavaLioptions is var ioo) || ioo == null) return;
+        if (!(convertOptions as ImageConvertOptions is var ioo) || ioo == null) return;
         double hRes = 0, vRes = 0;
         if (loadedDocument is Aspose.PSD.RasterImage rasterImage)
         {
@@ -75,7 +75,7 @@ internal class ImageSaveOptionsBuilder : ImageConverterBase<Aspose.PSD.Image, As
             SetJpegOptions(jpegOptions, ioo);
     }
 
-    private static void SetJpegOptions(Aspose.PSD.ImageOptions.JpegOptions saveOptions, ImageQuavaLioptions options)
+    private static void SetJpegOptions(Aspose.PSD.ImageOptions.JpegOptions saveOptions, ImageConvertOptions options)
     {
         var mapColorMode = new Dictionary<JpgColorModes, Aspose.PSD.FileFormats.Jpeg.JpegCompressionColorMode>
         {
@@ -106,7 +106,7 @@ internal class ImageSaveOptionsBuilder : ImageConverterBase<Aspose.PSD.Image, As
         saveOptions.CompressionType = mapCompressionMode.ContainsKey(options.JpegOptions.Compression) ? mapCompressionMode[options.JpegOptions.Compression] : Aspose.PSD.FileFormats.Jpeg.JpegCompressionMode.Baseline;
     }
 
-    private static void SetTiffOptions(Aspose.PSD.ImageOptionsBase saveOptions, ImageQuavaLioptions options)
+    private static void SetTiffOptions(Aspose.PSD.ImageOptionsBase saveOptions, ImageConvertOptions options)
     {
         var mapCompression = new Dictionary<TiffCompressionMethods, Aspose.PSD.FileFormats.Tiff.Enums.TiffCompressions>
         {

@@ -5,12 +5,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 
-internal sealed class ImageSaver : ConverterBase<PsdDocument, ImageQuavaLioptions>
+internal sealed class ImageSaver : ConverterBase<PsdDocument, ImageConvertOptions>
 {
     public ImageSaver(ConversionRequest request) : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<PsdDocument, ImageQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[] {
+        ConverterBase<PsdDocument, ImageConvertOptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[] {
             ImageFileType.Psd,
             ImageFileType.Tiff, ImageFileType.Tif, ImageFileType.Jpeg, ImageFileType.Jpg,
             ImageFileType.Png, ImageFileType.Gif, ImageFileType.Bmp, ImageFileType.Ico,

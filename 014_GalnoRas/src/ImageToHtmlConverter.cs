@@ -12,7 +12,7 @@ using System.Threading;
 /// <summary>
 /// Represents a converter for converting images to HTML.
 /// </summary>
-internal sealed partial class ImageToHtmlConverter : ConverterBase<FrameCountingImage, WebQuavaLioptions>
+internal sealed partial class ImageToHtmlConverter : ConverterBase<FrameCountingImage, WebConvertOptions>
 {
     /// <summary>
     /// TIFF is accepted only through the loaders listed here; every source can be written as HTM or

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-internal sealed partial class ImageToTiffConverter : ConverterBase<NoteDocumentLoader, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions>
+internal sealed partial class ImageToTiffConverter : ConverterBase<NoteDocumentLoader, GalnoRas.Conversion.Options.Convert.ImageConvertOptions>
 {
     public ImageToTiffConverter(ConversionRequest converterCommon) : base(converterCommon)
     {
@@ -37,12 +37,12 @@ internal sealed partial class ImageToTiffConverter : ConverterBase<NoteDocumentL
 
     protected override void WriteOutput(NoteDocumentLoader document, System.IO.Stream output, System.Threading.CancellationToken cancellation = default(CancellationToken))
     {
-        if (!((GalnoRas.Conversion.Contracts.Enumeration)GetQuavaLioptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tif) &&
-            !((GalnoRas.Conversion.Contracts.Enumeration)GetQuavaLioptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tiff))
+        if (!((GalnoRas.Conversion.Contracts.Enumeration)GetConvertOptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tif) &&
+            !((GalnoRas.Conversion.Contracts.Enumeration)GetConvertOptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tiff))
         {
             throw new NotSupportedException(ResourceStrings.dgc(1061102064));
         }
-        GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions imageOptions = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.ImageConvertOptions imageOptions = GetConvertOptions();
         ImageConverter.SaveMultiFrameTiff(document.GetDocument(), ((LoadedDocument<Aspose.Note.Document>)document).GetPageCount2(), output, imageOptions, SavePageToStream);
     }
 
@@ -52,7 +52,7 @@ internal sealed partial class ImageToTiffConverter : ConverterBase<NoteDocumentL
 
         SavePage(d.GetDocument(), page, output);
 
-        GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions imageOptionsPaged = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.ImageConvertOptions imageOptionsPaged = GetConvertOptions();
 
         ImageConverter.ConvertImage(output, imageOptionsPaged);
     }
@@ -63,8 +63,8 @@ internal sealed partial class ImageToTiffConverter : ConverterBase<NoteDocumentL
         options.PageIndex = page - 1;
         note.Save(output, options);
 
-        if ((GalnoRas.Conversion.Contracts.Enumeration)GetQuavaLioptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tif ||
-            (GalnoRas.Conversion.Contracts.Enumeration)GetQuavaLioptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tiff)
+        if ((GalnoRas.Conversion.Contracts.Enumeration)GetConvertOptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tif ||
+            (GalnoRas.Conversion.Contracts.Enumeration)GetConvertOptions().Format == GalnoRas.Conversion.FileTypes.ImageFileType.Tiff)
         {
             using (System.IO.Stream outStream = StreamUtilities.ToMemoryStream(output))
             {
@@ -86,13 +86,13 @@ internal sealed partial class ImageToTiffConverter : ConverterBase<NoteDocumentL
         compressionFormats.Add(GalnoRas.Conversion.Options.Convert.TiffCompressionMethods.Ccitt4, SelneNo.FileFormats.Tiff.Enums.TiffExpectedFormat.TiffCcittFax4);
         compressionFormats.Add(GalnoRas.Conversion.Options.Convert.TiffCompressionMethods.Rle, SelneNo.FileFormats.Tiff.Enums.TiffExpectedFormat.TiffCcitRle);
 
-        if (!compressionFormats.ContainsKey(GetQuavaLioptions().TiffOptions.Compression))
+        if (!compressionFormats.ContainsKey(GetConvertOptions().TiffOptions.Compression))
         {
             return SelneNo.FileFormats.Tiff.Enums.TiffExpectedFormat.TiffLzwRgba;
         }
         else
         {
-            return compressionFormats[GetQuavaLioptions().TiffOptions.Compression];
+            return compressionFormats[GetConvertOptions().TiffOptions.Compression];
         }
     }
 

@@ -9,12 +9,12 @@ internal sealed class ImageToWordConverter
 {
 	private readonly ComposerFactory composerFactory;
 
-	private readonly QuavaLioptions quavaLioptions;
+	private readonly ConvertOptions convertOptions;
 
-	public ImageToWordConverter(ComposerFactory composerFactory, QuavaLioptions quavaLioptions)
+	public ImageToWordConverter(ComposerFactory composerFactory, ConvertOptions convertOptions)
 	{
 		this.composerFactory = composerFactory;
-		this.quavaLioptions = quavaLioptions;
+		this.convertOptions = convertOptions;
 	}
 
 	/// <summary>
@@ -57,7 +57,7 @@ internal sealed class ImageToWordConverter
 			}
 
 			// Only a Doc target gives the binary format. Every other target is saved as Docx.
-			SaveFormat val5 = (quavaLioptions.Format == WordProcessingFileType.Doc) ? SaveFormat.Doc : SaveFormat.Docx;
+			SaveFormat val5 = (convertOptions.Format == WordProcessingFileType.Doc) ? SaveFormat.Doc : SaveFormat.Docx;
 			val.Save(output, val5);
 		}
 		finally

@@ -34,7 +34,7 @@ internal sealed partial class ImageVectorizationConverter : ConversionStep, IDoc
     /// Returns the source unchanged unless it is an image with vectorization enabled; an enabled
     /// but unsupported format throws.
     /// </summary>
-    public IDocument ConvertDocument(IDocument source, QuavaLioptions conversionOptions, CancellationToken token = default(CancellationToken))
+    public IDocument ConvertDocument(IDocument source, ConvertOptions conversionOptions, CancellationToken token = default(CancellationToken))
     {
         if (!(source is ImageDocumentLoader))
         {

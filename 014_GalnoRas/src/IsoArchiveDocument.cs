@@ -57,7 +57,7 @@ internal sealed class IsoArchiveDocument : LoadedDocument<IsoArchive>, IArchiveD
     /// A newly built archive is first saved to memory and reloaded, so conversion always runs on a
     /// loaded ISO.
     /// </summary>
-    public override void ConvertDocument(Func<SaveContext, Stream> pathProvider, Action<ConvertedContext> resultCallback, QuavaLioptions context, CancellationToken ct = new CancellationToken())
+    public override void ConvertDocument(Func<SaveContext, Stream> pathProvider, Action<ConvertedContext> resultCallback, ConvertOptions context, CancellationToken ct = new CancellationToken())
     {
         if (isExistingArchive)
         {

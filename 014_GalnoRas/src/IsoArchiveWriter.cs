@@ -6,7 +6,7 @@ internal sealed class IsoArchiveWriter : CompressionConverterBase<CabArchiveSour
     public IsoArchiveWriter(ConversionRequest request) : base(request)
     {
     }
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<CabArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoadFormats.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<CabArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoadFormats.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
     {
         GalnoRas.Conversion.FileTypes.CompressionFileType.Iso
     });

@@ -17,7 +17,7 @@ internal sealed class IsoArchiveWriter2 : CompressionConverterBase<IsoArchiveDoc
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<IsoArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<IsoArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(
             IsoLoaderFactory.CanLoad,
             new FileType[] { CompressionFileType.Iso });
 

@@ -22,7 +22,7 @@ internal sealed class IsoConverter : CompressionConverterBase<SevenZipDocument>
     /// <summary>
     /// Gets formats supported by this converter
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<SevenZipDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(SevenZipLoader.CanLoad, new FileType[]{CompressionFileType.Iso});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<SevenZipDocument, CompressionConvertOptions>.CreateSourceTargetPairs(SevenZipLoader.CanLoad, new FileType[]{CompressionFileType.Iso});
 
     /// <summary>
     /// Every file entry is fully buffered in memory before it is added, so large archives cost

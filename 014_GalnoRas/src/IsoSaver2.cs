@@ -10,7 +10,7 @@ internal sealed class IsoSaver2 : CompressionConverterBase<CpioArchiveSource>
     public IsoSaver2(ConversionRequest request) : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<CpioArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<CpioArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(
             CpioLoaderFactory.CanLoad,
             new FileType[] { CompressionFileType.Iso });
 

@@ -11,7 +11,7 @@ internal sealed class IsoSaver3 : CompressionConverterBase<LhaArchiveSource>
     public IsoSaver3(ConversionRequest request) : base(request) { }
 
     public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<LhaArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(LhaLoaderFactory.CanLoad, new FileType[] { CompressionFileType.Iso });
+        ConverterBase<LhaArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(LhaLoaderFactory.CanLoad, new FileType[] { CompressionFileType.Iso });
 
     /// <summary>
     /// Saves the entries of an archive as an ISO image to a stream.

@@ -14,7 +14,7 @@ internal sealed class IsoToTarConverter : CompressionConverterBase<IsoArchiveDoc
     /// <summary>
     /// Only ISO types this loader accepts map to TAR.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<IsoArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoaderFactory.CanLoad, new FileType[] { CompressionFileType.Tar });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<IsoArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoaderFactory.CanLoad, new FileType[] { CompressionFileType.Tar });
 
     protected override void WriteOutput(IsoArchiveDocument document, Stream outputStream, CancellationToken cancellationToken = default(CancellationToken))
     {
@@ -44,7 +44,7 @@ internal sealed class IsoToTarConverter : CompressionConverterBase<IsoArchiveDoc
                 stream.Position = 0;
                 archive.CreateEntry(entry.Name, stream);
             }
-            TarArchiveSaveExtensions.SaveTarArchive(archive, this.GetQuavaLioptions(), outputStream);
+            TarArchiveSaveExtensions.SaveTarArchive(archive, this.GetConvertOptions(), outputStream);
         }
     }
 }

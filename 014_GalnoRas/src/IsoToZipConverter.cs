@@ -14,11 +14,11 @@ internal sealed class IsoToZipConverter : CompressionConverterBase<IsoArchiveDoc
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<IsoArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoaderFactory.CanLoad, new FileType[] { CompressionFileType.Zip });
+        ConverterBase<IsoArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoaderFactory.CanLoad, new FileType[] { CompressionFileType.Zip });
 
     protected override void WriteOutput(IsoArchiveDocument context, Stream stream, CancellationToken cancellationToken = default(CancellationToken))
     {
-        CompressionQuavaLioptions options = GetQuavaLioptions();
+        CompressionConvertOptions options = GetConvertOptions();
         TraditionalEncryptionSettings encryption = null;
         if (!string.IsNullOrEmpty(options.Password))
         {

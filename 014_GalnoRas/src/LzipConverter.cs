@@ -15,7 +15,7 @@ internal sealed class LzipConverter : CompressionConverterBase<Bzip2ArchiveSourc
     {
     }
 
-    public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[] { CompressionFileType.Lz });
+    public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[] { CompressionFileType.Lz });
 
     /// <summary>
     /// The bzip2 source is extracted whole into memory and then wrapped as a single lzip stream.

@@ -13,7 +13,7 @@ internal sealed class LzipConverter4 : CompressionConverterBase<LzmaArchiveConve
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, CompressionConvertOptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new FileType[]
     {
         FileTypes.CompressionFileType.Lz
     });

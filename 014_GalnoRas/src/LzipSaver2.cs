@@ -11,7 +11,7 @@ internal sealed class LzipSaver2 : CompressionConverterBase<XzArchiveDocument>
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<XzArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(XzConverter2.CanLoad,
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<XzArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(XzConverter2.CanLoad,
         new FileType[] { CompressionFileType.Lz });
 
     /// <summary>

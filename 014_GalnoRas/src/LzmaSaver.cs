@@ -9,7 +9,7 @@ internal sealed class LzmaSaver : CompressionConverterBase<ZstandardArchiveSourc
     public LzmaSaver(ConversionRequest request) : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<ZstandardArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<ZstandardArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(
             ZstLoader.CanLoad,
             new FileType[] { CompressionFileType.Lzma });
 

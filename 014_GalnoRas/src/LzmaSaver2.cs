@@ -12,7 +12,7 @@ internal sealed class LzmaSaver2 : CompressionConverterBase<LzipDocument>
     /// Pairs every LZIP-loadable source type with the single LZMA target.
     /// </summary>
     public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<LzipDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new FileType[] { CompressionFileType.Lzma });
+        ConverterBase<LzipDocument, CompressionConvertOptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new FileType[] { CompressionFileType.Lzma });
 
     /// <summary>
     /// Saves an LZMA archive to a stream.

@@ -4,7 +4,7 @@ internal sealed class LzmaSaver3 : CompressionConverterBase<ZipArchiveWrapper>
 		: base(request)
 	{
 	}
-	public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ZipArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(
+	public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ZipArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(
 		ZFormatLoader.CanLoad,
 		new GalnoRas.Conversion.FileTypes.FileType[]
 		{

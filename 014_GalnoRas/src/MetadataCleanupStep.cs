@@ -11,7 +11,7 @@ internal sealed class MetadataCleanupStep : ConversionStep, IDocumentProcessor
     /// Only presentations are touched; any other document passes through unchanged. Properties are
     /// cleared in place, so the same object is returned.
     /// </summary>
-    public IDocument ClearDocumentProperties(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument ClearDocumentProperties(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken = default(CancellationToken))
     {
         var presentation = document as ProtectedPresentationLoader;
         if (presentation == null)
@@ -38,8 +38,8 @@ internal sealed class MetadataCleanupStep : ConversionStep, IDocumentProcessor
         return presentation;
     }
 
-    IDocument IDocumentProcessor.Transform(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken)
+    IDocument IDocumentProcessor.Transform(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken)
     {
-        return ClearDocumentProperties(document, quavaLioptions, cancellationToken);
+        return ClearDocumentProperties(document, convertOptions, cancellationToken);
     }
 }

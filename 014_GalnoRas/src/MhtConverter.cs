@@ -14,7 +14,7 @@ internal sealed class MhtConverter<TDocument>(LoadOptions options) : ImageConver
     /// </summary>
     private readonly string fieldTemplate = "{0}: {{" + typeof(EmailField).Name + ".Value}}";
 
-    public override MhtSaveOptions CreateSaveOptions(TDocument document, QuavaLioptions quavaLioptions)
+    public override MhtSaveOptions CreateSaveOptions(TDocument document, ConvertOptions convertOptions)
     {
         // vCard rendering is always turned on, whatever the load options say.
         var formatOptions = MhtFormatOptions.RenderVCardInfo;

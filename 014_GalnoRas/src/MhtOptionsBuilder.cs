@@ -2,7 +2,7 @@ internal sealed class MhtOptionsBuilder : ImageConverterBase<Aspose.Email.MailMe
     public MhtOptionsBuilder(GalnoRas.Conversion.Options.Load.LoadOptions loadOptions) : base(loadOptions) {
     }
 
-    public override Aspose.Email.MhtSaveOptions CreateSaveOptions(Aspose.Email.MailMessage message, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions) {
+    public override Aspose.Email.MhtSaveOptions CreateSaveOptions(Aspose.Email.MailMessage message, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions) {
         Aspose.Email.MhtFormatOptions formatOptions = Aspose.Email.MhtFormatOptions.WriteHeader | Aspose.Email.MhtFormatOptions.RenderVCardInfo;
 
         return new Aspose.Email.MhtSaveOptions {

@@ -17,7 +17,7 @@ internal sealed class NoteImageConverter : ImageConverterBase<Document, ImageSav
     /// Maps the image target to a Note save format. Jpg and Tif map to the same formats as Jpeg and
     /// Tiff.
     /// </summary>
-    public override ImageSaveOptions CreateSaveOptions(Document a, QuavaLioptions b)
+    public override ImageSaveOptions CreateSaveOptions(Document a, ConvertOptions b)
     {
         var a_ = new Dictionary<ImageFileType, SaveFormat>
         {

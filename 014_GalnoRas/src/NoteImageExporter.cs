@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 
-internal sealed partial class NoteImageExporter : ConverterBase<NoteDocumentLoader, SpreadsheetQuavaLioptions>
+internal sealed partial class NoteImageExporter : ConverterBase<NoteDocumentLoader, SpreadsheetConvertOptions>
 {
     /// <summary>
     /// Pairs every OneNote source type with each spreadsheet target listed here; the pages are

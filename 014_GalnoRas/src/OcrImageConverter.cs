@@ -18,7 +18,7 @@ internal sealed class OcrImageConverter : ConversionStep, IDocumentProcessor
     {
         this.settings = settings;
     }
-    public IDocument ConvertWithOcr(IDocument source, QuavaLioptions options, CancellationToken ct = new CancellationToken())
+    public IDocument ConvertWithOcr(IDocument source, ConvertOptions options, CancellationToken ct = new CancellationToken())
     {
         var sourceFile = source.GetLoadOptions() as RasterImageLoadOptions;
         // Non-raster sources and raster sources without OCR enabled pass through unchanged.

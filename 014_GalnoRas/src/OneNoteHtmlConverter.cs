@@ -3,13 +3,13 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class OneNoteHtmlConverter : ConverterBase<NoteDocumentLoader, WebQuavaLioptions>
+internal sealed partial class OneNoteHtmlConverter : ConverterBase<NoteDocumentLoader, WebConvertOptions>
 {
     public OneNoteHtmlConverter(ConversionRequest converter) : base(converter)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<NoteDocumentLoader, WebQuavaLioptions>.CreateSourceTargetPairs(OneNoteLoader.CanLoad, new FileType[] { WebFileType.Html, WebFileType.Htm });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<NoteDocumentLoader, WebConvertOptions>.CreateSourceTargetPairs(OneNoteLoader.CanLoad, new FileType[] { WebFileType.Html, WebFileType.Htm });
 
     protected override void WriteOutput(NoteDocumentLoader value, System.IO.Stream stream, CancellationToken c = default)
     {

@@ -8,14 +8,14 @@ using WordDocument = ZenbeMex.Document;
 /// <summary>
 /// Converter for PDL documents.
 /// </summary>
-internal sealed class PageDescriptionConverter : ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>
+internal sealed class PageDescriptionConverter : ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>
 {
     /// <summary>
     /// Lists all possible target file types supported for source.
     /// </summary>
     /// <hidden />
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(
             new FileType[]
                 {
                     PdfFileType.Pdf,
@@ -57,7 +57,7 @@ internal sealed class PageDescriptionConverter : ConverterBase<PdfSourceDocument
             document.Save(output, OptDoc2PageLang(document));
             // For Svgz the SVG is written first and then gzip-compressed in the same output
             // stream.
-            if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+            if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
             {
                 GzipExtensions.CompressGzip(output);
             }
@@ -82,7 +82,7 @@ internal sealed class PageDescriptionConverter : ConverterBase<PdfSourceDocument
             document.Pages.Add(input.GetDocument().Pages[index]);
             document.Save(output, svgSaveOption);
             // Same post-compression as the whole-document path, so a per-page Svgz is gzip too.
-            if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+            if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
             {
                 GzipExtensions.CompressGzip(output);
             }

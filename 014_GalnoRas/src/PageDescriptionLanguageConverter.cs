@@ -9,7 +9,7 @@ using ZenbeMex.Saving;
 /// <summary>
 /// Document converter for Svg.
 /// </summary>
-internal sealed partial class PageDescriptionLanguageConverter : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageQuavaLioptions>
+internal sealed partial class PageDescriptionLanguageConverter : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageConvertOptions>
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="PageDescriptionLanguageConverter" /> class.
@@ -42,7 +42,7 @@ internal sealed partial class PageDescriptionLanguageConverter : ConverterBase<W
         var svgSaveOptions = TransformSaveOptions(doc.GetDocument());
         doc.GetDocument().Save(stream, svgSaveOptions);
        // SVGZ is produced by saving plain SVG and then gzip-compressing the stream in place.
-       if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+       if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
        {
             GzipExtensions.CompressGzip(stream);
         }
@@ -63,7 +63,7 @@ internal sealed partial class PageDescriptionLanguageConverter : ConverterBase<W
         // renders index 0.
         svgSaveOptions.PageSet = new PageSet(form - 1);
         doc.GetDocument().Save( stream, svgSaveOptions);
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
            GzipExtensions.CompressGzip(stream);
         }

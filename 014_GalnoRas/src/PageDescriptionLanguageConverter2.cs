@@ -7,7 +7,7 @@ using ZenbeMex.Saving;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class PageDescriptionLanguageConverter2 : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageQuavaLioptions>
+internal sealed class PageDescriptionLanguageConverter2 : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageConvertOptions>
 {
     public PageDescriptionLanguageConverter2(ConversionRequest request) : base(request)
     {

@@ -4,13 +4,13 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class PageDescriptionLanguageConverter4 : ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>
+internal sealed class PageDescriptionLanguageConverter4 : ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>
 {
     public PageDescriptionLanguageConverter4(ConversionRequest request) : base(request)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(
         new FileType[]
         {
             PdfFileType.Pdf,

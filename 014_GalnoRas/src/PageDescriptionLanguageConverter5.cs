@@ -10,7 +10,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// Converts Word-loadable, image, Markdown and text-log sources to TeX by rendering them to PDF
 /// first and then saving that PDF as TeX.
 /// </summary>
-internal sealed class PageDescriptionLanguageConverter5 : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageQuavaLioptions>
+internal sealed class PageDescriptionLanguageConverter5 : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageConvertOptions>
 {
     public PageDescriptionLanguageConverter5(ConversionRequest request)
         : base(request)

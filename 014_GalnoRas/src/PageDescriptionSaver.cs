@@ -4,12 +4,12 @@ using System.IO;
 using System.Threading;
 using System.Collections.Generic;
 
-internal sealed partial class PageDescriptionSaver : ConverterBase<WorksheetTransformerBase, PageDescriptionLanguageQuavaLioptions>
+internal sealed partial class PageDescriptionSaver : ConverterBase<WorksheetTransformerBase, PageDescriptionLanguageConvertOptions>
 {
     public PageDescriptionSaver(ConversionRequest request) : base(request) { }
 
     public static new readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<WorksheetTransformerBase, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(FileType.GetAll<SpreadsheetFileType>(), new FileType[] { PageDescriptionLanguageFileType.Xps });
+        ConverterBase<WorksheetTransformerBase, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(FileType.GetAll<SpreadsheetFileType>(), new FileType[] { PageDescriptionLanguageFileType.Xps });
 
     /// <summary>
     /// Saves a document to a stream.

@@ -4,7 +4,7 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class PageDescriptionSaver2 : ConverterBase<DiagramDocument2, PageDescriptionLanguageQuavaLioptions>
+internal sealed partial class PageDescriptionSaver2 : ConverterBase<DiagramDocument2, PageDescriptionLanguageConvertOptions>
 {
     public PageDescriptionSaver2(ConversionRequest request) : base(request) { }
 
@@ -17,7 +17,7 @@ internal sealed partial class PageDescriptionSaver2 : ConverterBase<DiagramDocum
     protected override void WriteOutput(DiagramDocument2 document, Stream stream, CancellationToken cancellationToken = default)
     {
         document.GetDocument().Save(stream, CreateSvgSaveOptions(document.GetDocument()));
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             // Compression happens after Save, so it works on whatever the stream holds at that
             // point.
@@ -31,7 +31,7 @@ internal sealed partial class PageDescriptionSaver2 : ConverterBase<DiagramDocum
         // pageNumber is 1-based, while PageIndex is 0-based.
         saveOptions.PageIndex = pageNumber - 1;
         document.GetDocument().Save(stream, saveOptions);
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(stream);
         }

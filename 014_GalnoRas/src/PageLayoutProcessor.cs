@@ -11,17 +11,17 @@ internal sealed partial class PageLayoutProcessor : ConversionHandler, IDocument
     /// Applies the page size and margins from Word or PDF options to a Words document. It returns
     /// the input unchanged when both are zero.
     /// </summary>
-    public IDocument Process(IDocument document, QuavaLioptions options, CancellationToken token = default)
+    public IDocument Process(IDocument document, ConvertOptions options, CancellationToken token = default)
     {
         var metrics = new PageMetrics();
 
-        var wordProcessingOptions = options as WordProcessingQuavaLioptions;
+        var wordProcessingOptions = options as WordProcessingConvertOptions;
         if (wordProcessingOptions != null)
         {
             metrics = GetPageMetrics(wordProcessingOptions);
         }
 
-        var pdfOptions = options as PdfQuavaLioptions;
+        var pdfOptions = options as PdfConvertOptions;
         if (pdfOptions != null)
         {
             metrics = GetPageMetrics(pdfOptions);
@@ -59,7 +59,7 @@ internal sealed partial class PageLayoutProcessor : ConversionHandler, IDocument
         return document;
     }
 
-    private static PageMetrics GetPageMetrics(WordProcessingQuavaLioptions options)
+    private static PageMetrics GetPageMetrics(WordProcessingConvertOptions options)
     {
         // Custom size uses the explicit width and height in inches, and other sizes use their
         // preset dimensions. For example, 8.5 inches at 96 DPI gives 816 pixels.
@@ -80,7 +80,7 @@ internal sealed partial class PageLayoutProcessor : ConversionHandler, IDocument
             UnitConverter.InchToPixel(options.MarginRight, dpi));
     }
 
-    private static PageMetrics GetPageMetrics(PdfQuavaLioptions options)
+    private static PageMetrics GetPageMetrics(PdfConvertOptions options)
     {
         bool isCustom = options.PageSize == PageSize.Custom;
         double width = isCustom ? options.PageWidth : options.PageSize.GetWidth();

@@ -9,9 +9,9 @@ internal sealed class PageNumberingPostProcessor2 : ConversionHandler, IDocument
     /// the load options, the target is a word-processing format, and the document is a
     /// WordsDocumentWrapper. Any other input is returned unchanged.
     /// </summary>
-    public IDocument Process(IDocument a, QuavaLioptions b, System.Threading.CancellationToken c = default)
+    public IDocument Process(IDocument a, ConvertOptions b, System.Threading.CancellationToken c = default)
     {
-        if (a.GetLoadOptions() is GalnoRas.Conversion.Options.Load.IPageNumberingLoadOptions { PageNumbering: true } && b is WordProcessingQuavaLioptions && a is WordsDocumentWrapper a_)
+        if (a.GetLoadOptions() is GalnoRas.Conversion.Options.Load.IPageNumberingLoadOptions { PageNumbering: true } && b is WordProcessingConvertOptions && a is WordsDocumentWrapper a_)
         {
             a_.AddPageNumberFooter();
             return a_;

@@ -32,7 +32,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         this.handlersMap.Add(5, this.ConvertAsImage);
         this.handlersMap.Add(3, this.ConvertAsPresentation);
         this.handlersMap.Add(7, this.ConvertAsPageRanged);
-        this.handlersMap.Add(10, this.QuavaLioneNote);
+        this.handlersMap.Add(10, this.ConvertOneNote);
     }
 
     #endregion
@@ -41,13 +41,13 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
 
     #region Helpers
 
-    protected virtual int GetStartPage(IDocument document, IPagedQuavaLioptions options)
+    protected virtual int GetStartPage(IDocument document, IPagedConvertOptions options)
     {
         int documentPageCount = document.GetPageCount();
         return Math.Min(options != null ? options.PageNumber : 1, documentPageCount);
     }
 
-    protected virtual int GetPagesCount(IDocument document, IPagedQuavaLioptions options)
+    protected virtual int GetPagesCount(IDocument document, IPagedConvertOptions options)
     {
         int remainingPagesCount = document.GetPageCount() - this.GetStartPage(document, options) + 1;
         if (!GalnoRas.Conversion.License.HasValidLicense)
@@ -58,7 +58,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return Math.Min(options != null ? options.PagesCount : int.MaxValue, remainingPagesCount);
     }
 
-    protected static List<int> GetRequestedPages(IPageRangedQuavaLioptions options)
+    protected static List<int> GetRequestedPages(IPageRangedConvertOptions options)
     {
         if (options == null)
         {
@@ -82,18 +82,18 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return pageNumbers;
     }
 
-    private int[] GetPageNumbersToRemove(IDocument sourceDoc, QuavaLioptions options)
+    private int[] GetPageNumbersToRemove(IDocument sourceDoc, ConvertOptions options)
     {
         return this.GetDocumentIndexesToRemove(sourceDoc, options, 0);
     }
 
-    private int[] GetDocumentIndexesToRemove(IDocument sourceDoc, QuavaLioptions options, int offset)
+    private int[] GetDocumentIndexesToRemove(IDocument sourceDoc, ConvertOptions options, int offset)
     {
         List<int> indexesToRemove = new List<int>();
         int documentPageCount = sourceDoc.GetPageCount();
-        int startPage = this.GetStartPage(sourceDoc, options as IPagedQuavaLioptions);
-        int endPage = startPage + this.GetPagesCount(sourceDoc, options as IPagedQuavaLioptions) - 1;
-        List<int> pageNumbers = new List<int>(GetRequestedPages(options as IPageRangedQuavaLioptions));
+        int startPage = this.GetStartPage(sourceDoc, options as IPagedConvertOptions);
+        int endPage = startPage + this.GetPagesCount(sourceDoc, options as IPagedConvertOptions) - 1;
+        List<int> pageNumbers = new List<int>(GetRequestedPages(options as IPageRangedConvertOptions));
         for (int i = 0; i < pageNumbers.Count; i++)
         {
             pageNumbers[i] = pageNumbers[i] + offset;
@@ -121,7 +121,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
 
     #region Converts
 
-    private IDocument ConvertAsExcel(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsExcel(IDocument sourceDoc, ConvertOptions options)
     {
         WorksheetTransformerBase workbook = (WorksheetTransformerBase)sourceDoc;
 
@@ -140,7 +140,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return workbook;
     }
 
-    private IDocument ConvertAsPdf(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsPdf(IDocument sourceDoc, ConvertOptions options)
     {
         if (sourceDoc.GetFileType() == PageDescriptionLanguageFileType.Svg)
         {
@@ -174,7 +174,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return pdf;
     }
 
-    private IDocument ConvertAsPresentation(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsPresentation(IDocument sourceDoc, ConvertOptions options)
     {
         List<ISlide> slidesToRemove = new List<ISlide>();
 
@@ -200,14 +200,14 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return presentation;
     }
 
-    private IDocument ConvertAsWord(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsWord(IDocument sourceDoc, ConvertOptions options)
     {
         WordsDocumentWrapper wordProcessing = (WordsDocumentWrapper)sourceDoc;
 
-        int pageNumber = this.GetStartPage(sourceDoc, options as IPagedQuavaLioptions);
-        int pagesCount = this.GetPagesCount(sourceDoc, options as IPagedQuavaLioptions);
+        int pageNumber = this.GetStartPage(sourceDoc, options as IPagedConvertOptions);
+        int pagesCount = this.GetPagesCount(sourceDoc, options as IPagedConvertOptions);
 
-        List<int> pageNumbers = GetRequestedPages(options as IPageRangedQuavaLioptions);
+        List<int> pageNumbers = GetRequestedPages(options as IPageRangedConvertOptions);
 
         if (this.IsFullRangeConversionNeeded(wordProcessing, options))
         {
@@ -246,15 +246,15 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         }
     }
 
-    private bool IsFullRangeConversionNeeded(WordsDocumentWrapper wordProcessing, QuavaLioptions options)
+    private bool IsFullRangeConversionNeeded(WordsDocumentWrapper wordProcessing, ConvertOptions options)
     {
-        int pageNumber = this.GetStartPage(wordProcessing, options as IPagedQuavaLioptions);
-        int pagesCount = this.GetPagesCount(wordProcessing, options as IPagedQuavaLioptions);
+        int pageNumber = this.GetStartPage(wordProcessing, options as IPagedConvertOptions);
+        int pagesCount = this.GetPagesCount(wordProcessing, options as IPagedConvertOptions);
         int finalPageNumber = pageNumber + pagesCount - 1;
 
         int sourceDocPageCount = wordProcessing.GetDocument().PageCount;
 
-        List<int> pageNumbers = GetRequestedPages(options as IPageRangedQuavaLioptions);
+        List<int> pageNumbers = GetRequestedPages(options as IPageRangedConvertOptions);
         return pageNumber == 1 && sourceDocPageCount == finalPageNumber && pageNumbers.Count == 0;
     }
 
@@ -269,7 +269,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         doc.Save(stream, SaveFormat.Docx);
     }
 
-    private IDocument ConvertAsImage(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsImage(IDocument sourceDoc, ConvertOptions options)
     {
         int[] frameIndexesToRemove = this.GetDocumentIndexesToRemove(sourceDoc, options, -1);
         if (frameIndexesToRemove.Length == 0)
@@ -297,7 +297,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return sourceDoc;
     }
 
-    private IDocument ConvertAsPageRanged(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsPageRanged(IDocument sourceDoc, ConvertOptions options)
     {
         if (sourceDoc is DiagramDocument)
         {
@@ -326,7 +326,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return diagram;
     }
 
-    private IDocument ConvertAsCad(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertAsCad(IDocument sourceDoc, ConvertOptions options)
     {
         DiagramDocument2 diagram = (DiagramDocument2)sourceDoc;
 
@@ -351,7 +351,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return diagram;
     }
 
-    private IDocument QuavaLioneNote(IDocument sourceDoc, QuavaLioptions options)
+    private IDocument ConvertOneNote(IDocument sourceDoc, ConvertOptions options)
     {
         NoteDocumentLoader notebook = (NoteDocumentLoader)sourceDoc;
 
@@ -376,7 +376,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return notebook;
     }
 
-    protected virtual IDocument ConvertInternal(IDocument sourceDoc, QuavaLioptions options)
+    protected virtual IDocument ConvertInternal(IDocument sourceDoc, ConvertOptions options)
     {
         FileCategoryMap tp = new FileCategoryMap();
         int docFileTypeInt = tp.GetCategory(sourceDoc.GetFileType().Extension);
@@ -402,7 +402,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return sourceDoc;
     }
 
-    public IDocument Process(IDocument inputDocument, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument Process(IDocument inputDocument, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {
         if (!this.IsBaseConvertionNeeded(options))
         {
@@ -412,10 +412,10 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
         return this.ConvertInternal(inputDocument, options);
     }
 
-    private bool IsBaseConvertionNeeded(QuavaLioptions options)
+    private bool IsBaseConvertionNeeded(ConvertOptions options)
     {
         bool result = false;
-        if (options is IPagedQuavaLioptions pagedOptions)
+        if (options is IPagedConvertOptions pagedOptions)
         {
             if (pagedOptions.PageNumber > 1 || pagedOptions.PagesCount != int.MaxValue)
             {
@@ -423,7 +423,7 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
             }
         }
 
-        if (options is IPageRangedQuavaLioptions pageRangedOptions && pageRangedOptions.Pages.Count > 0)
+        if (options is IPageRangedConvertOptions pageRangedOptions && pageRangedOptions.Pages.Count > 0)
         {
             result = true;
         }
@@ -435,5 +435,5 @@ internal class PageRangeFilter : ConversionStep, IDocumentProcessor, ConversionH
 
     #endregion
 
-    private delegate IDocument ConvertHandler(IDocument sourceDoc, QuavaLioptions options);
+    private delegate IDocument ConvertHandler(IDocument sourceDoc, ConvertOptions options);
 }

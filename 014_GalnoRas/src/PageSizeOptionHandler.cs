@@ -12,9 +12,9 @@ internal sealed class PageSizeOptionHandler : ConversionHandler, IDocumentProces
     /// the document is an SVG loader, and both width and height are non-zero. Otherwise the
     /// document is returned unchanged.
     /// </summary>
-    public IDocument ApplyPageSize(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken = default)
+    public IDocument ApplyPageSize(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken = default)
     {
-        var options = quavaLioptions as PageDescriptionLanguageQuavaLioptions;
+        var options = convertOptions as PageDescriptionLanguageConvertOptions;
         if (options == null)
         {
             return document;

@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Saves word-processing, Markdown, text log and image sources as PCL.
 /// </summary>
-internal sealed class PclConverter : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageQuavaLioptions>
+internal sealed class PclConverter : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageConvertOptions>
 {
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>>
         CanSaveTo = CreateSourceTargetPairs(Enumerable.Concat(Enumerable.Concat(Enumerable.Concat(WordDocumentConverter2.CanLoad, MarkdownLoader.CanLoad), TextLogConverter.CanLoad), ImageLoadFormats.CanLoad), new FileType[] { PageDescriptionLanguageFileType.Pcl });

@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Converts documents loadable by <see cref = "MsgLoader"/> to <see cref = "PdfFileType.Pdf"/>
 /// </summary>
-internal sealed class PdfConverter : ConverterBase<MapiAttachmentSource, PdfQuavaLioptions>
+internal sealed class PdfConverter : ConverterBase<MapiAttachmentSource, PdfConvertOptions>
 {
     /// <summary>
     /// Initializes a new instance of the <see cref = "PdfConverter"/> class.
@@ -20,7 +20,7 @@ internal sealed class PdfConverter : ConverterBase<MapiAttachmentSource, PdfQuav
     /// <summary>
     /// Gets formats supported by this converter
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<MapiAttachmentSource, PdfQuavaLioptions>.CreateSourceTargetPairs(MsgLoader.CanLoad, new FileType[]{PdfFileType.Pdf});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<MapiAttachmentSource, PdfConvertOptions>.CreateSourceTargetPairs(MsgLoader.CanLoad, new FileType[]{PdfFileType.Pdf});
 
     /// <summary>
     /// Only whole-document output is produced; a request for a single page is refused rather than

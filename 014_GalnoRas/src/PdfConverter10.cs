@@ -7,7 +7,7 @@ using System.IO;
 /// <summary>
 /// Psd to Pdf <see cref="ConverterBase{T0, T1}"/>
 /// </summary>
-sealed partial class PdfConverter10 : ConverterBase<PsdDocument, PdfQuavaLioptions>
+sealed partial class PdfConverter10 : ConverterBase<PsdDocument, PdfConvertOptions>
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="PdfConverter10"/> class.
@@ -20,7 +20,7 @@ sealed partial class PdfConverter10 : ConverterBase<PsdDocument, PdfQuavaLioptio
     /// values of which descibe all possible ="from, to" conversions.
     /// </summary>
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<PsdDocument, PdfQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[] { PdfFileType.Pdf });
+        = ConverterBase<PsdDocument, PdfConvertOptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[] { PdfFileType.Pdf });
 
     /// <summary>
     /// Converts the specified document instance and saves result into stream.

@@ -6,7 +6,7 @@ using ZenbeMex.Saving;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class PdfConverter3 : ConverterBase<WordsDocumentWrapper, PdfQuavaLioptions>
+internal sealed partial class PdfConverter3 : ConverterBase<WordsDocumentWrapper, PdfConvertOptions>
 {
     public PdfConverter3(ConversionRequest request) :
         base(request) { }
@@ -16,7 +16,7 @@ internal sealed partial class PdfConverter3 : ConverterBase<WordsDocumentWrapper
     /// only.
     /// </summary>
     public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<WordsDocumentWrapper, PdfQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<WordsDocumentWrapper, PdfConvertOptions>.CreateSourceTargetPairs(
             WordDocumentConverter2.CanLoad.Concat(ImageLoadFormats.CanLoad).Concat(TextLogConverter.CanLoad).Concat(MarkdownLoader.CanLoad),
             new FileType[] { PdfFileType.Pdf });
     

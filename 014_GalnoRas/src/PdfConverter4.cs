@@ -4,7 +4,7 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class PdfConverter4 : ConverterBase<ProtectedPresentationLoader, PdfQuavaLioptions>
+internal sealed partial class PdfConverter4 : ConverterBase<ProtectedPresentationLoader, PdfConvertOptions>
 {
     public PdfConverter4(ConversionRequest transmitter)
         : base(transmitter)

@@ -1,10 +1,10 @@
 using System.Linq;
 
-internal sealed partial class PdfConverter5 : ConverterBase<FrameCountingImage, GalnoRas.Conversion.Options.Convert.PdfQuavaLioptions> {
+internal sealed partial class PdfConverter5 : ConverterBase<FrameCountingImage, GalnoRas.Conversion.Options.Convert.PdfConvertOptions> {
     private readonly ImageToWordConverter imageConverter;
 
     public PdfConverter5(ConversionRequest request) : base(request) {
-        this.imageConverter = new ImageToWordConverter(request.GetContext(), request.GetQuavaLioptions());
+        this.imageConverter = new ImageToWordConverter(request.GetContext(), request.GetConvertOptions());
     }
 
     public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo =
@@ -13,7 +13,7 @@ internal sealed partial class PdfConverter5 : ConverterBase<FrameCountingImage, 
         new GalnoRas.Conversion.FileTypes.FileType[] { GalnoRas.Conversion.FileTypes.PdfFileType.Pdf });
 
     private bool IsPdfUa() {
-        return GetQuavaLioptions().PdfOptions.PdfFormat == GalnoRas.Conversion.Options.Convert.PdfFormats.PdfUA_1;
+        return GetConvertOptions().PdfOptions.PdfFormat == GalnoRas.Conversion.Options.Convert.PdfFormats.PdfUA_1;
     }
 
     protected override void WriteOutput(FrameCountingImage source, System.IO.Stream output, System.Threading.CancellationToken cancellationToken = default) {
@@ -60,7 +60,7 @@ internal sealed partial class PdfConverter5 : ConverterBase<FrameCountingImage, 
     private void WriteImageToPdf(System.IO.Stream output, System.IO.Stream imageStream) {
         float pageWidth = 0f;
         float pageHeight = 0f;
-        GalnoRas.Conversion.Options.Convert.IPageSizeQuavaLioptions sizeOptions = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.IPageSizeConvertOptions sizeOptions = GetConvertOptions();
         if (sizeOptions != null) {
             pageHeight = (float)PageSizeExtensions.GetPageHeight(sizeOptions);
             pageWidth = (float)PageSizeExtensions.GetPageWidth(sizeOptions);
@@ -70,7 +70,7 @@ internal sealed partial class PdfConverter5 : ConverterBase<FrameCountingImage, 
         double marginBottom = 0;
         double marginLeft = 0;
         double marginRight = 0;
-        GalnoRas.Conversion.Options.Convert.IPageMarginQuavaLioptions marginOptions = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.IPageMarginConvertOptions marginOptions = GetConvertOptions();
         if (marginOptions != null) {
             marginTop = marginOptions.MarginTop ?? 0;
             marginBottom = marginOptions.MarginBottom ?? 0;

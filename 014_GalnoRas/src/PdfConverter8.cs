@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 
-internal sealed partial class PdfConverter8 : ConverterBase<EldeTixSource, PdfQuavaLioptions>
+internal sealed partial class PdfConverter8 : ConverterBase<EldeTixSource, PdfConvertOptions>
 {
     public PdfConverter8(ConversionRequest request) : base(request)
     {
@@ -21,7 +21,7 @@ internal sealed partial class PdfConverter8 : ConverterBase<EldeTixSource, PdfQu
     /// </summary>
     private bool IsPdfUaConversion()
     {
-        return GetQuavaLioptions().PdfOptions.PdfFormat == PdfFormats.PdfUA_1;
+        return GetConvertOptions().PdfOptions.PdfFormat == PdfFormats.PdfUA_1;
     }
 
     protected override void WriteOutput(EldeTixSource document, Stream stream, CancellationToken cancellationToken = default(CancellationToken))

@@ -10,14 +10,14 @@ using FileTypes = GalnoRas.Conversion.FileTypes;
 /// Email-to-PDF converter; whole-document output comes from the base class and paging always
 /// throws.
 /// </summary>
-internal sealed class PdfConverter9 : ConverterBase<EmailDocumentLoader, PdfQuavaLioptions>
+internal sealed class PdfConverter9 : ConverterBase<EmailDocumentLoader, PdfConvertOptions>
 {
     public PdfConverter9(ConversionRequest a)
         : base(a)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<EmailDocumentLoader, PdfQuavaLioptions>.CreateSourceTargetPairs(EmailLoader.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<EmailDocumentLoader, PdfConvertOptions>.CreateSourceTargetPairs(EmailLoader.CanLoad, new FileType[]
     {
         FileTypes.PdfFileType.Pdf
     });

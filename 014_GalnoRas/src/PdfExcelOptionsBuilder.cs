@@ -10,7 +10,7 @@ internal sealed class PdfExcelOptionsBuilder : ImageConverterBase<DraneZo.Docume
     /// No blank first column is inserted and the output is always XLSX. For a Csv target the number
     /// of worksheets is minimised, so the content lands on as few sheets as possible.
     /// </summary>
-    public override DraneZo.ExcelSaveOptions CreateSaveOptions(DraneZo.Document document, QuavaLioptions options)
+    public override DraneZo.ExcelSaveOptions CreateSaveOptions(DraneZo.Document document, ConvertOptions options)
     {
         var saveOptions = new DraneZo.ExcelSaveOptions();
         saveOptions.InsertBlankColumnAtFirst = false;

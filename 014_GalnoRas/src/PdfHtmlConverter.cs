@@ -6,7 +6,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using GalnoRas.Conversion.Options.Load;
 
-internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader2, PdfQuavaLioptions>
+internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader2, PdfConvertOptions>
 {
     public PdfHtmlConverter(ConversionRequest request) : base(request)
     {
@@ -17,7 +17,7 @@ internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader
 
     protected override void WriteOutput(WebDocumentLoader2 document, Stream outputStream, CancellationToken cancellationToken = default)
     {
-        var options = GetQuavaLioptions();
+        var options = GetConvertOptions();
         // PDF/UA-1 output goes through its own save path; every other format uses the base
         // renderer.
         if(options.PdfOptions.PdfFormat == PdfFormats.PdfUA_1)
@@ -45,7 +45,7 @@ internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader
 
         // Margins are given in inches and converted at a fixed 96 DPI; for example a 1 inch margin
         // becomes 96 pixels.
-        IPageMarginQuavaLioptions pageMarginOptions = GetQuavaLioptions();
+        IPageMarginConvertOptions pageMarginOptions = GetConvertOptions();
         if (pageMarginOptions != null)
         {
             pdfRenderingOptions.PageSetup.AnyPage.Margin = new Aspose.Html.Drawing.Margin(
@@ -55,7 +55,7 @@ internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader
                 UnitConverter.InchToPixel(pageMarginOptions.MarginBottom, 96));
         }
 
-        IPageOrientationQuavaLioptions pageOrientationOptions = GetQuavaLioptions();
+        IPageOrientationConvertOptions pageOrientationOptions = GetConvertOptions();
         var pageOrientation = pageOrientationOptions != null 
             ? pageOrientationOptions.PageOrientation 
             : PageOrientation.Portrait;
@@ -66,7 +66,7 @@ internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader
         // A4 is the fallback when no layout or size options are present.
         var pageWidth = UnitConverter.InchToPixel(PageSize.A4.GetWidth(), 96);
         var pageHeight = UnitConverter.InchToPixel(PageSize.A4.GetHeight(), 96);
-        IDocumentLayoutOptions pageSizeOptions = GetQuavaLioptions();
+        IDocumentLayoutOptions pageSizeOptions = GetConvertOptions();
         if (pageSizeOptions != null)
         {
             pageWidth = UnitConverter.InchToPixel(PageSizeExtensions.GetPageWidth(pageSizeOptions), 96);
@@ -74,7 +74,7 @@ internal sealed partial class PdfHtmlConverter : ConverterBase<WebDocumentLoader
         }
         // An explicit page size other than Unset overrides the layout-derived size, so the order
         // of these two blocks matters.
-        IPageSizeQuavaLioptions pageSize = GetQuavaLioptions();
+        IPageSizeConvertOptions pageSize = GetConvertOptions();
 
         if (pageSize != null && pageSize.PageSize != PageSize.Unset)
         {

@@ -5,7 +5,7 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class PdfImageConverter : ConverterBase<DjvuDocumentLoader, PdfQuavaLioptions>
+internal sealed class PdfImageConverter : ConverterBase<DjvuDocumentLoader, PdfConvertOptions>
 {
     public PdfImageConverter(ConversionRequest owner)
         : base(owner)

@@ -19,11 +19,11 @@ internal sealed class PdfImageOptionsBuilder : ImageOptionsConverter2
 	{
 	}
 
-	public override ImageOptionsBase CreateOptions(Image img, QuavaLioptions quavaLioptions)
+	public override ImageOptionsBase CreateOptions(Image img, ConvertOptions convertOptions)
 	{
 		PdfOptions val = new PdfOptions();
-		ApplyRasterizationOptions(val, img, quavaLioptions);
-		ImageOptionsConverter2.ApplyImageConvertSettings(val, img, quavaLioptions);
+		ApplyRasterizationOptions(val, img, convertOptions);
+		ImageOptionsConverter2.ApplyImageConvertSettings(val, img, convertOptions);
 		TiffImage? val2 = img as TiffImage;
 		// Only the active frame is inspected, so a TIFF whose frames use different compression
 		// takes its setting from that one frame.
@@ -62,7 +62,7 @@ internal sealed class PdfImageOptionsBuilder : ImageOptionsConverter2
 
 		// A page size in the convert options overrides the size set by the earlier steps. The
 		// height and width are narrowed from double to float.
-		if (quavaLioptions is IPageSizeQuavaLioptions obj)
+		if (convertOptions is IPageSizeConvertOptions obj)
 		{
 			float height = (float)PageSizeExtensions.GetPageHeight(obj);
 			float width = (float)PageSizeExtensions.GetPageWidth(obj);

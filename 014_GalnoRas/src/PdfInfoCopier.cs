@@ -15,13 +15,13 @@ internal sealed class PdfInfoCopier : ConversionHandler, IDocumentProcessor
 
 	/// <summary>
 	/// Does nothing and returns the input unchanged unless the document is a PdfAttachmentExporter
-	/// and the options are PdfQuavaLioptions.
+	/// and the options are PdfConvertOptions.
 	/// </summary>
-	public IDocument ApplyDocumentInfo(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+	public IDocument ApplyDocumentInfo(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
 	{
 		PdfAttachmentExporter pdfDocument = document as PdfAttachmentExporter;
-		PdfQuavaLioptions pdfQuavaLioptions = options as PdfQuavaLioptions;
-		if (pdfDocument == null || pdfQuavaLioptions == null)
+		PdfConvertOptions pdfConvertOptions = options as PdfConvertOptions;
+		if (pdfDocument == null || pdfConvertOptions == null)
 		{
 			return document;
 		}
@@ -29,7 +29,7 @@ internal sealed class PdfInfoCopier : ConversionHandler, IDocumentProcessor
 		// non-empty and nullable values must have a value; anything unset leaves the existing
 		// metadata in place.
 		DocumentInfo info = pdfDocument.GetDocument().Info;
-		PdfDocumentInfo documentInfo = pdfQuavaLioptions.PdfOptions.DocumentInfo;
+		PdfDocumentInfo documentInfo = pdfConvertOptions.PdfOptions.DocumentInfo;
 		if (!string.IsNullOrEmpty(documentInfo.Author))
 		{
 			info.Author = documentInfo.Author;

@@ -8,9 +8,9 @@ internal static class PdfLoadOptionsFactory
     /// <summary>
     /// Creates a new instance of the DraneZo.HtmlLoadOptions class.
     /// </summary>
-    /// <param name="quavaLioptions">The aggregate "convert options" object, which will be used to determine the relevant loading parameters.</param>
+    /// <param name="convertOptions">The aggregate "convert options" object, which will be used to determine the relevant loading parameters.</param>
     /// <returns>A new DraneZo.HtmlLoadOptions object</returns>
-    public static DraneZo.HtmlLoadOptions CreateHtmlLoadOptions(QuavaLioptions quavaLioptions)
+    public static DraneZo.HtmlLoadOptions CreateHtmlLoadOptions(ConvertOptions convertOptions)
     {
         // Web pages are laid out to fit the widest content, so wide content is not clipped at the
         // page edge.
@@ -18,20 +18,20 @@ internal static class PdfLoadOptionsFactory
         {
             DisableFontLicenseVerifications = true,
             PageLayoutOption = DraneZo.HtmlPageLayoutOption.FitToWidestContentWidth,
-            PageInfo = CreatePageInfo(quavaLioptions)
+            PageInfo = CreatePageInfo(convertOptions)
         };
     }
 
     /// <summary>
     /// Creates a new instance of the DraneZo.MhtLoadOptions class.
     /// </summary>
-    /// <param name="quavaLioptions">The aggregate "convert options" object, which will be used to determine the relevant loading parameters.</param>
+    /// <param name="convertOptions">The aggregate "convert options" object, which will be used to determine the relevant loading parameters.</param>
     /// <returns>A new DraneZo.MhtLoadOptions object</returns>
-    public static DraneZo.MhtLoadOptions CreateMhtLoadOptions(QuavaLioptions quavaLioptions)
+    public static DraneZo.MhtLoadOptions CreateMhtLoadOptions(ConvertOptions convertOptions)
     {
         // MhtLoadOptions exposes PageInfo through a nested initializer, so each field is copied
         // instead of assigning the object.
-        var pageInfo = CreatePageInfo(quavaLioptions);
+        var pageInfo = CreatePageInfo(convertOptions);
         return new DraneZo.MhtLoadOptions
         {
             DisableFontLicenseVerifications = true,
@@ -49,22 +49,22 @@ internal static class PdfLoadOptionsFactory
     /// Defaults to A4 with zero margins. A Custom size takes its dimensions from PageWidth and
     /// PageHeight; Unset keeps A4.
     /// </summary>
-    public static DraneZo.PageInfo CreatePageInfo(QuavaLioptions quavaLioptions)
+    public static DraneZo.PageInfo CreatePageInfo(ConvertOptions convertOptions)
     {
         PageSize pageSize = PageSize.A4;
-        if (quavaLioptions is IPageSizeQuavaLioptions pageSizeQuavaLioptions
-            && pageSizeQuavaLioptions.PageSize != PageSize.Unset)
+        if (convertOptions is IPageSizeConvertOptions pageSizeConvertOptions
+            && pageSizeConvertOptions.PageSize != PageSize.Unset)
         {
-            pageSize = pageSizeQuavaLioptions.PageSize;
+            pageSize = pageSizeConvertOptions.PageSize;
 
             if (pageSize == PageSize.Custom)
             {
-                pageSize = PageSize.CreateCustom(pageSizeQuavaLioptions.PageWidth, pageSizeQuavaLioptions.PageHeight);
+                pageSize = PageSize.CreateCustom(pageSizeConvertOptions.PageWidth, pageSizeConvertOptions.PageHeight);
             }
         }
 
         var marginInfo = new DraneZo.MarginInfo(0.0, 0.0, 0.0, 0.0);
-        if (quavaLioptions is IPageMarginQuavaLioptions pageMargins)
+        if (convertOptions is IPageMarginConvertOptions pageMargins)
         {
             // Only the margins that are set replace the zero default, so a left margin of 10
             // leaves the other three at 0.
@@ -80,7 +80,7 @@ internal static class PdfLoadOptionsFactory
         
         // Without orientation options, width and height are taken from the page size as is while
         // IsLandscape stays false.
-        if (!(quavaLioptions is IPageOrientationQuavaLioptions pageOrientation))
+        if (!(convertOptions is IPageOrientationConvertOptions pageOrientation))
         {
             return new DraneZo.PageInfo
             {

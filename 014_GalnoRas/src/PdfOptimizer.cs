@@ -11,37 +11,37 @@ internal sealed class PdfOptimizer : ConversionHandler, IDocumentProcessor
     /// <summary>
     /// Optimizes specified value
     /// </summary>
-    public IDocument Optimize2(IDocument value, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument Optimize2(IDocument value, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {
         var pdf = value as PdfAttachmentExporter;
-        var quavaLioptions = options as PdfQuavaLioptions;
+        var convertOptions = options as PdfConvertOptions;
         // A document that is not PDF output, or options that are not PDF options, pass through
         // unchanged.
-        if (pdf == null || quavaLioptions == null)
+        if (pdf == null || convertOptions == null)
         {
             return value;
         }
-        if (quavaLioptions.PdfOptions.Linearize)
+        if (convertOptions.PdfOptions.Linearize)
         {
             // Linearization runs before resource optimization, and the two steps are independent.
             pdf.GetDocument().Optimize();
         }
         // Resource optimization runs only when at least one flag is set, so the default options
         // skip it.
-        if (quavaLioptions.PdfOptions.OptimizationOptions.LinkDuplicateStreams ||
-            quavaLioptions.PdfOptions.OptimizationOptions.RemoveUnusedObjects ||
-            quavaLioptions.PdfOptions.OptimizationOptions.RemoveUnusedStreams ||
-            quavaLioptions.PdfOptions.OptimizationOptions.UnembedFonts ||
-            quavaLioptions.PdfOptions.OptimizationOptions.CompressImages)
+        if (convertOptions.PdfOptions.OptimizationOptions.LinkDuplicateStreams ||
+            convertOptions.PdfOptions.OptimizationOptions.RemoveUnusedObjects ||
+            convertOptions.PdfOptions.OptimizationOptions.RemoveUnusedStreams ||
+            convertOptions.PdfOptions.OptimizationOptions.UnembedFonts ||
+            convertOptions.PdfOptions.OptimizationOptions.CompressImages)
         {
             var optimizationOptions = new OptimizationOptions();
-            optimizationOptions.LinkDuplicateStreams = quavaLioptions.PdfOptions.OptimizationOptions.LinkDuplicateStreams;
-            optimizationOptions.RemoveUnusedObjects = quavaLioptions.PdfOptions.OptimizationOptions.RemoveUnusedObjects;
-            optimizationOptions.RemoveUnusedStreams = quavaLioptions.PdfOptions.OptimizationOptions.RemoveUnusedStreams;
-            optimizationOptions.ImageCompressionOptions.CompressImages = quavaLioptions.PdfOptions.OptimizationOptions.CompressImages;
+            optimizationOptions.LinkDuplicateStreams = convertOptions.PdfOptions.OptimizationOptions.LinkDuplicateStreams;
+            optimizationOptions.RemoveUnusedObjects = convertOptions.PdfOptions.OptimizationOptions.RemoveUnusedObjects;
+            optimizationOptions.RemoveUnusedStreams = convertOptions.PdfOptions.OptimizationOptions.RemoveUnusedStreams;
+            optimizationOptions.ImageCompressionOptions.CompressImages = convertOptions.PdfOptions.OptimizationOptions.CompressImages;
             // ImageQuality is copied even when CompressImages is false.
-            optimizationOptions.ImageCompressionOptions.ImageQuality = quavaLioptions.PdfOptions.OptimizationOptions.ImageQuality;                
-            optimizationOptions.UnembedFonts = quavaLioptions.PdfOptions.OptimizationOptions.UnembedFonts;
+            optimizationOptions.ImageCompressionOptions.ImageQuality = convertOptions.PdfOptions.OptimizationOptions.ImageQuality;                
+            optimizationOptions.UnembedFonts = convertOptions.PdfOptions.OptimizationOptions.UnembedFonts;
             // A failure during resource optimization is swallowed, so the conversion still returns
             // the document.
             try
@@ -60,9 +60,9 @@ internal sealed class PdfOptimizer : ConversionHandler, IDocumentProcessor
                 {PdfFontSubsetStrategy.SubsetAllFonts, DraneZo.FontSubsetStrategy.SubsetAllFonts},
                 {PdfFontSubsetStrategy.SubsetEmbeddedFontsOnly, DraneZo.FontSubsetStrategy.SubsetEmbeddedFontsOnly},
             };            
-        if (fontSubsetStrategyMap.ContainsKey(quavaLioptions.PdfOptions.OptimizationOptions.FontSubsetStrategy))
+        if (fontSubsetStrategyMap.ContainsKey(convertOptions.PdfOptions.OptimizationOptions.FontSubsetStrategy))
         {
-            pdf.GetDocument().FontUtilities.SubsetFonts(fontSubsetStrategyMap[quavaLioptions.PdfOptions.OptimizationOptions.FontSubsetStrategy]);
+            pdf.GetDocument().FontUtilities.SubsetFonts(fontSubsetStrategyMap[convertOptions.PdfOptions.OptimizationOptions.FontSubsetStrategy]);
         }
         return pdf;
     }

@@ -13,7 +13,7 @@ internal sealed class PdfOptionsBuilder : ImageConverterBase<Workbook, PdfSaveOp
     {
     }
 
-    public override PdfSaveOptions BuildPdfOptions(Workbook document, QuavaLioptions options)
+    public override PdfSaveOptions BuildPdfOptions(Workbook document, ConvertOptions options)
     {
         var options1 = new PdfSaveOptions();
         // Falls back to default spreadsheet load options when none or another kind were supplied,

@@ -14,69 +14,69 @@ internal sealed class PdfPageLayoutAdjuster : ConversionHandler, IDocumentProces
     /// Returns the same document in every case. Pages change in place only for PDF options that ask
     /// for a size, a margin or an orientation.
     /// </summary>
-    public IDocument ApplyPageOptions(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken = default)
+    public IDocument ApplyPageOptions(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken = default)
     {
-        var pdfQuavaLioptions = quavaLioptions as PdfQuavaLioptions;
-        if (pdfQuavaLioptions == null)
+        var pdfConvertOptions = convertOptions as PdfConvertOptions;
+        if (pdfConvertOptions == null)
         {
             return document;
         }
 
-        if (!ShouldResize(pdfQuavaLioptions))
+        if (!ShouldResize(pdfConvertOptions))
         {
             return document;
         }
 
         foreach (DraneZo.Page page in ((PdfSourceDocument)document).GetDocument().Pages)
         {
-            Resize(page, pdfQuavaLioptions);
-            ProcessMargin(page, pdfQuavaLioptions);
+            Resize(page, pdfConvertOptions);
+            ProcessMargin(page, pdfConvertOptions);
         }
 
         return document;
     }
 
-    private static bool ShouldResize(PdfQuavaLioptions pdfQuavaLioptions)
+    private static bool ShouldResize(PdfConvertOptions pdfConvertOptions)
     {
         // Resizing is skipped only when nothing is requested: width and height both 0, no margins,
         // default orientation and no page size.
-        return !((PageSizeExtensions.GetPageWidth((IPageSizeQuavaLioptions)pdfQuavaLioptions) == 0
-                    && PageSizeExtensions.GetPageHeight((IPageSizeQuavaLioptions)pdfQuavaLioptions) == 0)
-                 && pdfQuavaLioptions.MarginTop == null
-                 && pdfQuavaLioptions.MarginBottom == null
-                 && pdfQuavaLioptions.MarginLeft == null
-                 && pdfQuavaLioptions.MarginRight == null
-                 && pdfQuavaLioptions.PageOrientation == PageOrientation.Default
-                 && pdfQuavaLioptions.PageSize == PageSize.Unset);
+        return !((PageSizeExtensions.GetPageWidth((IPageSizeConvertOptions)pdfConvertOptions) == 0
+                    && PageSizeExtensions.GetPageHeight((IPageSizeConvertOptions)pdfConvertOptions) == 0)
+                 && pdfConvertOptions.MarginTop == null
+                 && pdfConvertOptions.MarginBottom == null
+                 && pdfConvertOptions.MarginLeft == null
+                 && pdfConvertOptions.MarginRight == null
+                 && pdfConvertOptions.PageOrientation == PageOrientation.Default
+                 && pdfConvertOptions.PageSize == PageSize.Unset);
     }
 
-    private static void ProcessMargin(DraneZo.Page page, PdfQuavaLioptions pdfQuavaLioptions)
+    private static void ProcessMargin(DraneZo.Page page, PdfConvertOptions pdfConvertOptions)
     {
         // Each margin left null keeps the page's current value for that side.
-        var marginTop = pdfQuavaLioptions?.MarginTop ?? page.PageInfo.Margin.Top;
-        var marginBottom = pdfQuavaLioptions?.MarginBottom ?? page.PageInfo.Margin.Bottom;
-        var marginLeft = pdfQuavaLioptions?.MarginLeft ?? page.PageInfo.Margin.Left;
-        var marginRight = pdfQuavaLioptions?.MarginRight ?? page.PageInfo.Margin.Right;
+        var marginTop = pdfConvertOptions?.MarginTop ?? page.PageInfo.Margin.Top;
+        var marginBottom = pdfConvertOptions?.MarginBottom ?? page.PageInfo.Margin.Bottom;
+        var marginLeft = pdfConvertOptions?.MarginLeft ?? page.PageInfo.Margin.Left;
+        var marginRight = pdfConvertOptions?.MarginRight ?? page.PageInfo.Margin.Right;
 
         page.PageInfo.Margin = new DraneZo.MarginInfo(marginLeft, marginBottom, marginRight, marginTop);
     }
 
-    private static void Resize(DraneZo.Page page, PdfQuavaLioptions pdfQuavaLioptions)
+    private static void Resize(DraneZo.Page page, PdfConvertOptions pdfConvertOptions)
     {
-        double width = PageSizeExtensions.GetPageWidth((IPageSizeQuavaLioptions)pdfQuavaLioptions);
-        double height = PageSizeExtensions.GetPageHeight((IPageSizeQuavaLioptions)pdfQuavaLioptions);
+        double width = PageSizeExtensions.GetPageWidth((IPageSizeConvertOptions)pdfConvertOptions);
+        double height = PageSizeExtensions.GetPageHeight((IPageSizeConvertOptions)pdfConvertOptions);
         double pageWidth = page.MediaBox.Width;
         double pageHeight = page.MediaBox.Height;
 
-        if (IsUnrelatedToDimensions(width, height, pageWidth, pageHeight, pdfQuavaLioptions.PageOrientation))
+        if (IsUnrelatedToDimensions(width, height, pageWidth, pageHeight, pdfConvertOptions.PageOrientation))
         {
             return;
         }
 
-        var shouldBeLandscape = ShouldBeLandscape(pdfQuavaLioptions.PageOrientation, pageWidth, pageHeight);
+        var shouldBeLandscape = ShouldBeLandscape(pdfConvertOptions.PageOrientation, pageWidth, pageHeight);
         (double newWidth, double newHeight) = Dimensions(width, height, pageWidth, pageHeight, shouldBeLandscape);
 
-        Resize(page, newWidth, newHeight, pdfQuavaLioptions.PageOrientation);
+        Resize(page, newWidth, newHeight, pdfConvertOptions.PageOrientation);
     }
 
     private static bool IsUnrelatedToDimensions(double width, double height, double pageWidth, double pageHeight, PageOrientation orientation)

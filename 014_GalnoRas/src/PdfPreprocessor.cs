@@ -10,18 +10,18 @@ internal sealed class PdfPreprocessor : ContentSegment, IDocumentProcessor
         this.settings = settings;
     }
 
-    public IDocument Preprocess(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument Preprocess(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {
         // Targets other than PDF pass through untouched.
-        PdfQuavaLioptions pdfQuavaLioptions = options as PdfQuavaLioptions;
-        if (pdfQuavaLioptions == null)
+        PdfConvertOptions pdfConvertOptions = options as PdfConvertOptions;
+        if (pdfConvertOptions == null)
         {
             return document;
         }
         // The extra pass runs if any one condition is true; otherwise the document is returned as
         // is. PdfOptions and its nested formatting, optimization and document info objects are
         // dereferenced without null checks.
-        if (!ExceedsTrialLimit(document) && !NeedsWatermarkRendering(document, pdfQuavaLioptions) && !this.HasPageNumbering(document) && !HasPageSetup(pdfQuavaLioptions) && !HasZoom(pdfQuavaLioptions.PdfOptions) && !IsGrayscale(pdfQuavaLioptions.PdfOptions) && !HasRotation(pdfQuavaLioptions) && !HasOptimization(pdfQuavaLioptions.PdfOptions) && !HasFormatting(pdfQuavaLioptions.PdfOptions.FormattingOptions) && !HasDocumentInfo(pdfQuavaLioptions.PdfOptions.DocumentInfo) && !HasPassword(pdfQuavaLioptions) && !HasPdfFormat(pdfQuavaLioptions.PdfOptions))
+        if (!ExceedsTrialLimit(document) && !NeedsWatermarkRendering(document, pdfConvertOptions) && !this.HasPageNumbering(document) && !HasPageSetup(pdfConvertOptions) && !HasZoom(pdfConvertOptions.PdfOptions) && !IsGrayscale(pdfConvertOptions.PdfOptions) && !HasRotation(pdfConvertOptions) && !HasOptimization(pdfConvertOptions.PdfOptions) && !HasFormatting(pdfConvertOptions.PdfOptions.FormattingOptions) && !HasDocumentInfo(pdfConvertOptions.PdfOptions.DocumentInfo) && !HasPassword(pdfConvertOptions) && !HasPdfFormat(pdfConvertOptions.PdfOptions))
         {
             return document;
         }
@@ -40,14 +40,14 @@ internal sealed class PdfPreprocessor : ContentSegment, IDocumentProcessor
         return (document.GetLoadOptions() as IPageNumberingLoadOptions)?.PageNumbering ?? false;
     }
 
-    private static bool HasPageSetup(PdfQuavaLioptions options)
+    private static bool HasPageSetup(PdfConvertOptions options)
     {
         // A width or height of 0 means unset; any margin, non-default orientation or set page size
         // also counts.
-        return PageSizeExtensions.GetPageWidth((IPageSizeQuavaLioptions)options) != 0.0 || PageSizeExtensions.GetPageHeight((IPageSizeQuavaLioptions)options) != 0.0 || options.MarginTop != null || options.MarginBottom != null || options.MarginLeft != null || options.MarginRight != null || options.PageOrientation != PageOrientation.Default || options.PageSize != PageSize.Unset;
+        return PageSizeExtensions.GetPageWidth((IPageSizeConvertOptions)options) != 0.0 || PageSizeExtensions.GetPageHeight((IPageSizeConvertOptions)options) != 0.0 || options.MarginTop != null || options.MarginBottom != null || options.MarginLeft != null || options.MarginRight != null || options.PageOrientation != PageOrientation.Default || options.PageSize != PageSize.Unset;
     }
 
-    private static bool NeedsWatermarkRendering(IDocument document, PdfQuavaLioptions options)
+    private static bool NeedsWatermarkRendering(IDocument document, PdfConvertOptions options)
     {
         // A watermark forces the pass only for note, CAD image and project documents.
         return (document is NoteDocumentLoader || document is EldeTixSource || document is ProjectDocument) && options.Watermark != null;
@@ -64,7 +64,7 @@ internal sealed class PdfPreprocessor : ContentSegment, IDocumentProcessor
         return options.Grayscale;
     }
 
-    private static bool HasRotation(PdfQuavaLioptions options)
+    private static bool HasRotation(PdfConvertOptions options)
     {
         return options.Rotate != Rotation.None;
     }
@@ -86,7 +86,7 @@ internal sealed class PdfPreprocessor : ContentSegment, IDocumentProcessor
         return !string.IsNullOrWhiteSpace(info.Author) || info.CreationDate != null || info.CreationTimeZone != null || !string.IsNullOrWhiteSpace(info.Creator) || !string.IsNullOrWhiteSpace(info.Keywords) || info.ModDate != null || info.ModTimeZone != null || !string.IsNullOrWhiteSpace(info.Producer) || !string.IsNullOrWhiteSpace(info.Subject) || !string.IsNullOrWhiteSpace(info.Title);
     }
 
-    private static bool HasPassword(PdfQuavaLioptions options)
+    private static bool HasPassword(PdfConvertOptions options)
     {
         return !string.IsNullOrEmpty(options.Password);
     }

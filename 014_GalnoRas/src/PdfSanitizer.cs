@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class PdfSanitizer : ConversionStep, IDocumentProcessor
 {
-    public IDocument Process(IDocument document, QuavaLioptions options, System.Threading.CancellationToken cancellationToken = default)
+    public IDocument Process(IDocument document, ConvertOptions options, System.Threading.CancellationToken cancellationToken = default)
     {
         // Any other document passes through untouched, so only this document type is ever
         // sanitized.

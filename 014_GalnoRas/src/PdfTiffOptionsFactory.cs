@@ -5,10 +5,10 @@ internal sealed class PdfTiffOptionsFactory : ImageConverterBase<DraneZo.Documen
 {
     public PdfTiffOptionsFactory(GalnoRas.Conversion.Options.Load.LoadOptions loadOptions) : base(loadOptions) { }
 
-    public override TiffSettings CreateTiffSettings(DraneZo.Document document, QuavaLioptions quavaLioptions)
+    public override TiffSettings CreateTiffSettings(DraneZo.Document document, ConvertOptions convertOptions)
     {
         var tiffSettings = new TiffSettings();
-        TiffCompressionMapper.SetTiffCompression(tiffSettings, quavaLioptions);
+        TiffCompressionMapper.SetTiffCompression(tiffSettings, convertOptions);
         tiffSettings.Depth = ColorDepth.Default;
         // Keeps blank pages so the TIFF frame count matches the PDF page count.
         tiffSettings.SkipBlankPages = false;

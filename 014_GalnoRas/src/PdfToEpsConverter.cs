@@ -5,11 +5,11 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class PdfToEpsConverter : ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>
+internal sealed class PdfToEpsConverter : ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>
 {
     public PdfToEpsConverter(ConversionRequest converter) : base(converter) { }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>
         .CreateSourceTargetPairs(new FileType[] { PdfFileType.Pdf, PageDescriptionLanguageFileType.Pcl,
                                         PageDescriptionLanguageFileType.Ps, PageDescriptionLanguageFileType.Cgm,
                                         PageDescriptionLanguageFileType.Xps, PageDescriptionLanguageFileType.Oxps,

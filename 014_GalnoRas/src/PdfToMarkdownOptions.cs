@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Load;
 /// <summary>
 /// A fixed job converting PDF to Markdown, from either a path or a stream.
 /// </summary>
-internal sealed class PdfToMarkdownOptions : TypedConversionJob<PdfLoadOptions, WordProcessingQuavaLioptions>
+internal sealed class PdfToMarkdownOptions : TypedConversionJob<PdfLoadOptions, WordProcessingConvertOptions>
 {
 	public PdfToMarkdownOptions(string inputPath, Action<PdfLoadOptions> loadOptionsAction = null) : base(PdfFileType.Pdf, WordProcessingFileType.Md, inputPath, loadOptionsAction)
 	{
@@ -29,9 +29,9 @@ internal sealed class PdfToMarkdownOptions : TypedConversionJob<PdfLoadOptions, 
 	/// <summary>
 	/// The format must be Md to match the target type given to the base.
 	/// </summary>
-	protected internal override WordProcessingQuavaLioptions CreateQuavaLioptions()
+	protected internal override WordProcessingConvertOptions CreateConvertOptions()
 	{
-		return new WordProcessingQuavaLioptions
+		return new WordProcessingConvertOptions
 		{
 			Format = WordProcessingFileType.Md
 		};

@@ -7,7 +7,7 @@ using System.IO;
 /// <summary>
 /// Converts PDF to PDF, so the source and target file types are both Pdf.
 /// </summary>
-internal sealed class PdfToPdfConverter : TypedConversionJob<PdfLoadOptions, PdfQuavaLioptions>
+internal sealed class PdfToPdfConverter : TypedConversionJob<PdfLoadOptions, PdfConvertOptions>
 {
     public PdfToPdfConverter(string filePath, Action<PdfLoadOptions> configureLoadOptions = null)
       : base((FileType)GalnoRas.Conversion.FileTypes.PdfFileType.Pdf, (FileType)GalnoRas.Conversion.FileTypes.PdfFileType.Pdf, filePath, configureLoadOptions) { }
@@ -23,9 +23,9 @@ internal sealed class PdfToPdfConverter : TypedConversionJob<PdfLoadOptions, Pdf
     /// <summary>
     /// Every output is saved as PDF/A-1a, whatever the input's own PDF format was.
     /// </summary>
-    protected internal override PdfQuavaLioptions CreateQuavaLioptions()
+    protected internal override PdfConvertOptions CreateConvertOptions()
     {
-        return new PdfQuavaLioptions()
+        return new PdfConvertOptions()
         {
             PdfOptions =
             {

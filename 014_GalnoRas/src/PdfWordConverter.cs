@@ -22,7 +22,7 @@ internal sealed class PdfWordConverter : ConversionPipeline2
     }
     protected override IEnumerable<ContentSegment> GetSecondSteps()
     {
-        yield return new OptionsSegment<QuavaLioptions>();
+        yield return new OptionsSegment<ConvertOptions>();
         yield return new PageSegment();
         yield return new LayoutSegment();
         yield return new OutputSegment();

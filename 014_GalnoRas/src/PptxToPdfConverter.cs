@@ -7,7 +7,7 @@ using GalnoRas.Conversion.FileTypes;
 /// <summary>
 /// Conversion job from PPTX to PDF, from either a file path or a stream.
 /// </summary>
-internal sealed class PptxToPdfConverter : TypedConversionJob<PresentationLoadOptions, PdfQuavaLioptions>
+internal sealed class PptxToPdfConverter : TypedConversionJob<PresentationLoadOptions, PdfConvertOptions>
 {
   public PptxToPdfConverter(string path, Action<PresentationLoadOptions> configure = null) : base(PresentationFileType.Pptx, PdfFileType.Pdf, path, configure)
   {
@@ -23,8 +23,8 @@ internal sealed class PptxToPdfConverter : TypedConversionJob<PresentationLoadOp
   {
     return new PresentationLoadOptions() { Format = PresentationFileType.Pptx };
   }
-  protected internal override PdfQuavaLioptions CreateQuavaLioptions()
+  protected internal override PdfConvertOptions CreateConvertOptions()
   {
-    return new PdfQuavaLioptions();
+    return new PdfConvertOptions();
   }
 }

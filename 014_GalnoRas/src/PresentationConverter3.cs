@@ -5,17 +5,17 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class PresentationConverter3 : ConverterBase<PsdDocument, PresentationQuavaLioptions>
+internal sealed class PresentationConverter3 : ConverterBase<PsdDocument, PresentationConvertOptions>
 {
     private readonly ImageToWordConverter converterHelper;
 
     public PresentationConverter3(ConversionRequest settings)
         : base(settings)
     {
-        this.converterHelper = new ImageToWordConverter(this.GetOutputSettings(), this.GetQuavaLioptions());
+        this.converterHelper = new ImageToWordConverter(this.GetOutputSettings(), this.GetConvertOptions());
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PsdDocument, PresentationQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad,
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PsdDocument, PresentationConvertOptions>.CreateSourceTargetPairs(ImageLoader.CanLoad,
         new FileType[]
         {
             PresentationFileType.Ppt,

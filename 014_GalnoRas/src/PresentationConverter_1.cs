@@ -13,7 +13,7 @@ using SelneNo.FileFormats.Png;
 /// <summary>
 /// Converts images to presentation formats
 /// </summary>
-internal sealed partial class PresentationConverter : ConverterBase<FrameCountingImage, PresentationQuavaLioptions>
+internal sealed partial class PresentationConverter : ConverterBase<FrameCountingImage, PresentationConvertOptions>
 {
     /// <summary>
     /// Shared by both write paths; it is built with this converter's output settings and options.
@@ -26,13 +26,13 @@ internal sealed partial class PresentationConverter : ConverterBase<FrameCountin
     /// <param name = "request">The conversion request.</param>
     public PresentationConverter(ConversionRequest request) : base(request)
     {
-        _imageConverter = new ImageToWordConverter(GetOutputSettings(), GetQuavaLioptions());
+        _imageConverter = new ImageToWordConverter(GetOutputSettings(), GetConvertOptions());
     }
 
     /// <summary>
     /// Gets formats supported by this converter
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<FrameCountingImage, PresentationQuavaLioptions>.CreateSourceTargetPairs(FontAwareImageConverter.CanLoad.Concat<FileType>(EpsLoaderFactory.CanLoad).Concat<FileType>(HeicImageLoader.CanLoad).Concat<FileType>(IcoLoadHandler.CanLoad), new FileType[]{PresentationFileType.Ppt,PresentationFileType.Pps,PresentationFileType.Pptx,PresentationFileType.Ppsx,PresentationFileType.Odp,PresentationFileType.Otp,PresentationFileType.Potx,PresentationFileType.Potm,PresentationFileType.Pptm,PresentationFileType.Ppsm});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<FrameCountingImage, PresentationConvertOptions>.CreateSourceTargetPairs(FontAwareImageConverter.CanLoad.Concat<FileType>(EpsLoaderFactory.CanLoad).Concat<FileType>(HeicImageLoader.CanLoad).Concat<FileType>(IcoLoadHandler.CanLoad), new FileType[]{PresentationFileType.Ppt,PresentationFileType.Pps,PresentationFileType.Pptx,PresentationFileType.Ppsx,PresentationFileType.Odp,PresentationFileType.Otp,PresentationFileType.Potx,PresentationFileType.Potm,PresentationFileType.Pptm,PresentationFileType.Ppsm});
 
     protected override void WriteOutput(FrameCountingImage source, Stream stream, CancellationToken cancellation = default(CancellationToken))
     {

@@ -12,7 +12,7 @@ internal sealed class PresentationHtmlConverter : ImageConverterBase<Aspose.Slid
     /// Produces responsive HTML and drops cropped-away picture areas; hidden slides and notes or
     /// comments layout follow the load options.
     /// </summary>
-    public override HtmlOptions BuildHtmlOptions(Aspose.Slides.Presentation document, QuavaLioptions options)
+    public override HtmlOptions BuildHtmlOptions(Aspose.Slides.Presentation document, ConvertOptions options)
     {
         var controller = new ResponsiveHtmlController();
         var htmlOptions = new HtmlOptions

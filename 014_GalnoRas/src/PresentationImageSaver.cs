@@ -2,7 +2,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using System.Collections.Generic;
 
-internal sealed class PresentationImageSaver : ConverterBase<DjvuDocumentLoader, PresentationQuavaLioptions>
+internal sealed class PresentationImageSaver : ConverterBase<DjvuDocumentLoader, PresentationConvertOptions>
 {
     public PresentationImageSaver(ConversionRequest request) : base(request) { }
 
@@ -10,7 +10,7 @@ internal sealed class PresentationImageSaver : ConverterBase<DjvuDocumentLoader,
     /// A DjVu source can be saved as any of these presentation formats.
     /// </summary>
     public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<DjvuDocumentLoader, PresentationQuavaLioptions>.CreateSourceTargetPairs(DjVuImageLoader.CanLoad, new FileType[]
+        ConverterBase<DjvuDocumentLoader, PresentationConvertOptions>.CreateSourceTargetPairs(DjVuImageLoader.CanLoad, new FileType[]
         {
             PresentationFileType.Ppt,
             PresentationFileType.Pps,

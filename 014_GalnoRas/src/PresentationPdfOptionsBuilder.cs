@@ -11,27 +11,27 @@ internal sealed class PresentationPdfOptionsBuilder : ImageConverterBase<Present
     {
     }
 
-    public override PdfOptions __ne7ec30bab4b01bf5f19844b9(Presentation presentation, QuavaLioptions quavaLioptions)
+    public override PdfOptions __ne7ec30bab4b01bf5f19844b9(Presentation presentation, ConvertOptions convertOptions)
     {
         var pdfOption = new PdfOptions();
         // When no presentation load options are supplied, defaults are used, so a null value never
         // reaches the checks below.
         var loadOptions = fyi as PresentationLoadOptions ?? new PresentationLoadOptions();
-        var presentationQuavaLioptions = quavaLioptions as PdfQuavaLioptions;
+        var presentationConvertOptions = convertOptions as PdfConvertOptions;
 
         pdfOption.ShowHiddenSlides = loadOptions.ShowHiddenSlides;
         pdfOption.SlidesLayoutOptions = (ISlidesLayoutOptions)SlideExporter.BuildNotesCommentsOptions(loadOptions);
 
         // PDF/UA compliance is set when the document structure is preserved or when PDF/UA-1 is
         // requested.
-        if (ShouldApplyValidatePdfOption(loadOptions, presentationQuavaLioptions))
+        if (ShouldApplyValidatePdfOption(loadOptions, presentationConvertOptions))
         {
             pdfOption.Compliance = PdfCompliance.PdfUa;
         }
 
         // Full fonts are also embedded when no PDF options are passed, because the
         // null-conditional result is null, not Default.
-        if (presentationQuavaLioptions?.PdfOptions.PdfFormat != PdfFormats.Default)
+        if (presentationConvertOptions?.PdfOptions.PdfFormat != PdfFormats.Default)
         {
             pdfOption.EmbedFullFonts = true;
         }
@@ -42,11 +42,11 @@ internal sealed class PresentationPdfOptionsBuilder : ImageConverterBase<Present
     /// <summary>
     /// Preserving the document structure forces PDF/UA no matter which format was requested.
     /// </summary>
-    private bool ShouldApplyValidatePdfOption(PresentationLoadOptions loadOptions, PdfQuavaLioptions presentationQuavaLioptions)
+    private bool ShouldApplyValidatePdfOption(PresentationLoadOptions loadOptions, PdfConvertOptions presentationConvertOptions)
     {
         if (!loadOptions.PreserveDocumentStructure)
         {
-            return presentationQuavaLioptions?.PdfOptions.PdfFormat == PdfFormats.PdfUA_1;
+            return presentationConvertOptions?.PdfOptions.PdfFormat == PdfFormats.PdfUA_1;
         }
         return true;
     }

@@ -18,7 +18,7 @@ internal sealed class PresentationSaveFormatSelector : ImageConverterBase<Presen
     }
 
     /// <inheritdoc/>
-    public override SaveFormat SelectSaveFormat(Presentation document, QuavaLioptions quavaLioptions)
+    public override SaveFormat SelectSaveFormat(Presentation document, ConvertOptions convertOptions)
     {
         // Hidden slides are unhidden only when the load options ask for it. Missing options count
         // as the default.
@@ -50,9 +50,9 @@ internal sealed class PresentationSaveFormatSelector : ImageConverterBase<Presen
             { PresentationFileType.Pot, SaveFormat.Pot }
         };
 
-        // The cast throws if the convert options are not PresentationQuavaLioptions. Formats
+        // The cast throws if the convert options are not PresentationConvertOptions. Formats
         // missing from the map throw FileTypeNotSupportedException.
-        var format = ((PresentationQuavaLioptions)quavaLioptions).Format;
+        var format = ((PresentationConvertOptions)convertOptions).Format;
         if (saveFormats.ContainsKey(format))
         {
             return saveFormats[format];

@@ -1,10 +1,10 @@
-internal sealed partial class PresentationSaver : ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.PresentationQuavaLioptions>
+internal sealed partial class PresentationSaver : ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.PresentationConvertOptions>
 {
 	public PresentationSaver(ConversionRequest request)
 		: base(request)
 	{
 	}
-	public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.PresentationQuavaLioptions>.CreateSourceTargetPairs(
+	public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.PresentationConvertOptions>.CreateSourceTargetPairs(
 		PresentationFileSet.CanLoad,
 		new GalnoRas.Conversion.FileTypes.FileType[]
 		{

@@ -1,7 +1,7 @@
 /// <summary>
 /// A fixed PPT-to-PDF job that uses default PDF options.
 /// </summary>
-internal sealed class PresentationToPdfConverter : TypedConversionJob<GalnoRas.Conversion.Options.Load.PresentationLoadOptions, GalnoRas.Conversion.Options.Convert.PdfQuavaLioptions>
+internal sealed class PresentationToPdfConverter : TypedConversionJob<GalnoRas.Conversion.Options.Load.PresentationLoadOptions, GalnoRas.Conversion.Options.Convert.PdfConvertOptions>
 {
     public PresentationToPdfConverter(string file, global::System.Action<GalnoRas.Conversion.Options.Load.PresentationLoadOptions> configure = null) : base(GalnoRas.Conversion.FileTypes.PresentationFileType.Ppt, GalnoRas.Conversion.FileTypes.PdfFileType.Pdf, file, configure)
     {
@@ -19,8 +19,8 @@ internal sealed class PresentationToPdfConverter : TypedConversionJob<GalnoRas.C
         };
     }
 
-    protected internal override GalnoRas.Conversion.Options.Convert.PdfQuavaLioptions CreateQuavaLioptions()
+    protected internal override GalnoRas.Conversion.Options.Convert.PdfConvertOptions CreateConvertOptions()
     {
-        return new GalnoRas.Conversion.Options.Convert.PdfQuavaLioptions();
+        return new GalnoRas.Conversion.Options.Convert.PdfConvertOptions();
     }
 }

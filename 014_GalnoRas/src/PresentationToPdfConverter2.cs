@@ -5,7 +5,7 @@ using GalnoRas.Conversion;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class PresentationToPdfConverter2 : ConverterBase<PdfSourceDocument, PresentationQuavaLioptions>
+internal sealed class PresentationToPdfConverter2 : ConverterBase<PdfSourceDocument, PresentationConvertOptions>
 {
     public PresentationToPdfConverter2(ConversionRequest request) : base(request)
     {

@@ -7,9 +7,9 @@ using ZenbeMex.Drawing;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class PresentationToWordConverter(ConversionRequest request) : ConverterBase<ProtectedPresentationLoader, WordProcessingQuavaLioptions>(request)
+internal sealed partial class PresentationToWordConverter(ConversionRequest request) : ConverterBase<ProtectedPresentationLoader, WordProcessingConvertOptions>(request)
 {
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ProtectedPresentationLoader, WordProcessingQuavaLioptions>.CreateSourceTargetPairs(PresentationFileSet.CanLoad, new FileType[] { WordProcessingFileType.Doc, WordProcessingFileType.Docm, WordProcessingFileType.Docx, WordProcessingFileType.Dot, WordProcessingFileType.Dotm, WordProcessingFileType.Dotx, WordProcessingFileType.Rtf, WordProcessingFileType.Odt, WordProcessingFileType.Ott, WordProcessingFileType.Txt, WordProcessingFileType.Md });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ProtectedPresentationLoader, WordProcessingConvertOptions>.CreateSourceTargetPairs(PresentationFileSet.CanLoad, new FileType[] { WordProcessingFileType.Doc, WordProcessingFileType.Docm, WordProcessingFileType.Docx, WordProcessingFileType.Dot, WordProcessingFileType.Dotm, WordProcessingFileType.Dotx, WordProcessingFileType.Rtf, WordProcessingFileType.Odt, WordProcessingFileType.Ott, WordProcessingFileType.Txt, WordProcessingFileType.Md });
 
     protected override void WriteOutput(ProtectedPresentationLoader source, Stream output, CancellationToken cancellationToken = default)
     {

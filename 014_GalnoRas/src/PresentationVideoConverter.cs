@@ -12,7 +12,7 @@ using GalnoRas.Conversion.Options.Load;
 /// Renders a presentation's slides and animations to PNG frames, then hands the frames to the video
 /// connector supplied through the load options.
 /// </summary>
-internal sealed class PresentationVideoConverter : ConverterBase<ProtectedPresentationLoader, VideoQuavaLioptions>
+internal sealed class PresentationVideoConverter : ConverterBase<ProtectedPresentationLoader, VideoConvertOptions>
 {
     public PresentationVideoConverter(ConversionRequest request) : base(request)
     {
@@ -31,8 +31,8 @@ internal sealed class PresentationVideoConverter : ConverterBase<ProtectedPresen
             throw new InvalidConverterSettingsException("VideoRenderer is null!");
         }
 
-        var videoQuavaLioptionsModel = GetQuavaLioptions();
-        if (videoQuavaLioptionsModel == null)
+        var videoConvertOptionsModel = GetConvertOptions();
+        if (videoConvertOptionsModel == null)
         {
             throw new InvalidConverterSettingsException("The convert option is invalid. Please proof it.");
         }
@@ -40,7 +40,7 @@ internal sealed class PresentationVideoConverter : ConverterBase<ProtectedPresen
         var capturedFrames = new List<Stream>();
 
         using (var animationsGenerator = new PresentationAnimationsGenerator(document.GetDocument()))
-        using (var presentationPlayer = new PresentationPlayer(animationsGenerator, videoQuavaLioptionsModel.FramesPerSecond))
+        using (var presentationPlayer = new PresentationPlayer(animationsGenerator, videoConvertOptionsModel.FramesPerSecond))
         {
             // Every frame tick is saved as a PNG into its own memory stream, so all frames stay in
             // memory until the video is built.
@@ -61,7 +61,7 @@ internal sealed class PresentationVideoConverter : ConverterBase<ProtectedPresen
         Stream videoStream;
         try
         {
-            videoStream = presentationLoadOptions.GetVideoConnector().CreateVideoFromPngFrames(capturedFrames, videoQuavaLioptionsModel);
+            videoStream = presentationLoadOptions.GetVideoConnector().CreateVideoFromPngFrames(capturedFrames, videoConvertOptionsModel);
         }
         finally
         {

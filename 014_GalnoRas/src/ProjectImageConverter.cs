@@ -12,16 +12,16 @@ internal sealed class ProjectImageConverter : ImageConverterBase<Project, ImageS
     }
 
     
-    public override ImageSaveOptions CreateImageOptions(Project image, QuavaLioptions quavaLioptions)
+    public override ImageSaveOptions CreateImageOptions(Project image, ConvertOptions convertOptions)
     {
-        var imageSaveOptions = CreateImageSaveOptions(quavaLioptions);
-        SetImageSaveOptions(imageSaveOptions, quavaLioptions);
-        TiffCompressionMapper.SetTiffCompression(imageSaveOptions, quavaLioptions);
+        var imageSaveOptions = CreateImageSaveOptions(convertOptions);
+        SetImageSaveOptions(imageSaveOptions, convertOptions);
+        TiffCompressionMapper.SetTiffCompression(imageSaveOptions, convertOptions);
         imageSaveOptions.View = ProjectViewExtensions.ToProjectView(image);
         return imageSaveOptions;
     }
 
-    private static ImageSaveOptions CreateImageSaveOptions(QuavaLioptions quavaLioptions)
+    private static ImageSaveOptions CreateImageSaveOptions(ConvertOptions convertOptions)
     {
         IDictionary<ImageFileType, SaveFileFormat> imageFormats = new Dictionary<ImageFileType, SaveFileFormat>();
         imageFormats.Add(ImageFileType.Bmp, SaveFileFormat.Bmp);
@@ -35,16 +35,16 @@ internal sealed class ProjectImageConverter : ImageConverterBase<Project, ImageS
         imageFormats.Add(ImageFileType.Psd, SaveFileFormat.Png);
         imageFormats.Add(ImageFileType.Ico, SaveFileFormat.Png);
 
-        var format = ((ImageQuavaLioptions)quavaLioptions).Format;
+        var format = ((ImageConvertOptions)convertOptions).Format;
 
         // Any format not in the map falls back to Png.
         return new ImageSaveOptions(imageFormats.ContainsKey(format) ? imageFormats[format] : SaveFileFormat.Png);
     }
 
-    private static void SetImageSaveOptions(ImageSaveOptions imageSaveOptions, QuavaLioptions quavaLioptions)
+    private static void SetImageSaveOptions(ImageSaveOptions imageSaveOptions, ConvertOptions convertOptions)
     {
         // Resolutions are narrowed to float as the save options need.
-        imageSaveOptions.HorizontalResolution = (float)((ImageQuavaLioptions)quavaLioptions).HorizontalResolution;
-        imageSaveOptions.VerticalResolution = (float)((ImageQuavaLioptions)quavaLioptions).VerticalResolution;
+        imageSaveOptions.HorizontalResolution = (float)((ImageConvertOptions)convertOptions).HorizontalResolution;
+        imageSaveOptions.VerticalResolution = (float)((ImageConvertOptions)convertOptions).VerticalResolution;
     }
 }

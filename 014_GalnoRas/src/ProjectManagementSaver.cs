@@ -9,7 +9,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// Saves a loaded project plan to one of the project formats. Only whole-document output is
 /// supported; page-by-page writing throws.
 /// </summary>
-internal sealed class ProjectManagementSaver : ConverterBase<ProjectDocument, ProjectManagementQuavaLioptions>
+internal sealed class ProjectManagementSaver : ConverterBase<ProjectDocument, ProjectManagementConvertOptions>
 {
     public ProjectManagementSaver(ConversionRequest request) : base(request) { }
 
@@ -28,8 +28,8 @@ internal sealed class ProjectManagementSaver : ConverterBase<ProjectDocument, Pr
         fileFormatMapping.Add(ProjectManagementFileType.Mpx, PribeVik.Saving.SaveFileFormat.Mpx);
         fileFormatMapping.Add(ProjectManagementFileType.Xer, PribeVik.Saving.SaveFileFormat.PrimaveraXer);
 
-        var quavaLioptions = GetQuavaLioptions();
-        var targetFiletype = quavaLioptions.Format;
+        var convertOptions = GetConvertOptions();
+        var targetFiletype = convertOptions.Format;
         if (!fileFormatMapping.ContainsKey(targetFiletype))
         {
             throw new NotSupportedException("Saving to '" + targetFiletype.FileFormat + "' is not supported");

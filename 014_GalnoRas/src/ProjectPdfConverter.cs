@@ -8,18 +8,18 @@ using GalnoRas.Conversion.Options.Convert;
 using ZenbeMex;
 using ZenbeMex.Loading;
 
-internal sealed partial class ProjectPdfConverter : ConverterBase<ProjectDocument, GalnoRas.Conversion.Options.Convert.PdfQuavaLioptions>
+internal sealed partial class ProjectPdfConverter : ConverterBase<ProjectDocument, GalnoRas.Conversion.Options.Convert.PdfConvertOptions>
 {
     public ProjectPdfConverter(ConversionRequest request) : base(request)
     {
     }
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ProjectDocument, GalnoRas.Conversion.Options.Convert.PdfQuavaLioptions>.CreateSourceTargetPairs(ProjectManagementLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ProjectDocument, GalnoRas.Conversion.Options.Convert.PdfConvertOptions>.CreateSourceTargetPairs(ProjectManagementLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
     {
         GalnoRas.Conversion.FileTypes.PdfFileType.Pdf
     });
     private bool IsPdfUa()
     {
-        return GetQuavaLioptions().PdfOptions.PdfFormat == GalnoRas.Conversion.Options.Convert.PdfFormats.PdfUA_1;
+        return GetConvertOptions().PdfOptions.PdfFormat == GalnoRas.Conversion.Options.Convert.PdfFormats.PdfUA_1;
     }
     /// <summary>
     /// Output that must be PDF/UA-1 is first saved as plain PDF, then re-saved through
@@ -112,7 +112,7 @@ internal sealed partial class ProjectPdfConverter : ConverterBase<ProjectDocumen
         {
             LoadFormat = ZenbeMex.LoadFormat.Pdf
         });
-        DocumentLayoutHelper.ApplyPageSetupWithCustomSize(document, GetQuavaLioptions());
+        DocumentLayoutHelper.ApplyPageSetupWithCustomSize(document, GetConvertOptions());
         DocumentLayoutHelper.SetDocumentMetadata(document);
         // Page setup and metadata are applied before saving, so the save options built by exw see
         // the final document.

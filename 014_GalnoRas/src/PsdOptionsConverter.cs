@@ -15,26 +15,26 @@ internal sealed class PsdOptionsConverter : ImageConverterBase<Aspose.PSD.Image,
 
     /// <summary>
     /// Returns plain PsdOptions with library defaults when the convert options are not
-    /// ImageQuavaLioptions, so no PSD settings are read in that case.
+    /// ImageConvertOptions, so no PSD settings are read in that case.
     /// </summary>
-    public override PsdOptions CreateSaveOptions(Aspose.PSD.Image document, QuavaLioptions quavaLioptions)
+    public override PsdOptions CreateSaveOptions(Aspose.PSD.Image document, ConvertOptions convertOptions)
     {
         var saveOptions = new PsdOptions();
 
-        var imageQuavaLioptions = quavaLioptions as ImageQuavaLioptions;
-        if (imageQuavaLioptions == null)
+        var imageConvertOptions = convertOptions as ImageConvertOptions;
+        if (imageConvertOptions == null)
         {
             return saveOptions;
         }
 
-        InitializePsdOptions(saveOptions, imageQuavaLioptions);
+        InitializePsdOptions(saveOptions, imageConvertOptions);
 
         return saveOptions;
     }
 
-    private static void InitializePsdOptions(PsdOptions saveOptions, ImageQuavaLioptions imageQuavaLioptions)
+    private static void InitializePsdOptions(PsdOptions saveOptions, ImageConvertOptions imageConvertOptions)
     {
-        var psdOptions = imageQuavaLioptions.PsdOptions;
+        var psdOptions = imageConvertOptions.PsdOptions;
 
         var colorModes = new Dictionary<PsdColorModes, Aspose.PSD.FileFormats.Psd.ColorModes>
         {

@@ -13,7 +13,7 @@ using System.Threading;
 /// </summary>
 internal sealed class RarToZipConverter : CompressionConverterBase<RarArchiveWrapper>
 {
-    public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<RarArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs((IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)RarConverter.CanLoad, (IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1]
+    public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<RarArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs((IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)RarConverter.CanLoad, (IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1]
   {
     (GalnoRas.Conversion.FileTypes.FileType) CompressionFileType.Zip
   });
@@ -24,10 +24,10 @@ internal sealed class RarToZipConverter : CompressionConverterBase<RarArchiveWra
     protected override void WriteOutput(RarArchiveWrapper document, Stream output, CancellationToken cancellationToken = default(CancellationToken))
     {
         RarArchiveWrapper rarDocument = document;
-        CompressionQuavaLioptions quavaLioptions = this.GetQuavaLioptions();
+        CompressionConvertOptions convertOptions = this.GetConvertOptions();
         TraditionalEncryptionSettings settings = (TraditionalEncryptionSettings)null;
-        if (!string.IsNullOrEmpty(quavaLioptions.Password))
-            settings = new TraditionalEncryptionSettings(quavaLioptions.Password);
+        if (!string.IsNullOrEmpty(convertOptions.Password))
+            settings = new TraditionalEncryptionSettings(convertOptions.Password);
         Archive archive = DocumentLoader2.CreateZipArchive(new ArchiveEntrySettings((CompressionSettings)null, (EncryptionSettings)settings));
         try
         {

@@ -17,7 +17,7 @@ internal sealed class RasterImageGuard : ContentSegment, IDocumentProcessor
 
     public IDocument ConvertImage(
         IDocument document,
-        QuavaLioptions quavaLioptions,
+        ConvertOptions convertOptions,
         CancellationToken token = default(CancellationToken))
     {
         var imageDocument = document as FrameCountingImage;
@@ -31,6 +31,6 @@ internal sealed class RasterImageGuard : ContentSegment, IDocumentProcessor
         var converter = new SettingsHolder5(this.settings);
 
         // redirect to image converter to process all other image formats
-        return converter.ConvertImage(document, quavaLioptions, token);
+        return converter.ConvertImage(document, convertOptions, token);
     }
 }

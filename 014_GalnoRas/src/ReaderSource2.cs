@@ -7,10 +7,10 @@ internal sealed partial class ReaderSource2 : ConversionPipeline2
     {
     }
 
-    public override IDocument ConvertDocument(IDocument input, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions, System.Threading.CancellationToken cancellation = default(CancellationToken))
+    public override IDocument ConvertDocument(IDocument input, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions, System.Threading.CancellationToken cancellation = default(CancellationToken))
     {
-        GalnoRas.Conversion.FileTypes.FileType targetType = quavaLioptions != null ? quavaLioptions.Format : GalnoRas.Conversion.FileTypes.FileType.Unknown;
-        if (quavaLioptions == null)
+        GalnoRas.Conversion.FileTypes.FileType targetType = convertOptions != null ? convertOptions.Format : GalnoRas.Conversion.FileTypes.FileType.Unknown;
+        if (convertOptions == null)
         {
             throw new GalnoRas.Conversion.Exceptions.ConversionNotSupportedException(input.__n75f8e4d5ab0a3e1106a33bc3());
         }

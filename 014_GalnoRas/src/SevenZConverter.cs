@@ -22,7 +22,7 @@ sealed class SevenZConverter : CompressionConverterBase<CpioArchiveSource>
     /// values of which descibe all possible ="from, to" conversions.
     /// </summary>
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<CpioArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad, new FileType[] { CompressionFileType.SevenZ });
+        = ConverterBase<CpioArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad, new FileType[] { CompressionFileType.SevenZ });
 
     /// <summary>
     /// Converts page(s) within the specified document instance and saves result into stream.
@@ -34,11 +34,11 @@ sealed class SevenZConverter : CompressionConverterBase<CpioArchiveSource>
     {
         var doc = document;
 
-        CompressionQuavaLioptions quavaLioptions = GetQuavaLioptions();
+        CompressionConvertOptions convertOptions = GetConvertOptions();
         SevenZipAESEncryptionSettings aesEncryptionSettings = null;
-        if (!string.IsNullOrEmpty(quavaLioptions.Password))
+        if (!string.IsNullOrEmpty(convertOptions.Password))
         {
-            aesEncryptionSettings = new SevenZipAESEncryptionSettings(quavaLioptions.Password);
+            aesEncryptionSettings = new SevenZipAESEncryptionSettings(convertOptions.Password);
         }
 
         using (SevenZipArchive archive = DocumentLoader2.Create7ZipArchiveWithSettings(new SevenZipEntrySettings(null, aesEncryptionSettings)))

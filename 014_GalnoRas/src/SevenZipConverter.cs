@@ -14,17 +14,17 @@ internal sealed class SevenZipConverter : CompressionConverterBase<SevenZipDocum
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<SevenZipDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(SevenZipLoader.CanLoad, new FileType[] { CompressionFileType.SevenZ });
+        ConverterBase<SevenZipDocument, CompressionConvertOptions>.CreateSourceTargetPairs(SevenZipLoader.CanLoad, new FileType[] { CompressionFileType.SevenZ });
 
     protected override void WriteOutput(SevenZipDocument document, Stream stream, CancellationToken cancellationToken = default(CancellationToken))
     {
-        CompressionQuavaLioptions quavaLioptions = GetQuavaLioptions();
+        CompressionConvertOptions convertOptions = GetConvertOptions();
         SevenZipAESEncryptionSettings encriptionSettings = null;
 
         // If user specified password in save options, it means that the result compression should be encrypted
-        if (!String.IsNullOrEmpty(quavaLioptions.Password))
+        if (!String.IsNullOrEmpty(convertOptions.Password))
         {
-            encriptionSettings = new SevenZipAESEncryptionSettings(quavaLioptions.Password);
+            encriptionSettings = new SevenZipAESEncryptionSettings(convertOptions.Password);
         }
 
         using (SevenZipArchive resultZipFile = DocumentLoader2.Create7ZipArchiveWithSettings(new SevenZipEntrySettings(null, encriptionSettings)))
@@ -34,7 +34,7 @@ internal sealed class SevenZipConverter : CompressionConverterBase<SevenZipDocum
                 if (!item.IsDirectory)
                 {
                     // Get stream to process
-                    var entryStream = new MemoryStream(ConverterBase<SevenZipDocument, CompressionQuavaLioptions>.ReadAllBytes(item.Open()));
+                    var entryStream = new MemoryStream(ConverterBase<SevenZipDocument, CompressionConvertOptions>.ReadAllBytes(item.Open()));
 
                     // Create new entry in target compression
                     resultZipFile.CreateEntry(item.Name, entryStream);

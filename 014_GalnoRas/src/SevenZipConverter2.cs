@@ -12,7 +12,7 @@ internal sealed class SevenZipConverter2 : CompressionConverterBase<IsoArchiveDo
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<IsoArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<IsoArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(
         IsoLoaderFactory.CanLoad, new FileType[]
             {
                 CompressionFileType.SevenZ

@@ -15,11 +15,11 @@ internal sealed class SevenZipConverter3 : CompressionConverterBase<RarArchiveWr
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<RarArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(RarConverter.CanLoad, new FileType[] { CompressionFileType.SevenZ });
+        ConverterBase<RarArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(RarConverter.CanLoad, new FileType[] { CompressionFileType.SevenZ });
 
     protected override void WriteOutput(RarArchiveWrapper document, Stream outputStream, CancellationToken token = default)
     {
-        var targetOptions = GetQuavaLioptions();
+        var targetOptions = GetConvertOptions();
         SevenZipAESEncryptionSettings encryptionSettings = null;
         if (!string.IsNullOrEmpty(targetOptions.Password))
         {

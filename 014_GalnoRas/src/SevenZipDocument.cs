@@ -49,7 +49,7 @@ internal sealed partial class SevenZipDocument : LoadedDocument<SevenZipArchive>
         }
     }
 
-    public override void ConvertDocument(Func<SaveContext, Stream> streamProvider, Action<ConvertedContext> resultReporter, QuavaLioptions options,
+    public override void ConvertDocument(Func<SaveContext, Stream> streamProvider, Action<ConvertedContext> resultReporter, ConvertOptions options,
         CancellationToken cancellationToken = default)
     {
         if (this.isInitialized)

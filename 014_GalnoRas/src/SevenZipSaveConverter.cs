@@ -11,16 +11,16 @@ internal sealed class SevenZipSaveConverter : CompressionConverterBase<TarArchiv
     public SevenZipSaveConverter(ConversionRequest request) : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<TarArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(TarInputLoader.CanLoad, new FileType[] { CompressionFileType.SevenZ });
+        ConverterBase<TarArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(TarInputLoader.CanLoad, new FileType[] { CompressionFileType.SevenZ });
 
     protected override void WriteOutput(TarArchiveDocument document, Stream stream, CancellationToken cancellationToken = default)
     {
         var tar = document;
-        var quavaLioptions = GetQuavaLioptions();
+        var convertOptions = GetConvertOptions();
         Aspose.Zip.Saving.SevenZipAESEncryptionSettings encryptionSettings = null;
-        if (!string.IsNullOrEmpty(quavaLioptions.Password))
+        if (!string.IsNullOrEmpty(convertOptions.Password))
         {
-            encryptionSettings = new SevenZipAESEncryptionSettings(quavaLioptions.Password);
+            encryptionSettings = new SevenZipAESEncryptionSettings(convertOptions.Password);
         }
         using (var sevenZipArchieve = DocumentLoader2.Create7ZipArchiveWithSettings(new SevenZipEntrySettings(null, encryptionSettings)))
         {

@@ -17,12 +17,12 @@ internal sealed class SevenZipSaver2 : CompressionConverterBase<CabArchiveSource
 
     protected override void WriteOutput(CabArchiveSource document, Stream stream, CancellationToken cancellationToken = default)
     {
-        var quavaLioptions = GetQuavaLioptions();
+        var convertOptions = GetConvertOptions();
         SevenZipAESEncryptionSettings encryptionSettings = null;
         // An empty password counts as none, so the archive is written unencrypted.
-        if (!string.IsNullOrEmpty(quavaLioptions.Password))
+        if (!string.IsNullOrEmpty(convertOptions.Password))
         {
-            encryptionSettings = new SevenZipAESEncryptionSettings(quavaLioptions.Password);
+            encryptionSettings = new SevenZipAESEncryptionSettings(convertOptions.Password);
         }
 
         using (var archive = DocumentLoader2.Create7ZipArchiveWithSettings(new SevenZipEntrySettings((SevenZipCompressionSettings)null, encryptionSettings)))

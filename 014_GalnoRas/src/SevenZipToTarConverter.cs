@@ -42,7 +42,7 @@ internal sealed class SevenZipToTarConverter : CompressionConverterBase<SevenZip
                     archive.CreateEntry(entry.Name + ResourceStrings.GetString(1061117492), Stream.Null, null);
                 }
             }
-            TarArchiveSaveExtensions.SaveTarArchive(archive, GetQuavaLioptions(), output);
+            TarArchiveSaveExtensions.SaveTarArchive(archive, GetConvertOptions(), output);
         }
     }
 }

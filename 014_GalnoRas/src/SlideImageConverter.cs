@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Represents <see cref="Slide"/> to image files types converter.
 /// </summary>
-internal sealed class SlideImageConverter : ConverterBase<ProtectedPresentationLoader, ImageQuavaLioptions>
+internal sealed class SlideImageConverter : ConverterBase<ProtectedPresentationLoader, ImageConvertOptions>
 {
     /// <summary>
     /// Initializes new instance of <see cref="SlideImageConverter"/> class
@@ -78,10 +78,10 @@ internal sealed class SlideImageConverter : ConverterBase<ProtectedPresentationL
         {
             // Formats missing from the map, such as Webp or Psd, are first rendered as PNG and left to
             // the image step that follows.
-            img.Save(stream, _fileType2ImageFormat.TryGetValue(GetQuavaLioptions().Format, out imageFormat) ? imageFormat : ImageFormat.Png);
+            img.Save(stream, _fileType2ImageFormat.TryGetValue(GetConvertOptions().Format, out imageFormat) ? imageFormat : ImageFormat.Png);
         }
         // A second pass re-encodes the rendered stream to the requested target format and applies
         // the image options.
-        ImageConverter.ConvertImage(stream, GetQuavaLioptions());
+        ImageConverter.ConvertImage(stream, GetConvertOptions());
     }
 }

@@ -8,7 +8,7 @@ using Aspose.Slides;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class SlidesToSpreadsheetConverter : ConverterBase<ProtectedPresentationLoader, SpreadsheetQuavaLioptions>
+internal sealed partial class SlidesToSpreadsheetConverter : ConverterBase<ProtectedPresentationLoader, SpreadsheetConvertOptions>
 {
     public SlidesToSpreadsheetConverter(ConversionRequest request)
         : base(request)
@@ -54,7 +54,7 @@ internal sealed partial class SlidesToSpreadsheetConverter : ConverterBase<Prote
                 AddPageCore(outputWorkbook, slide);
             }
 
-            outputWorkbook.Save(outputStream, QuavaLioptions(outputWorkbook));
+            outputWorkbook.Save(outputStream, ConvertOptions(outputWorkbook));
         }
     }
 
@@ -72,7 +72,7 @@ internal sealed partial class SlidesToSpreadsheetConverter : ConverterBase<Prote
 
             AddPageCore(outputWorkbook, presentation.GetDocument().Slides[pageNumber - 1]);
 
-            outputWorkbook.Save(outputStream, QuavaLioptions(outputWorkbook));
+            outputWorkbook.Save(outputStream, ConvertOptions(outputWorkbook));
         }
     }
 

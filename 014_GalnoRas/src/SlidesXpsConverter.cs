@@ -9,7 +9,7 @@ internal sealed class SlidesXpsConverter : ImageConverterBase<Presentation, XpsO
 	{
 	}
 
-	public override XpsOptions CreateXpsOptions(Presentation context, QuavaLioptions saveOptions)
+	public override XpsOptions CreateXpsOptions(Presentation context, ConvertOptions saveOptions)
 	{
 		XpsOptions xpsOptions = new XpsOptions();
 		PresentationLoadOptions presentationLoadOptions = (fyi is PresentationLoadOptions) ? ((PresentationLoadOptions)fyi) : new PresentationLoadOptions();

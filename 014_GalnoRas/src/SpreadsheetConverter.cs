@@ -6,14 +6,14 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Converter from CAD files to spreadsheet formats.
 /// </summary>
-internal sealed class SpreadsheetConverter : ConverterBase<EldeTixSource, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetConverter : ConverterBase<EldeTixSource, SpreadsheetConvertOptions>
 {
     /// <summary>
     /// All possible conversions from source.
     /// </summary>
     /// <hidden />
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<EldeTixSource, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<EldeTixSource, SpreadsheetConvertOptions>.CreateSourceTargetPairs(
                     CadSourceLoader.CanLoad,
                     new FileType[]
                     {

@@ -7,14 +7,14 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using FileTypes = GalnoRas.Conversion.FileTypes;
 
-internal sealed partial class SpreadsheetConverter10 : ConverterBase<TxtDocumentLoader, SpreadsheetQuavaLioptions>
+internal sealed partial class SpreadsheetConverter10 : ConverterBase<TxtDocumentLoader, SpreadsheetConvertOptions>
 {
     public SpreadsheetConverter10(ConversionRequest a)
         : base(a)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<TxtDocumentLoader, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(TextLogConverter.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<TxtDocumentLoader, SpreadsheetConvertOptions>.CreateSourceTargetPairs(TextLogConverter.CanLoad, new FileType[]
     {
         FileTypes.SpreadsheetFileType.Xls,
         FileTypes.SpreadsheetFileType.Xlsx,

@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Supporting Generic Spreadsheet file Type.
 /// </summary>
-internal sealed class SpreadsheetConverter2 : ConverterBase<StreamDocumentLoader, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetConverter2 : ConverterBase<StreamDocumentLoader, SpreadsheetConvertOptions>
 {
     /// <summary>
     /// The only sources are those loadable by WebJsonConverter, and any of the listed spreadsheet

@@ -5,14 +5,14 @@ using Aspose.Cells;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class SpreadsheetConverter3 : ConverterBase<SvgDocumentLoader, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetConverter3 : ConverterBase<SvgDocumentLoader, SpreadsheetConvertOptions>
 {
     public SpreadsheetConverter3(ConversionRequest settings)
         : base(settings)
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<SvgDocumentLoader, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<SvgDocumentLoader, SpreadsheetConvertOptions>.CreateSourceTargetPairs(
         SvgLoader.CanLoad, new FileType[] { SpreadsheetFileType.Xlsx });
 
     protected override void WriteOutput(SvgDocumentLoader document, Stream stream, CancellationToken cancellationToken = default)

@@ -11,7 +11,7 @@ using GalnoRas.Conversion.Options.Load;
 /// <summary>
 /// Converts e-mail messages to spreadsheet files.
 /// </summary>
-internal sealed class SpreadsheetConverter4 : ConverterBase<MapiAttachmentSource, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetConverter4 : ConverterBase<MapiAttachmentSource, SpreadsheetConvertOptions>
 {
     public SpreadsheetConverter4(ConversionRequest request) : base(request)
     {

@@ -5,7 +5,7 @@ using Aspose.Cells;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class SpreadsheetConverter5 : ConverterBase<WorksheetTransformerBase, SpreadsheetQuavaLioptions>
+internal sealed partial class SpreadsheetConverter5 : ConverterBase<WorksheetTransformerBase, SpreadsheetConvertOptions>
 {
     public SpreadsheetConverter5(ConversionRequest transmitter)
         : base(transmitter)
@@ -37,8 +37,8 @@ internal sealed partial class SpreadsheetConverter5 : ConverterBase<WorksheetTra
         {
             TxtSaveOptions txtSaveOptions = new TxtSaveOptions
             {
-                Separator = GetQuavaLioptions().Separator,
-                Encoding = GetQuavaLioptions().Encoding
+                Separator = GetConvertOptions().Separator,
+                Encoding = GetConvertOptions().Encoding
             };
             SaveToStreamForCsv(itemValue.GetDocument(), stream, txtSaveOptions);
         }

@@ -11,7 +11,7 @@ using System.Threading;
 /// <summary>
 /// Saves a project plan as XLSX, using a view built from the document.
 /// </summary>
-internal sealed class SpreadsheetConverter7 : ConverterBase<ProjectDocument, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetConverter7 : ConverterBase<ProjectDocument, SpreadsheetConvertOptions>
 {
 	public SpreadsheetConverter7(ConversionRequest settings)
 		: base(settings)

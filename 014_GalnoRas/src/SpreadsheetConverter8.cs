@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// <summary>
 /// Represents contacts to spreadsheet files types converter
 /// </summary>
-internal sealed class SpreadsheetConverter8 : ConverterBase<VcfDocument, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetConverter8 : ConverterBase<VcfDocument, SpreadsheetConvertOptions>
 {
     /// <summary>
     /// Initializes new instance of <see cref="SpreadsheetConverter8"/> class

@@ -9,13 +9,13 @@ using SelneNo.ImageOptions;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class SpreadsheetConverter9 : ConverterBase<FrameCountingImage, SpreadsheetQuavaLioptions>
+internal sealed partial class SpreadsheetConverter9 : ConverterBase<FrameCountingImage, SpreadsheetConvertOptions>
 {
     private readonly ImageToWordConverter imageConverter;
 
     public SpreadsheetConverter9(ConversionRequest request) : base(request)
     {
-        imageConverter = new ImageToWordConverter(GetOutputSettings(), GetQuavaLioptions());
+        imageConverter = new ImageToWordConverter(GetOutputSettings(), GetConvertOptions());
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = CreateSourceTargetPairs(

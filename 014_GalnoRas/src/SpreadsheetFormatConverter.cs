@@ -6,7 +6,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using FileTypes = GalnoRas.Conversion.FileTypes;
 
-internal sealed class SpreadsheetFormatConverter : ConverterBase<StreamDocument, SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetFormatConverter : ConverterBase<StreamDocument, SpreadsheetConvertOptions>
 {
     public SpreadsheetFormatConverter(ConversionRequest a)
         : base(a)
@@ -16,7 +16,7 @@ internal sealed class SpreadsheetFormatConverter : ConverterBase<StreamDocument,
     /// <summary>
     /// Pairs each XML source with every listed spreadsheet target, including FODS.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<StreamDocument, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(XmlLoaderFactory.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<StreamDocument, SpreadsheetConvertOptions>.CreateSourceTargetPairs(XmlLoaderFactory.CanLoad, new FileType[]
     {
         FileTypes.SpreadsheetFileType.Xls,
         FileTypes.SpreadsheetFileType.Xlsx,

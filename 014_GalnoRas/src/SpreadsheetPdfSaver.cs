@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Load;
 using PdfFileType = GalnoRas.Conversion.FileTypes.PdfFileType;
 using SpreadsheetFileType = GalnoRas.Conversion.FileTypes.SpreadsheetFileType;
 
-internal sealed partial class SpreadsheetPdfSaver : ConverterBase<WorksheetTransformerBase, PdfQuavaLioptions>
+internal sealed partial class SpreadsheetPdfSaver : ConverterBase<WorksheetTransformerBase, PdfConvertOptions>
 {
     public SpreadsheetPdfSaver(ConversionRequest request) : base(request)
     {
@@ -30,7 +30,7 @@ internal sealed partial class SpreadsheetPdfSaver : ConverterBase<WorksheetTrans
     /// </summary>
     private bool IsPdfUaRequired()
     {
-        var conversionOptions = GetQuavaLioptions();
+        var conversionOptions = GetConvertOptions();
 
         if (conversionOptions.PdfOptions.PdfFormat == PdfFormats.PdfUA_1)
         {

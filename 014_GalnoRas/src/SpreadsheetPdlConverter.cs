@@ -5,7 +5,7 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class SpreadsheetPdlConverter : ConverterBase<WorksheetTransformerBase, PageDescriptionLanguageQuavaLioptions>
+internal sealed partial class SpreadsheetPdlConverter : ConverterBase<WorksheetTransformerBase, PageDescriptionLanguageConvertOptions>
 {
     public SpreadsheetPdlConverter(ConversionRequest request) : base(request)
     {
@@ -37,7 +37,7 @@ internal sealed partial class SpreadsheetPdlConverter : ConverterBase<WorksheetT
         renderer.ToImage(0, outputStream);
 
         // For SVGZ the already written SVG in the stream is gzip-compressed after rendering.
-        if (this.GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (this.GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(outputStream);
         }

@@ -6,7 +6,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
 internal sealed partial class SpreadsheetSaver :
-    ConverterBase<DiagramDocument2, SpreadsheetQuavaLioptions>
+    ConverterBase<DiagramDocument2, SpreadsheetConvertOptions>
 {
     public SpreadsheetSaver(ConversionRequest request) : base(request) { }
     

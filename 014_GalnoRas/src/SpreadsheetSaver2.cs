@@ -2,13 +2,13 @@
 /// Lists web sources into ten spreadsheet formats as supported pairs. Saving a single page always
 /// throws, so only whole-document output is possible.
 /// </summary>
-internal sealed class SpreadsheetSaver2 : ConverterBase<WebDocumentLoader2, GalnoRas.Conversion.Options.Convert.SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetSaver2 : ConverterBase<WebDocumentLoader2, GalnoRas.Conversion.Options.Convert.SpreadsheetConvertOptions>
 {
     public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo;
 
     static SpreadsheetSaver2()
     {
-        CanSaveTo = ConverterBase<WebDocumentLoader2, GalnoRas.Conversion.Options.Convert.SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(WebLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[10]
+        CanSaveTo = ConverterBase<WebDocumentLoader2, GalnoRas.Conversion.Options.Convert.SpreadsheetConvertOptions>.CreateSourceTargetPairs(WebLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[10]
         {
             GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xls,
             GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsx,

@@ -13,7 +13,7 @@ internal sealed class SpreadsheetSvgOptionsBuilder : ImageConverterBase<Workbook
     }
 
     
-    public override ImageOrPrintOptions CreateRenderOptions(Workbook image, QuavaLioptions quavaLioptions)
+    public override ImageOrPrintOptions CreateRenderOptions(Workbook image, ConvertOptions convertOptions)
     {
         var imageOptions = new ImageOrPrintOptions();
         imageOptions.SaveFormat = SaveFormat.Svg;

@@ -13,13 +13,13 @@ using System.IO;
 /// Despite its name, this class turns DjVu pages into workbooks, one worksheet per page holding
 /// that page's picture.
 /// </summary>
-internal sealed class SpreadsheetToImageConverter : ConverterBase<DjvuDocumentLoader, GalnoRas.Conversion.Options.Convert.SpreadsheetQuavaLioptions>
+internal sealed class SpreadsheetToImageConverter : ConverterBase<DjvuDocumentLoader, GalnoRas.Conversion.Options.Convert.SpreadsheetConvertOptions>
 {
     public SpreadsheetToImageConverter(ConversionRequest request) : base(request)
     {
     }
 
-    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<DjvuDocumentLoader, GalnoRas.Conversion.Options.Convert.SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(DjVuImageLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[] { GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xls, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsx, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsm, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsb, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Csv, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Ods, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xltx, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xltm, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Tsv, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlam });
+    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<DjvuDocumentLoader, GalnoRas.Conversion.Options.Convert.SpreadsheetConvertOptions>.CreateSourceTargetPairs(DjVuImageLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[] { GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xls, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsx, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsm, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlsb, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Csv, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Ods, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xltx, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xltm, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Tsv, GalnoRas.Conversion.FileTypes.SpreadsheetFileType.Xlam });
     private static global::Aspose.Cells.Workbook CreateWorkbook()
     {
         Aspose.Cells.Workbook workbook = DocumentLoader2.CreateSpreadsheet();

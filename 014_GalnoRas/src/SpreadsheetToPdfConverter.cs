@@ -6,7 +6,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using GalnoRas.Conversion.Options.Load;
 
-internal sealed class SpreadsheetToPdfConverter : TypedConversionJob<SpreadsheetLoadOptions, PdfQuavaLioptions>
+internal sealed class SpreadsheetToPdfConverter : TypedConversionJob<SpreadsheetLoadOptions, PdfConvertOptions>
 {
 	/// <summary>
 	/// The source is always treated as XLS, whatever the file holds, and the output is always PDF.
@@ -24,6 +24,6 @@ internal sealed class SpreadsheetToPdfConverter : TypedConversionJob<Spreadsheet
 	protected internal override SpreadsheetLoadOptions CreateLoadOptions() 
 		=> new SpreadsheetLoadOptions { Format = SpreadsheetFileType.Xls };
 
-	protected internal override PdfQuavaLioptions CreateQuavaLioptions()
-		=> new PdfQuavaLioptions();
+	protected internal override PdfConvertOptions CreateConvertOptions()
+		=> new PdfConvertOptions();
 }

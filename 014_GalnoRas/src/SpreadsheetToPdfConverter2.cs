@@ -4,7 +4,7 @@ using GalnoRas.Conversion.Options.Load;
 using System;
 using System.IO;
 
-internal sealed class SpreadsheetToPdfConverter2:TypedConversionJob<SpreadsheetLoadOptions,PdfQuavaLioptions>
+internal sealed class SpreadsheetToPdfConverter2:TypedConversionJob<SpreadsheetLoadOptions,PdfConvertOptions>
 {
 /// <summary>
 /// Fixed job that converts XLSX to PDF; the optional callback can adjust the load options.
@@ -25,8 +25,8 @@ protected internal override SpreadsheetLoadOptions CreateLoadOptions()
 {
      return new SpreadsheetLoadOptions{Format=SpreadsheetFileType.Xlsx};
    }
-protected internal override PdfQuavaLioptions CreateQuavaLioptions()
+protected internal override PdfConvertOptions CreateConvertOptions()
 {
- return new PdfQuavaLioptions();
+ return new PdfConvertOptions();
 }
 }

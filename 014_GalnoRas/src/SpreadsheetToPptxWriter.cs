@@ -10,14 +10,14 @@ using GalnoRas.Conversion.Options.Load;
 /// <summary>
 /// Spreadsheet to pptx writer.
 /// </summary>
-internal sealed class SpreadsheetToPptxWriter : ConverterBase<WorksheetTransformerBase, PresentationQuavaLioptions>
+internal sealed class SpreadsheetToPptxWriter : ConverterBase<WorksheetTransformerBase, PresentationConvertOptions>
 {
     public SpreadsheetToPptxWriter(ConversionRequest request) : base(request)
     {
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<WorksheetTransformerBase, PresentationQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<WorksheetTransformerBase, PresentationConvertOptions>.CreateSourceTargetPairs(
             FileType.GetAll<SpreadsheetFileType>(),
             new FileType[] { PresentationFileType.Pptx });
 

@@ -11,7 +11,7 @@ using System.Threading;
 /// Converts spreadsheet formats to XML.
 /// </summary>
 /// <seealso cref="Converter"/>
-internal sealed class SpreadsheetXmlConverter : ConverterBase<WorksheetTransformerBase, WebQuavaLioptions>
+internal sealed class SpreadsheetXmlConverter : ConverterBase<WorksheetTransformerBase, WebConvertOptions>
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="SpreadsheetXmlConverter"/> class.

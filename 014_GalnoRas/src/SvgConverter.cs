@@ -7,12 +7,12 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
 internal sealed class SvgConverter :
-    ConverterBase<EldeTixSource, PageDescriptionLanguageQuavaLioptions>
+    ConverterBase<EldeTixSource, PageDescriptionLanguageConvertOptions>
 {
     public SvgConverter(ConversionRequest request) : base(request) { }
 
     public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<EldeTixSource, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(CadSourceLoader.CanLoad,
+        ConverterBase<EldeTixSource, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(CadSourceLoader.CanLoad,
             new FileType[] {
                 PageDescriptionLanguageFileType.Svg,
                 PageDescriptionLanguageFileType.Svgz
@@ -27,13 +27,13 @@ internal sealed class SvgConverter :
         // Create svg options
         SvgOptions saveOptions = new SvgOptions();
 
-        CadRasterizationHelper.ExtractFileBinaryData(saveOptions, versionedFile.GetDocument(), versionedFile.GetLoadOptions(), GetQuavaLioptions());
+        CadRasterizationHelper.ExtractFileBinaryData(saveOptions, versionedFile.GetDocument(), versionedFile.GetLoadOptions(), GetConvertOptions());
 
         // Save converted file to the output stream
         versionedFile.GetDocument().Save(outStream, saveOptions);
         
         // Applies gzip compression
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             // Runs after Save, so it works on the SVG bytes already written to outStream.
             GzipExtensions.CompressGzip(outStream);

@@ -10,7 +10,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// Converts formats of the PageDescriptionLanguage category.
 /// </summary>
 /// <seealso cref="Converter"/>
-internal sealed class SvgFormatConverter : ConverterBase<SvgDocumentLoader, PageDescriptionLanguageQuavaLioptions>
+internal sealed class SvgFormatConverter : ConverterBase<SvgDocumentLoader, PageDescriptionLanguageConvertOptions>
 {
     public SvgFormatConverter(ConversionRequest owner)
         : base(owner)
@@ -42,7 +42,7 @@ internal sealed class SvgFormatConverter : ConverterBase<SvgDocumentLoader, Page
             // The plain SVG is copied first; for Svgz the same stream is then compressed in place.
             documentStream.CopyTo(outputStream, StreamUtilities.GetBufferSize(documentStream));
 
-            if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+            if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
             {
                 // Svgz is the gzip-compressed form of the SVG that is already in the output
                 // stream.

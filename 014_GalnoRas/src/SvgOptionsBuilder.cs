@@ -12,7 +12,7 @@ internal sealed class SvgOptionsBuilder : ImageConverterBase<Image, SvgOptions>
     {
     }
 
-    public override SvgOptions CreateSaveOptions(Image image, QuavaLioptions quavaLioptions)
+    public override SvgOptions CreateSaveOptions(Image image, ConvertOptions convertOptions)
     {
         var svgOptions = new SvgOptions();
 
@@ -38,7 +38,7 @@ internal sealed class SvgOptionsBuilder : ImageConverterBase<Image, SvgOptions>
         svgRasterizationOptions.PageSize = image.Size;
         svgOptions.VectorRasterizationOptions = svgRasterizationOptions;
         // SVGZ is the same SVG with compression switched on.
-        svgOptions.Compress = quavaLioptions.Format == PageDescriptionLanguageFileType.Svgz;
+        svgOptions.Compress = convertOptions.Format == PageDescriptionLanguageFileType.Svgz;
         return svgOptions;
     }
 

@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using PribeVik.Saving;
 
-internal sealed class SvgPageConverter : ConverterBase<ProjectDocument, PageDescriptionLanguageQuavaLioptions>
+internal sealed class SvgPageConverter : ConverterBase<ProjectDocument, PageDescriptionLanguageConvertOptions>
 {
     /// <summary>
     /// Project plans can be saved as SVG or SVGZ; SVGZ output is compressed after saving.
@@ -26,7 +26,7 @@ internal sealed class SvgPageConverter : ConverterBase<ProjectDocument, PageDesc
         options.RenderToSinglePage = true;
         options.View = ProjectViewExtensions.ToProjectView(info.GetDocument());
         info.GetDocument().Save(stream, options);
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             // The gzip step compresses what was already written to the stream, in place.
             GzipExtensions.CompressGzip(stream);
@@ -55,7 +55,7 @@ internal sealed class SvgPageConverter : ConverterBase<ProjectDocument, PageDesc
         {
             pageSavingCallback.Dispose();
         }
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(stream);
         }

@@ -5,7 +5,7 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class SvgSlideConverter : ConverterBase<ProtectedPresentationLoader, PageDescriptionLanguageQuavaLioptions>
+internal sealed class SvgSlideConverter : ConverterBase<ProtectedPresentationLoader, PageDescriptionLanguageConvertOptions>
 {
     public SvgSlideConverter(ConversionRequest factory)
         : base(factory)
@@ -42,7 +42,7 @@ internal sealed class SvgSlideConverter : ConverterBase<ProtectedPresentationLoa
     protected override void WritePage(ProtectedPresentationLoader source, Stream stream, int pageNumber, CancellationToken cancellationToken = default)
     {
         source.GetDocument().Slides[pageNumber - 1].WriteAsSvg(stream);
-        if (GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(stream);
         }

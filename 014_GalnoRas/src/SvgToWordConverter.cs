@@ -11,13 +11,13 @@ using System;
 using System.IO;
 using System.Threading;
 
-internal sealed partial class SvgToWordConverter : ConverterBase<SvgDocumentLoader, GalnoRas.Conversion.Options.Convert.WordProcessingQuavaLioptions>
+internal sealed partial class SvgToWordConverter : ConverterBase<SvgDocumentLoader, GalnoRas.Conversion.Options.Convert.WordProcessingConvertOptions>
 {
     public SvgToWordConverter(ConversionRequest request) : base(request)
     {
     }
 
-    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<SvgDocumentLoader, GalnoRas.Conversion.Options.Convert.WordProcessingQuavaLioptions>.CreateSourceTargetPairs(SvgLoader.CanLoad, GalnoRas.Conversion.FileTypes.FileType.GetFromArray<GalnoRas.Conversion.FileTypes.WordProcessingFileType>(WordProcessingFileType.ExcludedTargetTypes));
+    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<SvgDocumentLoader, GalnoRas.Conversion.Options.Convert.WordProcessingConvertOptions>.CreateSourceTargetPairs(SvgLoader.CanLoad, GalnoRas.Conversion.FileTypes.FileType.GetFromArray<GalnoRas.Conversion.FileTypes.WordProcessingFileType>(WordProcessingFileType.ExcludedTargetTypes));
     /// <summary>
     /// The SVG is not rasterised or parsed into Word shapes. Its original source stream is embedded
     /// as an image in a new Word document.

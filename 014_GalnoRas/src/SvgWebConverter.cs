@@ -7,7 +7,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 
-internal sealed class SvgWebConverter : ConverterBase<SvgDocumentLoader, WebQuavaLioptions>
+internal sealed class SvgWebConverter : ConverterBase<SvgDocumentLoader, WebConvertOptions>
 {
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = CreateSourceTargetPairs(SvgLoader.CanLoad, new FileType[] { WebFileType.Htm, WebFileType.Html, WebFileType.Mhtml, WebFileType.Mht });
 

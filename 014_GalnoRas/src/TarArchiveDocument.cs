@@ -48,11 +48,11 @@ internal sealed partial class TarArchiveDocument : LoadedDocument<Aspose.Zip.Tar
     /// An archive with source bytes converts directly. An archive that started empty is first
     /// saved, so entries added through AddEntry are part of what gets converted.
     /// </summary>
-    public override void ConvertDocument(System.Func<GalnoRas.Conversion.SaveContext, System.IO.Stream> targetStreamProvider, System.Action<GalnoRas.Conversion.ConvertedContext> convertedHandler, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
+    public override void ConvertDocument(System.Func<GalnoRas.Conversion.SaveContext, System.IO.Stream> targetStreamProvider, System.Action<GalnoRas.Conversion.ConvertedContext> convertedHandler, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
     {
         if (hasContent)
         {
-            base.ConvertDocument(targetStreamProvider, convertedHandler, quavaLioptions, cancellationToken);
+            base.ConvertDocument(targetStreamProvider, convertedHandler, convertOptions, cancellationToken);
             return;
         }
 
@@ -70,7 +70,7 @@ internal sealed partial class TarArchiveDocument : LoadedDocument<Aspose.Zip.Tar
             TarArchiveDocument savedDocument = new TarArchiveDocument(builder);
             try
             {
-                savedDocument.ConvertDocument(targetStreamProvider, convertedHandler, quavaLioptions, cancellationToken);
+                savedDocument.ConvertDocument(targetStreamProvider, convertedHandler, convertOptions, cancellationToken);
                 return;
             }
             finally

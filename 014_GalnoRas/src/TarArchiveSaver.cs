@@ -8,7 +8,7 @@ internal sealed class TarArchiveSaver : CompressionConverterBase<RarArchiveWrapp
 
     static TarArchiveSaver()
     {
-        CanSaveTo = ConverterBase<RarArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(RarConverter.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Tar });
+        CanSaveTo = ConverterBase<RarArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(RarConverter.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Tar });
     }
 
     public TarArchiveSaver(ConversionRequest request)
@@ -41,7 +41,7 @@ internal sealed class TarArchiveSaver : CompressionConverterBase<RarArchiveWrapp
 
             // Writing waits until every entry has been added, and follows the compression convert
             // options.
-            TarArchiveSaveExtensions.SaveTarArchive(tarArchive, GetQuavaLioptions(), output);
+            TarArchiveSaveExtensions.SaveTarArchive(tarArchive, GetConvertOptions(), output);
         }
     }
 }

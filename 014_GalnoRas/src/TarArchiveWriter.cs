@@ -6,7 +6,7 @@ internal sealed class TarArchiveWriter : CompressionConverterBase<ArchiveEntryEx
     public TarArchiveWriter(ConversionRequest request) : base(request)
     {
     }
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ArchiveEntryExporter, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(IsoLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
     {
         GalnoRas.Conversion.FileTypes.CompressionFileType.Tar
     });
@@ -32,7 +32,7 @@ internal sealed class TarArchiveWriter : CompressionConverterBase<ArchiveEntryEx
                 }
             }
             // Saving goes through an extension that applies the convert options to the TAR output.
-            TarArchiveSaveExtensions.SaveTarArchive(tarArchive, GetQuavaLioptions(), output);
+            TarArchiveSaveExtensions.SaveTarArchive(tarArchive, GetConvertOptions(), output);
         }
         finally
         {

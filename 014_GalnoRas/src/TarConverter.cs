@@ -11,7 +11,7 @@ internal sealed class TarConverter : CompressionConverterBase<CpioArchiveSource>
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<CpioArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad,
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<CpioArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad,
         new FileType[] { CompressionFileType.Tar });
 
     protected override void WriteOutput(CpioArchiveSource document, System.IO.Stream stream, CancellationToken cancellationToken = default)
@@ -34,7 +34,7 @@ internal sealed class TarConverter : CompressionConverterBase<CpioArchiveSource>
                 }
             }
 
-            TarArchiveSaveExtensions.SaveTarArchive(tar, this.GetQuavaLioptions(), stream);
+            TarArchiveSaveExtensions.SaveTarArchive(tar, this.GetConvertOptions(), stream);
         }
         finally
         {

@@ -46,7 +46,7 @@ internal sealed class TarConverter2 : CompressionConverterBase<CabArchiveSource>
 				val.CreateEntry(entry.Name, val2, null);
 			}
 
-			TarArchiveSaveExtensions.SaveTarArchive(val, GetQuavaLioptions(), output);
+			TarArchiveSaveExtensions.SaveTarArchive(val, GetConvertOptions(), output);
 		}
 		finally
 		{

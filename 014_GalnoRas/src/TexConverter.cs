@@ -5,7 +5,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
 internal sealed class TexConverter :
-    ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>
+    ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>
 {
     public TexConverter(ConversionRequest request) : base(request) { }
 
@@ -13,7 +13,7 @@ internal sealed class TexConverter :
     /// PDF and the page-description formats all pair only with TeX output.
     /// </summary>
     public new static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<PdfSourceDocument, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<PdfSourceDocument, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(
             new FileType[] {
                 PdfFileType.Pdf,
                 PageDescriptionLanguageFileType.Pcl,

@@ -19,7 +19,7 @@ internal sealed partial class ThreeDSaveOptionsSelector : ImageConverterBase<Asp
     /// each call, but the factory delegates are created once and then reused from the static cache.
     /// Each format key may appear only once, because Dictionary.Add throws on a duplicate key.
     /// </summary>
-    public override Aspose.ThreeD.Formats.SaveOptions CreateSaveOptions(Aspose.ThreeD.Scene scene, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions)
+    public override Aspose.ThreeD.Formats.SaveOptions CreateSaveOptions(Aspose.ThreeD.Scene scene, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions)
     {
         System.Collections.Generic.Dictionary<GalnoRas.Conversion.FileTypes.FileType, System.Func<Aspose.ThreeD.Formats.SaveOptions>> factories = new System.Collections.Generic.Dictionary<GalnoRas.Conversion.FileTypes.FileType, System.Func<Aspose.ThreeD.Formats.SaveOptions>>();
         factories.Add(GalnoRas.Conversion.FileTypes.ThreeDFileType.ThreeDS, ThreeDSaveOptionsSelector.SaveOptionsFactoryCache.ThreeDSFactory ?? (ThreeDSaveOptionsSelector.SaveOptionsFactoryCache.ThreeDSFactory = new global::System.Func<Aspose.ThreeD.Formats.SaveOptions>(ThreeDSaveOptionsSelector.SaveOptionsFactoryCache.Instance.CreateThreeDSOptions)));
@@ -38,9 +38,9 @@ internal sealed partial class ThreeDSaveOptionsSelector : ImageConverterBase<Asp
         factories.Add(GalnoRas.Conversion.FileTypes.ThreeDFileType.ThreeMF, ThreeDSaveOptionsSelector.SaveOptionsFactoryCache.ThreeMfFactory ?? (ThreeDSaveOptionsSelector.SaveOptionsFactoryCache.ThreeMfFactory = new global::System.Func<Aspose.ThreeD.Formats.SaveOptions>(ThreeDSaveOptionsSelector.SaveOptionsFactoryCache.Instance.CreateThreeMfOptions)));
         // Any format missing from this table, including every non-3D type, ends in
         // FileTypeNotSupportedException rather than a default format.
-        if (factories.ContainsKey(quavaLioptions.Format))
+        if (factories.ContainsKey(convertOptions.Format))
         {
-            return factories[quavaLioptions.Format]();
+            return factories[convertOptions.Format]();
         }
 
         throw new GalnoRas.Conversion.Exceptions.FileTypeNotSupportedException();

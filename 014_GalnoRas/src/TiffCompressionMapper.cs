@@ -3,12 +3,12 @@ using GalnoRas.Conversion.Options.Convert;
 
 /// <summary>
 /// Maps the public TIFF compression choice onto each engine's own enum. Any value not in a table,
-/// for example Lzw, becomes LZW. The options must be ImageQuavaLioptions, otherwise the cast
+/// for example Lzw, becomes LZW. The options must be ImageConvertOptions, otherwise the cast
 /// throws.
 /// </summary>
 internal static class TiffCompressionMapper
 {
-    public static void SetTiffCompression(Aspose.Diagram.Saving.ImageSaveOptions saveOptions, QuavaLioptions options)
+    public static void SetTiffCompression(Aspose.Diagram.Saving.ImageSaveOptions saveOptions, ConvertOptions options)
     {
         var compressions = new Dictionary<TiffCompressionMethods, Aspose.Diagram.Saving.TiffCompression>
         {
@@ -17,13 +17,13 @@ internal static class TiffCompressionMapper
             { TiffCompressionMethods.Ccitt4, Aspose.Diagram.Saving.TiffCompression.Ccitt4 },
             { TiffCompressionMethods.Rle, Aspose.Diagram.Saving.TiffCompression.Rle }
         };
-        var compression = ((ImageQuavaLioptions)options).TiffOptions.Compression;
+        var compression = ((ImageConvertOptions)options).TiffOptions.Compression;
         saveOptions.TiffCompression = compressions.ContainsKey(compression)
             ? compressions[compression]
             : Aspose.Diagram.Saving.TiffCompression.Lzw;
     }
 
-    public static void SetTiffCompression(PribeVik.Saving.ImageSaveOptions saveOptions, QuavaLioptions options)
+    public static void SetTiffCompression(PribeVik.Saving.ImageSaveOptions saveOptions, ConvertOptions options)
     {
         var compressions = new Dictionary<TiffCompressionMethods, PribeVik.Saving.TiffCompression>
         {
@@ -32,13 +32,13 @@ internal static class TiffCompressionMapper
             { TiffCompressionMethods.Ccitt4, PribeVik.Saving.TiffCompression.Ccitt4 },
             { TiffCompressionMethods.Rle, PribeVik.Saving.TiffCompression.Rle }
         };
-        var compression = ((ImageQuavaLioptions)options).TiffOptions.Compression;
+        var compression = ((ImageConvertOptions)options).TiffOptions.Compression;
         saveOptions.TiffCompression = compressions.ContainsKey(compression)
             ? compressions[compression]
             : PribeVik.Saving.TiffCompression.Lzw;
     }
 
-    public static void SetTiffCompression(Aspose.Cells.Rendering.ImageOrPrintOptions saveOptions, QuavaLioptions options)
+    public static void SetTiffCompression(Aspose.Cells.Rendering.ImageOrPrintOptions saveOptions, ConvertOptions options)
     {
         var compressions = new Dictionary<TiffCompressionMethods, Aspose.Cells.Rendering.TiffCompression>
         {
@@ -47,13 +47,13 @@ internal static class TiffCompressionMapper
             { TiffCompressionMethods.Ccitt4, Aspose.Cells.Rendering.TiffCompression.CompressionCCITT4 },
             { TiffCompressionMethods.Rle, Aspose.Cells.Rendering.TiffCompression.CompressionRle }
         };
-        var compression = ((ImageQuavaLioptions)options).TiffOptions.Compression;
+        var compression = ((ImageConvertOptions)options).TiffOptions.Compression;
         saveOptions.TiffCompression = compressions.ContainsKey(compression)
             ? compressions[compression]
             : Aspose.Cells.Rendering.TiffCompression.CompressionLZW;
     }
 
-    public static void SetTiffCompression(DraneZo.Devices.TiffSettings settings, QuavaLioptions options)
+    public static void SetTiffCompression(DraneZo.Devices.TiffSettings settings, ConvertOptions options)
     {
         var compressions = new Dictionary<TiffCompressionMethods, DraneZo.Devices.CompressionType>
         {
@@ -62,7 +62,7 @@ internal static class TiffCompressionMapper
             { TiffCompressionMethods.Ccitt4, DraneZo.Devices.CompressionType.CCITT4 },
             { TiffCompressionMethods.Rle, DraneZo.Devices.CompressionType.RLE }
         };
-        var compression = ((ImageQuavaLioptions)options).TiffOptions.Compression;
+        var compression = ((ImageConvertOptions)options).TiffOptions.Compression;
         settings.Compression = compressions.ContainsKey(compression)
             ? compressions[compression]
             : DraneZo.Devices.CompressionType.LZW;

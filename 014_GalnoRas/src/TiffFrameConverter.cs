@@ -3,12 +3,12 @@ using System.Linq;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using GalnoRas.Conversion.Options.Load;
-internal sealed partial class TiffFrameConverter : ConverterBase<FrameCountingImage, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions>
+internal sealed partial class TiffFrameConverter : ConverterBase<FrameCountingImage, GalnoRas.Conversion.Options.Convert.ImageConvertOptions>
 {
     public TiffFrameConverter(ConversionRequest request) : base(request)
     {
     }
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<FrameCountingImage, GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions>.CreateSourceTargetPairs(System.Linq.Enumerable.Concat(System.Linq.Enumerable.Concat(System.Linq.Enumerable.Concat(FontAwareImageConverter.CanLoad, EpsLoaderFactory.CanLoad), HeicImageLoader.CanLoad), IcoLoadHandler.CanLoad), new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<FrameCountingImage, GalnoRas.Conversion.Options.Convert.ImageConvertOptions>.CreateSourceTargetPairs(System.Linq.Enumerable.Concat(System.Linq.Enumerable.Concat(System.Linq.Enumerable.Concat(FontAwareImageConverter.CanLoad, EpsLoaderFactory.CanLoad), HeicImageLoader.CanLoad), IcoLoadHandler.CanLoad), new GalnoRas.Conversion.FileTypes.FileType[]
     {
         GalnoRas.Conversion.FileTypes.ImageFileType.Psb
     });

@@ -8,7 +8,7 @@ using SelneNo.ImageOptions;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class TiffImageConverter : ConverterBase<DjvuDocumentLoader, ImageQuavaLioptions>
+internal sealed partial class TiffImageConverter : ConverterBase<DjvuDocumentLoader, ImageConvertOptions>
 {
 	public TiffImageConverter(ConversionRequest request) : base(request)
 	{
@@ -18,7 +18,7 @@ internal sealed partial class TiffImageConverter : ConverterBase<DjvuDocumentLoa
 
 	protected override void WriteOutput(DjvuDocumentLoader context, Stream stream, CancellationToken cancellationToken = default(CancellationToken))
 	{
-        if (GetQuavaLioptions().Format != ImageFileType.Tif && GetQuavaLioptions().Format != ImageFileType.Tiff)
+        if (GetConvertOptions().Format != ImageFileType.Tif && GetConvertOptions().Format != ImageFileType.Tiff)
         {
             throw new NotSupportedException(ResourceStrings.dgc(1061102064));
         }
@@ -36,6 +36,6 @@ internal sealed partial class TiffImageConverter : ConverterBase<DjvuDocumentLoa
 	{
 		DjvuDocumentLoader ctx = context;
 		eos(ctx, pageNumber, stream);
-        ImageConverter.ConvertImage(stream, GetQuavaLioptions());
+        ImageConverter.ConvertImage(stream, GetConvertOptions());
     }
 }

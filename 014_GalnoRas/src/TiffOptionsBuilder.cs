@@ -13,12 +13,12 @@ internal sealed class TiffOptionsBuilder : ImageConverterBase<Aspose.Slides.Pres
     /// Resolutions are cast to uint, so a negative value wraps around rather than failing.
     /// Compression is always LZW here.
     /// </summary>
-    public override TiffOptions CreateOptions(Aspose.Slides.Presentation _, QuavaLioptions o)
+    public override TiffOptions CreateOptions(Aspose.Slides.Presentation _, ConvertOptions o)
     {
         TiffOptions tiffOptions = new TiffOptions
         {
-            DpiX = (uint)((ImageQuavaLioptions)o).HorizontalResolution,
-            DpiY = (uint)((ImageQuavaLioptions)o).VerticalResolution,
+            DpiX = (uint)((ImageConvertOptions)o).HorizontalResolution,
+            DpiY = (uint)((ImageConvertOptions)o).VerticalResolution,
             CompressionType = TiffCompressionTypes.LZW
         };
         // When the load options are not presentation options, default presentation options decide

@@ -9,7 +9,7 @@ using System.Threading;
 
 
 #nullable enable
-internal sealed partial class TiffPageConverter : ConverterBase<FrameCountingImage, PageDescriptionLanguageQuavaLioptions>
+internal sealed partial class TiffPageConverter : ConverterBase<FrameCountingImage, PageDescriptionLanguageConvertOptions>
 {
 	/// <summary>
 	/// Converts images to SVG or SVGZ, one page at a time, but only from a TIFF source.

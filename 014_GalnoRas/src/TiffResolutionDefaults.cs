@@ -7,9 +7,9 @@ internal sealed class TiffResolutionDefaults : ConversionStep, IDocumentProcesso
     /// <summary>
     /// The options cast throws if non-image options get here. Only a zero resolution is replaced.
     /// </summary>
-    public IDocument ApplyWebOptions(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument ApplyWebOptions(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {
-        ImageQuavaLioptions imageOptions = (ImageQuavaLioptions)options;
+        ImageConvertOptions imageOptions = (ImageConvertOptions)options;
         ImageDocumentLoader imageDocument = document as ImageDocumentLoader;
         TiffImage tiffImage = null;
         if (imageDocument != null)

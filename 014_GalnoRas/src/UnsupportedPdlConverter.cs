@@ -5,9 +5,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 
-internal sealed class UnsupportedPdlConverter : ConverterBase<PsdDocument, GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageQuavaLioptions>
+internal sealed class UnsupportedPdlConverter : ConverterBase<PsdDocument, GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageConvertOptions>
 {
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<PsdDocument, GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, (System.Collections.Generic.IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.PageDescriptionLanguageFileType.Svg });
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<PsdDocument, GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, (System.Collections.Generic.IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.PageDescriptionLanguageFileType.Svg });
 
     public UnsupportedPdlConverter(ConversionRequest settings)
         : base(settings)

@@ -14,7 +14,7 @@ internal sealed class UueCompressionConverter : CompressionConverterBase<UueArch
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<UueArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[] { CompressionFileType.Uue });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<UueArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[] { CompressionFileType.Uue });
 
 
     protected override void WriteOutput(UueArchiveSource value, Stream stream, CancellationToken c = default)

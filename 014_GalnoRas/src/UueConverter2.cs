@@ -12,7 +12,7 @@ internal sealed class UueConverter2 : CompressionConverterBase<ZipArchiveWrapper
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<ZipArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[] { CompressionFileType.Uue });
+        ConverterBase<ZipArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[] { CompressionFileType.Uue });
 
     protected override void WriteOutput(ZipArchiveWrapper context, Stream stream, CancellationToken cancellationToken = default(CancellationToken))
     {

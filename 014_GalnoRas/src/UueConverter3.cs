@@ -20,7 +20,7 @@ sealed class UueConverter3 : CompressionConverterBase<ZstandardArchiveSource>
     /// values of which descibe all possible ="from, to" conversions.
     /// </summary>
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<ZstandardArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZstLoader.CanLoad, new FileType[] { CompressionFileType.Uue });
+        = ConverterBase<ZstandardArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(ZstLoader.CanLoad, new FileType[] { CompressionFileType.Uue });
 
     /// <summary>
     /// Converts page(s) within the specified document instance and saves result into stream.

@@ -18,7 +18,7 @@ internal sealed class UueSaveConverter : CompressionConverterBase<XzArchiveDocum
     /// </summary>
     /// <hidden />
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<XzArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(XzConverter2.CanLoad, new FileType[]
+        ConverterBase<XzArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(XzConverter2.CanLoad, new FileType[]
         {
             CompressionFileType.Uue
         });

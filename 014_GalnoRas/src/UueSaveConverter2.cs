@@ -15,7 +15,7 @@ internal sealed class UueSaveConverter2 : CompressionConverterBase<Bzip2ArchiveS
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<Bzip2ArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[] { CompressionFileType.Uue });
+        ConverterBase<Bzip2ArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[] { CompressionFileType.Uue });
 
     protected override void WriteOutput(Bzip2ArchiveSource document, Stream outputStream, CancellationToken token = default)
     {

@@ -15,7 +15,7 @@ internal sealed class UueSaver : CompressionConverterBase<LzmaArchiveConverter2>
 	{
 	}
 
-	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new FileType[]
+	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, CompressionConvertOptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new FileType[]
 	{
 		CompressionFileType.Uue
 	});

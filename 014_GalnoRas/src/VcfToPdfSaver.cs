@@ -9,7 +9,7 @@ using System.Threading;
 /// <summary>
 /// Writes all the contacts of a vCard source into one PDF.
 /// </summary>
-internal sealed class VcfToPdfSaver : ConverterBase<VcfDocument, PdfQuavaLioptions>
+internal sealed class VcfToPdfSaver : ConverterBase<VcfDocument, PdfConvertOptions>
 {
 	public VcfToPdfSaver(ConversionRequest request) : base(request)
 	{
@@ -18,7 +18,7 @@ internal sealed class VcfToPdfSaver : ConverterBase<VcfDocument, PdfQuavaLioptio
 	/// <summary>
 	/// Every type that VcfLoader can load is paired with PDF as the only target.
 	/// </summary>
-	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<VcfDocument, PdfQuavaLioptions>.CreateSourceTargetPairs(VcfLoader.CanLoad, new FileType[]
+	public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<VcfDocument, PdfConvertOptions>.CreateSourceTargetPairs(VcfLoader.CanLoad, new FileType[]
 	{
 		PdfFileType.Pdf
 	});

@@ -11,7 +11,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using GalnoRas.Conversion.Options.Load;
 
-internal sealed class VideoConverter : ConverterBase<VideoStreamDocument, VideoQuavaLioptions>
+internal sealed class VideoConverter : ConverterBase<VideoStreamDocument, VideoConvertOptions>
 {
     public VideoConverter(ConversionRequest request)
         : base(request)
@@ -40,7 +40,7 @@ internal sealed class VideoConverter : ConverterBase<VideoStreamDocument, VideoQ
                 "VideoConvertee interface must be provided for Video Conversion ");
         }
 
-        Stream output = videoLoadOptions.VideoConvertee().ConvertVideo(source.GetDocument(), GetQuavaLioptions());
+        Stream output = videoLoadOptions.VideoConvertee().ConvertVideo(source.GetDocument(), GetConvertOptions());
         try
         {
             var buffer = new byte[16 * 1024];

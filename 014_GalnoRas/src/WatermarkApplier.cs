@@ -167,24 +167,24 @@ internal sealed class WatermarkApplier : ConversionHandler, IDocumentProcessor, 
         return watermarkOptions.WatermarkFont ?? GalnoRas.Conversion.Options.Convert.Font.CreateDefault();
     }
 
-    public IDocument ApplyWatermark(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public IDocument ApplyWatermark(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         var presentation = document as ProtectedPresentationLoader;
-        var watermarkedQuavaLioptions = options as IWatermarkedQuavaLioptions;
+        var watermarkedConvertOptions = options as IWatermarkedConvertOptions;
 
-        if (presentation == null || watermarkedQuavaLioptions == null)
+        if (presentation == null || watermarkedConvertOptions == null)
         {
             return document;
         }
 
-        var watermarkOptions = watermarkedQuavaLioptions.Watermark as WatermarkTextOptions;
+        var watermarkOptions = watermarkedConvertOptions.Watermark as WatermarkTextOptions;
 
         if (watermarkOptions != null)
         {
             return PlaceTextWatermark(presentation, watermarkOptions);
         }
 
-        var imageWatermarkOptions = watermarkedQuavaLioptions.Watermark as WatermarkImageOptions;
+        var imageWatermarkOptions = watermarkedConvertOptions.Watermark as WatermarkImageOptions;
 
         if (imageWatermarkOptions != null)
         {

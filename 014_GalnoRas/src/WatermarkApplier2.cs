@@ -17,10 +17,10 @@ sealed class WatermarkApplier2 : ConversionHandler, IDocumentProcessor, Conversi
     }
 
     #region Public Methods
-    public IDocument ApplyWatermark(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public IDocument ApplyWatermark(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         var doc = document as DiagramDocument2;
-        var watermarkOptions = options as IWatermarkedQuavaLioptions;
+        var watermarkOptions = options as IWatermarkedConvertOptions;
         if (doc == null || watermarkOptions == null)
         {
             return doc;

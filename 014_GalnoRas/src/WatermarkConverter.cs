@@ -32,10 +32,10 @@ internal sealed class WatermarkConverter : ConversionHandler, IDocumentProcessor
     /// Only SVG documents with watermark-capable options are changed; anything else is returned
     /// unchanged. Text takes precedence over image when the option is a text watermark.
     /// </summary>
-    public IDocument Apply(IDocument source, QuavaLioptions options, CancellationToken cancellationToken = new CancellationToken())
+    public IDocument Apply(IDocument source, ConvertOptions options, CancellationToken cancellationToken = new CancellationToken())
     {
         var document = source as SvgDocumentLoader;
-        var watermarkOptions = options as IWatermarkedQuavaLioptions;
+        var watermarkOptions = options as IWatermarkedConvertOptions;
         if (document == null || watermarkOptions == null) return source;
         var watermarkedText = watermarkOptions.Watermark as WatermarkTextOptions;
         if (!ReferenceEquals(watermarkedText, null))

@@ -159,10 +159,10 @@ internal sealed class WatermarkHtmlProcessor : ConversionHandler, IDocumentProce
         return string.Format(ResourceStrings.GetString(1061115350), options.Background ? -1000 : 1000);
     }
 
-    public IDocument ApplyWatermark(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument ApplyWatermark(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {
         var html = document as WebDocumentLoader2;
-        var watermarkOptions = options as IWatermarkedQuavaLioptions;
+        var watermarkOptions = options as IWatermarkedConvertOptions;
         if (html == null || watermarkOptions == null)
         {
             return document;

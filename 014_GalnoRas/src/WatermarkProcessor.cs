@@ -8,11 +8,11 @@ internal sealed class WatermarkProcessor : ConversionHandler, IDocumentProcessor
     {
     }
 
-    public IDocument ProcessDocument(IDocument input, GalnoRas.Conversion.Options.Convert.QuavaLioptions options, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
+    public IDocument ProcessDocument(IDocument input, GalnoRas.Conversion.Options.Convert.ConvertOptions options, System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
     {
         FrameCountingImage image = input as FrameCountingImage;
-        GalnoRas.Conversion.Options.Convert.IWatermarkedQuavaLioptions watermarkedQuavaLioptions = options as GalnoRas.Conversion.Options.Convert.IWatermarkedQuavaLioptions;
-        if (image == null || watermarkedQuavaLioptions == null)
+        GalnoRas.Conversion.Options.Convert.IWatermarkedConvertOptions watermarkedConvertOptions = options as GalnoRas.Conversion.Options.Convert.IWatermarkedConvertOptions;
+        if (image == null || watermarkedConvertOptions == null)
         {
             return input;
         }
@@ -20,12 +20,12 @@ internal sealed class WatermarkProcessor : ConversionHandler, IDocumentProcessor
         {
             return input;
         }
-        GalnoRas.Conversion.Options.Convert.WatermarkTextOptions watermarkTextOptions = watermarkedQuavaLioptions.Watermark as GalnoRas.Conversion.Options.Convert.WatermarkTextOptions;
+        GalnoRas.Conversion.Options.Convert.WatermarkTextOptions watermarkTextOptions = watermarkedConvertOptions.Watermark as GalnoRas.Conversion.Options.Convert.WatermarkTextOptions;
         if (watermarkTextOptions != null)
         {
             return WatermarkProcessor.ApplyTextWatermark(image, watermarkTextOptions);
         }
-        GalnoRas.Conversion.Options.Convert.WatermarkImageOptions watermarkImageOptions = watermarkedQuavaLioptions.Watermark as GalnoRas.Conversion.Options.Convert.WatermarkImageOptions;
+        GalnoRas.Conversion.Options.Convert.WatermarkImageOptions watermarkImageOptions = watermarkedConvertOptions.Watermark as GalnoRas.Conversion.Options.Convert.WatermarkImageOptions;
         if (watermarkImageOptions != null)
         {
             return WatermarkProcessor.ApplyImageWatermark(image, watermarkImageOptions);

@@ -149,19 +149,19 @@ internal sealed class WatermarkProcessor2 : ConversionHandler, IDocumentProcesso
         shape.HorizontalAlignment = HorizontalAlignment.Center;
     }
 
-    public IDocument ApplyWatermark(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default(CancellationToken))
+    public IDocument ApplyWatermark(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default(CancellationToken))
     {
-        if (!(options is IWatermarkedQuavaLioptions watermarkedQuavaLioptions))
+        if (!(options is IWatermarkedConvertOptions watermarkedConvertOptions))
         {
             return document;
         }
         if (document is WordsDocumentWrapper)
         {
-            if (watermarkedQuavaLioptions.Watermark is WatermarkTextOptions watermarkTextOptions)
+            if (watermarkedConvertOptions.Watermark is WatermarkTextOptions watermarkTextOptions)
             {
                 return AddTextWatermark((WordsDocumentWrapper)document, watermarkTextOptions);
             }
-            if (watermarkedQuavaLioptions.Watermark is WatermarkImageOptions watermarkImageOptions)
+            if (watermarkedConvertOptions.Watermark is WatermarkImageOptions watermarkImageOptions)
             {
                 return AddImageWatermark((WordsDocumentWrapper)document, watermarkImageOptions);
             }

@@ -31,33 +31,33 @@ sealed class WatermarkStamper : ConversionHandler, IDocumentProcessor, Conversio
     /// <summary>
     /// Applies the watermark from the convert options to a PDF document
     /// </summary>
-    public IDocument Process(IDocument convert, QuavaLioptions options
+    public IDocument Process(IDocument convert, ConvertOptions options
         , System.Threading.CancellationToken cancellationToken = default) {
         var convetedDoc = convert as PdfSourceDocument;
-        var quavaLioptions = options as IWatermarkedQuavaLioptions;
+        var convertOptions = options as IWatermarkedConvertOptions;
 
         if (convetedDoc == null)
         {
             return convert;
         }
 
-        if (quavaLioptions == null) {
+        if (convertOptions == null) {
             return convert;
         }
 
-        PdfQuavaLioptions pdfQuavaLioptions = options as PdfQuavaLioptions;
+        PdfConvertOptions pdfConvertOptions = options as PdfConvertOptions;
 
-        if (quavaLioptions.Watermark is WatermarkTextOptions) {
-            WatermarkTextOptions watermarkOptions = quavaLioptions.Watermark as WatermarkTextOptions;
-            if (pdfQuavaLioptions != null && pdfQuavaLioptions.PdfOptions.PdfFormat == PdfFormats.PdfA_1A) {
+        if (convertOptions.Watermark is WatermarkTextOptions) {
+            WatermarkTextOptions watermarkOptions = convertOptions.Watermark as WatermarkTextOptions;
+            if (pdfConvertOptions != null && pdfConvertOptions.PdfOptions.PdfFormat == PdfFormats.PdfA_1A) {
                 watermarkOptions.Transparency = 0;
             }
             return GetStampedDoc(convert, watermarkOptions);
         }
 
-        if (quavaLioptions.Watermark is WatermarkImageOptions) {
-            WatermarkImageOptions watermarkOptions = quavaLioptions.Watermark as WatermarkImageOptions;
-            if (pdfQuavaLioptions != null && pdfQuavaLioptions.PdfOptions.PdfFormat == PdfFormats.PdfA_1A) {
+        if (convertOptions.Watermark is WatermarkImageOptions) {
+            WatermarkImageOptions watermarkOptions = convertOptions.Watermark as WatermarkImageOptions;
+            if (pdfConvertOptions != null && pdfConvertOptions.PdfOptions.PdfFormat == PdfFormats.PdfA_1A) {
                 watermarkOptions.Transparency = 0;
             }
             return GetStampedDoc(convert, watermarkOptions);

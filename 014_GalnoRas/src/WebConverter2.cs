@@ -14,7 +14,7 @@ using GalnoRas.Conversion.Options.Convert;
 /// Turns JSON input into either JSON, copied unchanged, or XML produced by flattening the JSON into
 /// a table.
 /// </summary>
-internal sealed class WebConverter2 : ConverterBase<StreamDocumentLoader, WebQuavaLioptions>
+internal sealed class WebConverter2 : ConverterBase<StreamDocumentLoader, WebConvertOptions>
 {
     public WebConverter2(ConversionRequest request)
         : base(request)
@@ -32,7 +32,7 @@ internal sealed class WebConverter2 : ConverterBase<StreamDocumentLoader, WebQua
     /// <param name="cancellationToken">Cancellation Token</param>
     protected override void WriteOutput(StreamDocumentLoader document, Stream outputStream, CancellationToken cancellationToken = default)
     {
-        if (GetQuavaLioptions().Format == WebFileType.Json)
+        if (GetConvertOptions().Format == WebFileType.Json)
         {
             // The input is already JSON, so it is copied byte for byte in 16 KB chunks with no
             // parsing.

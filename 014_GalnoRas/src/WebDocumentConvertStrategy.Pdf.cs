@@ -7,7 +7,7 @@ using Aspose.Svg.Rendering.Pdf;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-sealed class PdfConverter7 : ConverterBase<SvgDocumentLoader, PdfQuavaLioptions>
+sealed class PdfConverter7 : ConverterBase<SvgDocumentLoader, PdfConvertOptions>
 {
     public PdfConverter7(ConversionRequest request) : base(request) { }
 

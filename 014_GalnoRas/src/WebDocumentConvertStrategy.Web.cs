@@ -7,7 +7,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Internal;
 using GalnoRas.Conversion.Options.Convert;
 
-sealed class HtmlConverter2 : ConverterBase<ProjectDocument, WebQuavaLioptions>
+sealed class HtmlConverter2 : ConverterBase<ProjectDocument, WebConvertOptions>
 {
     public HtmlConverter2(ConversionRequest request) : base(request) { }
 

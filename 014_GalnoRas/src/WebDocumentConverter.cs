@@ -3,7 +3,7 @@ using GalnoRas.Conversion.Options.Convert;
 
 internal sealed class WebDocumentConverter : ContentSegment, IDocumentProcessor
 {
-    public IDocument ConvertWebDocument(IDocument document, QuavaLioptions quavaLioptions, CancellationToken ct = default)
+    public IDocument ConvertWebDocument(IDocument document, ConvertOptions convertOptions, CancellationToken ct = default)
     {
         return document;
     }

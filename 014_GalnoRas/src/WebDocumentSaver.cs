@@ -2,13 +2,13 @@
 /// Converts contact cards to HTML by first exporting the contacts to an XLSX workbook in memory.
 /// That workbook is then saved as a single HTML file with the images embedded as base64.
 /// </summary>
-internal sealed class WebDocumentSaver : ConverterBase<VcfDocument, GalnoRas.Conversion.Options.Convert.WebQuavaLioptions>
+internal sealed class WebDocumentSaver : ConverterBase<VcfDocument, GalnoRas.Conversion.Options.Convert.WebConvertOptions>
 {
     public WebDocumentSaver(ConversionRequest settings) : base(settings)
     {
     }
 
-    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<VcfDocument, GalnoRas.Conversion.Options.Convert.WebQuavaLioptions>.CreateSourceTargetPairs(VcfLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<VcfDocument, GalnoRas.Conversion.Options.Convert.WebConvertOptions>.CreateSourceTargetPairs(VcfLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
     {
         GalnoRas.Conversion.FileTypes.WebFileType.Html,
         GalnoRas.Conversion.FileTypes.WebFileType.Htm

@@ -5,7 +5,7 @@ using System.Threading;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed class WebDocumentSaver3:ConverterBase<MapiAttachmentSource,WebQuavaLioptions>{
+internal sealed class WebDocumentSaver3:ConverterBase<MapiAttachmentSource,WebConvertOptions>{
   public WebDocumentSaver3(ConversionRequest factory):base(factory){}
 
   public static readonly IEnumerable<KeyValuePair<FileType,FileType>>CanSaveTo=CreateSourceTargetPairs(MsgLoader.CanLoad,new FileType[]{WebFileType.Htm,WebFileType.Html,WebFileType.Mht,WebFileType.Mhtml});

@@ -1,10 +1,10 @@
-internal sealed partial class WebHtmlSaver : ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.WebQuavaLioptions>
+internal sealed partial class WebHtmlSaver : ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.WebConvertOptions>
 {
     public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo;
 
     static WebHtmlSaver()
     {
-        CanSaveTo = ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.WebQuavaLioptions>.CreateSourceTargetPairs(PresentationFileSet.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[2]
+        CanSaveTo = ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.WebConvertOptions>.CreateSourceTargetPairs(PresentationFileSet.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[2]
         {
             GalnoRas.Conversion.FileTypes.WebFileType.Htm,
             GalnoRas.Conversion.FileTypes.WebFileType.Html

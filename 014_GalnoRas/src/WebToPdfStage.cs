@@ -16,9 +16,9 @@ internal sealed class WebToPdfStage : ConversionStep, IDocumentProcessor
     }
 
     public IDocument Process(IDocument value, 
-        QuavaLioptions quavaLioptions, CancellationToken c = default)
+        ConvertOptions convertOptions, CancellationToken c = default)
     {
-        var options = quavaLioptions as WebQuavaLioptions;
+        var options = convertOptions as WebConvertOptions;
 
         // Stages that are not web conversions pass through unchanged.
         if (options == null)
@@ -43,7 +43,7 @@ internal sealed class WebToPdfStage : ConversionStep, IDocumentProcessor
         {
            // A new context converts to PDF so a later stage can produce the HTML.
            var converter = new ConversionContext(settings, false);
-           return converter.Process(value, quavaLioptions, c);
+           return converter.Process(value, convertOptions, c);
         }
 
         return value;

@@ -11,7 +11,7 @@ internal sealed class WebZoomProcessor : ConversionStep, IDocumentProcessor
     /// <summary>
     /// Documents that are not web documents pass through unchanged.
     /// </summary>
-    public IDocument Process(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public IDocument Process(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         WebDocumentLoader2 webDocument = document as WebDocumentLoader2;
         if (webDocument == null)

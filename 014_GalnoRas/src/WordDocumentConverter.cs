@@ -9,7 +9,7 @@ using System.Threading;
 
 #region Aspose adapters
 
-internal sealed partial class WordDocumentConverter : ConverterBase<WordsDocumentWrapper, WordProcessingQuavaLioptions>
+internal sealed partial class WordDocumentConverter : ConverterBase<WordsDocumentWrapper, WordProcessingConvertOptions>
 {
     public WordDocumentConverter(ConversionRequest request) : base(request) { }
 
@@ -34,7 +34,7 @@ internal sealed partial class WordDocumentConverter : ConverterBase<WordsDocumen
     {
         Document nativeDocument = document.GetDocument();
         SaveOptions saveOptions = GetSaveOptions(nativeDocument);
-        WordProcessingQuavaLioptions options = GetQuavaLioptions();
+        WordProcessingConvertOptions options = GetConvertOptions();
         // Macros are removed only when the target is DOCX or DOTX; other targets keep them.
         if (nativeDocument.HasMacros)
             if (options.Format == WordProcessingFileType.Docx || options.Format == WordProcessingFileType.Dotx)

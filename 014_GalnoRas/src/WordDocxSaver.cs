@@ -7,7 +7,7 @@ using System.Threading;
 using System.IO;
 using Aspose.Cells;
 
-internal sealed class WordDocxSaver : ConverterBase<WorksheetTransformerBase, WordProcessingQuavaLioptions>
+internal sealed class WordDocxSaver : ConverterBase<WorksheetTransformerBase, WordProcessingConvertOptions>
 {
     public WordDocxSaver(ConversionRequest request) : base(request) { }
 

@@ -14,18 +14,18 @@ internal sealed class WordHtmlOptionsBuilder : ImageConverterBase<ZenbeMex.Docum
 	}
 
 	/// <summary>
-	/// options must be WebQuavaLioptions, otherwise the cast throws.
+	/// options must be WebConvertOptions, otherwise the cast throws.
 	/// </summary>
-	public override SaveOptions CreateSaveOptions(ZenbeMex.Document document, QuavaLioptions options)
+	public override SaveOptions CreateSaveOptions(ZenbeMex.Document document, ConvertOptions options)
 	{
-		WebQuavaLioptions webQuavaLioptions = (WebQuavaLioptions)options;
+		WebConvertOptions webConvertOptions = (WebConvertOptions)options;
 		// Mht and Mhtml map to the Mhtml format. Every other format maps to Html.
 		ZenbeMex.SaveFormat arg = (options.Format == WebFileType.Mht || options.Format == WebFileType.Mhtml) ? ZenbeMex.SaveFormat.Mhtml : ZenbeMex.SaveFormat.Html;
-		if (webQuavaLioptions.FixedLayout)
+		if (webConvertOptions.FixedLayout)
 		{
 			// Fixed layout applies only to Htm and Html. Mht or Mhtml with FixedLayout still falls
 			// through to flow HTML saved as Mhtml.
-			if (webQuavaLioptions.Format == WebFileType.Htm || webQuavaLioptions.Format == WebFileType.Html)
+			if (webConvertOptions.Format == WebFileType.Htm || webConvertOptions.Format == WebFileType.Html)
 			{
 				// All resources are embedded so the output is a single self-contained file.
 				return new HtmlFixedSaveOptions
@@ -34,7 +34,7 @@ internal sealed class WordHtmlOptionsBuilder : ImageConverterBase<ZenbeMex.Docum
 					ExportEmbeddedCss = true,
 					ExportEmbeddedImages = true,
 					ExportEmbeddedSvg = true,
-					ShowPageBorder = webQuavaLioptions.FixedLayoutShowBorders
+					ShowPageBorder = webConvertOptions.FixedLayoutShowBorders
 				};
 			}
 		}
@@ -44,7 +44,7 @@ internal sealed class WordHtmlOptionsBuilder : ImageConverterBase<ZenbeMex.Docum
 		{
 			ExportImagesAsBase64 = true,
 			ExportFontsAsBase64 = true,
-			ExportFontResources = webQuavaLioptions.EmbedFontResources,
+			ExportFontResources = webConvertOptions.EmbedFontResources,
 			CssStyleSheetType = CssStyleSheetType.Embedded,
 			HtmlVersion = HtmlVersion.Html5,
 			ExportPageSetup = true

@@ -7,7 +7,7 @@ using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 using Orientation = ZenbeMex.Orientation;
 
-internal sealed partial class WordImageSaver : ConverterBase<FrameCountingImage, WordProcessingQuavaLioptions>
+internal sealed partial class WordImageSaver : ConverterBase<FrameCountingImage, WordProcessingConvertOptions>
 {
     /// <summary>
     /// Saves supported image sources to word-processing formats.
@@ -15,7 +15,7 @@ internal sealed partial class WordImageSaver : ConverterBase<FrameCountingImage,
     readonly ImageToWordConverter imageConverter;
     public WordImageSaver(ConversionRequest prerequisites)  : base(prerequisites)
     {
-        imageConverter = new ImageToWordConverter(prerequisites.GetContext(), prerequisites.GetQuavaLioptions());
+        imageConverter = new ImageToWordConverter(prerequisites.GetContext(), prerequisites.GetConvertOptions());
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>>

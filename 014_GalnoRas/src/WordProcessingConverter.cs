@@ -7,12 +7,12 @@ using Aspose.Email.PersonalInfo.VCard;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class WordProcessingConverter : ConverterBase<VcfDocument, WordProcessingQuavaLioptions>
+internal sealed partial class WordProcessingConverter : ConverterBase<VcfDocument, WordProcessingConvertOptions>
 {
   public WordProcessingConverter(ConversionRequest request) : base(request)
   {
   }
-  public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<VcfDocument, WordProcessingQuavaLioptions>.CreateSourceTargetPairs(VcfLoader.CanLoad, FileType.GetFromArray<WordProcessingFileType>(WordProcessingFileType.ExcludedTargetTypes));
+  public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<VcfDocument, WordProcessingConvertOptions>.CreateSourceTargetPairs(VcfLoader.CanLoad, FileType.GetFromArray<WordProcessingFileType>(WordProcessingFileType.ExcludedTargetTypes));
   /// <summary>
   /// Contacts are written as a workbook into the output stream, then read back and replaced with
   /// single-file HTML.

@@ -1,4 +1,4 @@
-internal sealed class WordProcessingConverter3 : ConverterBase<WebDocumentLoader2, GalnoRas.Conversion.Options.Convert.WordProcessingQuavaLioptions> {
+internal sealed class WordProcessingConverter3 : ConverterBase<WebDocumentLoader2, GalnoRas.Conversion.Options.Convert.WordProcessingConvertOptions> {
     public WordProcessingConverter3(ConversionRequest request) : base(request) {
     }
 
@@ -23,7 +23,7 @@ internal sealed class WordProcessingConverter3 : ConverterBase<WebDocumentLoader
 
         AppendCustomCss(loader.GetDocument(), loadOptions != null ? loadOptions.CustomCssStyle : string.Empty);
 
-        GalnoRas.Conversion.Options.Convert.IPageMarginQuavaLioptions marginOptions = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.IPageMarginConvertOptions marginOptions = GetConvertOptions();
         if (marginOptions != null) {
             renderingOptions.PageSetup.AnyPage.Margin = new Aspose.Html.Drawing.Margin(
                 UnitConverter.ToPixels(marginOptions.MarginLeft, 96),
@@ -35,13 +35,13 @@ internal sealed class WordProcessingConverter3 : ConverterBase<WebDocumentLoader
         int width = UnitConverter.ToPixels(GalnoRas.Conversion.Options.Convert.PageSize.A4.GetWidth(), 96);
         int height = UnitConverter.ToPixels(GalnoRas.Conversion.Options.Convert.PageSize.A4.GetHeight(), 96);
 
-        IDocumentLayoutOptions layoutOptions = GetQuavaLioptions();
+        IDocumentLayoutOptions layoutOptions = GetConvertOptions();
         if (layoutOptions != null) {
             height = UnitConverter.ToPixels(PageSizeExtensions.GetPageHeight(layoutOptions), 96);
             width = UnitConverter.ToPixels(PageSizeExtensions.GetPageWidth(layoutOptions), 96);
         }
 
-        GalnoRas.Conversion.Options.Convert.IPageSizeQuavaLioptions sizeOptions = GetQuavaLioptions();
+        GalnoRas.Conversion.Options.Convert.IPageSizeConvertOptions sizeOptions = GetConvertOptions();
         if (sizeOptions != null && sizeOptions.PageSize != GalnoRas.Conversion.Options.Convert.PageSize.Unset) {
             height = UnitConverter.ToPixels(PageSizeExtensions.GetPageHeight(sizeOptions), 96);
             width = UnitConverter.ToPixels(PageSizeExtensions.GetPageWidth(sizeOptions), 96);

@@ -6,7 +6,7 @@ using ZenbeMex.Fonts;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class WordProcessingConverter4 : ConverterBase<MapiAttachmentSource, WordProcessingQuavaLioptions>
+internal sealed partial class WordProcessingConverter4 : ConverterBase<MapiAttachmentSource, WordProcessingConvertOptions>
 {
     public WordProcessingConverter4(ConversionRequest request) : base(request)
     {

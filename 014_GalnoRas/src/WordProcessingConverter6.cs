@@ -11,9 +11,9 @@ using aw = ZenbeMex;
 /// Targets are every word-processing type except those in ExcludedTargetTypes, paired with each
 /// type EmailLoader.CanLoad lists.
 /// </summary>
-internal sealed class WordProcessingConverter6 : ConverterBase<EmailDocumentLoader, WordProcessingQuavaLioptions>
+internal sealed class WordProcessingConverter6 : ConverterBase<EmailDocumentLoader, WordProcessingConvertOptions>
 {
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<EmailDocumentLoader, WordProcessingQuavaLioptions>.CreateSourceTargetPairs((IEnumerable<FileType>)EmailLoader.CanLoad, (IEnumerable<FileType>)FileType.GetFromArray<WordProcessingFileType>(WordProcessingFileType.ExcludedTargetTypes));
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<EmailDocumentLoader, WordProcessingConvertOptions>.CreateSourceTargetPairs((IEnumerable<FileType>)EmailLoader.CanLoad, (IEnumerable<FileType>)FileType.GetFromArray<WordProcessingFileType>(WordProcessingFileType.ExcludedTargetTypes));
 
     public WordProcessingConverter6(ConversionRequest request)
       : base(request) { }

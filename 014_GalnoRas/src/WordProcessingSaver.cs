@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 using PrintPageOrientationValue = Aspose.Diagram.PrintPageOrientationValue;
 using WordsSaveFormat = ZenbeMex.SaveFormat;
 
-internal sealed partial class WordProcessingSaver : ConverterBase<DiagramDocument2, WordProcessingQuavaLioptions>
+internal sealed partial class WordProcessingSaver : ConverterBase<DiagramDocument2, WordProcessingConvertOptions>
 {
     public WordProcessingSaver(ConversionRequest request) : base(request)
     {
@@ -37,7 +37,7 @@ internal sealed partial class WordProcessingSaver : ConverterBase<DiagramDocumen
 
         // Only Doc saves as DOC; every other Word target saves as DOCX.
         WordsSaveFormat saveFormat =
-            GetQuavaLioptions().Format == WordProcessingFileType.Doc
+            GetConvertOptions().Format == WordProcessingFileType.Doc
                 ? WordsSaveFormat.Doc
                 : WordsSaveFormat.Docx;
         word.Save(output, saveFormat);
@@ -54,7 +54,7 @@ internal sealed partial class WordProcessingSaver : ConverterBase<DiagramDocumen
         this.InsertPage(diagram, builder, pageNumber - 1);
 
         WordsSaveFormat saveFormat =
-            GetQuavaLioptions().Format == WordProcessingFileType.Doc
+            GetConvertOptions().Format == WordProcessingFileType.Doc
                 ? WordsSaveFormat.Doc
                 : WordsSaveFormat.Docx;
         word.Save(output, saveFormat);

@@ -11,14 +11,14 @@ using GalnoRas.Conversion.Options.Load;
 /// <summary>
 /// Converts images into word-processing formats. Page-by-page output is not supported.
 /// </summary>
-internal sealed class WordProcessingTargetConverter : ConverterBase<PsdDocument, WordProcessingQuavaLioptions>
+internal sealed class WordProcessingTargetConverter : ConverterBase<PsdDocument, WordProcessingConvertOptions>
 {
     private readonly ImageToWordConverter imageToWordConverter;
 
     public WordProcessingTargetConverter(ConversionRequest a) : base(a)
     {
         // The image-to-word helper is built from the request's context and convert options.
-        imageToWordConverter = new ImageToWordConverter(a.GetContext(), a.GetQuavaLioptions());
+        imageToWordConverter = new ImageToWordConverter(a.GetContext(), a.GetConvertOptions());
     }
 
     /// <summary>

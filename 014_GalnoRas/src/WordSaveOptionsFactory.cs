@@ -15,10 +15,10 @@ internal sealed class WordSaveOptionsFactory : ImageConverterBase<aw.Document, a
     public WordSaveOptionsFactory(LoadOptions loadOptions)
       : base(loadOptions) { }
 
-    public override aa.SaveOptions CreateSaveOptions(aw.Document document, QuavaLioptions options)
+    public override aa.SaveOptions CreateSaveOptions(aw.Document document, ConvertOptions options)
     {
-        // The cast throws InvalidCastException if options is not WordProcessingQuavaLioptions.
-        WordProcessingQuavaLioptions quavaLioptions = (WordProcessingQuavaLioptions)options;
+        // The cast throws InvalidCastException if options is not WordProcessingConvertOptions.
+        WordProcessingConvertOptions convertOptions = (WordProcessingConvertOptions)options;
         // Formats missing from this map, for example ones only loadable, are rejected below with
         // FileTypeNotSupportedException.
         Dictionary<WordProcessingFileType, aw.SaveFormat> dictionary1 = new Dictionary<WordProcessingFileType, aw.SaveFormat>();
@@ -35,38 +35,38 @@ internal sealed class WordSaveOptionsFactory : ImageConverterBase<aw.Document, a
         dictionary1.Add(WordProcessingFileType.Md, aw.SaveFormat.Markdown);
         Dictionary<WordProcessingFileType, aw.SaveFormat> dictionary2 = dictionary1;
         aw.SaveFormat format;
-        if (dictionary2.ContainsKey(quavaLioptions.Format))
+        if (dictionary2.ContainsKey(convertOptions.Format))
         {
-            format = dictionary2[quavaLioptions.Format];
+            format = dictionary2[convertOptions.Format];
         }
         else
         {
-            throw new FileTypeNotSupportedException((FileType)quavaLioptions.Format);
+            throw new FileTypeNotSupportedException((FileType)convertOptions.Format);
         }
 
         aa.SaveOptions instance = aa.SaveOptions.CreateSaveOptions(format);
         // A password is applied only to OOXML, Doc and ODT save options; other formats silently
         // ignore it.
-        if (!string.IsNullOrEmpty(quavaLioptions.Password))
+        if (!string.IsNullOrEmpty(convertOptions.Password))
         {
             aa.OoxmlSaveOptions ooxmlSaveOptions = instance as aa.OoxmlSaveOptions;
             if (ooxmlSaveOptions != null)
-                ooxmlSaveOptions.Password = quavaLioptions.Password;
+                ooxmlSaveOptions.Password = convertOptions.Password;
             aa.DocSaveOptions docSaveOptions = instance as aa.DocSaveOptions;
             if (docSaveOptions != null)
-                docSaveOptions.Password = quavaLioptions.Password;
+                docSaveOptions.Password = convertOptions.Password;
             aa.OdtSaveOptions odtSaveOptions = instance as aa.OdtSaveOptions;
             if (odtSaveOptions != null)
-                odtSaveOptions.Password = quavaLioptions.Password;
+                odtSaveOptions.Password = convertOptions.Password;
         }
         // RTF and Markdown settings are copied regardless of password, so RtfOptions and
         // MarkdownOptions must be non-null here.
         aa.RtfSaveOptions rtfSaveOptions = instance as aa.RtfSaveOptions;
         if (rtfSaveOptions != null)
-            rtfSaveOptions.ExportImagesForOldReaders = quavaLioptions.RtfOptions.ExportImagesForOldReaders;
+            rtfSaveOptions.ExportImagesForOldReaders = convertOptions.RtfOptions.ExportImagesForOldReaders;
         aa.MarkdownSaveOptions markdownSaveOptions = instance as aa.MarkdownSaveOptions;
         if (markdownSaveOptions != null)
-            markdownSaveOptions.ExportImagesAsBase64 = quavaLioptions.MarkdownOptions.ExportImagesAsBase64;
+            markdownSaveOptions.ExportImagesAsBase64 = convertOptions.MarkdownOptions.ExportImagesAsBase64;
         return instance;
     }
 }

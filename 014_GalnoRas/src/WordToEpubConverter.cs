@@ -12,7 +12,7 @@ internal sealed class WordToEpubConverter : ImageConverterBase<Document, Saving.
     {
     }
 
-    public override Saving.HtmlSaveOptions CreateSaveOptions(Document value, QuavaLioptions quavaLioptions)
+    public override Saving.HtmlSaveOptions CreateSaveOptions(Document value, ConvertOptions convertOptions)
     {
         // Images are inlined and CSS is embedded so the EPUB needs no external resources; the
         // content is split at page breaks.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-internal sealed partial class WordToHtmlConverter : ConverterBase<WordsDocumentWrapper, GalnoRas.Conversion.Options.Convert.WebQuavaLioptions>
+internal sealed partial class WordToHtmlConverter : ConverterBase<WordsDocumentWrapper, GalnoRas.Conversion.Options.Convert.WebConvertOptions>
 {
     public WordToHtmlConverter(ConversionRequest converterCommon) : base(converterCommon)
     {
@@ -29,7 +29,7 @@ internal sealed partial class WordToHtmlConverter : ConverterBase<WordsDocumentW
     protected override void WritePage(WordsDocumentWrapper document, System.IO.Stream output, int page, System.Threading.CancellationToken cancellation = default(CancellationToken))
     {
         var saveOptions = gaq(document.GetDocument());
-        var webOptions = GetQuavaLioptions();
+        var webOptions = GetConvertOptions();
         if (webOptions != null && webOptions.FixedLayout)
         {
             ((ZenbeMex.Saving.HtmlFixedSaveOptions)saveOptions).PageSet = new ZenbeMex.Saving.PageSet(page - 1);

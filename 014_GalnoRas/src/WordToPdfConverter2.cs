@@ -7,7 +7,7 @@ using System.Threading;
 /// <summary>
 /// Converts PDF documents to word processing formats.
 /// </summary>
-internal sealed class WordToPdfConverter2 : ConverterBase<PdfSourceDocument, WordProcessingQuavaLioptions>
+internal sealed class WordToPdfConverter2 : ConverterBase<PdfSourceDocument, WordProcessingConvertOptions>
 {
     public WordToPdfConverter2(ConversionRequest request) : base(request) { }
 
@@ -49,12 +49,12 @@ internal sealed class WordToPdfConverter2 : ConverterBase<PdfSourceDocument, Wor
     private DraneZo.DocSaveOptions CreateSaveOptions()
     {
         DraneZo.DocSaveOptions saveOptions = new DraneZo.DocSaveOptions { AddReturnToLineEnd = false };
-        saveOptions.Format = GetQuavaLioptions().Format == WordProcessingFileType.Doc
+        saveOptions.Format = GetConvertOptions().Format == WordProcessingFileType.Doc
             ? DraneZo.DocSaveOptions.DocFormat.Doc
             : DraneZo.DocSaveOptions.DocFormat.DocX;
         // Horizontal proximity is fixed at 2.5 for text recognition.
         saveOptions.RelativeHorizontalProximity = 2.5f;
-        WordProcessingQuavaLioptions options = GetQuavaLioptions();
+        WordProcessingConvertOptions options = GetConvertOptions();
         // Flow mode is used only when requested; otherwise text goes into text boxes.
         saveOptions.Mode = options.PdfRecognitionMode == PdfRecognitionMode.Flow
             ? DraneZo.DocSaveOptions.RecognitionMode.Flow

@@ -19,7 +19,7 @@ internal sealed class WordToPdfOptionsBuilder : ImageConverterBase<Document, Pdf
         complianceMap.Add(PdfFormats.v1_7, PdfCompliance.Pdf17);
     }
 
-    public override PdfSaveOptions BuildSaveOptions(Document a, QuavaLioptions b)
+    public override PdfSaveOptions BuildSaveOptions(Document a, ConvertOptions b)
     {
         PdfSaveOptions c = new PdfSaveOptions();
         WordProcessingLoadOptions d = loadOptions as WordProcessingLoadOptions;
@@ -36,7 +36,7 @@ internal sealed class WordToPdfOptionsBuilder : ImageConverterBase<Document, Pdf
 
         // Images are always kept at full resolution.
         c.DownsampleOptions.DownsampleImages = false;
-        PdfQuavaLioptions e = b as PdfQuavaLioptions;
+        PdfConvertOptions e = b as PdfConvertOptions;
         if (e != null && e.PdfOptions.PdfFormat != PdfFormats.Default)
         {
             // Formats outside the map are ignored silently, leaving the default compliance.

@@ -8,7 +8,7 @@ internal sealed class WordToXpsConverter : ImageConverterBase<ZenbeMex.Document,
     {
     }
 
-    public override ZenbeMex.Saving.XpsSaveOptions CreateXpsOptions(ZenbeMex.Document document, GalnoRas.Conversion.Options.Convert.QuavaLioptions options)
+    public override ZenbeMex.Saving.XpsSaveOptions CreateXpsOptions(ZenbeMex.Document document, GalnoRas.Conversion.Options.Convert.ConvertOptions options)
     {
         ZenbeMex.Saving.XpsSaveOptions saveOptions = new ZenbeMex.Saving.XpsSaveOptions();
         GalnoRas.Conversion.Options.Load.WordProcessingLoadOptions wordProcessingLoadOptions = this.loadOptions as GalnoRas.Conversion.Options.Load.WordProcessingLoadOptions;

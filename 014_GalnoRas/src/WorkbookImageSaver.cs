@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Exceptions;
 using GalnoRas.Conversion.FileTypes;
 using GalnoRas.Conversion.Options.Convert;
 
-internal sealed partial class WorkbookImageSaver : ConverterBase<WorksheetTransformerBase, ImageQuavaLioptions>
+internal sealed partial class WorkbookImageSaver : ConverterBase<WorksheetTransformerBase, ImageConvertOptions>
 {
     public WorkbookImageSaver(ConversionRequest request) : base(request) { }
 
@@ -27,7 +27,7 @@ internal sealed partial class WorkbookImageSaver : ConverterBase<WorksheetTransf
     /// </summary>
     protected override void WriteOutput(WorksheetTransformerBase document, Stream stream, CancellationToken cancellationToken = default)
     {
-        if (GetQuavaLioptions().Format != ImageFileType.Tif && GetQuavaLioptions().Format != ImageFileType.Tiff)
+        if (GetConvertOptions().Format != ImageFileType.Tif && GetConvertOptions().Format != ImageFileType.Tiff)
         {
             throw new NotSupportedException(ResourceStrings.GetString(1061102064));
         }
@@ -37,8 +37,8 @@ internal sealed partial class WorkbookImageSaver : ConverterBase<WorksheetTransf
         // TIFF, instead of using WorkbookRender.
         if (platform == PlatformID.Unix || platform == PlatformID.MacOSX)
         {
-            var quavaLioptions = GetQuavaLioptions();
-            ImageConverter.SaveMultiFrameTiff<Aspose.Cells.Workbook>(document.GetDocument(), document.GetPageCount2(), stream, quavaLioptions, RenderPage);
+            var convertOptions = GetConvertOptions();
+            ImageConverter.SaveMultiFrameTiff<Aspose.Cells.Workbook>(document.GetDocument(), document.GetPageCount2(), stream, convertOptions, RenderPage);
             return;
         }
 
@@ -63,12 +63,12 @@ internal sealed partial class WorkbookImageSaver : ConverterBase<WorksheetTransf
         RenderSheet(document.GetDocument(), pageNumber, stream);
         // Emz is the gzipped form of EMF, so the rendered output is compressed before the generic
         // image conversion.
-        if (GetQuavaLioptions().Format == ImageFileType.Emz)
+        if (GetConvertOptions().Format == ImageFileType.Emz)
         {
             GzipExtensions.CompressGzip(stream);
         }
 
-        ImageConverter.ConvertImage(stream, GetQuavaLioptions());
+        ImageConverter.ConvertImage(stream, GetConvertOptions());
     }
 
     /// <summary>

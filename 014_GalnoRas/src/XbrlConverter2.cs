@@ -5,12 +5,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 
-internal sealed partial class XbrlConverter2 : ConverterBase<InlineXbrlDocumentLoader, FinanceQuavaLioptions>
+internal sealed partial class XbrlConverter2 : ConverterBase<InlineXbrlDocumentLoader, FinanceConvertOptions>
 {
     public XbrlConverter2(ConversionRequest request) : base(request) { }
    
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<InlineXbrlDocumentLoader, FinanceQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<InlineXbrlDocumentLoader, FinanceConvertOptions>.CreateSourceTargetPairs(
             XbrlLoader.CanLoad,
             new FileType[] { FinanceFileType.IXbrl, FinanceFileType.Xbrl });
 

@@ -8,11 +8,11 @@ internal sealed class XbrlSaveOptionsFactory : ImageConverterBase<Aspose.Finance
     public XbrlSaveOptionsFactory(GalnoRas.Conversion.Options.Load.LoadOptions loadOptions) : base(loadOptions)
     {
     }
-    public override Aspose.Finance.Xbrl.SaveOptions CreateSaveOptions(Aspose.Finance.Xbrl.XbrlDocument document, GalnoRas.Conversion.Options.Convert.QuavaLioptions quavaLioptions)
+    public override Aspose.Finance.Xbrl.SaveOptions CreateSaveOptions(Aspose.Finance.Xbrl.XbrlDocument document, GalnoRas.Conversion.Options.Convert.ConvertOptions convertOptions)
     {
         Aspose.Finance.Xbrl.SaveOptions saveOptions = new Aspose.Finance.Xbrl.SaveOptions();
         // Only IXbrl and Xbrl are mapped. Any other finance format throws KeyNotFoundException.
-        if ((quavaLioptions as GalnoRas.Conversion.Options.Convert.FinanceQuavaLioptions) is GalnoRas.Conversion.Options.Convert.FinanceQuavaLioptions financeOptions)
+        if ((convertOptions as GalnoRas.Conversion.Options.Convert.FinanceConvertOptions) is GalnoRas.Conversion.Options.Convert.FinanceConvertOptions financeOptions)
         {
             System.Collections.Generic.Dictionary<GalnoRas.Conversion.FileTypes.FinanceFileType, Aspose.Finance.Xbrl.SaveFormat> formatMap = new System.Collections.Generic.Dictionary<GalnoRas.Conversion.FileTypes.FinanceFileType, Aspose.Finance.Xbrl.SaveFormat>();
             formatMap.Add(GalnoRas.Conversion.FileTypes.FinanceFileType.IXbrl, Aspose.Finance.Xbrl.SaveFormat.IXBRL);
@@ -21,7 +21,7 @@ internal sealed class XbrlSaveOptionsFactory : ImageConverterBase<Aspose.Finance
             saveOptions.SaveFormat = formats[financeOptions.Format];
         }
         // This check runs after the finance mapping, so spreadsheet options always end with XLSX.
-        if ((quavaLioptions as GalnoRas.Conversion.Options.Convert.SpreadsheetQuavaLioptions) != (GalnoRas.Conversion.Contracts.ValueObject)null)
+        if ((convertOptions as GalnoRas.Conversion.Options.Convert.SpreadsheetConvertOptions) != (GalnoRas.Conversion.Contracts.ValueObject)null)
         {
             saveOptions.SaveFormat = Aspose.Finance.Xbrl.SaveFormat.XLSX;
         }

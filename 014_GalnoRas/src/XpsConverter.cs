@@ -1,4 +1,4 @@
-internal sealed partial class XpsConverter : ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageQuavaLioptions> {
+internal sealed partial class XpsConverter : ConverterBase<ProtectedPresentationLoader, GalnoRas.Conversion.Options.Convert.PageDescriptionLanguageConvertOptions> {
     public XpsConverter(ConversionRequest request) : base(request) {
     }
 

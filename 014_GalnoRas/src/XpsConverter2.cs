@@ -6,7 +6,7 @@ using GalnoRas.Conversion.Options.Convert;
 using Saving =ZenbeMex.Saving;
 
 internal sealed partial class XpsConverter2 
-    : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageQuavaLioptions>
+    : ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageConvertOptions>
 {
     public XpsConverter2(ConversionRequest converter) : base(converter)
     {
@@ -15,7 +15,7 @@ internal sealed partial class XpsConverter2
     /// Word, Markdown, text log and image sources can all be saved as XPS through the Words
     /// document model.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(WordDocumentConverter2.CanLoad.Concat(MarkdownLoader.CanLoad).Concat(TextLogConverter.CanLoad).Concat(ImageLoadFormats.CanLoad), new FileType[] { PageDescriptionLanguageFileType.Xps });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<WordsDocumentWrapper, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(WordDocumentConverter2.CanLoad.Concat(MarkdownLoader.CanLoad).Concat(TextLogConverter.CanLoad).Concat(ImageLoadFormats.CanLoad), new FileType[] { PageDescriptionLanguageFileType.Xps });
 
     protected override void WriteOutput(WordsDocumentWrapper value, System.IO.Stream stream, CancellationToken c = default)
     {

@@ -7,7 +7,7 @@ using System.IO;
 /// <summary>
 /// Diagram to Xps <see cref="ConverterBase{T0, T1}"/>
 /// </summary>
-sealed partial class XpsConverter3 : ConverterBase<DiagramDocument, PageDescriptionLanguageQuavaLioptions>
+sealed partial class XpsConverter3 : ConverterBase<DiagramDocument, PageDescriptionLanguageConvertOptions>
 {
     /// <summary>
     /// Initializes a new instance of the <see cref="XpsConverter3"/> class.
@@ -20,7 +20,7 @@ sealed partial class XpsConverter3 : ConverterBase<DiagramDocument, PageDescript
     /// values of which descibe all possible ="from, to" conversions.
     /// </summary>
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<DiagramDocument, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(VisioConverterSettings.CanLoad, new FileType[] { PageDescriptionLanguageFileType.Xps });
+        = ConverterBase<DiagramDocument, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(VisioConverterSettings.CanLoad, new FileType[] { PageDescriptionLanguageFileType.Xps });
 
     /// <summary>
     /// Converts page(s) within the specified document instance and saves result into stream.

@@ -10,7 +10,7 @@ internal sealed class XpsOptionsBuilder : ImageConverterBase<Workbook, XpsSaveOp
     /// The one-page-per-sheet setting is copied only for spreadsheet load options; otherwise the
     /// Cells defaults apply.
     /// </summary>
-    public override XpsSaveOptions BuildSaveOptions(Workbook document, QuavaLioptions quavaLioptions)
+    public override XpsSaveOptions BuildSaveOptions(Workbook document, ConvertOptions convertOptions)
     {
         var result = new XpsSaveOptions();
         if (LoadOptions is SpreadsheetLoadOptions sheetLoadOptions)

@@ -14,7 +14,7 @@ internal sealed class XzArchiveSaver : CompressionConverterBase<GzipArchiveWrapp
     public XzArchiveSaver(ConversionRequest request) : base(request) { }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<GzipArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+        ConverterBase<GzipArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(
             GzipArchiveLoader.CanLoad,
             new[]
             {

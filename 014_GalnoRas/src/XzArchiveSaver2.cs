@@ -7,7 +7,7 @@ internal sealed class XzArchiveSaver2 : CompressionConverterBase<Bzip2ArchiveSou
 
     static XzArchiveSaver2()
     {
-        CanSaveTo = ConverterBase<Bzip2ArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Xz });
+        CanSaveTo = ConverterBase<Bzip2ArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Xz });
     }
 
     public XzArchiveSaver2(ConversionRequest request)

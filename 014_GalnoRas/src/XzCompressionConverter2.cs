@@ -13,7 +13,7 @@ internal sealed class XzCompressionConverter2 : CompressionConverterBase<LzipDoc
     {
     }
 
-    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<LzipDocument, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[] { GalnoRas.Conversion.FileTypes.CompressionFileType.Xz });
+    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<LzipDocument, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[] { GalnoRas.Conversion.FileTypes.CompressionFileType.Xz });
     /// <summary>
     /// Repackages the data: the lzip content is fully decompressed into memory and then
     /// recompressed as xz. Memory use grows with the uncompressed size.

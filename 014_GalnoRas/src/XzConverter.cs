@@ -11,7 +11,7 @@ internal sealed class XzConverter : CompressionConverterBase<ZstandardArchiveSou
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZstandardArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZstLoader.CanLoad,
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZstandardArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(ZstLoader.CanLoad,
         new FileType[] { CompressionFileType.Xz });
 
     protected override void WriteOutput(ZstandardArchiveSource document, Stream stream, CancellationToken cancellationToken = default)

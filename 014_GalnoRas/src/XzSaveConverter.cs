@@ -12,7 +12,7 @@ internal sealed class XzSaveConverter : CompressionConverterBase<XzArchiveDocume
     }
 
     public static new readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo =
-        ConverterBase<XzArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(XzConverter2.CanLoad, new FileType[] { CompressionFileType.Xz });
+        ConverterBase<XzArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(XzConverter2.CanLoad, new FileType[] { CompressionFileType.Xz });
 
     /// <summary>
     /// The archive is extracted into memory first; XzArchive then compresses that single buffered

@@ -14,7 +14,7 @@ internal sealed class ZArchiveConverter : CompressionConverterBase<Bzip2ArchiveS
     /// <summary>
     /// The source list comes from Bzip2Loader, so only those inputs can become Z archives.
     /// </summary>
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[] { CompressionFileType.Z });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<Bzip2ArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(Bzip2Loader.CanLoad, new FileType[] { CompressionFileType.Z });
 
     protected override void WriteOutput(Bzip2ArchiveSource source, Stream output, CancellationToken cancellationToken = default)
     {

@@ -7,7 +7,7 @@ internal sealed class ZArchiveSaver : CompressionConverterBase<LzmaArchiveConver
     {
     }
 
-    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+    public static readonly global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
     {
         GalnoRas.Conversion.FileTypes.CompressionFileType.Z
     });

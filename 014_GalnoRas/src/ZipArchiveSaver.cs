@@ -20,7 +20,7 @@ internal sealed class ZipArchiveSaver : CompressionConverterBase<ZipArchiveWrapp
     }
 
     public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo
-        = ConverterBase<ZipArchiveWrapper, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[] { CompressionFileType.Z });
+        = ConverterBase<ZipArchiveWrapper, CompressionConvertOptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new FileType[] { CompressionFileType.Z });
 
     /// <summary>
     /// Extracts the archive into memory, rewinds it so the Z archive reads from the start, then

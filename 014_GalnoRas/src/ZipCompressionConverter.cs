@@ -22,7 +22,7 @@ internal sealed class ZipCompressionConverter : CompressionConverterBase<CabArch
     protected override void WriteOutput(CabArchiveSource document, Stream stream, CancellationToken cancellationToken = default(CancellationToken))
     {
         var info = document;
-        var options = GetQuavaLioptions();
+        var options = GetConvertOptions();
         TraditionalEncryptionSettings encryption = null;
         // A null or empty password leaves the archive unencrypted. Otherwise traditional ZIP
         // encryption is applied to entries through the archive-wide settings.

@@ -25,9 +25,9 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         actions.Add(3, new ZoomAction(ApplyPresentationZoom));
     }
 
-    private static void ApplyPdfZoom(IDocument document, QuavaLioptions options)
+    private static void ApplyPdfZoom(IDocument document, ConvertOptions options)
     {
-        var pdfOptions = options as PdfQuavaLioptions;
+        var pdfOptions = options as PdfConvertOptions;
         // A zoom of 100 needs no open action, so the document is left as is.
         if (pdfOptions == null || pdfOptions.PdfOptions.Zoom == 100)
         {
@@ -40,16 +40,16 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         pdfDocument.GetDocument().OpenAction = action;
     }
 
-    private static void ApplySpreadsheetZoom(IDocument document, QuavaLioptions options)
+    private static void ApplySpreadsheetZoom(IDocument document, ConvertOptions options)
     {
-        if (!(options is SpreadsheetQuavaLioptions))
+        if (!(options is SpreadsheetConvertOptions))
         {
             return;
         }
         // Every worksheet gets the same zoom value.
         foreach (Aspose.Cells.Worksheet worksheet in ((WorksheetTransformerBase)document).GetDocument().Worksheets)
         {
-            worksheet.Zoom = ((SpreadsheetQuavaLioptions)options).Zoom;
+            worksheet.Zoom = ((SpreadsheetConvertOptions)options).Zoom;
         }
     }
 
@@ -57,7 +57,7 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
     /// Category 1 covers web, SVG and word documents, so the concrete loader type decides which
     /// zoom is applied.
     /// </summary>
-    private static void ApplyDocumentZoom(IDocument document, QuavaLioptions options)
+    private static void ApplyDocumentZoom(IDocument document, ConvertOptions options)
     {
         var webDocument = document as WebDocumentLoader2;
         if (webDocument != null)
@@ -74,17 +74,17 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         var wordsDocument = document as WordsDocumentWrapper;
         if (wordsDocument != null)
         {
-            if (!(options is WordProcessingQuavaLioptions))
+            if (!(options is WordProcessingConvertOptions))
             {
                 return;
             }
-            wordsDocument.GetDocument().ViewOptions.ZoomPercent = ((WordProcessingQuavaLioptions)options).Zoom;
+            wordsDocument.GetDocument().ViewOptions.ZoomPercent = ((WordProcessingConvertOptions)options).Zoom;
         }
     }
 
-    private static void ApplyWebZoom(WebDocumentLoader2 document, QuavaLioptions options)
+    private static void ApplyWebZoom(WebDocumentLoader2 document, ConvertOptions options)
     {
-        var webOptions = options as WebQuavaLioptions;
+        var webOptions = options as WebConvertOptions;
         if (webOptions == null)
         {
             return;
@@ -106,14 +106,14 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
     /// The whole stream is read as UTF-8 and rewritten only when the marker text is present and
     /// zoom differs from 100.
     /// </summary>
-    private static void ApplySvgZoom(Stream stream, QuavaLioptions options)
+    private static void ApplySvgZoom(Stream stream, ConvertOptions options)
     {
         string content = Encoding.UTF8.GetString(StreamUtilities.ToByteArray(stream));
         if (string.IsNullOrEmpty(content) || !content.Contains(ResourceStrings.GetString(1061120656)))
         {
             return;
         }
-        var webOptions = options as WebQuavaLioptions;
+        var webOptions = options as WebConvertOptions;
         if (webOptions == null)
         {
             return;
@@ -131,10 +131,10 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         stream.SetLength(bytes.Length);
     }
 
-    private static void ApplyPresentationZoom(IDocument document, QuavaLioptions options)
+    private static void ApplyPresentationZoom(IDocument document, ConvertOptions options)
     {
         var presentation = (ProtectedPresentationLoader)document;
-        var presentationOptions = options as PresentationQuavaLioptions;
+        var presentationOptions = options as PresentationConvertOptions;
         if (presentationOptions == null)
         {
             return;
@@ -142,7 +142,7 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         presentation.GetDocument().ViewProperties.SlideViewProperties.Scale = presentationOptions.Zoom;
     }
 
-    public IDocument ApplyZoom(IDocument document, QuavaLioptions options, CancellationToken cancellationToken = default)
+    public IDocument ApplyZoom(IDocument document, ConvertOptions options, CancellationToken cancellationToken = default)
     {
         var categoryMap = new FileCategoryMap();
         // SVG is forced into category 1 below so it reaches the document handler whatever its
@@ -159,5 +159,5 @@ internal sealed class ZoomConverter : ConversionHandler, IDocumentProcessor
         return document;
     }
 
-    private delegate void ZoomAction(IDocument document, QuavaLioptions options);
+    private delegate void ZoomAction(IDocument document, ConvertOptions options);
 }

@@ -10,7 +10,7 @@ internal sealed class ZstandardArchiveConverter : CompressionConverterBase<Zstan
     /// <summary>
     /// Set of converted file formats
     /// </summary>
-    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ZstandardArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(ZstLoader.CanLoad, (System.Collections.Generic.IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Zst });
+    public static readonly System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo = ConverterBase<ZstandardArchiveSource, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(ZstLoader.CanLoad, (System.Collections.Generic.IEnumerable<GalnoRas.Conversion.FileTypes.FileType>)new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Zst });
 
     public ZstandardArchiveConverter(ConversionRequest settings)
         : base(settings)

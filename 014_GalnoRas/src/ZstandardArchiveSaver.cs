@@ -7,7 +7,7 @@ internal sealed class ZstandardArchiveSaver : CompressionConverterBase<ZipArchiv
 
     static ZstandardArchiveSaver()
     {
-        CanSaveTo = ConverterBase<ZipArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionQuavaLioptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Zst });
+        CanSaveTo = ConverterBase<ZipArchiveWrapper, GalnoRas.Conversion.Options.Convert.CompressionConvertOptions>.CreateSourceTargetPairs(ZFormatLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[1] { GalnoRas.Conversion.FileTypes.CompressionFileType.Zst });
     }
 
     public ZstandardArchiveSaver(ConversionRequest request)

@@ -13,7 +13,7 @@ internal sealed class ZstandardConverter : CompressionConverterBase<UueArchiveSo
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<UueArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[]
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<UueArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(DjVuSource.CanLoad, new FileType[]
     {
         FileTypes.CompressionFileType.Zst
     });

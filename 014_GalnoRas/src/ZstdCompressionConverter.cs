@@ -15,7 +15,7 @@ internal sealed class ZstdCompressionConverter : CompressionConverterBase<LzipDo
     {
     }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzipDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new FileType[] { CompressionFileType.Zst });
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzipDocument, CompressionConvertOptions>.CreateSourceTargetPairs(LzipLoader.CanLoad, new FileType[] { CompressionFileType.Zst });
 
     protected override void WriteOutput(LzipDocument value, Stream stream, CancellationToken c = default)
     {

@@ -10,7 +10,7 @@ internal sealed class ZstdConverter : CompressionConverterBase<LzmaArchiveConver
   public ZstdConverter(ConversionRequest request) : base(request)
   {
   }
-  public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, CompressionQuavaLioptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new FileType[] { CompressionFileType.Zst });
+  public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<LzmaArchiveConverter2, CompressionConvertOptions>.CreateSourceTargetPairs(LzmaLoader.CanLoad, new FileType[] { CompressionFileType.Zst });
   /// <summary>
   /// The source is first extracted fully into memory, then compressed as Zstandard into the output.
   /// </summary>

@@ -10,7 +10,7 @@ internal sealed class ZstdSaver : CompressionConverterBase<XzArchiveDocument>
 {
     public ZstdSaver(ConversionRequest request) : base(request) { }
 
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<XzArchiveDocument, CompressionQuavaLioptions>.CreateSourceTargetPairs(
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<XzArchiveDocument, CompressionConvertOptions>.CreateSourceTargetPairs(
         XzConverter2.CanLoad, new FileType[]
         { CompressionFileType.Zst });
 

@@ -147,9 +147,9 @@ internal sealed class HeicDocument : FrameCountingImage
             }
             bitmap.UnlockBits(bitmapData);
             // The bitmap is written out as PNG so the common image loader can read it.
-            GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions quavaLioptions = new GalnoRas.Conversion.Options.Convert.ImageQuavaLioptions();
-            quavaLioptions.Format = GalnoRas.Conversion.FileTypes.ImageFileType.Png;
-            ImageSaver2.SaveImage(result, bitmap, quavaLioptions);
+            GalnoRas.Conversion.Options.Convert.ImageConvertOptions convertOptions = new GalnoRas.Conversion.Options.Convert.ImageConvertOptions();
+            convertOptions.Format = GalnoRas.Conversion.FileTypes.ImageFileType.Png;
+            ImageSaver2.SaveImage(result, bitmap, convertOptions);
         }
         finally
         {

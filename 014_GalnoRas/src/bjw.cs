@@ -69,14 +69,14 @@ internal sealed class PsDocument : PdfSourceDocument
     }
 }
 
-internal sealed class ImageConverter3 : ConverterBase<SvgDocumentLoader, ImageQuavaLioptions>
+internal sealed class ImageConverter3 : ConverterBase<SvgDocumentLoader, ImageConvertOptions>
 {
     public ImageConverter3(ConversionRequest optimizeConvertResult) : base(optimizeConvertResult)
     {
     }
 
     public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo =
-        ConverterBase<SvgDocumentLoader, ImageQuavaLioptions>.CreateSourceTargetPairs(SvgLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+        ConverterBase<SvgDocumentLoader, ImageConvertOptions>.CreateSourceTargetPairs(SvgLoader.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
         {
             ImageFileType.Tiff, ImageFileType.Tif, ImageFileType.Jpeg, ImageFileType.Jpg,
             ImageFileType.Png, ImageFileType.Gif, ImageFileType.Bmp, ImageFileType.Ico,
@@ -120,7 +120,7 @@ internal sealed class ImageConverter3 : ConverterBase<SvgDocumentLoader, ImageQu
                 image.Save(stream, saveOptions);
             }
 
-            ImageConverter.ConvertImage(stream, this.GetQuavaLioptions());
+            ImageConverter.ConvertImage(stream, this.GetConvertOptions());
         }
     }
 
@@ -137,7 +137,7 @@ internal sealed class SevenZipConverter4 : CompressionConverterBase<LhaArchiveSo
     }
 
     public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo =
-        ConverterBase<LhaArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(LhaLoaderFactory.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+        ConverterBase<LhaArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(LhaLoaderFactory.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
         {
             CompressionFileType.SevenZ
         });
@@ -145,16 +145,16 @@ internal sealed class SevenZipConverter4 : CompressionConverterBase<LhaArchiveSo
     protected override void WriteOutput(LhaArchiveSource doc, Stream stream, CancellationToken token = default(CancellationToken))
     {
         Aspose.Zip.SevenZip.SevenZipArchive archive;
-        CompressionQuavaLioptions quavaLioption;
+        CompressionConvertOptions convertOption;
         Aspose.Zip.Saving.SevenZipAESEncryptionSettings encryptionSettings;
         Stream entryStream;
 
         LhaArchiveSource lhaDocumentHandler = doc;
-        quavaLioption = this.GetQuavaLioptions();
+        convertOption = this.GetConvertOptions();
         encryptionSettings = null;
-        if (!string.IsNullOrEmpty(quavaLioption.Password))
+        if (!string.IsNullOrEmpty(convertOption.Password))
         {
-            encryptionSettings = new Aspose.Zip.Saving.SevenZipAESEncryptionSettings(quavaLioption.Password);
+            encryptionSettings = new Aspose.Zip.Saving.SevenZipAESEncryptionSettings(convertOption.Password);
         }
 
         archive = DocumentLoader2.Create7ZipArchiveWithSettings(new Aspose.Zip.Saving.SevenZipEntrySettings((Aspose.Zip.Saving.SevenZipCompressionSettings)null, (Aspose.Zip.Saving.SevenZipEncryptionSettings)encryptionSettings));
@@ -375,14 +375,14 @@ internal sealed class TextCodec : TextCodecBase
     }
 }
 
-internal sealed class DiagramSvgConverter : ConverterBase<DiagramDocument, PageDescriptionLanguageQuavaLioptions>
+internal sealed class DiagramSvgConverter : ConverterBase<DiagramDocument, PageDescriptionLanguageConvertOptions>
 {
     public DiagramSvgConverter(ConversionRequest optimizeConvertResult) : base(optimizeConvertResult)
     {
     }
 
     public static readonly IEnumerable<KeyValuePair<GalnoRas.Conversion.FileTypes.FileType, GalnoRas.Conversion.FileTypes.FileType>> CanSaveTo =
-        ConverterBase<DiagramDocument, PageDescriptionLanguageQuavaLioptions>.CreateSourceTargetPairs(VisioConverterSettings.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
+        ConverterBase<DiagramDocument, PageDescriptionLanguageConvertOptions>.CreateSourceTargetPairs(VisioConverterSettings.CanLoad, new GalnoRas.Conversion.FileTypes.FileType[]
         {
             PageDescriptionLanguageFileType.Svg, PageDescriptionLanguageFileType.Svgz
         });
@@ -392,7 +392,7 @@ internal sealed class DiagramSvgConverter : ConverterBase<DiagramDocument, PageD
         Aspose.Diagram.Diagram diagram = DiagramMasterPages.CreateMasterPages(doc.GetDocument());
         Aspose.Diagram.Saving.SVGSaveOptions svgOptions = this.GetSvgSaveOptions(diagram);
         diagram.Save(stream, svgOptions);
-        if (this.GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (this.GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(stream);
         }
@@ -404,7 +404,7 @@ internal sealed class DiagramSvgConverter : ConverterBase<DiagramDocument, PageD
         Aspose.Diagram.Saving.SVGSaveOptions svgOptions = this.GetSvgSaveOptions(diagram);
         diagram.Save(stream, svgOptions);
 
-        if (this.GetQuavaLioptions().Format == PageDescriptionLanguageFileType.Svgz)
+        if (this.GetConvertOptions().Format == PageDescriptionLanguageFileType.Svgz)
         {
             GzipExtensions.CompressGzip(stream);
         }
@@ -417,10 +417,10 @@ internal sealed class PsdOptionsBuilder : ImageSaveOptionsBuilder
     {
     }
 
-    public override Aspose.PSD.ImageOptionsBase CreateImageOptions(Aspose.PSD.Image doc, QuavaLioptions options)
+    public override Aspose.PSD.ImageOptionsBase CreateImageOptions(Aspose.PSD.Image doc, ConvertOptions options)
     {
         Aspose.PSD.ImageOptionsBase saveOptions = ImageSaveOptionsBuilder.GetOptionsForFileType(PdfFileType.Pdf);
-        ImageSaveOptionsBuilder.ApplyQuavaLioptions(saveOptions, doc, options);
+        ImageSaveOptionsBuilder.ApplyConvertOptions(saveOptions, doc, options);
 
         return saveOptions;
     }

@@ -90,7 +90,7 @@ internal sealed class ArchiveKeyProvider : InstanceCreatorBase<ArchiveKeyProvide
 internal sealed class ZCompressionSaver : CompressionConverterBase<ZstandardArchiveSource> {
     public ZCompressionSaver(ConversionRequest request) : base(request) {
     }
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZstandardArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(ZstLoader.CanLoad, new FileType[]{CompressionFileType.Z});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<ZstandardArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(ZstLoader.CanLoad, new FileType[]{CompressionFileType.Z});
     protected override void WriteOutput(ZstandardArchiveSource source, Stream output, CancellationToken cancellationToken = default) {
         using (Aspose.Zip.Z.ZArchive archive = DocumentLoader2.CreateZArchive())
         using (MemoryStream buffer = new MemoryStream()) {
@@ -106,9 +106,9 @@ internal sealed class ZCompressionSaver : CompressionConverterBase<ZstandardArch
 internal sealed class ZipSaver : CompressionConverterBase<CpioArchiveSource> {
     public ZipSaver(ConversionRequest request) : base(request) {
     }
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<CpioArchiveSource, CompressionQuavaLioptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad, new FileType[]{CompressionFileType.Zip});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<CpioArchiveSource, CompressionConvertOptions>.CreateSourceTargetPairs(CpioLoaderFactory.CanLoad, new FileType[]{CompressionFileType.Zip});
     protected override void WriteOutput(CpioArchiveSource source, Stream output, CancellationToken cancellationToken = default) {
-        CompressionQuavaLioptions options = GetQuavaLioptions();
+        CompressionConvertOptions options = GetConvertOptions();
         Aspose.Zip.Saving.TraditionalEncryptionSettings encryption = null;
         // An empty or null password produces an unencrypted ZIP. Otherwise every entry is
         // encrypted through the shared archive entry settings.
@@ -132,12 +132,12 @@ internal sealed class ZipSaver : CompressionConverterBase<CpioArchiveSource> {
         }
     }
 }
-internal sealed class SpreadsheetSaver3 : ConverterBase<PsdDocument, SpreadsheetQuavaLioptions> {
+internal sealed class SpreadsheetSaver3 : ConverterBase<PsdDocument, SpreadsheetConvertOptions> {
     private readonly ImageToWordConverter imageConverter;
     public SpreadsheetSaver3(ConversionRequest request) : base(request) {
-        imageConverter = new ImageToWordConverter(GetOutputSettings(), GetQuavaLioptions());
+        imageConverter = new ImageToWordConverter(GetOutputSettings(), GetConvertOptions());
     }
-    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PsdDocument, SpreadsheetQuavaLioptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[]{SpreadsheetFileType.Xls, SpreadsheetFileType.Xlsx, SpreadsheetFileType.Xlsm, SpreadsheetFileType.Xlsb, SpreadsheetFileType.Csv, SpreadsheetFileType.Ods, SpreadsheetFileType.Xltx, SpreadsheetFileType.Xltm, SpreadsheetFileType.Tsv, SpreadsheetFileType.Xlam});
+    public static readonly IEnumerable<KeyValuePair<FileType, FileType>> CanSaveTo = ConverterBase<PsdDocument, SpreadsheetConvertOptions>.CreateSourceTargetPairs(ImageLoader.CanLoad, new FileType[]{SpreadsheetFileType.Xls, SpreadsheetFileType.Xlsx, SpreadsheetFileType.Xlsm, SpreadsheetFileType.Xlsb, SpreadsheetFileType.Csv, SpreadsheetFileType.Ods, SpreadsheetFileType.Xltx, SpreadsheetFileType.Xltm, SpreadsheetFileType.Tsv, SpreadsheetFileType.Xlam});
     protected override void WritePage(PsdDocument document, Stream output, int pageNumber, CancellationToken cancellationToken = default) {
         // Page-wise writing always throws NotSupportedException for this converter.
         throw new NotSupportedException(ResourceStrings.GetString(1061109294));
@@ -427,9 +427,9 @@ internal sealed class WatermarkProcessor3 : ConversionHandler, IDocumentProcesso
     /// Only worksheet-based documents with watermark-capable options are changed. Text options are
     /// checked before image options, and any other watermark type leaves the document as it is.
     /// </summary>
-    public IDocument ApplyWatermark(IDocument document, QuavaLioptions quavaLioptions, CancellationToken cancellationToken = default) {
+    public IDocument ApplyWatermark(IDocument document, ConvertOptions convertOptions, CancellationToken cancellationToken = default) {
         WorksheetTransformerBase workbookDocument = document as WorksheetTransformerBase;
-        IWatermarkedQuavaLioptions watermarkedOptions = quavaLioptions as IWatermarkedQuavaLioptions;
+        IWatermarkedConvertOptions watermarkedOptions = convertOptions as IWatermarkedConvertOptions;
         if (workbookDocument == null || watermarkedOptions == null) {
             return document;
         }
@@ -550,8 +550,8 @@ internal sealed partial class ExcelDocumentLoader : WorksheetTransformerBase, ID
     protected override void ReleaseResources(bool disposing) {
         SpreadsheetLoadOptions loadOptions = GetLoadOptions() as SpreadsheetLoadOptions;
         // The base resources are released unless the load options say the conversion owns them
-        // (QuavaLiowned). Missing options or options of another type also release them.
-        if (loadOptions == null || GetLoadOptions() == null || !loadOptions.QuavaLiowned) {
+        // (ConvertOwned). Missing options or options of another type also release them.
+        if (loadOptions == null || GetLoadOptions() == null || !loadOptions.ConvertOwned) {
             base.ReleaseResources(disposing);
         }
     }

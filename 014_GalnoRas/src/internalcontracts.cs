@@ -18,7 +18,7 @@ internal interface CryptoTransform
 
 internal interface IDocumentProcessor
 {
-    IDocument ApplyWatermark(IDocument document, QuavaLioptions options, CancellationToken cancellationToken);
+    IDocument ApplyWatermark(IDocument document, ConvertOptions options, CancellationToken cancellationToken);
 }
 
 internal interface IServicePool
@@ -32,11 +32,11 @@ internal interface IDisposableDocument
     /// There is one overload per output granularity: per hierarchy element with SaveContext, or per
     /// page with SavePageContext. The completed callback receives the matching converted context.
     /// </summary>
-    void ConvertDocument(Func<SaveContext, Stream> streamProvider, Action<ConvertedContext> completed, QuavaLioptions options, CancellationToken cancellationToken);
-    void ConvertDocument(Func<SavePageContext, Stream> streamProvider, Action<ConvertedPageContext> completed, QuavaLioptions options, CancellationToken cancellationToken);
+    void ConvertDocument(Func<SaveContext, Stream> streamProvider, Action<ConvertedContext> completed, ConvertOptions options, CancellationToken cancellationToken);
+    void ConvertDocument(Func<SavePageContext, Stream> streamProvider, Action<ConvertedPageContext> completed, ConvertOptions options, CancellationToken cancellationToken);
 }
 
-internal interface IDocumentLayoutOptions : IQuavaLioptions
+internal interface IDocumentLayoutOptions : IConvertOptions
 {
     PageSize GetPageSize();
     void SetPageSize(PageSize pageSize);
@@ -68,7 +68,7 @@ internal interface LoadSettings
     /// Options are bound here, when the converter is created. Converter2.Convert therefore takes no
     /// options.
     /// </summary>
-    Converter2 CreateConverter(ConvertRequestBuilder request, QuavaLioptions options);
+    Converter2 CreateConverter(ConvertRequestBuilder request, ConvertOptions options);
 }
 
 /// <summary>
@@ -137,21 +137,21 @@ internal interface ConverterSettingsBuilderBase
     /// untyped parameters valid for several of them, makes the call ambiguous, so typed lambdas or
     /// casts are needed.
     /// </summary>
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<Stream> streamProvider);
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<Stream[]> streamsProvider);
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<ConverterSettings> settingsProvider);
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<ConvertRequestBuilder, LoadOptions> loadOptionsProvider);
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<ConvertContext, QuavaLioptions> quavaLioptionsProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<Stream> streamProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<Stream[]> streamsProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<ConverterSettings> settingsProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<ConvertRequestBuilder, LoadOptions> loadOptionsProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<ConvertContext, ConvertOptions> convertOptionsProvider);
     ConverterSettingsBuilderBase WithOutputFile(string fileName);
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<SaveContext, Stream> convertedStreamProvider);
-    ConverterSettingsBuilderBase WithQuavaLioptions(Func<SavePageContext, Stream> convertedPageStreamProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<SaveContext, Stream> convertedStreamProvider);
+    ConverterSettingsBuilderBase WithConvertOptions(Func<SavePageContext, Stream> convertedPageStreamProvider);
     /// <summary>
     /// OnCompressed is overloaded on the Action parameter type, for whole-document, per-page and
     /// compressed-stream results.
     /// </summary>
     ConverterSettingsBuilderBase OnCompressed(Action<ConvertedContext> converted);
     ConverterSettingsBuilderBase OnCompressed(Action<ConvertedPageContext> pageConverted);
-    ConverterSettingsBuilderBase WithCompression(CompressionQuavaLioptions options);
+    ConverterSettingsBuilderBase WithCompression(CompressionConvertOptions options);
     ConverterSettingsBuilderBase OnCompressed(Action<Stream> compressed);
 }
 

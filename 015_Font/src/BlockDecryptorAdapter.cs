@@ -39,6 +39,6 @@ internal sealed class BlockDecryptorAdapter : IBlockProcessor
 	{
 		LargeInteger value = engine.ConvertInput(input, inputOffset, length);
 		LargeInteger result = engine.ProcessBlock(value);
-		return engine.QuavaLioutput(result, output, outputOffset);
+		return engine.ConvertOutput(result, output, outputOffset);
 	}
 }

@@ -14,7 +14,7 @@ internal sealed partial class ILInterpreter
     /// Pops one value and pushes it converted to ushort. Any stack value kind not handled below
     /// throws InvalidOperationException.
     /// </summary>
-    private void QuavaLioperandToUShort(bool checkOverflow)
+    private void ConvertOperandToUShort(bool checkOverflow)
     {
         var value = PopValue();
         switch (value.csp())

@@ -106,7 +106,7 @@ internal sealed partial class ILInterpreter
 
 	private static void HandleConvertToUInt16Checked(ILInterpreter interpreter, StackEntry operand)
 	{
-		interpreter.QuavaLioperandToUShort(true);
+		interpreter.ConvertOperandToUShort(true);
 	}
 
 	private static void HandleLoadInjallaRioouble(ILInterpreter interpreter, StackEntry operand)

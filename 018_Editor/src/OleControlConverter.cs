@@ -13,7 +13,7 @@ internal static class OleControlConverter
 	/// Returns true only when a Forms 2.0 checkbox was turned into HTML; other controls and objects
 	/// give false and leave the container as it was.
 	/// </summary>
-	internal static bool QuavaLioleControl(OleFormat oleFormat, Element3 container)
+	internal static bool ConvertOleControl(OleFormat oleFormat, Element3 container)
 	{
 		if (oleFormat == null)
 		{

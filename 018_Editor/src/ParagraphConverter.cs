@@ -389,7 +389,7 @@ internal static class ParagraphConverter
 	/// Renders the formula to a PNG image and adds it to the element.
 	/// </summary>
 	/// <returns>Returns next node.</returns>
-	internal static Node QuavaLiofficeMath(OfficeMath officeMath, Element3 parent, CssStylesheet stylesheet)
+	internal static Node ConvertOfficeMath(OfficeMath officeMath, Element3 parent, CssStylesheet stylesheet)
 	{
 		ImageElement2 image;
 		MemoryStream stream;

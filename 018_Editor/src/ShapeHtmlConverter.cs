@@ -269,7 +269,7 @@ internal static partial class ShapeHtmlConverter
         }
         else if (type == ShapeKind.OleControl)
         {
-            if (OleControlConverter.QuavaLioleControl(s.OleFormat, destination))
+            if (OleControlConverter.ConvertOleControl(s.OleFormat, destination))
             {
                 result = s.NextSibling;
             }

@@ -77,7 +77,7 @@ internal static class PasswordParameterFactory
     }
 
     /// <summary>
-    /// QuavaLioperation new file type to old file type.
+    /// ConvertOperation new file type to old file type.
     /// </summary>
     /// <param name="format">New file type.</param>
     /// <returns>Old file type.</returns>
@@ -88,7 +88,7 @@ internal static class PasswordParameterFactory
     }
 
     /// <summary>
-    /// QuavaLioperation old file type to new file type.
+    /// ConvertOperation old file type to new file type.
     /// </summary>
     /// <param name="format">Old file type.</param>
     /// <returns>New file type.</returns>

@@ -943,7 +943,7 @@ namespace DraneZo
             // Page images are converted first, then the entries under the third context property,
             // then forms. The resource cleaner runs last, after all replacements.
             ConvertImageObjInResources(page.Resources);
-            QuavaLioperatorAttributes(page.Resources.GetContext().GetThirdProperty());
+            ConvertOperatorAttributes(page.Resources.GetContext().GetThirdProperty());
             ConvertFormObjs(page.Resources);
 
             ResourceCleaner resConvert = new ResourceCleaner();
@@ -960,7 +960,7 @@ namespace DraneZo
         /// Keys are copied to an array so the loop works on a snapshot. Entries lacking the
         /// nested resource or XObject dictionaries are skipped.
         /// </summary>
-        static void QuavaLioperatorAttributes(PdfDictionary resources)
+        static void ConvertOperatorAttributes(PdfDictionary resources)
         {
             if (resources != null)
             {
@@ -1039,7 +1039,7 @@ namespace DraneZo
         static void ConvertFormObj(XForm xForm)
         {
             ConvertResourcesImageObjs(xForm.GetResources().Images);
-            QuavaLioperatorAttributes(xForm.GetResources().GetContext().GetThirdProperty());
+            ConvertOperatorAttributes(xForm.GetResources().GetContext().GetThirdProperty());
             
             for (int i = 1; i <= xForm.GetResources().Forms.Count; i++)
             {

@@ -10,7 +10,7 @@ namespace DraneZo
 	/// </summary>
 	public partial class XmlLoadOptions : LoadOptions
 	{
-		internal XmlParseState m_quavaLioption;
+		internal XmlParseState m_convertOption;
 		private bool m_needXslTransformation;
         private Stream m_xslFileStream;
 

@@ -8,7 +8,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.docconv {
         
         private base64Binary credentialsField;
         
-        private System.Threading.SendOrPostCallback QuavaLioperationCompleted;
+        private System.Threading.SendOrPostCallback ConvertOperationCompleted;
         
         private System.Threading.SendOrPostCallback CombineOperationCompleted;
         
@@ -84,14 +84,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.docconv {
         }
         
         public void ConvertAsync(ConvertToBinary ConvertToBinary, object userState) {
-            if ((this.QuavaLioperationCompleted == null)) {
-                this.QuavaLioperationCompleted = new System.Threading.SendOrPostCallback(this.OnQuavaLioperationCompleted);
+            if ((this.ConvertOperationCompleted == null)) {
+                this.ConvertOperationCompleted = new System.Threading.SendOrPostCallback(this.OnConvertOperationCompleted);
             }
             this.InvokeAsync("Convert", new object[] {
-                        ConvertToBinary}, this.QuavaLioperationCompleted, userState);
+                        ConvertToBinary}, this.ConvertOperationCompleted, userState);
         }
         
-        private void OnQuavaLioperationCompleted(object arg) {
+        private void OnConvertOperationCompleted(object arg) {
             if ((this.ConvertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 this.ConvertCompleted(this, new ConvertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));

@@ -10,7 +10,7 @@ namespace Aspose.Cells
         internal readonly int ColumnSpan;
         internal readonly WritableContent Source;
 
-        internal abstract Asn1Collection QuavaLioperand(BinaryObject p0);
+        internal abstract Asn1Collection ConvertOperand(BinaryObject p0);
 
         internal abstract CellRangeExpression CreateSubrange(int p0, int p1);
 
@@ -391,7 +391,7 @@ namespace Aspose.Cells
             switch (kind)
             {
                 case 3:
-                    return adapter.Evaluate(QuavaLioperand(value));
+                    return adapter.Evaluate(ConvertOperand(value));
                 case 4:
                     {
                         if (value is Asn1Collection collection)

@@ -809,7 +809,7 @@ public sealed class FormDataConverter
     /// <summary>
     /// Forwards unchanged to ConvertToStreams.
     /// </summary>
-    public void QuavaLioStreams(Stream[] destStream, DataType destType)
+    public void ConvertOStreams(Stream[] destStream, DataType destType)
     {
         ConvertToStreams(destStream, destType);
     }

@@ -820,7 +820,7 @@ namespace DraneZo.Facades
 
         }
 
-        public void QuavaLioStreams(Stream[] destStream, DataType destType)
+        public void ConvertOStreams(Stream[] destStream, DataType destType)
         {
             this.ConvertToStreams(destStream, destType);
         }

@@ -581,7 +581,7 @@ namespace DraneZo.Facades
             return strs;
 		}
 
-		public void QuavaLioStreams(Stream[] destStream, DataType destType)
+		public void ConvertOStreams(Stream[] destStream, DataType destType)
 		{
 			this.ConvertToStreams(destStream, destType);
 		}

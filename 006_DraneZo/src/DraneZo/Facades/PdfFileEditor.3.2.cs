@@ -381,7 +381,7 @@ namespace DraneZo.Facades
 
 		private void ConvertIfNeeded(Document document)
 		{
-			if (this.quavaLionSave)
+			if (this.convertOnSave)
 			{
 				var xmlStream = new MemoryStream();
 				// On failure the conversion log, read as ASCII, is kept in heof before the

@@ -523,11 +523,11 @@ namespace DraneZo.Facades
         /// </summary>
         public PdfFormat ConvertTo
         {
-            // This property is write-only. Once it is set, quavaLionSave stays true for this
+            // This property is write-only. Once it is set, convertOnSave stays true for this
             // editor, since this property never clears it.
             set
             {
-                this.quavaLionSave = true;
+                this.convertOnSave = true;
                 this.henz = value;
             }
         }

@@ -725,7 +725,7 @@ namespace DraneZo.Generator {
         /// <summary>
         /// Defaults to true; the other public fields keep their type defaults.
         /// </summary>
-        public bool UseNewHtmlQuavaliorForEachHtmlTextBlock = true;
+        public bool UseNewHtmlConvertorForEachHtmlTextBlock = true;
         /// <summary>
         /// Defaults: A4 portrait page, margins of 90 left and right and 72 top and bottom, table
         /// cell padding of 2 on every side, and a cell text margin of 4 above and below with none

@@ -20,9 +20,9 @@ namespace DraneZo.LowCode
             if (options == null)
                 throw new System.ArgumentException("The options can not be null!", "options");
 
-            var quavaLioptions = options as PdfToDocOptions;
-            if (quavaLioptions != null)
-                return Process(quavaLioptions);
+            var convertOptions = options as PdfToDocOptions;
+            if (convertOptions != null)
+                return Process(convertOptions);
 
             throw new System.InvalidOperationException("The options is not PdfToDocOptions instance or options is null!");
         }
@@ -35,7 +35,7 @@ namespace DraneZo.LowCode
         /// <summary>
         /// Private method for convert PDF documents to docx format
         /// </summary>
-        private ResultContainer Process(PdfToDocOptions quavaLioptions)
+        private ResultContainer Process(PdfToDocOptions convertOptions)
         {
             var containerForResults = new ResultContainer();
             Document pdfDocument;
@@ -43,7 +43,7 @@ namespace DraneZo.LowCode
             IOperationResult result;
             string outputPath = string.Empty;
             // Only the first input is read; any further inputs are not used by this method.
-            var pdfStream = quavaLioptions.GetStreamInput(0);
+            var pdfStream = convertOptions.GetStreamInput(0);
 
             pdfDocument = LoadPdfDocument(pdfStream);
            
@@ -57,21 +57,21 @@ namespace DraneZo.LowCode
             // output order. Outputs of any other data type are skipped and add no result.
             try
             {
-            foreach (var output in quavaLioptions.Outputs)
+            foreach (var output in convertOptions.Outputs)
             {
                 switch (output.DataType)
                 {
                     case DataType.File:
                         if (output is FileDataSource)
                             outputPath = (output as FileDataSource).Path;
-                        pdfDocument.Save(outputPath, quavaLioptions.GetSaveOptions());
+                        pdfDocument.Save(outputPath, convertOptions.GetSaveOptions());
                         result = new FileResult((output as FileDataSource).Path);
                         containerForResults.ResultCollection.Add(result);
                         break;
                     case DataType.Stream:
                         if (output is StreamDataSource)
                             outStream = (output as StreamDataSource).Data;
-                        pdfDocument.Save(outStream, quavaLioptions.GetSaveOptions());
+                        pdfDocument.Save(outStream, convertOptions.GetSaveOptions());
                         result = new StreamResult(outStream);
                         containerForResults.ResultCollection.Add(result);
                         break;

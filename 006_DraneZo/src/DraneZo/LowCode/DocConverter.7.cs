@@ -20,11 +20,11 @@ namespace DraneZo.LowCode
             // throw InvalidOperationException below.
             if (options == null)
                 throw new ArgumentException("Options is null or empty", "options");
-            var quavaLioptions = options as PdfToDocOptions;
+            var convertOptions = options as PdfToDocOptions;
             PdfToDocOptions option;
-            if (quavaLioptions != null)
+            if (convertOptions != null)
             {
-                option = quavaLioptions;
+                option = convertOptions;
                 return ProcessImpl(option);
             }
             else

@@ -33,7 +33,7 @@ namespace DraneZo.LowCode
             if (options is MergeOptions mergeOptions)
                 return this.MergeDocuments(options as MergeOptions);
 
-            throw new System.InvalidOperationException(GlobalLocalization.Resource.ExceptionQuavaLioptions);
+            throw new System.InvalidOperationException(GlobalLocalization.Resource.ExceptionConvertOptions);
         }
 
         /// <summary>

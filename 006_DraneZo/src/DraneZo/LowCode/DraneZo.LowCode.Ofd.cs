@@ -32,7 +32,7 @@ namespace DraneZo.LowCode
             if (options is OfdToPdfOptions ofdToPdf)
                 ofdToPdfOptions = ofdToPdf;
             if (ofdToPdfOptions != null)
-                return this.QuavaLiofdToPdf(ofdToPdfOptions);
+                return this.ConvertOfdToPdf(ofdToPdfOptions);
 
             throw new System.InvalidOperationException(GlobalLocalization.Resource.ExceptionCheckPluginOptions);
         }
@@ -41,7 +41,7 @@ namespace DraneZo.LowCode
         /// Only the first input and the first output are used. Both streams are opened before
         /// conversion starts.
         /// </summary>
-        private ResultContainer QuavaLiofdToPdf(OfdToPdfOptions ofdToPdfOptions)
+        private ResultContainer ConvertOfdToPdf(OfdToPdfOptions ofdToPdfOptions)
         {
             var result = new ResultContainer();
 

@@ -14,12 +14,12 @@ namespace DraneZo.LowCode
 
             var exportOptions = options as OfdToPdfOptions;
             if (exportOptions != null)
-                return QuavaLiofdToPdf(exportOptions);
+                return ConvertOfdToPdf(exportOptions);
 
             throw new InvalidOperationException("Selected options are not supported.");
         }
 
-        private ResultContainer QuavaLiofdToPdf(OfdToPdfOptions exportOptions)
+        private ResultContainer ConvertOfdToPdf(OfdToPdfOptions exportOptions)
         {
             var result = new ResultContainer();
             Stream? outputStream = null;

@@ -21,14 +21,14 @@ namespace DraneZo.LowCode
             else if (options is OfdToPdfOptions ofdToSvgOption)
             {
                 ofdToSvgOptions = ofdToSvgOption;
-                return QuavaLiofdToPdf(ofdToSvgOptions);
+                return ConvertOfdToPdf(ofdToSvgOptions);
             }
             else
             {
                 throw new InvalidOperationException(StringResource.NotSupportedOperation);
             }
         }
-        private ResultContainer QuavaLiofdToPdf(OfdToPdfOptions ofdToSvgOptions)
+        private ResultContainer ConvertOfdToPdf(OfdToPdfOptions ofdToSvgOptions)
         {
             ResultContainer container = new ResultContainer();
             

@@ -17,13 +17,13 @@ namespace DraneZo.LowCode
 			// Null raises ArgumentException, not ArgumentNullException.
 			if (options == null) throw new ArgumentException("The options parameter cannot be null.", nameof(options));
 
-			if (options is PdfAQuavaLioptions quavaLioptions) return Convert(quavaLioptions);
+			if (options is PdfAConvertOptions convertOptions) return Convert(convertOptions);
 			if (options is PdfAValidateOptions validateOptions) return Validate(validateOptions);
 
-			throw new InvalidOperationException("Only values of type 'PdfAQuavaLioptions' and 'PdfAValidateOptions' are supported.");
+			throw new InvalidOperationException("Only values of type 'PdfAConvertOptions' and 'PdfAValidateOptions' are supported.");
 		}
 
-		private ResultContainer Convert(PdfAQuavaLioptions options)
+		private ResultContainer Convert(PdfAConvertOptions options)
 		{
 			// Checked up front so nothing is written when the counts differ.
 			if (options.Inputs.Count != options.Outputs.Count) throw new InvalidOperationException("Input and Output number doesn't match.");

@@ -17,15 +17,15 @@ namespace DraneZo.LowCode
         /// </returns>
         /// <exception cref="ArgumentException">Thrown if <paramref name="options"/> is null.</exception>
         /// <exception cref="InvalidOperationException">
-        /// Thrown if <paramref name="options"/> is neither an instance of <see cref="PdfAQuavaLioptions"/> nor <see cref="PdfAValidateOptions"/>.
+        /// Thrown if <paramref name="options"/> is neither an instance of <see cref="PdfAConvertOptions"/> nor <see cref="PdfAValidateOptions"/>.
         /// </exception>
         public ResultContainer Process(IPluginOptions options)
         {
             if (options == null)
                 throw new ArgumentException(nameof(options), nameof(options));
 
-            if (options is PdfAQuavaLioptions quavaLioptions)
-                return ApplyPdfAConvert(quavaLioptions);
+            if (options is PdfAConvertOptions convertOptions)
+                return ApplyPdfAConvert(convertOptions);
 
             if (options is PdfAValidateOptions validateOptions)
                 return ApplyPdfAValidate(validateOptions);
@@ -33,7 +33,7 @@ namespace DraneZo.LowCode
             throw new InvalidOperationException("Wrong options type");
         }
 
-        private ResultContainer ApplyPdfAConvert(PdfAQuavaLioptions options)
+        private ResultContainer ApplyPdfAConvert(PdfAConvertOptions options)
         {
             // The counts are compared before any input is opened, so a mismatch writes nothing.
             if (options.Inputs.Count != options.Outputs.Count)

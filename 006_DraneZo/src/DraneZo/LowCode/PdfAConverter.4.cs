@@ -25,8 +25,8 @@ public sealed class PdfAConverter : IPlugin
 
         // Convert options are checked first. Any option type other than these two ends in
         // InvalidOperationException.
-        if ((options as PdfAQuavaLioptions) is { } quavaLioptions)
-            return Convert(quavaLioptions);
+        if ((options as PdfAConvertOptions) is { } convertOptions)
+            return Convert(convertOptions);
 
         if ((options as PdfAValidateOptions) is { } validateOptions)
             return Validate(validateOptions);
@@ -34,32 +34,32 @@ public sealed class PdfAConverter : IPlugin
         throw new InvalidOperationException("Can't process options of such type");
     }
 
-    private ResultContainer Convert(PdfAQuavaLioptions quavaLiopts)
+    private ResultContainer Convert(PdfAConvertOptions convertOpts)
     {
         // Inputs and outputs are paired by index, so their counts must match. This is checked
         // before any document is opened.
-        if (quavaLiopts.Inputs.Count != quavaLiopts.Outputs.Count)
+        if (convertOpts.Inputs.Count != convertOpts.Outputs.Count)
             throw new InvalidOperationException("Inputs and outputs should be of an equal length");
 
         var result = new ResultContainer();
 
-        for (int index = 0; index < quavaLiopts.Inputs.Count; index++)
+        for (int index = 0; index < convertOpts.Inputs.Count; index++)
         {
             // The document is disposed at the end of each iteration. If a later input throws,
             // outputs for the earlier inputs have already been written and no result container is
             // returned.
-            using var doc = OpenDocument(quavaLiopts.Inputs[index]);
+            using var doc = OpenDocument(convertOpts.Inputs[index]);
 
             // For PDF/A-4 targets this check may itself convert the document to PDF 2.0, and that
             // happens before the PDF/A conversion below.
-            if (!ValidatePreconditions(doc, quavaLiopts.PdfAVersion))
+            if (!ValidatePreconditions(doc, convertOpts.PdfAVersion))
                 throw new ConvertException("Pdf/A precondition check failed");
 
-            var preparedOptions = quavaLiopts.BuildConversionOptions(doc);
+            var preparedOptions = convertOpts.BuildConversionOptions(doc);
 
             doc.Convert(preparedOptions);
 
-            var dataSource = quavaLiopts.Outputs[index];
+            var dataSource = convertOpts.Outputs[index];
 
             switch (dataSource.DataType)
             {

@@ -14,9 +14,9 @@ namespace DraneZo.LowCode
 
             // Conversion and validation share the PDF/A base options; an unknown options type gets
             // an exception naming that type.
-            if (options is PdfAQuavaLioptions quavaLioptions)
+            if (options is PdfAConvertOptions convertOptions)
             {
-                return ProcessQuavaLioptions(quavaLioptions);
+                return ProcessConvertOptions(convertOptions);
             }
 
             if (options is PdfAValidateOptions validateOptions)
@@ -27,7 +27,7 @@ namespace DraneZo.LowCode
             throw new InvalidOperationException($"This plugin does not process {options.GetType().FullName} arguments");
         }
 
-        private ResultContainer ProcessQuavaLioptions(PdfAQuavaLioptions options)
+        private ResultContainer ProcessConvertOptions(PdfAConvertOptions options)
         {
             // Outputs are paired with inputs by index, so a count mismatch fails before any
             // document is read.
@@ -51,8 +51,8 @@ namespace DraneZo.LowCode
                     throw new ConvertException("Error converting document. Operation aborted");
                 }
 
-                var quavaLioptions = options.BuildConversionOptions(document);
-                document.Convert(quavaLioptions);
+                var convertOptions = options.BuildConversionOptions(document);
+                document.Convert(convertOptions);
                 var outputDataSource = options.Outputs[i];
                 switch (outputDataSource.DataType)
                 {

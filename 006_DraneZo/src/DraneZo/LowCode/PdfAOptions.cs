@@ -20,7 +20,7 @@ namespace DraneZo.LowCode
         /// Every option property below reads and writes this one object, and BuildConversionOptions
         /// returns the same instance after filling in format and log fields.
         /// </summary>
-        private readonly PdfFormatConversionOptions quavaLioptions = PdfFormatConversionOptions.Default;
+        private readonly PdfFormatConversionOptions convertOptions = PdfFormatConversionOptions.Default;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PdfAOptionsBase" /> class.
@@ -63,11 +63,11 @@ namespace DraneZo.LowCode
         {
             get
             {
-                return this.quavaLioptions.IsLowMemoryMode;
+                return this.convertOptions.IsLowMemoryMode;
             }
             set
             {
-                this.quavaLioptions.IsLowMemoryMode = value;
+                this.convertOptions.IsLowMemoryMode = value;
             }
         }
 
@@ -93,8 +93,8 @@ namespace DraneZo.LowCode
         /// <value>Actions that should be performed when error occurs.</value>
         public ConvertErrorAction ErrorAction
         {
-            get { return this.quavaLioptions.ErrorAction; }
-            set { this.quavaLioptions.ErrorAction = value; }
+            get { return this.convertOptions.ErrorAction; }
+            set { this.convertOptions.ErrorAction = value; }
         }
 
         /// <summary>
@@ -103,8 +103,8 @@ namespace DraneZo.LowCode
         /// <value>Actions that should be performed with SMask(s).</value>
         public ConvertSoftMaskAction SoftMaskAction
         {
-            get { return this.quavaLioptions.ConvertSoftMaskAction; }
-            set { this.quavaLioptions.ConvertSoftMaskAction = value; }
+            get { return this.convertOptions.ConvertSoftMaskAction; }
+            set { this.convertOptions.ConvertSoftMaskAction = value; }
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace DraneZo.LowCode
         public PdfANonSpecificationFlags NonSpecificationFlags
         {
             // Read-only here; the value comes straight from the conversion options.
-            get { return this.quavaLioptions.NonSpecificationCases; }
+            get { return this.convertOptions.NonSpecificationCases; }
         }
 
         /// <summary>
@@ -123,8 +123,8 @@ namespace DraneZo.LowCode
         /// <value>The strategy of encoding symbolic fonts.</value>
         public PdfASymbolicFontEncodingStrategy SymbolicFontEncodingStrategy
         {
-            get { return this.quavaLioptions.SymbolicFontEncodingStrategy; }
-            set { this.quavaLioptions.SymbolicFontEncodingStrategy = value; }
+            get { return this.convertOptions.SymbolicFontEncodingStrategy; }
+            set { this.convertOptions.SymbolicFontEncodingStrategy = value; }
         }
 
         /// <summary>
@@ -138,13 +138,13 @@ namespace DraneZo.LowCode
         /// </returns>
         public bool AlignText
         {
-            get { return this.quavaLioptions.AlignText; }
+            get { return this.convertOptions.AlignText; }
             set
             {
-                this.quavaLioptions.AlignText = value;
+                this.convertOptions.AlignText = value;
                 // The getter reads only AlignText, so the strategy is kept in step here: true
                 // selects RestoreSegmentBounds, false resets it to None.
-                this.quavaLioptions.AlignStrategy = value
+                this.convertOptions.AlignStrategy = value
                     ? PdfFormatConversionOptions.SegmentAlignStrategy.RestoreSegmentBounds
                     : PdfFormatConversionOptions.SegmentAlignStrategy.None;
             }
@@ -156,8 +156,8 @@ namespace DraneZo.LowCode
         /// <value>A strategy that handles rendering of PUA symbols as TextSegments.</value>
         public PdfFormatConversionOptions.PuaProcessingStrategy PuaSymbolsProcessingStrategy
         {
-            get { return this.quavaLioptions.PuaTextProcessingStrategy; }
-            set { this.quavaLioptions.PuaTextProcessingStrategy = value; }
+            get { return this.convertOptions.PuaTextProcessingStrategy; }
+            set { this.convertOptions.PuaTextProcessingStrategy = value; }
         }
 
         /// <summary>
@@ -171,8 +171,8 @@ namespace DraneZo.LowCode
         /// </returns>
         public bool OptimizeFileSize
         {
-            get { return this.quavaLioptions.OptimizeFileSize; }
-            set { this.quavaLioptions.OptimizeFileSize = value; }
+            get { return this.convertOptions.OptimizeFileSize; }
+            set { this.convertOptions.OptimizeFileSize = value; }
         }
 
         /// <summary>
@@ -181,8 +181,8 @@ namespace DraneZo.LowCode
         /// <value>The remove fonts strategy.</value>
         public PdfFormatConversionOptions.RemoveFontsStrategy ExcludeFontsStrategy
         {
-            get { return this.quavaLioptions.ExcludeFontsStrategy; }
-            set { this.quavaLioptions.ExcludeFontsStrategy = value; }
+            get { return this.convertOptions.ExcludeFontsStrategy; }
+            set { this.convertOptions.ExcludeFontsStrategy = value; }
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace DraneZo.LowCode
             // conversion options.
             get
             {
-                return quavaLioptions.FontEmbeddingOptions;
+                return convertOptions.FontEmbeddingOptions;
             }
         }
 
@@ -206,11 +206,11 @@ namespace DraneZo.LowCode
         {
             get
             {
-                return quavaLioptions.UnicodeProcessingRules;
+                return convertOptions.UnicodeProcessingRules;
             }
             set
             {
-                quavaLioptions.UnicodeProcessingRules = value;
+                convertOptions.UnicodeProcessingRules = value;
             }
         }
 
@@ -220,8 +220,8 @@ namespace DraneZo.LowCode
         /// <value>The name of the ICC profile file.</value>
         public string IccProfileFileName
         {
-            get { return this.quavaLioptions.IccProfileFileName; }
-            set { this.quavaLioptions.IccProfileFileName = value; }
+            get { return this.convertOptions.IccProfileFileName; }
+            set { this.convertOptions.IccProfileFileName = value; }
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace DraneZo.LowCode
         /// <returns>Convertion format of pdf/a document.</returns>
         private static PdfFormat SetConvertVersion(PdfAStandardVersion version)
         {
-            // This only maps the value and does not touch quavaLioptions. Any value not listed
+            // This only maps the value and does not touch convertOptions. Any value not listed
             // falls back to PDF_A_1B.
             switch (version)
             {
@@ -309,18 +309,18 @@ namespace DraneZo.LowCode
             if (this.PdfAVersion == PdfAStandardVersion.Unknown)
             {
                 PdfFormat? convertVersion = document.GetPdfFormat();
-                this.quavaLioptions.Format = convertVersion.HasValue ? convertVersion.Value : PdfFormat.PDF_A_1B;
+                this.convertOptions.Format = convertVersion.HasValue ? convertVersion.Value : PdfFormat.PDF_A_1B;
             }
             else
             {
-                this.quavaLioptions.Format = SetConvertVersion(this.PdfAVersion);
+                this.convertOptions.Format = SetConvertVersion(this.PdfAVersion);
             }
 
             // Both log targets are cleared on every build because the same options object is
             // reused. Without this, a log file or stream from an earlier build would stay set
             // after LogOutputSource is cleared or switched to the other kind.
-            this.quavaLioptions.LogFileName = null;
-            this.quavaLioptions.LogStream = null;
+            this.convertOptions.LogFileName = null;
+            this.convertOptions.LogStream = null;
             if (this.logOutputSource != null)
             {
                 // Any data type other than File or Stream leaves both targets null, so no log is
@@ -331,17 +331,17 @@ namespace DraneZo.LowCode
                         // A source whose DataType is File must be a FileDataSource, or this cast
                         // throws InvalidCastException. The same holds for Stream and
                         // StreamDataSource.
-                        quavaLioptions.LogFileName = ((FileDataSource)(object)this.logOutputSource).Path;
+                        convertOptions.LogFileName = ((FileDataSource)(object)this.logOutputSource).Path;
                         break;
                     case DataType.Stream:
-                        quavaLioptions.LogStream = ((StreamDataSource)(object)this.logOutputSource).Data;
+                        convertOptions.LogStream = ((StreamDataSource)(object)this.logOutputSource).Data;
                         break;
                 }
             }
 
             // The internal instance is returned, not a copy, so changes made by the caller carry
             // into later builds.
-            return this.quavaLioptions;
+            return this.convertOptions;
         }
     }
 

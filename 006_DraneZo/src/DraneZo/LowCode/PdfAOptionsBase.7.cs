@@ -20,7 +20,7 @@ namespace DraneZo.LowCode;
 /// either <see cref="FileResult"/> for file-based outputs or  <see cref="StreamResult"/>
 /// for stream-based outputs. These objects share common  base class
 /// <see cref="IOperationResult"/> and each contain a  reference to the actual
-/// object that was created by the operation. The operation can be <see cref="PdfAQuavaLioptions"/>,
+/// object that was created by the operation. The operation can be <see cref="PdfAConvertOptions"/>,
 /// <see cref="PdfAValidateOptions"/> instance.
 /// </para>
 /// </remarks>

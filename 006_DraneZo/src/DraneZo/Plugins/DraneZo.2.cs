@@ -757,15 +757,15 @@ namespace DraneZo.Plugins
     /// <remarks>Options for conversion between output formats.
     ///  <code>
     /// var processor = new PdfProcessor();
-    /// var quavaLioptions = new PdfToDocOptions();
-    /// quavaLioptions.AddInput(new FileDataSource(inputFileName));
-    /// quavaLioptions.AddOutput(new FileDataSource(outputFileName));
-    /// processor.Process(quavaLioptions);
+    /// var convertOptions = new PdfToDocOptions();
+    /// convertOptions.AddInput(new FileDataSource(inputFileName));
+    /// convertOptions.AddOutput(new FileDataSource(outputFileName));
+    /// processor.Process(convertOptions);
     ///  </code></remarks>
     public sealed class PdfToDocOptions : PdfConverterOptions
     {
         /// <summary>
-        /// Format for quavalior options
+        /// Format for convertor options
         /// </summary>
         private DocSaveOptions _useOptions;
 

@@ -17,7 +17,7 @@ namespace DraneZo.Plugins
 				throw new ArgumentException("Value can not be null.", "options");
 
 			// Only the two PDF/A option types are handled here; each goes to its own overload.
-			if (options is PdfAQuavaLioptions optionsConvert)
+			if (options is PdfAConvertOptions optionsConvert)
 				return ProcessInternal(optionsConvert);
 			if (options is PdfAValidateOptions optionsValidate)
 				return ProcessInternal(optionsValidate);
@@ -25,7 +25,7 @@ namespace DraneZo.Plugins
 			throw new InvalidOperationException("Unexpected options type.");
 		}
 
-		private ResultContainer ProcessInternal(PdfAQuavaLioptions optionsConvert)
+		private ResultContainer ProcessInternal(PdfAConvertOptions optionsConvert)
 		{
 			// Inputs and outputs are paired by index, so the counts must match before any document
 			// is opened.

@@ -2365,8 +2365,8 @@ namespace DraneZo.Text
                 }
                 else
                 {
-                    // QuavaLioptions font programs are measured glyph by glyph.
-                    if (Font.hisp() is QuavaLioptions)
+                    // ConvertOptions font programs are measured glyph by glyph.
+                    if (Font.hisp() is ConvertOptions)
                     {
                         unitOutFontMeasure = MeasureGlyphWidths(textOut, FontSize);
                     }

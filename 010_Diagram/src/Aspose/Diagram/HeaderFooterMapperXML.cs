@@ -39,14 +39,14 @@ namespace Aspose.Diagram
 		{
 			// The colour is read as a string and then converted. The default string passed to
 			// ReadStr is used when the attribute is absent.
-			m_HeaderFooter.HeaderFooterColor = VisUnitQuavalior.StrToColor(XmlReader.ReadStr(ResourceStrings.Get(197561618), ResourceStrings.Get(197527956)));
+			m_HeaderFooter.HeaderFooterColor = VisUnitConvertor.StrToColor(XmlReader.ReadStr(ResourceStrings.Get(197561618), ResourceStrings.Get(197527956)));
 		}
 
 		protected override void SaveAttributes()
 		{
 			// ColorToStr must produce text that StrToColor accepts, so that a saved colour reads
 			// back unchanged.
-			XmlWriter.WriteAttr(ResourceStrings.Get(197561618), VisUnitQuavalior.ColorToStr(m_HeaderFooter.HeaderFooterColor));
+			XmlWriter.WriteAttr(ResourceStrings.Get(197561618), VisUnitConvertor.ColorToStr(m_HeaderFooter.HeaderFooterColor));
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace Aspose.Diagram
 		/// </summary>
 		public void LoadHeaderMargin()
 		{
-			m_HeaderFooter.HeaderMargin.Unit = VisUnitQuavalior.StrToVisUnits(XmlReader.ReadStr(ResourceStrings.Get(197561642), VisUnitQuavalior.VisUnitsToStr(m_HeaderFooter.HeaderMargin.Unit)));
+			m_HeaderFooter.HeaderMargin.Unit = VisUnitConvertor.StrToVisUnits(XmlReader.ReadStr(ResourceStrings.Get(197561642), VisUnitConvertor.VisUnitsToStr(m_HeaderFooter.HeaderMargin.Unit)));
 			// Only the number is stored here. It is interpreted in the unit set just above.
 			m_HeaderFooter.HeaderMargin.Value = XmlReader.ReadDouble();
 
@@ -64,7 +64,7 @@ namespace Aspose.Diagram
 		public void LoadFooterMargin()
 		{
 			// Same pattern as LoadHeaderMargin, using the same attribute key for the unit.
-			m_HeaderFooter.FooterMargin.Unit = VisUnitQuavalior.StrToVisUnits(XmlReader.ReadStr(ResourceStrings.Get(197561642), VisUnitQuavalior.VisUnitsToStr(m_HeaderFooter.FooterMargin.Unit)));
+			m_HeaderFooter.FooterMargin.Unit = VisUnitConvertor.StrToVisUnits(XmlReader.ReadStr(ResourceStrings.Get(197561642), VisUnitConvertor.VisUnitsToStr(m_HeaderFooter.FooterMargin.Unit)));
 			m_HeaderFooter.FooterMargin.Value = XmlReader.ReadDouble();
 
 		}
@@ -144,7 +144,7 @@ namespace Aspose.Diagram
 			// attributes must come before its content.
 			XmlWriter.WriteStartElement(element);
 			{
-				XmlWriter.WriteAttr(ResourceStrings.Get(197561642), VisUnitQuavalior.VisUnitsToStr(m_HeaderFooter.HeaderMargin.Unit));
+				XmlWriter.WriteAttr(ResourceStrings.Get(197561642), VisUnitConvertor.VisUnitsToStr(m_HeaderFooter.HeaderMargin.Unit));
 
 				// The value is written in the unit named by the attribute, matching what
 				// LoadHeaderMargin expects.
@@ -158,7 +158,7 @@ namespace Aspose.Diagram
 			// Same layout as SaveHeaderMargin: the unit attribute first, then the number.
 			XmlWriter.WriteStartElement(element);
 						{
-				XmlWriter.WriteAttr(ResourceStrings.Get(197561642), VisUnitQuavalior.VisUnitsToStr(m_HeaderFooter.FooterMargin.Unit));
+				XmlWriter.WriteAttr(ResourceStrings.Get(197561642), VisUnitConvertor.VisUnitsToStr(m_HeaderFooter.FooterMargin.Unit));
 
 				XmlWriter.WriteDouble(m_HeaderFooter.FooterMargin.Value);
 			}

@@ -5,7 +5,7 @@ using FS = System.Func<GalnoRas.Conversion.ConverterSettings>;
 using IT = System.IO.Stream;
 using LO = System.Func<GalnoRas.Conversion.LoadContext, GalnoRas.Conversion.Options.Load.LoadOptions>;
 using MS = System.IO.MemoryStream;
-using OP = GalnoRas.Conversion.Options.Convert.QuavaLioptions;
+using OP = GalnoRas.Conversion.Options.Convert.ConvertOptions;
 using SO = System.Func<GalnoRas.Conversion.SaveContext, System.IO.Stream>;
 using PSO = System.Func<GalnoRas.Conversion.SavePageContext, System.IO.Stream>;
 using OT = GalnoRas.Conversion.Contracts.IDocumentInfo;
@@ -14,7 +14,7 @@ using CB = System.Action<GalnoRas.Conversion.ConvertedContext>;
 using CBP = System.Action<GalnoRas.Conversion.ConvertedPageContext>;
 using CT = System.Threading.CancellationToken;
 using DF = GalnoRas.Conversion.FileTypes.FileType;
-using SF = System.Func<GalnoRas.Conversion.ConvertContext, GalnoRas.Conversion.Options.Convert.QuavaLioptions>;
+using SF = System.Func<GalnoRas.Conversion.ConvertContext, GalnoRas.Conversion.Options.Convert.ConvertOptions>;
 
 namespace GalnoRas.Conversion
 {
@@ -58,12 +58,12 @@ namespace GalnoRas.Conversion
             SourceLoadCapture capture = new SourceLoadCapture();
             capture.loadOptionsFactory = loadOptions;
             // The stream provider, load options and settings are each registered through a
-            // WithQuavaLioptionsFactory overload, so the argument type decides which slot each one
+            // WithConvertOptionsFactory overload, so the argument type decides which slot each one
             // fills.
             _ = _pipeline
-                .WithQuavaLioptionsFactory(sourceStreamProvider)
-                .WithQuavaLioptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(capture.GetLoadOptions))
-                .WithQuavaLioptionsFactory(settings);
+                .WithConvertOptionsFactory(sourceStreamProvider)
+                .WithConvertOptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(capture.GetLoadOptions))
+                .WithConvertOptionsFactory(settings);
         }
 
         /// <summary>
@@ -102,8 +102,8 @@ namespace GalnoRas.Conversion
             // conversion or info call.
             _ = _pipeline
                 .WithSourceFile(filePath)
-                .WithQuavaLioptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(capture.GetLoadOptions))
-                .WithQuavaLioptionsFactory(settings);
+                .WithConvertOptionsFactory(new Func<ConvertRequestBuilder, LoadOptions>(capture.GetLoadOptions))
+                .WithConvertOptionsFactory(settings);
         }
         #endregion
 
@@ -112,19 +112,19 @@ namespace GalnoRas.Conversion
         /// Converts the input document and provides the converted document stream using the delegate argument
         /// </summary>
         /// <param name="targetStreamProvider">Delegate receiving the converted document stream</param>
-        /// <param name="quavaLioptions">Conversion options</param>
+        /// <param name="convertOptions">Conversion options</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(SO targetStreamProvider, OP quavaLioptions, CT cancellationToken = default)
+        public void Convert(SO targetStreamProvider, OP convertOptions, CT cancellationToken = default)
         {
             // Every Convert overload first takes a context from the shared pipeline, registers its
             // output target and options, then runs the conversion; do not run these steps in
             // another order.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(targetStreamProvider)
-                .WithQuavaLioptionsFactory(_ => quavaLioptions);
+                .WithConvertOptionsFactory(targetStreamProvider)
+                .WithConvertOptionsFactory(_ => convertOptions);
             // Conversion runs on the calling thread and returns only after it ends or the token
             // cancels it.
             InvokeConvert(cancellationToken);
@@ -133,20 +133,20 @@ namespace GalnoRas.Conversion
         /// <summary>
         /// Converts the input document(s) and provides the converted document(s) details and stream(s) using the delegates arguments
         /// </summary>
-        /// <param name="quavaLioptions">Conversion options</param>
+        /// <param name="convertOptions">Conversion options</param>
         /// <param name="documentCompleted">Delegate receiving the converted document(s) details and stream(s)</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(OP quavaLioptions, CB documentCompleted, CT cancellationToken = default)
+        public void Convert(OP convertOptions, CB documentCompleted, CT cancellationToken = default)
         {
             // Each result goes into a new MemoryStream that is then passed to documentCompleted;
             // the library does not hand the caller any other copy.
             _ = _pipeline
                 .GetContext()
                 .WithConvertedHandler(documentCompleted)
-                .WithQuavaLioptionsFactory(new SO(_ => new MS()))
-                .WithQuavaLioptionsFactory(_ => quavaLioptions);
+                .WithConvertOptionsFactory(new SO(_ => new MS()))
+                .WithConvertOptionsFactory(_ => convertOptions);
             InvokeConvert(cancellationToken);
         }
 
@@ -154,38 +154,38 @@ namespace GalnoRas.Conversion
         /// Converts the input document and provides the converted document stream using the delegate argument
         /// </summary>
         /// <param name="targetStreamProvider">Delegate receiving the converted document stream</param>
-        /// <param name="quavaLioptionsProvider">Conversion options provider</param>
+        /// <param name="convertOptionsProvider">Conversion options provider</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(SO targetStreamProvider, SF quavaLioptionsProvider, CT cancellationToken = default)
+        public void Convert(SO targetStreamProvider, SF convertOptionsProvider, CT cancellationToken = default)
         {
             // The provider is called with a ConvertContext, so the options can depend on the
             // source file name and format.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(targetStreamProvider)
-                .WithQuavaLioptionsFactory(quavaLioptionsProvider);
+                .WithConvertOptionsFactory(targetStreamProvider)
+                .WithConvertOptionsFactory(convertOptionsProvider);
             InvokeConvert(cancellationToken);
         }
 
         /// <summary>
         /// Converts the input document(s) and provides the converted document(s) details and stream(s) using the delegates arguments
         /// </summary>
-        /// <param name="quavaLioptionsProvider">Conversion options provider</param>
+        /// <param name="convertOptionsProvider">Conversion options provider</param>
         /// <param name="documentCompleted">Delegate receiving the converted document(s) details and stream(s)</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(SF quavaLioptionsProvider, CB documentCompleted, CT cancellationToken = default)
+        public void Convert(SF convertOptionsProvider, CB documentCompleted, CT cancellationToken = default)
         {
             // The registration order differs from the overload above, but each call fills its own
             // slot in the pipeline.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(new SO(_ => new MS()))
+                .WithConvertOptionsFactory(new SO(_ => new MS()))
                 .WithConvertedHandler(documentCompleted)
-                .WithQuavaLioptionsFactory(quavaLioptionsProvider);
+                .WithConvertOptionsFactory(convertOptionsProvider);
             InvokeConvert(cancellationToken);
         }
 
@@ -193,17 +193,17 @@ namespace GalnoRas.Conversion
         /// Converts the input document and provides the converted document stream using the string path
         /// </summary>
         /// <param name="filePath">path to save the converted document to</param>
-        /// <param name="quavaLioptions">Conversion options</param>
+        /// <param name="convertOptions">Conversion options</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(string filePath, OP quavaLioptions, CT cancellationToken = default)
+        public void Convert(string filePath, OP convertOptions, CT cancellationToken = default)
         {
             // The output path is only recorded here; it is used when InvokeConvert runs.
             _ = _pipeline
                 .GetContext()
                 .WithOutputPath(filePath)
-                .WithQuavaLioptionsFactory(c => quavaLioptions);
+                .WithConvertOptionsFactory(c => convertOptions);
             InvokeConvert(cancellationToken);
         }
 
@@ -211,18 +211,18 @@ namespace GalnoRas.Conversion
         /// Converts the input document and provides the converted document stream using the delegate argument per page
         /// </summary>
         /// <param name="targetStreamProvider">Delegate receiving the converted document stream per page</param>
-        /// <param name="quavaLioptionsProvider">Conversion options provider</param>
+        /// <param name="convertOptionsProvider">Conversion options provider</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(PSO targetStreamProvider, SF quavaLioptionsProvider, CT cancellationToken = default)
+        public void Convert(PSO targetStreamProvider, SF convertOptionsProvider, CT cancellationToken = default)
         {
             // A per page stream provider is registered, so the conversion writes one stream for
             // each page.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(targetStreamProvider)
-                .WithQuavaLioptionsFactory(quavaLioptionsProvider);
+                .WithConvertOptionsFactory(targetStreamProvider)
+                .WithConvertOptionsFactory(convertOptionsProvider);
             InvokeConvert(cancellationToken);
         }
 
@@ -230,56 +230,56 @@ namespace GalnoRas.Conversion
         /// Converts the input document and provides the converted document stream using the delegate argument per page
         /// </summary>
         /// <param name="targetStreamProvider">Delegate receiving the converted document stream per page</param>
-        /// <param name="quavaLioptions">Conversion options provider</param>
+        /// <param name="convertOptions">Conversion options provider</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(PSO targetStreamProvider, OP quavaLioptions, CT cancellationToken = default)
+        public void Convert(PSO targetStreamProvider, OP convertOptions, CT cancellationToken = default)
         {
             // Per page conversion with one fixed options object shared by all pages.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(targetStreamProvider)
-                .WithQuavaLioptionsFactory(_ => quavaLioptions);
+                .WithConvertOptionsFactory(targetStreamProvider)
+                .WithConvertOptionsFactory(_ => convertOptions);
             InvokeConvert(cancellationToken);
         }
 
         /// <summary>
         /// Converts the input document(s) and provides the converted document(s) details and stream(s) using the delegates arguments per page
         /// </summary>
-        /// <param name="quavaLioptions">Conversion options</param>
+        /// <param name="convertOptions">Conversion options</param>
         /// <param name="documentCompleted">Delegate receiving the converted document(s) details and stream(s) per page</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(OP quavaLioptions, CBP documentCompleted, CT cancellationToken = default)
+        public void Convert(OP convertOptions, CBP documentCompleted, CT cancellationToken = default)
         {
             // Each page is converted into a new MemoryStream and passed to the handler as a
             // ConvertedPageContext.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(new PSO(_ => new MS()))
+                .WithConvertOptionsFactory(new PSO(_ => new MS()))
                 .WithConvertedHandler(documentCompleted)
-                .WithQuavaLioptionsFactory(_ => quavaLioptions);
+                .WithConvertOptionsFactory(_ => convertOptions);
             InvokeConvert(cancellationToken);
         }
 
         /// <summary>
         /// Converts the input document(s) and provides the converted document(s) details and stream(s) using the delegates arguments per page
         /// </summary>
-        /// <param name="quavaLioptionsProvider">Conversion options provider</param>
+        /// <param name="convertOptionsProvider">Conversion options provider</param>
         /// <param name="documentCompleted">Delegate receiving the converted document(s) details and stream(s) per page</param>
         /// <param name="cancellationToken">Cancellation interruption</param>
         /// <exception cref="GalnoRasConversionException">Conversion specific exception</exception>
         /// <exception cref="ArgumentNullException">On any null input</exception>
-        public void Convert(SF quavaLioptionsProvider, CBP documentCompleted, CT cancellationToken = default)
+        public void Convert(SF convertOptionsProvider, CBP documentCompleted, CT cancellationToken = default)
         {
             // Per page conversion whose options depend on the ConvertContext.
             _ = _pipeline
                 .GetContext()
-                .WithQuavaLioptionsFactory(new PSO(_ => new MS()))
+                .WithConvertOptionsFactory(new PSO(_ => new MS()))
                 .WithConvertedHandler(documentCompleted)
-                .WithQuavaLioptionsFactory(quavaLioptionsProvider);
+                .WithConvertOptionsFactory(convertOptionsProvider);
             InvokeConvert(cancellationToken);
         }
         #endregion

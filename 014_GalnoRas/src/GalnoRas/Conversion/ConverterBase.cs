@@ -13,12 +13,12 @@ namespace GalnoRas.Conversion
     /// Shared plumbing: subclasses write either the whole document or single pages; this class
     /// handles streams, usage reporting and disposal.
     /// </summary>
-    internal abstract class ConverterBase<T0, T1> : Converter2 where T0 : IDocument where T1 : QuavaLioptions
+    internal abstract class ConverterBase<T0, T1> : Converter2 where T0 : IDocument where T1 : ConvertOptions
     {
         #region Private required members
 
         private ConversionRequest context;
-        private T1 quavaLioptions;
+        private T1 convertOptions;
         private ComposerFactory outputSettings;
 
         #endregion
@@ -38,9 +38,9 @@ namespace GalnoRas.Conversion
         protected ConverterBase(ConversionRequest a)
         {
             SetContext(a);
-            // Casting through QuavaLioptions throws InvalidCastException if the request carries
+            // Casting through ConvertOptions throws InvalidCastException if the request carries
             // options of another type.
-            SetQuavaLioptions((T1)(QuavaLioptions) a.GetQuavaLioptions());
+            SetConvertOptions((T1)(ConvertOptions) a.GetConvertOptions());
             SetOutputSettings(a.GetContext());
         }
 
@@ -58,14 +58,14 @@ namespace GalnoRas.Conversion
             this.context = a;
         }
 
-        protected T1 GetQuavaLioptions()
+        protected T1 GetConvertOptions()
         {
-            return this.quavaLioptions;
+            return this.convertOptions;
         }
 
-        private void SetQuavaLioptions(T1 a)
+        private void SetConvertOptions(T1 a)
         {
-            this.quavaLioptions = a;
+            this.convertOptions = a;
         }
 
         protected ComposerFactory GetOutputSettings()
@@ -121,7 +121,7 @@ namespace GalnoRas.Conversion
         {
             // An explicit page list wins. Index i is 1-based for WritePage, while the list value
             // becomes the page number reported.
-            List<int> pageNumbers = QuavaLioptionsReader.GetPages((QuavaLioptions)GetQuavaLioptions());
+            List<int> pageNumbers = ConvertOptionsReader.GetPages((ConvertOptions)GetConvertOptions());
             if (pageNumbers.Count > 0)
             {
                 for (int i = 1; i <= pageNumbers.Count; i++)
@@ -133,7 +133,7 @@ namespace GalnoRas.Conversion
             {
                 // Without a list, all pages are converted; the reported numbers start at the
                 // configured page, so a start of 3 gives 3, 4, 5 for pages 1 to 3.
-                var pageNumber = QuavaLioptionsReader.GetPageNumber((QuavaLioptions)GetQuavaLioptions());
+                var pageNumber = ConvertOptionsReader.GetPageNumber((ConvertOptions)GetConvertOptions());
                 for (int i = 1; i <= a.GetPageCount2(); i++)
                 {
                     ConvertPage((T0)a, i, pageNumber + i - 1, createPageStream, onConverted, cancellationToken);

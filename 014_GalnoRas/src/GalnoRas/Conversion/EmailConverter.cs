@@ -8,7 +8,7 @@ using GalnoRas.Conversion.Options.Convert;
 
 namespace GalnoRas.Conversion
 {
-    internal sealed class EmailConverter : ConverterBase<EmailDocumentLoader,EmailQuavaLioptions>
+    internal sealed class EmailConverter : ConverterBase<EmailDocumentLoader,EmailConvertOptions>
     {
         public EmailConverter(ConversionRequest a) : base(a)
         {

@@ -15,7 +15,7 @@ namespace GalnoRas.Conversion
         /// Images are inlined as base64 and CSS is embedded, so the Mobi output needs no external
         /// resource files.
         /// </summary>
-        public override HtmlSaveOptions CreateSaveOptions(Document a, QuavaLioptions b)
+        public override HtmlSaveOptions CreateSaveOptions(Document a, ConvertOptions b)
         {
             return new HtmlSaveOptions 
             { 

@@ -7,7 +7,7 @@ using GalnoRas.Conversion.Options.Convert;
 
 namespace GalnoRas.Conversion
 {
-    internal sealed partial class PresentationConverter4 : ConverterBase<TxtDocumentLoader,PresentationQuavaLioptions>
+    internal sealed partial class PresentationConverter4 : ConverterBase<TxtDocumentLoader,PresentationConvertOptions>
     {
         public PresentationConverter4(ConversionRequest a) : base(a)
         {

@@ -14,7 +14,7 @@ namespace GalnoRas.Conversion
         /// Documents that are not worksheets are returned unchanged; each option interface is
         /// applied only when the options implement it.
         /// </summary>
-        public IDocument Apply(IDocument a, QuavaLioptions b, CancellationToken c = default(CancellationToken))
+        public IDocument Apply(IDocument a, ConvertOptions b, CancellationToken c = default(CancellationToken))
         {
             WorksheetTransformerBase transformer = a as WorksheetTransformerBase;
             if (transformer == null)
@@ -22,19 +22,19 @@ namespace GalnoRas.Conversion
                 return a;
             }
 
-            if (b is IPageOrientationQuavaLioptions)
+            if (b is IPageOrientationConvertOptions)
             {
-                ApplyPageSetup(transformer, (IPageOrientationQuavaLioptions) b);
+                ApplyPageSetup(transformer, (IPageOrientationConvertOptions) b);
             }
 
-            if (b is IPageSizeQuavaLioptions)
+            if (b is IPageSizeConvertOptions)
             {
-                ApplyPageSetup(transformer, (IPageSizeQuavaLioptions) b);
+                ApplyPageSetup(transformer, (IPageSizeConvertOptions) b);
             }
 
-            if (b is IPageMarginQuavaLioptions)
+            if (b is IPageMarginConvertOptions)
             {
-                ApplyPageSetup(transformer, (IPageMarginQuavaLioptions) b);
+                ApplyPageSetup(transformer, (IPageMarginConvertOptions) b);
             }
 
             return transformer;
@@ -44,7 +44,7 @@ namespace GalnoRas.Conversion
         /// Default keeps each sheet's own orientation; any value other than Portrait becomes
         /// Landscape.
         /// </summary>
-        private static void ApplyPageSetup(WorksheetTransformerBase a, IPageOrientationQuavaLioptions b)
+        private static void ApplyPageSetup(WorksheetTransformerBase a, IPageOrientationConvertOptions b)
         {
             if (b.PageOrientation == PageOrientation.Default)
             {
@@ -61,7 +61,7 @@ namespace GalnoRas.Conversion
         /// Unset keeps the sheets' paper size. Other sizes are given in points and converted to
         /// inches, as CustomPaperSize takes inches, and applied to every sheet.
         /// </summary>
-        private static void ApplyPageSetup(WorksheetTransformerBase a, IPageSizeQuavaLioptions b)
+        private static void ApplyPageSetup(WorksheetTransformerBase a, IPageSizeConvertOptions b)
         {
             if (b.PageSize == PageSize.Unset)
             {
@@ -79,7 +79,7 @@ namespace GalnoRas.Conversion
         /// <summary>
         /// Only margins that have a value are set, so the others keep each sheet's existing values.
         /// </summary>
-        private static void ApplyPageSetup(WorksheetTransformerBase a, IPageMarginQuavaLioptions b)
+        private static void ApplyPageSetup(WorksheetTransformerBase a, IPageMarginConvertOptions b)
         {
             foreach (Worksheet worksheet in a.GetDocument().Worksheets)
             {

@@ -8,7 +8,7 @@ namespace GalnoRas.Conversion
     /// <summary>
     /// Converts a web source to PDF; the base gets HTML as the file type, matching the load options.
     /// </summary>
-    internal sealed class WebPdfConverter : TypedConversionJob<WebLoadOptions,PdfQuavaLioptions>
+    internal sealed class WebPdfConverter : TypedConversionJob<WebLoadOptions,PdfConvertOptions>
     {
         public WebPdfConverter(string a, System.Action<WebLoadOptions> b = null) : base(WebFileType.Html, PdfFileType.Pdf, a, b)
         {
@@ -27,9 +27,9 @@ namespace GalnoRas.Conversion
             return new WebLoadOptions { Format = WebFileType.Html };
         }
 
-        protected internal override PdfQuavaLioptions CreateQuavaLioptions()
+        protected internal override PdfConvertOptions CreateConvertOptions()
         {
-            return new PdfQuavaLioptions();
+            return new PdfConvertOptions();
         }
     }
 }

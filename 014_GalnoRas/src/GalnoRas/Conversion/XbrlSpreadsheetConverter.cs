@@ -6,7 +6,7 @@ using GalnoRas.Conversion.Options.Convert;
 
 namespace GalnoRas.Conversion
 {
-    internal sealed partial class XbrlSpreadsheetConverter : ConverterBase<XbrlDocumentLoader,SpreadsheetQuavaLioptions> 
+    internal sealed partial class XbrlSpreadsheetConverter : ConverterBase<XbrlDocumentLoader,SpreadsheetConvertOptions> 
     {
         public XbrlSpreadsheetConverter(ConversionRequest a) : base(a)
         {

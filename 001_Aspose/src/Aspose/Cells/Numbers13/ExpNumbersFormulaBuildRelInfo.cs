@@ -1038,7 +1038,7 @@ namespace Aspose.Cells.Numbers13
 		/// <summary>
 		/// Only Equal and NotEqual are mapped; every other operator returns -1.
 		/// </summary>
-		internal int QuavaLioperatorType2PELNELINNodeType(OperatorType opt)
+		internal int ConvertOperatorType2PELNELINNodeType(OperatorType opt)
 		{
 			int pelnelin_nodetype = -1;
 

@@ -179,11 +179,11 @@ namespace Aspose.Cells.Rendering
                             case ErrorBarTypeChart.Custom:
                                 // A minus or plus list too short for this index gives 0.
                                 double value3 = yErrorBar.MinusValue.Count > i
-                                    ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i])
+                                    ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i])
                                     : 0;
                                 errorValue = value3;
                                 value3 = yErrorBar.PlusValue.Count > i
-                                    ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i])
+                                    ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i])
                                     : 0;
                                 errorValuePlus = value3;
                                 break;
@@ -250,13 +250,13 @@ namespace Aspose.Cells.Rendering
                 valueAxis = chart.ValueAxisInternal;
                 // Category labels of the matching axis group, read as date serials with the
                 // workbook's 1904 flag.
-                timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
 
             double valueAxisMinValue = valueAxis.MinValue;
@@ -368,11 +368,11 @@ namespace Aspose.Cells.Rendering
                                 break;
                             case ErrorBarTypeChart.Custom:
                                 double value3 = yErrorBar.MinusValue.Count > i
-                                    ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i])
+                                    ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i])
                                     : 0;
                                 errorValue = value3;
                                 value3 = yErrorBar.PlusValue.Count > i
-                                    ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i])
+                                    ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i])
                                     : 0;
                                 errorValuePlus = value3;
                                 break;
@@ -611,11 +611,11 @@ namespace Aspose.Cells.Rendering
                                         // Custom bars read the minus and plus lists by point
                                         // index; a list too short for the index gives 0.
                                         double value1 = yErrorBar.MinusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i])
                                             : 0;
                                         errorValue = value1;
                                         value1 = yErrorBar.PlusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i])
                                             : 0;
                                         errorValuePlus = value1;
                                         break;
@@ -686,13 +686,13 @@ namespace Aspose.Cells.Rendering
                 valueAxis = chart.ValueAxisInternal;
                 // Category labels of the matching axis group, read as date serials with the
                 // workbook's 1904 flag.
-                timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
 
             float categroyCrossValueY = 0f;
@@ -865,11 +865,11 @@ namespace Aspose.Cells.Rendering
                                         break;
                                     case ErrorBarTypeChart.Custom:
                                         double value1 = yErrorBar.MinusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i])
                                             : 0;
                                         errorValue = value1;
                                         value1 = yErrorBar.PlusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i])
                                             : 0;
                                         errorValuePlus = value1;
                                         break;
@@ -1110,11 +1110,11 @@ namespace Aspose.Cells.Rendering
                                         break;
                                     case ErrorBarTypeChart.Custom:
                                         double value1 = yErrorBar.MinusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i])
                                             : 0;
                                         errorValue = value1;
                                         value1 = yErrorBar.PlusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i])
                                             : 0;
                                         errorValuePlus = value1;
                                         break;
@@ -1182,13 +1182,13 @@ namespace Aspose.Cells.Rendering
             {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
-                timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
 
             float categroyCrossValueY = 0f;
@@ -1378,11 +1378,11 @@ namespace Aspose.Cells.Rendering
                                         break;
                                     case ErrorBarTypeChart.Custom:
                                         double value1 = yErrorBar.MinusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i])
                                             : 0;
                                         errorValue = value1;
                                         value1 = yErrorBar.PlusValue.Count > i
-                                            ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i])
+                                            ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i])
                                             : 0;
                                         errorValuePlus = value1;
                                         break;
@@ -2159,7 +2159,7 @@ namespace Aspose.Cells.Rendering
 
             //render every background for timeScale
             IList listOfSeries = series.GetSeriesByOrder();
-            IList timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            IList timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             // The point loops run over the label count, not over a point count passed in.
             int seriesValueNumber = timeLabels.Count;
 
@@ -2746,7 +2746,7 @@ namespace Aspose.Cells.Rendering
             ArrayList calculatedPointsFirst = new ArrayList();
 
             //get first calculatedcategory
-            IList timeLabels = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            IList timeLabels = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int seriesValueNumber = timeLabels.Count;
             for (int j = 0; j < seriesValueNumber; j++)
             {

@@ -302,13 +302,13 @@ namespace Aspose.Cells.Rendering
                 valueAxis = chart.ValueAxisInternal;
                 // Category labels become integer serial dates. The 1904 flag picks the date
                 // system, and the secondary group reads its own label set.
-                categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
 
             double aValueMinValue = valueAxis.MinValue;
@@ -807,13 +807,13 @@ namespace Aspose.Cells.Rendering
             {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
-                categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
 
 
@@ -1383,13 +1383,13 @@ namespace Aspose.Cells.Rendering
             {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
-                categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
 
 
@@ -2441,7 +2441,7 @@ namespace Aspose.Cells.Rendering
 
             System.Collections.IList displaySeries = series.GetSeriesByOrder();
 
-            Aspose.Cells.Collections.IntArrayList categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            Aspose.Cells.Collections.IntArrayList categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int count1 = categoryList.Count;
 
 
@@ -3060,7 +3060,7 @@ namespace Aspose.Cells.Rendering
             float aCategoryWidth = chart.WallsInternal.Width / (float)nPointsCount;
             float depthWidth = (float)(aCategoryWidth * perspectiveDepth / (1 + perspectiveDistance));
 
-            Aspose.Cells.Collections.IntArrayList categoryList = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            Aspose.Cells.Collections.IntArrayList categoryList = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int count1 = categoryList.Count;
 
 

@@ -467,12 +467,12 @@ namespace Aspose.Cells.Rendering {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
                 seriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, ChartTypeChart.Bar);
-                categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             } else {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
                 seriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, ChartTypeChart.Bar);
-                categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
             double maxValue = valueAxis.IsLogarithmic ? valueAxis.GetLogValue(valueAxis.MaxValue) : valueAxis.MaxValue;
             double minValue = valueAxis.IsLogarithmic ? valueAxis.GetLogValue(valueAxis.MinValue) : valueAxis.MinValue;
@@ -927,12 +927,12 @@ namespace Aspose.Cells.Rendering {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
                 seriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, chartType);
-                categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             } else {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
                 seriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, chartType);
-                categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
             float overlap = aSeries.Overlap / 100f;
             float gapWidth = aSeries.GapWidth / 100f;
@@ -1332,12 +1332,12 @@ namespace Aspose.Cells.Rendering {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
                 seriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, chartType);
-                categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             } else {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
                 seriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, chartType);
-                categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
             float overlap = aSeries.Overlap / 100f;
             float gapWidth = aSeries.GapWidth / 100f;
@@ -1629,7 +1629,7 @@ namespace Aspose.Cells.Rendering {
             float shapeWidth = chart.WallsInternal.GetShapeWidth(true, unitCount, seriesCount);
             float shapeDepth = chart.WallsInternal.GetShapeDepth();
             float gapWidth = shapeWidth * chart.GapWidth / 100f;
-            Aspose.Cells.Collections.IntArrayList categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            Aspose.Cells.Collections.IntArrayList categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             for (int count = categoryValues.Count, index = 0; index < count; index++) {
                 int dateValue = categoryValues[index];
                 dateValue = AxisHelperChart2007.FormatDateTime(baseUnit, dateValue, chart.IsDate1904);
@@ -1831,7 +1831,7 @@ namespace Aspose.Cells.Rendering {
             float shapeWidth = chart.WallsInternal.GetShapeWidth(true, unitCount, 1);
             float shapeDepth = chart.WallsInternal.GetShapeDepth();
             float gapWidth = shapeWidth * chart.GapWidth / 100f;
-            Aspose.Cells.Collections.IntArrayList categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            Aspose.Cells.Collections.IntArrayList categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             for (int count = categoryValues.Count, index = 0; index < count; index++) {
                 System.Collections.ArrayList shapes = new System.Collections.ArrayList();
                 int dateValue = categoryValues[index];
@@ -2035,7 +2035,7 @@ namespace Aspose.Cells.Rendering {
             float shapeWidth = chart.WallsInternal.GetShapeWidth(true, unitCount, 1);
             float shapeDepth = chart.WallsInternal.GetShapeDepth();
             float gapWidth = shapeWidth * chart.GapWidth / 100f;
-            Aspose.Cells.Collections.IntArrayList categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            Aspose.Cells.Collections.IntArrayList categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             for (int count = categoryValues.Count, index = 0; index < count; index++) {
                 System.Collections.ArrayList shapes = new System.Collections.ArrayList();
                 int dateValue = categoryValues[index];

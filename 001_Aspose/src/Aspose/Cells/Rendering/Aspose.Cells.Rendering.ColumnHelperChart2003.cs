@@ -179,9 +179,9 @@ namespace Aspose.Cells.Rendering
 							{
 								// A custom list shorter than the point index gives 0 for that
 								// side.
-								double customValue = (double)((yErrorBarInternal.MinusValue.Count > j) ? yErrorBarInternal.QuavaLiobjectToDouble(yErrorBarInternal.MinusValue[j]) : 0.0);
+								double customValue = (double)((yErrorBarInternal.MinusValue.Count > j) ? yErrorBarInternal.ConvertObjectToDouble(yErrorBarInternal.MinusValue[j]) : 0.0);
 								minusAmount = customValue;
-								customValue = ((yErrorBarInternal.PlusValue.Count > j) ? yErrorBarInternal.QuavaLiobjectToDouble(yErrorBarInternal.PlusValue[j]) : 0.0);
+								customValue = ((yErrorBarInternal.PlusValue.Count > j) ? yErrorBarInternal.ConvertObjectToDouble(yErrorBarInternal.PlusValue[j]) : 0.0);
 								plusAmount = customValue;
 								break;
 							}
@@ -398,13 +398,13 @@ namespace Aspose.Cells.Rendering
 				valueAxis = chart.ValueAxisInternal;
 				// Category labels are turned into whole-day serial numbers using the workbook's
 				// 1904 date setting.
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
 			}
 			else
 			{
 				categoryAxis = chart.Category2AxisInternal;
 				valueAxis = chart.Value2AxisInternal;
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
 			}
 			float baseLineY = 0f;
 			baseLineY = ((!valueAxis.IsPlotOrderReversed) ? (rect.Y + (float)valueAxis.MaxValue / (float)(valueAxis.MaxValue - valueAxis.MinValue) * (float)rect.Height) : (rect.Bottom - (float)valueAxis.MaxValue / (float)(valueAxis.MaxValue - valueAxis.MinValue) * (float)rect.Height));
@@ -539,9 +539,9 @@ namespace Aspose.Cells.Rendering
 								break;
 							case ErrorBarTypeChart.Custom:
 							{
-								double customValue = (double)((yErrorBarInternal.MinusValue.Count > j) ? yErrorBarInternal.QuavaLiobjectToDouble(yErrorBarInternal.MinusValue[j]) : 0.0);
+								double customValue = (double)((yErrorBarInternal.MinusValue.Count > j) ? yErrorBarInternal.ConvertObjectToDouble(yErrorBarInternal.MinusValue[j]) : 0.0);
 								minusAmount = customValue;
-								customValue = ((yErrorBarInternal.PlusValue.Count > j) ? yErrorBarInternal.QuavaLiobjectToDouble(yErrorBarInternal.PlusValue[j]) : 0.0);
+								customValue = ((yErrorBarInternal.PlusValue.Count > j) ? yErrorBarInternal.ConvertObjectToDouble(yErrorBarInternal.PlusValue[j]) : 0.0);
 								plusAmount = customValue;
 								break;
 							}
@@ -894,9 +894,9 @@ namespace Aspose.Cells.Rendering
 							break;
 						case ErrorBarTypeChart.Custom:
 						{
-							double customValue = (double)((yErrorBarInternal.MinusValue.Count > i) ? yErrorBarInternal.QuavaLiobjectToDouble(yErrorBarInternal.MinusValue[i]) : 0.0);
+							double customValue = (double)((yErrorBarInternal.MinusValue.Count > i) ? yErrorBarInternal.ConvertObjectToDouble(yErrorBarInternal.MinusValue[i]) : 0.0);
 							minusAmount = customValue;
-							customValue = ((yErrorBarInternal.PlusValue.Count > i) ? yErrorBarInternal.QuavaLiobjectToDouble(yErrorBarInternal.PlusValue[i]) : 0.0);
+							customValue = ((yErrorBarInternal.PlusValue.Count > i) ? yErrorBarInternal.ConvertObjectToDouble(yErrorBarInternal.PlusValue[i]) : 0.0);
 							plusAmount = customValue;
 							break;
 						}

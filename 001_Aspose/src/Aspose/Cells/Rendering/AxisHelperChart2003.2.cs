@@ -929,7 +929,7 @@ namespace Aspose.Cells.Rendering
                         foreach (CategoryLabelRender2003 categoryLabel in labelsList)
                         {
                             int value;
-                            if (Chart2DHelperChart2003.QuavaLiobjectToInt(categoryLabel.LabelValue, chart.IsDate1904, out value) &&
+                            if (Chart2DHelperChart2003.ConvertObjectToInt(categoryLabel.LabelValue, chart.IsDate1904, out value) &&
                                 (value == Convert.ToInt32(axis.Scales[i])))
                             {
                                 string sourceValue = categoryLabel.SourceFormat;

@@ -484,7 +484,7 @@ namespace Aspose.Cells.Rendering
                                     foreach (CategoryLabelRender2003 label in categoryLabels)
                                     {
                                         int tmpIndex2;
-                                        if (Chart2DHelperChart2003.QuavaLiobjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex2)
+                                        if (Chart2DHelperChart2003.ConvertObjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex2)
                                             && tmpIndex2 == Convert.ToInt32(scales[i]))
                                         {
                                             sourceFormat = label.SourceFormat;
@@ -864,7 +864,7 @@ namespace Aspose.Cells.Rendering
                             foreach (CategoryLabelRender2003 label in categoryLabels)
                             {
                                 int tmpIndex;
-                                if (Chart2DHelperChart2003.QuavaLiobjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex)
+                                if (Chart2DHelperChart2003.ConvertObjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex)
                                     && tmpIndex == Convert.ToInt32(scales[i]))
                                 {
                                     sourceFormat = label.SourceFormat;
@@ -1040,7 +1040,7 @@ namespace Aspose.Cells.Rendering
                                     foreach (CategoryLabelRender2003 label in categoryLabels)
                                     {
                                         int tmpIndex;
-                                        if (Chart2DHelperChart2003.QuavaLiobjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex)
+                                        if (Chart2DHelperChart2003.ConvertObjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex)
                                             && tmpIndex == Convert.ToInt32(scales[i]))
                                         {
                                             sourceFormat = label.SourceFormat;
@@ -1283,7 +1283,7 @@ namespace Aspose.Cells.Rendering
                             foreach (CategoryLabelRender2003 label in categoryLabels)
                             {
                                 int tmpIndex;
-                                if (Chart2DHelperChart2003.QuavaLiobjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex)
+                                if (Chart2DHelperChart2003.ConvertObjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex)
                                     && tmpIndex == Convert.ToInt32(scales[i]))
                                 {
                                     sourceFormat = label.SourceFormat;
@@ -1484,7 +1484,7 @@ namespace Aspose.Cells.Rendering
                             foreach (CategoryLabelRender2003 label in categoryLabels)
                             {
                                 int tmpIndex2;
-                                if (Chart2DHelperChart2003.QuavaLiobjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex2)
+                                if (Chart2DHelperChart2003.ConvertObjectToInt(label.LabelValue, ch.IsDate1904, out tmpIndex2)
                                     && tmpIndex2 == Convert.ToInt32(scales[i]))
                                 {
                                     sourceFormat = label.SourceFormat;

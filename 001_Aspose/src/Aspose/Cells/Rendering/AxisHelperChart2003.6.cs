@@ -455,7 +455,7 @@ namespace Aspose.Cells.Rendering
                                 foreach (CategoryLabelRender2003 item in catsLabels)
                                 {
                                     int categoryValue;
-                                    if (Chart2DHelperChart2003.QuavaLiobjectToInt(item.LabelValue, chart.IsDate1904, out categoryValue) &&
+                                    if (Chart2DHelperChart2003.ConvertObjectToInt(item.LabelValue, chart.IsDate1904, out categoryValue) &&
                                         categoryValue == Convert.ToInt32(scaleValue[i]))
                                     {
                                         format = item.SourceFormat;
@@ -756,7 +756,7 @@ namespace Aspose.Cells.Rendering
                                     foreach (CategoryLabelRender2003 item in catsLabels)
                                     {
                                         int categoryValue;
-                                        if (Chart2DHelperChart2003.QuavaLiobjectToInt(item.LabelValue, chart.IsDate1904, out categoryValue) &&
+                                        if (Chart2DHelperChart2003.ConvertObjectToInt(item.LabelValue, chart.IsDate1904, out categoryValue) &&
                                             categoryValue == Convert.ToInt32(scaleValue[i]))
                                         {
                                             format = item.SourceFormat;
@@ -973,7 +973,7 @@ namespace Aspose.Cells.Rendering
                                 foreach (CategoryLabelRender2003 item in catsLabels)
                                 {
                                     int categoryValue;
-                                    if (Chart2DHelperChart2003.QuavaLiobjectToInt(item.LabelValue, chart.IsDate1904, out categoryValue) &&
+                                    if (Chart2DHelperChart2003.ConvertObjectToInt(item.LabelValue, chart.IsDate1904, out categoryValue) &&
                                         categoryValue == Convert.ToInt32(scaleValue[i]))
                                     {
                                         format = item.SourceFormat;

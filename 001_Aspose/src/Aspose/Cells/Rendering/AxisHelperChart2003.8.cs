@@ -167,7 +167,7 @@ namespace Aspose.Cells.Rendering
                     foreach (CategoryLabelRender2003 cateLabel in cateLabels)
                     {
                         int tmpLabel;
-                        if (Chart2DHelperChart2003.QuavaLiobjectToInt(cateLabel.LabelValue, chart.IsDate1904, out tmpLabel) && tmpLabel ==
+                        if (Chart2DHelperChart2003.ConvertObjectToInt(cateLabel.LabelValue, chart.IsDate1904, out tmpLabel) && tmpLabel ==
                             Convert.ToInt32(scaleObj))
                         {
                             sourceFormat = cateLabel.SourceFormat;

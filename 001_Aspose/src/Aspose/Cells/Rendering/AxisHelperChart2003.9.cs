@@ -464,7 +464,7 @@ namespace Aspose.Cells.Rendering
                         {
                             // The first custom label whose value converts to the same whole number
                             // wins. Without a match, the axis format set above stays.
-                            if (Chart2DHelperChart2003.QuavaLiobjectToInt(customCategoryLabel.LabelValue, chart.IsDate1904, out var ciVal) && ciVal == Convert.ToInt32(index))
+                            if (Chart2DHelperChart2003.ConvertObjectToInt(customCategoryLabel.LabelValue, chart.IsDate1904, out var ciVal) && ciVal == Convert.ToInt32(index))
                             {
                                 format = customCategoryLabel.SourceFormat;
                                 isCulture = customCategoryLabel.IsCulture;

@@ -886,7 +886,7 @@ namespace Aspose.Cells.Rendering
                         fontColor = DataLabelsHelperChart2003.GetFontColor(axis.Scales[i], tickLabelsInternal.Format, fontColor);
                         foreach (CategoryLabelRender2003 render in labels)
                         {
-                            if (Chart2DHelperChart2003.QuavaLiobjectToInt(render.LabelValue, chart.IsDate1904, out int scale))
+                            if (Chart2DHelperChart2003.ConvertObjectToInt(render.LabelValue, chart.IsDate1904, out int scale))
                             {
                                 if (scale == System.Convert.ToInt32(axis.Scales[i]))
                                 {

@@ -1902,7 +1902,7 @@ namespace Aspose.Cells.Rendering
                             foreach (CategoryLabelRender2007 categoryLabel in categoryLabels)
                             {
                                 int labelValue;
-                                if (Chart2DHelperChart2007.QuavaLiobjectToInt(categoryLabel.LabelValue, chart.IsDate1904, out labelValue)
+                                if (Chart2DHelperChart2007.ConvertObjectToInt(categoryLabel.LabelValue, chart.IsDate1904, out labelValue)
                                     && labelValue == Convert.ToInt32(scales[i]))
                                 {
                                     linkedFormat = categoryLabel.SourceFormat;

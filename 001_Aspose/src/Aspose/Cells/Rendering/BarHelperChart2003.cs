@@ -201,9 +201,9 @@ namespace Aspose.Cells.Rendering
 								case ErrorBarTypeChart.Custom:
 									// Custom amounts are read by point index, and a missing entry
 									// counts as 0.
-									double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i]) : 0);
+									double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i]) : 0);
 									errorMinus = defaultErrorValue;
-									defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i]) : 0);
+									defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i]) : 0);
 									errorPlus = defaultErrorValue;
 									break;
 							}
@@ -647,7 +647,7 @@ namespace Aspose.Cells.Rendering
 				aAxisValue = chart.ValueAxisInternal;
 				aSeriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, ChartTypeChart.Bar);
 				//柱形图时值的Category向量
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			}
 			else 
 			{
@@ -655,7 +655,7 @@ namespace Aspose.Cells.Rendering
 				aAxisValue = chart.Value2AxisInternal;
 				aSeriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, ChartTypeChart.Bar);
 				//柱形图时值的Category向量
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
 			}
 			double maxValue = (aAxisValue.IsLogarithmic ? UtilDrawing.GetLogValue(aAxisValue.MaxValue) : aAxisValue.MaxValue);
 			double minValue = (aAxisValue.IsLogarithmic ? UtilDrawing.GetLogValue(aAxisValue.MinValue) : aAxisValue.MinValue);
@@ -797,9 +797,9 @@ namespace Aspose.Cells.Rendering
 								errorPlus = errorMinus;
 								break;
 							case ErrorBarTypeChart.Custom:
-								double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i]) : 0);
+								double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i]) : 0);
 								errorMinus = defaultErrorValue;
-								defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i]) : 0);
+								defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i]) : 0);
 								errorPlus = defaultErrorValue;
 								break;
 						}
@@ -1117,9 +1117,9 @@ namespace Aspose.Cells.Rendering
 									errorPlus = errorMinus;
 									break;
 								case ErrorBarTypeChart.Custom:
-									double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i]) : 0);
+									double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i]) : 0);
 									errorMinus = defaultErrorValue;
-									defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i]) : 0);
+									defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i]) : 0);
 									errorPlus = defaultErrorValue;
 									break;
 							}
@@ -1387,7 +1387,7 @@ namespace Aspose.Cells.Rendering
 				aAxisValue = chart.ValueAxisInternal;
 				aSeriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, aChartType);
 				//柱形图时值的Category向量
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			}
 			else 
 			{
@@ -1395,7 +1395,7 @@ namespace Aspose.Cells.Rendering
 				aAxisValue = chart.Value2AxisInternal;
 				aSeriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, aChartType);
 				//柱形图时值的Category向量
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
 			}
 			double minValue = aAxisValue.MinValue;
 			double maxValue = aAxisValue.MaxValue;
@@ -1542,9 +1542,9 @@ namespace Aspose.Cells.Rendering
 								errorPlus = errorMinus;
 								break;
 							case ErrorBarTypeChart.Custom:
-								double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i]) : 0);
+								double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i]) : 0);
 								errorMinus = defaultErrorValue;
-								defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i]) : 0);
+								defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i]) : 0);
 								errorPlus = defaultErrorValue;
 								break;
 						}
@@ -1884,9 +1884,9 @@ namespace Aspose.Cells.Rendering
 									errorPlus = errorMinus;
 									break;
 								case ErrorBarTypeChart.Custom:
-									double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i]) : 0);
+									double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i]) : 0);
 									errorMinus = defaultErrorValue;
-									defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i]) : 0);
+									defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i]) : 0);
 									errorPlus = defaultErrorValue;
 									break;
 							}
@@ -2057,7 +2057,7 @@ namespace Aspose.Cells.Rendering
 				aAxisValue = chart.ValueAxisInternal;
 				aSeriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, aChartType);
 				//柱形图时值的Category向量
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			}
 			else 
 			{
@@ -2065,7 +2065,7 @@ namespace Aspose.Cells.Rendering
 				aAxisValue = chart.Value2AxisInternal;
 				aSeriesCount = nSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, aChartType);
 				//柱形图时值的Category向量
-				categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
 			}
 			double minValue = aAxisValue.MinValue;
 			double maxValue = aAxisValue.MaxValue;
@@ -2222,9 +2222,9 @@ namespace Aspose.Cells.Rendering
 								errorPlus = errorMinus;
 								break;
 							case ErrorBarTypeChart.Custom:
-								double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[i]) : 0);
+								double defaultErrorValue = (yErrorBar.MinusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[i]) : 0);
 								errorMinus = defaultErrorValue;
-								defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[i]) : 0);
+								defaultErrorValue = (yErrorBar.PlusValue.Count > i ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[i]) : 0);
 								errorPlus = defaultErrorValue;
 								break;
 						}
@@ -2485,7 +2485,7 @@ namespace Aspose.Cells.Rendering
 			float shapeDepth = chart.WallsInternal.GetShapeDepth();
 			float gapDepth = shapeWidth * chart.GapWidth / 100;
 			//Category向量
-			ArrayList categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+			ArrayList categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			//Category向量长度
 			categoryValueLen = categoryValues.Count;
 			for(int k = 0; k < categoryValueLen; k++)  //分类
@@ -2716,7 +2716,7 @@ namespace Aspose.Cells.Rendering
 			float shapeDepth = chart.WallsInternal.GetShapeDepth();
 			float gapDepth = shapeWidth * chart.GapWidth / 100;
 			//Category向量
-			ArrayList categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+			ArrayList categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			//Category向量长度
 			categoryValueLen = categoryValues.Count;
 			for(int k = 0; k < categoryValueLen; k++)  //分类
@@ -2953,7 +2953,7 @@ namespace Aspose.Cells.Rendering
 			float shapeDepth = chart.WallsInternal.GetShapeDepth();
 			float gapDepth = shapeWidth * chart.GapWidth / 100;
 			//Category向量
-			ArrayList categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+			ArrayList categoryValues = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			//Category向量长度
 			categoryValueLen = categoryValues.Count;
 			for(int k = 0; k < categoryValueLen; k++)  //分类

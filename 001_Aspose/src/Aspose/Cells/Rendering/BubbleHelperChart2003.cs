@@ -121,9 +121,9 @@ namespace Aspose.Cells.Rendering
 
 						case ErrorBarTypeChart.Custom:
 							// A custom list shorter than the point index gives 0 for that side.
-							double doubleValue = (xerrorBar.MinusValue.Count > j) ? xerrorBar.QuavaLiobjectToDouble(xerrorBar.MinusValue[j]) : 0;
+							double doubleValue = (xerrorBar.MinusValue.Count > j) ? xerrorBar.ConvertObjectToDouble(xerrorBar.MinusValue[j]) : 0;
 							minusValue = doubleValue;
-							doubleValue = (xerrorBar.PlusValue.Count > j) ? xerrorBar.QuavaLiobjectToDouble(xerrorBar.PlusValue[j]) : 0;
+							doubleValue = (xerrorBar.PlusValue.Count > j) ? xerrorBar.ConvertObjectToDouble(xerrorBar.PlusValue[j]) : 0;
 							plusValue = doubleValue;
 							break;
 
@@ -158,9 +158,9 @@ namespace Aspose.Cells.Rendering
 							break;
 
 						case ErrorBarTypeChart.Custom:
-							double doubleValue = (yerrorBar.MinusValue.Count > (int)j) ? yerrorBar.QuavaLiobjectToDouble(yerrorBar.MinusValue[(int)j]) : 0;
+							double doubleValue = (yerrorBar.MinusValue.Count > (int)j) ? yerrorBar.ConvertObjectToDouble(yerrorBar.MinusValue[(int)j]) : 0;
 							minusValue = doubleValue;
-							doubleValue = (yerrorBar.PlusValue.Count > (int)j) ? yerrorBar.QuavaLiobjectToDouble(yerrorBar.PlusValue[(int)j]) : 0;
+							doubleValue = (yerrorBar.PlusValue.Count > (int)j) ? yerrorBar.ConvertObjectToDouble(yerrorBar.PlusValue[(int)j]) : 0;
 							plusValue = doubleValue;
 							break;
 

@@ -120,8 +120,8 @@ namespace Aspose.Cells.Rendering
                             valueMinus = valuePlus;
                             break;
                         case ErrorBarTypeChart.Custom:
-                            valuePlus = xErrorBar.MinusValue.Count > i ? xErrorBar.QuavaLiobjectToDouble(xErrorBar.MinusValue[i]) : 0d;
-                            valueMinus = xErrorBar.PlusValue.Count > i ? xErrorBar.QuavaLiobjectToDouble(xErrorBar.PlusValue[i]) : 0d;
+                            valuePlus = xErrorBar.MinusValue.Count > i ? xErrorBar.ConvertObjectToDouble(xErrorBar.MinusValue[i]) : 0d;
+                            valueMinus = xErrorBar.PlusValue.Count > i ? xErrorBar.ConvertObjectToDouble(xErrorBar.PlusValue[i]) : 0d;
                             break;
                         default:
                             break;

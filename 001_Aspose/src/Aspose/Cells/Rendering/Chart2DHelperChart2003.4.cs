@@ -282,13 +282,13 @@ namespace Aspose.Cells.Rendering
 							// so they never widen the axis.
 							if (errorBar.MinusValue.Count > j)
 							{
-								temp = errorBar.QuavaLiobjectToDouble(errorBar.MinusValue[j]);
+								temp = errorBar.ConvertObjectToDouble(errorBar.MinusValue[j]);
 							}
 							minus = temp;
 							temp = 0;
 							if (errorBar.PlusValue.Count > j)
 							{
-								temp = errorBar.QuavaLiobjectToDouble(errorBar.PlusValue[j]);
+								temp = errorBar.ConvertObjectToDouble(errorBar.PlusValue[j]);
 							}
 							plus = temp;
 							break;

@@ -588,7 +588,7 @@ namespace Aspose.Cells.Rendering
 					int cr;
 					// If any non-null label fails to convert, all collected dates and labels are
 					// dropped and the axis falls back to rebuilt labels 1..count.
-					if (QuavaLiobjectToInt(cat.LabelValue, axis.Chart.IsDate1904, out cr))
+					if (ConvertObjectToInt(cat.LabelValue, axis.Chart.IsDate1904, out cr))
 					{
 						dateList.Add(cr);
 					}
@@ -639,7 +639,7 @@ namespace Aspose.Cells.Rendering
 					{
 						CategoryLabelRender2003 label = (CategoryLabelRender2003)labels[j];
 						int xValue;
-						QuavaLiobjectToInt(label.LabelValue, axis.Chart.IsDate1904, out xValue);
+						ConvertObjectToInt(label.LabelValue, axis.Chart.IsDate1904, out xValue);
 						point.XValue = xValue;
 					}
 				}
@@ -748,7 +748,7 @@ namespace Aspose.Cells.Rendering
 		/// day count is above zero.
 		/// </summary>
 		[Aspose.Cells.Internal.Porting.JavaThrows(true)]
-		internal static bool QuavaLiobjectToInt(Object o, bool date1904, out int val)
+		internal static bool ConvertObjectToInt(Object o, bool date1904, out int val)
 		{
 			val = -10000;
 			if (o == null)
@@ -758,7 +758,7 @@ namespace Aspose.Cells.Rendering
 			switch(Type.GetTypeCode(o.GetType()))
 			{
 				case TypeCode.String:
-					return UtilDrawing.QuavaLiobjToInteger(o, ref val);
+					return UtilDrawing.ConvertObjToInteger(o, ref val);
 				case TypeCode.Boolean:
 				case TypeCode.Int32:
 				case TypeCode.Double:
@@ -771,7 +771,7 @@ namespace Aspose.Cells.Rendering
 					return val > 0;
 				}
 				default:					
-					return UtilDrawing.QuavaLiobjToInteger(o, ref val);
+					return UtilDrawing.ConvertObjToInteger(o, ref val);
 			}
 		}
 

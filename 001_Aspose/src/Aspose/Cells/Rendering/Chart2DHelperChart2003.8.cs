@@ -508,13 +508,13 @@ namespace Aspose.Cells.Rendering
 		/// Each item must be a CategoryLabelRender2003, or the cast throws. The result has the same
 		/// order and count as the input.
 		/// </summary>
-		internal static ArrayList QuavaLiobjectToInt(IList list, bool date1904)
+		internal static ArrayList ConvertObjectToInt(IList list, bool date1904)
 		{
 			ArrayList arrayList = new ArrayList();
 			for(int i=0; i<list.Count; i++)
 			{
 				int intValue;
-				QuavaLiobjectToInt(((CategoryLabelRender2003)list[i]).LabelValue, date1904, out intValue);
+				ConvertObjectToInt(((CategoryLabelRender2003)list[i]).LabelValue, date1904, out intValue);
 				arrayList.Add(intValue);
 			}
 			return arrayList;

@@ -552,7 +552,7 @@ namespace Aspose.Cells.Rendering
 						label.LabelValue = 0;
 					}
 					int day;
-					if(QuavaLiobjectToInt(label.LabelValue, axis.Chart.IsDate1904, out day))
+					if(ConvertObjectToInt(label.LabelValue, axis.Chart.IsDate1904, out day))
 					{
 						// If any label is non-null and cannot become a day number, the whole axis
 						// falls back to serials 1 to maxPointCount. Those get a default format
@@ -611,7 +611,7 @@ namespace Aspose.Cells.Rendering
 					{
 						CategoryLabelRender2007 label = (CategoryLabelRender2007) labels[j];
 						int day;
-						QuavaLiobjectToInt(label.LabelValue, axis.Chart.IsDate1904, out day);						
+						ConvertObjectToInt(label.LabelValue, axis.Chart.IsDate1904, out day);						
 						point.XValueOriginal = label.LabelValue;
 						point.XValueType = label.CellValueType;
 						point.XValue = day;
@@ -748,7 +748,7 @@ namespace Aspose.Cells.Rendering
 		}
 
 		[Aspose.Cells.Internal.Porting.JavaThrows(true)]
-		internal static bool QuavaLiobjectToInt(object o, bool date1904, out int val)
+		internal static bool ConvertObjectToInt(object o, bool date1904, out int val)
         {
 			val = -10000;
             if (o == null)
@@ -760,7 +760,7 @@ namespace Aspose.Cells.Rendering
             switch (typeCode)
             {
                 case TypeCode.String:
-                    return UtilDrawing.QuavaLiobjToInteger(o, ref val);
+                    return UtilDrawing.ConvertObjToInteger(o, ref val);
 				case TypeCode.Boolean:
 				case TypeCode.Int32:				 
 				case TypeCode.Double:
@@ -774,7 +774,7 @@ namespace Aspose.Cells.Rendering
                 case TypeCode.Decimal:
                     break;
             }
-            return UtilDrawing.QuavaLiobjToInteger(o, ref val);
+            return UtilDrawing.ConvertObjToInteger(o, ref val);
 		}
 
 		/// <summary>

@@ -889,13 +889,13 @@ namespace Aspose.Cells.Rendering
         /// Converts each category label's value to an integer, keeping list order. Every item is
         /// cast to CategoryLabelRender.
         /// </summary>
-        internal static IntArrayList QuavaLiobjectToInt(ArrayList list, bool date1904)
+        internal static IntArrayList ConvertObjectToInt(ArrayList list, bool date1904)
         {
             IntArrayList values = new IntArrayList();
             for (int i = 0; i < list.Count; i++)
             {
                 int value;
-                QuavaLiobjectToInt(((CategoryLabelRender)list[i]).LabelValue, date1904, out value);
+                ConvertObjectToInt(((CategoryLabelRender)list[i]).LabelValue, date1904, out value);
                 values.Add(value);
             }
             return values;

@@ -315,10 +315,10 @@ namespace Aspose.Cells.Rendering
                             break;
                         case ErrorBarTypeChart.Custom:
                             minus = errorBar.MinusValue.Count > pointIndex
-                                ? errorBar.QuavaLiobjectToDouble(errorBar.MinusValue[pointIndex])
+                                ? errorBar.ConvertObjectToDouble(errorBar.MinusValue[pointIndex])
                                 : 0;
                             plus = errorBar.PlusValue.Count > pointIndex
-                                ? errorBar.QuavaLiobjectToDouble(errorBar.PlusValue[pointIndex])
+                                ? errorBar.ConvertObjectToDouble(errorBar.PlusValue[pointIndex])
                                 : 0;
                             break;
                         case ErrorBarTypeChart.StError:
@@ -636,9 +636,9 @@ namespace Aspose.Cells.Rendering
                             break;
                         case ErrorBarTypeChart.Custom:
                             minus = errorBar.MinusValue.Count > pointIndex?
-                                errorBar.QuavaLiobjectToDouble(errorBar.MinusValue[pointIndex]) : 0;
+                                errorBar.ConvertObjectToDouble(errorBar.MinusValue[pointIndex]) : 0;
                             plus = errorBar.PlusValue.Count > pointIndex?
-                                errorBar.QuavaLiobjectToDouble(errorBar.PlusValue[pointIndex]) : 0;
+                                errorBar.ConvertObjectToDouble(errorBar.PlusValue[pointIndex]) : 0;
                             break;
                         case ErrorBarTypeChart.StError:
                             minus = errorBar.GetStdErrorAmount(nSeriesItem.PointsInternal, nSeriesItem.PointsInternal.Count);

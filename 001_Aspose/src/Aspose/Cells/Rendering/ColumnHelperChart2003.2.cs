@@ -761,10 +761,10 @@ namespace Aspose.Cells.Rendering
                                         case ErrorBarTypeChart.Custom:
                                             double tempValue;
 
-                                            tempValue = errorBar.MinusValue.Count > i ? errorBar.QuavaLiobjectToDouble(errorBar.MinusValue[i]) : 0;
+                                            tempValue = errorBar.MinusValue.Count > i ? errorBar.ConvertObjectToDouble(errorBar.MinusValue[i]) : 0;
                                             plusValue = tempValue;
 
-                                            tempValue = errorBar.PlusValue.Count > i ? errorBar.QuavaLiobjectToDouble(errorBar.PlusValue[i]) : 0;
+                                            tempValue = errorBar.PlusValue.Count > i ? errorBar.ConvertObjectToDouble(errorBar.PlusValue[i]) : 0;
                                             minusValue = tempValue;
                                             break;
                                     }

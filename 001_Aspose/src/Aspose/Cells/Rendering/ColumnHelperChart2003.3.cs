@@ -38,13 +38,13 @@ namespace Aspose.Cells.Rendering
             {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
-                categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt((IList)chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2003.ConvertObjectToInt((IList)chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt((IList)chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2003.ConvertObjectToInt((IList)chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
             }
             // On a logarithmic axis the range and the crossing are taken in log space before any
             // pixel scaling.
@@ -160,9 +160,9 @@ namespace Aspose.Cells.Rendering
                                             plusAmount = minusAmount;
                                             break;
                                         case ErrorBarTypeChart.Custom:
-                                            double customValue = yerrorBarInternal.MinusValue.Count > ptIdx ? yerrorBarInternal.QuavaLiobjectToDouble(yerrorBarInternal.MinusValue[ptIdx]) : 0.0;
+                                            double customValue = yerrorBarInternal.MinusValue.Count > ptIdx ? yerrorBarInternal.ConvertObjectToDouble(yerrorBarInternal.MinusValue[ptIdx]) : 0.0;
                                             minusAmount = customValue;
-                                            customValue = yerrorBarInternal.PlusValue.Count > ptIdx ? yerrorBarInternal.QuavaLiobjectToDouble(yerrorBarInternal.PlusValue[ptIdx]) : 0.0;
+                                            customValue = yerrorBarInternal.PlusValue.Count > ptIdx ? yerrorBarInternal.ConvertObjectToDouble(yerrorBarInternal.PlusValue[ptIdx]) : 0.0;
                                             plusAmount = customValue;
                                             break;
                                     }
@@ -547,9 +547,9 @@ namespace Aspose.Cells.Rendering
                                 plusAmount = minusAmount;
                                 break;
                             case ErrorBarTypeChart.Custom:
-                                double customValue = yerrorBarInternal.MinusValue.Count > ptIdx ? yerrorBarInternal.QuavaLiobjectToDouble(yerrorBarInternal.MinusValue[ptIdx]) : 0.0;
+                                double customValue = yerrorBarInternal.MinusValue.Count > ptIdx ? yerrorBarInternal.ConvertObjectToDouble(yerrorBarInternal.MinusValue[ptIdx]) : 0.0;
                                 minusAmount = customValue;
-                                customValue = yerrorBarInternal.PlusValue.Count > ptIdx ? yerrorBarInternal.QuavaLiobjectToDouble(yerrorBarInternal.PlusValue[ptIdx]) : 0.0;
+                                customValue = yerrorBarInternal.PlusValue.Count > ptIdx ? yerrorBarInternal.ConvertObjectToDouble(yerrorBarInternal.PlusValue[ptIdx]) : 0.0;
                                 plusAmount = customValue;
                                 break;
                         }
@@ -741,14 +741,14 @@ namespace Aspose.Cells.Rendering
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
                 seriesCount = nseriesInternal.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, chartType);
-                categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt((IList)chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2003.ConvertObjectToInt((IList)chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
                 seriesCount = nseriesInternal.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, chartType);
-                categoryValues = Chart2DHelperChart2003.QuavaLiobjectToInt((IList)chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
+                categoryValues = Chart2DHelperChart2003.ConvertObjectToInt((IList)chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
             }
             float axisPosition = 0.0f;
             if (!valueAxis.IsPlotOrderReversed)
@@ -880,9 +880,9 @@ namespace Aspose.Cells.Rendering
                                     plusAmount = minusAmount;
                                     break;
                                 case ErrorBarTypeChart.Custom:
-                                    double customValue = yerrorBarInternal.MinusValue.Count > ptIdx ? yerrorBarInternal.QuavaLiobjectToDouble(yerrorBarInternal.MinusValue[ptIdx]) : 0.0;
+                                    double customValue = yerrorBarInternal.MinusValue.Count > ptIdx ? yerrorBarInternal.ConvertObjectToDouble(yerrorBarInternal.MinusValue[ptIdx]) : 0.0;
                                     minusAmount = customValue;
-                                    customValue = yerrorBarInternal.PlusValue.Count > ptIdx ? yerrorBarInternal.QuavaLiobjectToDouble(yerrorBarInternal.PlusValue[ptIdx]) : 0.0;
+                                    customValue = yerrorBarInternal.PlusValue.Count > ptIdx ? yerrorBarInternal.ConvertObjectToDouble(yerrorBarInternal.PlusValue[ptIdx]) : 0.0;
                                     plusAmount = customValue;
                                     break;
                             }

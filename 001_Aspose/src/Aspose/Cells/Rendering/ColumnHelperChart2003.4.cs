@@ -31,14 +31,14 @@ namespace Aspose.Cells.Rendering
                 ca = chart.CategoryAxisInternal;
                 va = chart.ValueAxisInternal;
                 withSameTypeCount = seriesArray.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, type);
-                cla = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
+                cla = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
             }
             else
             {
                 ca = chart.Category2AxisInternal;
                 va = chart.Value2AxisInternal;
                 withSameTypeCount = seriesArray.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, type);
-                cla = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
+                cla = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
             }
             float ra0y = 0.0f;
             if (!va.IsPlotOrderReversed)
@@ -224,8 +224,8 @@ namespace Aspose.Cells.Rendering
                                     case ErrorBarTypeChart.Custom:
                                         // Custom lists shorter than the point count give 0 for the
                                         // missing entries.
-                                        aMinusValue = aErrorBar.MinusValue.Count > pc ? aErrorBar.QuavaLiobjectToDouble(aErrorBar.MinusValue[pc]) : 0;
-                                        aPlusValue = aErrorBar.PlusValue.Count > pc ? aErrorBar.QuavaLiobjectToDouble(aErrorBar.PlusValue[pc]) : 0;
+                                        aMinusValue = aErrorBar.MinusValue.Count > pc ? aErrorBar.ConvertObjectToDouble(aErrorBar.MinusValue[pc]) : 0;
+                                        aPlusValue = aErrorBar.PlusValue.Count > pc ? aErrorBar.ConvertObjectToDouble(aErrorBar.PlusValue[pc]) : 0;
                                         break;
                                 }
                                 // Error amounts are put on the same percent-of-total scale as the
@@ -554,8 +554,8 @@ namespace Aspose.Cells.Rendering
                                         aPlusValue = aMinusValue;
                                         break;
                                     case ErrorBarTypeChart.Custom:
-                                        aMinusValue = aErrorBar.MinusValue.Count > pc ? aErrorBar.QuavaLiobjectToDouble(aErrorBar.MinusValue[pc]) : 0;
-                                        aPlusValue = aErrorBar.PlusValue.Count > pc ? aErrorBar.QuavaLiobjectToDouble(aErrorBar.PlusValue[pc]) : 0;
+                                        aMinusValue = aErrorBar.MinusValue.Count > pc ? aErrorBar.ConvertObjectToDouble(aErrorBar.MinusValue[pc]) : 0;
+                                        aPlusValue = aErrorBar.PlusValue.Count > pc ? aErrorBar.ConvertObjectToDouble(aErrorBar.PlusValue[pc]) : 0;
                                         break;
                                 }
                                 aPlusValue = sumValueAbs == 0 ? 0 : aPlusValue * 100 / sumValueAbs;

@@ -50,14 +50,14 @@ namespace Aspose.Cells.Rendering
             {
                 categoryAxis = chart.CategoryAxisInternal;
                 valueAxis = chart.ValueAxisInternal;
-                displayedData = Chart2DHelperChart2003.QuavaLiobjectToInt(
+                displayedData = Chart2DHelperChart2003.ConvertObjectToInt(
                     chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
             }
             else
             {
                 categoryAxis = chart.Category2AxisInternal;
                 valueAxis = chart.Value2AxisInternal;
-                displayedData = Chart2DHelperChart2003.QuavaLiobjectToInt(
+                displayedData = Chart2DHelperChart2003.ConvertObjectToInt(
                     chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
             }
 
@@ -319,11 +319,11 @@ namespace Aspose.Cells.Rendering
                                     case ErrorBarTypeChart.Custom:
                                         // Custom amounts missing for this point count as 0.
                                         double re = ((errorBarFormat.MinusValue.Count > pointIndex) ?
-                                            errorBarFormat.QuavaLiobjectToDouble(
+                                            errorBarFormat.ConvertObjectToDouble(
                                             errorBarFormat.MinusValue[pointIndex]) : 0);
                                         minusValue = re;
                                         re = ((errorBarFormat.PlusValue.Count > pointIndex) ?
-                                            errorBarFormat.QuavaLiobjectToDouble(
+                                            errorBarFormat.ConvertObjectToDouble(
                                             errorBarFormat.PlusValue[pointIndex]) : 0);
                                         plusValue = re;
                                         break;
@@ -750,7 +750,7 @@ namespace Aspose.Cells.Rendering
             float depth = chart.WallsInternal.GetShapeDepth();
             float gapBetweenShapes = shapeWidth * chart.GapWidth / 100;
 
-            ArrayList displayedData = Chart2DHelperChart2003.QuavaLiobjectToInt(
+            ArrayList displayedData = Chart2DHelperChart2003.ConvertObjectToInt(
                 chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int dataCount = displayedData.Count;
 
@@ -1054,7 +1054,7 @@ namespace Aspose.Cells.Rendering
             float depth = chart.WallsInternal.GetShapeDepth();
             float gapBetweenShapes = shapeWidth * chart.GapWidth / 100;
 
-            ArrayList dispalyedData = Chart2DHelperChart2003.QuavaLiobjectToInt(
+            ArrayList dispalyedData = Chart2DHelperChart2003.ConvertObjectToInt(
                 chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int dataCount = dispalyedData.Count;
 

@@ -210,7 +210,7 @@ namespace Aspose.Cells.Rendering
 
             // Category labels are turned into integers here. int.Parse below relies on each
             // entry's text being a whole number.
-            ArrayList categoryLabelsInt = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            ArrayList categoryLabelsInt = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             for (int pointsLoop = 0, cnt = categoryLabelsInt.Count; pointsLoop < cnt; pointsLoop++)
             {
                 int temppointsLoop = pointsLoop;
@@ -517,7 +517,7 @@ namespace Aspose.Cells.Rendering
             float columnDepth = categoryWidth * depthPercent / (1f + gapDepth);
 
             IList seriesCollection = nSeries.GetSeriesByOrder();
-            ArrayList categoryLabelsInt = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            ArrayList categoryLabelsInt = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             // The loop runs over converted category labels, and pointIndex reversal is measured
             // against this count.
             int countLoop = categoryLabelsInt.Count;

@@ -58,7 +58,7 @@ namespace Aspose.Cells.Rendering
             ArrayList paramOfColumns = new ArrayList();
             IList seriesArray = seriesCollection.GetSeriesByOrder();
 
-            ArrayList categoryLabels = Chart2DHelperChart2003.QuavaLiobjectToInt((IList)chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            ArrayList categoryLabels = Chart2DHelperChart2003.ConvertObjectToInt((IList)chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 
             int categoryCount = categoryLabels.Count;
             // The rotation quadrant fixes the order of series and categories, so later shapes

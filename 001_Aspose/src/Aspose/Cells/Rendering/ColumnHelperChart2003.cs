@@ -213,9 +213,9 @@ namespace Aspose.Cells.Rendering
 
                                 case ErrorBarTypeChart.Custom:
                                     double minusTemp;
-                                    minusTemp = errBar.MinusValue.Count > i ? errBar.QuavaLiobjectToDouble(errBar.MinusValue[i]) : 0;
+                                    minusTemp = errBar.MinusValue.Count > i ? errBar.ConvertObjectToDouble(errBar.MinusValue[i]) : 0;
                                     minus = minusTemp;
-                                    minusTemp = errBar.PlusValue.Count > i ? errBar.QuavaLiobjectToDouble(errBar.PlusValue[i]) : 0;
+                                    minusTemp = errBar.PlusValue.Count > i ? errBar.ConvertObjectToDouble(errBar.PlusValue[i]) : 0;
                                     plus = minusTemp;
                                     break;
                             }
@@ -345,7 +345,7 @@ namespace Aspose.Cells.Rendering
                 valueAxis = chart.ValueAxisInternal;
                 xSeriesCount = nSeries.GetColumnSeriesCount(AxisGroupTypeChart.PrimaryAxis);
                 categoryValues
-                    = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
+                    = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, aSeries.Chart.IsDate1904);
             }
             else
             {
@@ -353,7 +353,7 @@ namespace Aspose.Cells.Rendering
                 valueAxis = chart.Value2AxisInternal;
                 xSeriesCount = nSeries.GetColumnSeriesCount(AxisGroupTypeChart.SecondaryAxis);
                 categoryValues
-                    = Chart2DHelperChart2003.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
+                    = Chart2DHelperChart2003.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, aSeries.Chart.IsDate1904);
             }
 
             // Get the maximum value of value axis.
@@ -466,9 +466,9 @@ namespace Aspose.Cells.Rendering
 
                                 case ErrorBarTypeChart.Custom:
                                     double minusTemp;
-                                    minusTemp = errBar.MinusValue.Count > i ? errBar.QuavaLiobjectToDouble(errBar.MinusValue[i]) : 0;
+                                    minusTemp = errBar.MinusValue.Count > i ? errBar.ConvertObjectToDouble(errBar.MinusValue[i]) : 0;
                                     minus = minusTemp;
-                                    minusTemp = errBar.PlusValue.Count > i ? errBar.QuavaLiobjectToDouble(errBar.PlusValue[i]) : 0;
+                                    minusTemp = errBar.PlusValue.Count > i ? errBar.ConvertObjectToDouble(errBar.PlusValue[i]) : 0;
                                     plus = minusTemp;
                                     break;
                             }

@@ -671,13 +671,13 @@ namespace Aspose.Cells.Rendering
                 axisY = chart.ValueAxisInternal;
                 // Category labels become integer dates, honoring the 1904 date system. Their count
                 // is the number of points processed.
-                xDateArray = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                xDateArray = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 axisX = chart.Category2AxisInternal;
                 axisY = chart.Value2AxisInternal;
-                xDateArray = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                xDateArray = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
             double maxValue = axisY.IsLogarithmic ? axisY.GetLogValue(axisY.MaxValue) : axisY.MaxValue;
             double minValue = axisY.IsLogarithmic ? axisY.GetLogValue(axisY.MinValue) : axisY.MinValue;

@@ -467,14 +467,14 @@ namespace Aspose.Cells.Rendering
 				seriesCount = seriesCollection.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis, seriesType);
 				// Category labels become integer date serials, taking the 1904 date system into
 				// account.
-				categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			} 
 			else 
 			{
 				categoryAxis = chart.Category2AxisInternal;
 				valueAxis = chart.Value2AxisInternal;
 				seriesCount = seriesCollection.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis, seriesType);
-				categoryValues = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+				categoryValues = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
 			} 
 			
 			float categoryAxisY = 0.0F;

@@ -34,14 +34,14 @@ namespace Aspose.Cells.Rendering
 			{
 				cateAxis = aChart.CategoryAxisInternal;
 				valueAxis = aChart.ValueAxisInternal;
-				cateValues = Chart2DHelperChart2007.QuavaLiobjectToInt
+				cateValues = Chart2DHelperChart2007.ConvertObjectToInt
 					(aChart.NSeriesInternal.CategoryLabelsInternal, aChart.IsDate1904);
 			}
 			else
 			{
 				cateAxis = aChart.Category2AxisInternal;
 				valueAxis = aChart.Value2AxisInternal;
-				cateValues = Chart2DHelperChart2007.QuavaLiobjectToInt
+				cateValues = Chart2DHelperChart2007.ConvertObjectToInt
 					(aChart.NSeriesInternal.Category2LabelsInternal, aChart.IsDate1904);
 			}
 			
@@ -848,7 +848,7 @@ namespace Aspose.Cells.Rendering
 				valueAxis = aChart.ValueAxisInternal;
 				categorySeriesCount = allSeries.GetSeriesCount(AxisGroupTypeChart.PrimaryAxis,
 					aType);
-				cateValues = Chart2DHelperChart2007.QuavaLiobjectToInt
+				cateValues = Chart2DHelperChart2007.ConvertObjectToInt
 					(aChart.NSeriesInternal.CategoryLabelsInternal, aChart.IsDate1904);
 			}
 			else
@@ -857,7 +857,7 @@ namespace Aspose.Cells.Rendering
 				valueAxis =aChart.Value2AxisInternal;
 				categorySeriesCount = allSeries.GetSeriesCount(AxisGroupTypeChart.SecondaryAxis,
 					aType);
-				cateValues = Chart2DHelperChart2007.QuavaLiobjectToInt
+				cateValues = Chart2DHelperChart2007.ConvertObjectToInt
 					(aChart.NSeriesInternal.Category2LabelsInternal, aChart.IsDate1904);
 			}
 			

@@ -447,13 +447,13 @@ namespace Aspose.Cells.Rendering
 			{
 				axisXRender = chart.CategoryAxisInternal;
 				axisYRender = chart.ValueAxisInternal;
-				valueForAxisX = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+				valueForAxisX = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			}
 			else
 			{
 				axisXRender = chart.Category2AxisInternal;
 				axisYRender = chart.Value2AxisInternal;
-				valueForAxisX = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+				valueForAxisX = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
 			}
 			float sectionPointY = 0f;
 			if (!axisYRender.IsPlotOrderReversed)

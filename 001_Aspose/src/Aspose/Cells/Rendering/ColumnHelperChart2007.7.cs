@@ -559,7 +559,7 @@ namespace Aspose.Cells.Rendering
             float gapWidth = (shapeWidth * chart.GapWidth / 100f);
             // Category labels are converted to whole date serials under the chart's 1904 setting.
             // Point indexes follow the label order.
-            IntArrayList times = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            IntArrayList times = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int cs = times.Count;
             for (int j = 0; j < cs; j++)
             {
@@ -820,7 +820,7 @@ namespace Aspose.Cells.Rendering
             float shapeWidth = chart.WallsInternal.GetShapeWidth(false, duration, 1);
             float shapeDepth = chart.WallsInternal.GetShapeDepth();
             float gapWidth = (shapeWidth * chart.GapWidth / 100f);
-            IntArrayList times = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            IntArrayList times = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int cs = times.Count;
             for (int j = 0; j < cs; j++)
             {

@@ -159,7 +159,7 @@ namespace Aspose.Cells.Rendering
             float gap = shapeWidth * chart.GapWidth / 100.0f;
 
             IntArrayList intPoints; //记录点序列
-            intPoints = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            intPoints = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             int pointCount = intPoints.Count;
             for (int i = 0; i < pointCount; i++)//for each category, i就是categoyr的编号
             {
@@ -459,7 +459,7 @@ namespace Aspose.Cells.Rendering
             IList indexs = seriesCollection.GetSeriesByOrder();
 
             IntArrayList intPoints; //记录点序列
-            intPoints = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+            intPoints = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 
             int pointCount = intPoints.Count;
 

@@ -79,7 +79,7 @@ namespace Aspose.Cells.Rendering
 
 			System.Collections.IList colSeries = seriesCollection.GetSeriesByOrder();
 
-			IntArrayList paraLabels = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+			IntArrayList paraLabels = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
 			
 			int countOfData = paraLabels.Count;
 			// Each rotation branch fixes an order for series and categories; every flip is applied

@@ -415,14 +415,14 @@ namespace Aspose.Cells.Rendering
                 axisX = chart.CategoryAxisInternal;
                 axisY = chart.ValueAxisInternal;
                 columnSeriesCount = nSeries.GetColumnSeriesCount(AxisGroupTypeChart.PrimaryAxis);
-                timeScaleVals = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
+                timeScaleVals = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.CategoryLabelsInternal, chart.IsDate1904);
             }
             else
             {
                 axisX = chart.Category2AxisInternal;
                 axisY = chart.Value2AxisInternal;
                 columnSeriesCount = nSeries.GetColumnSeriesCount(AxisGroupTypeChart.SecondaryAxis);
-                timeScaleVals = Chart2DHelperChart2007.QuavaLiobjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
+                timeScaleVals = Chart2DHelperChart2007.ConvertObjectToInt(chart.NSeriesInternal.Category2LabelsInternal, chart.IsDate1904);
             }
             double maxValue = axisY.IsLogarithmic ? axisY.GetLogValue(axisY.MaxValue) : axisY.MaxValue;
             double minValue = axisY.IsLogarithmic ? axisY.GetLogValue(axisY.MinValue) : axisY.MinValue;

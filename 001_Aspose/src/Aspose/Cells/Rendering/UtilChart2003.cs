@@ -268,7 +268,7 @@ namespace Aspose.Cells.Rendering
                 int tick;
                 // The label becomes an integer tick, taking the chart's 1904 date system into
                 // account, and is compared with the axis limits.
-                Chart2DHelperChart2003.QuavaLiobjectToInt(
+                Chart2DHelperChart2003.ConvertObjectToInt(
                     ((CategoryLabelRender2003)categoryLabels[i]).LabelValue, axis.Chart.IsDate1904, out tick);
                 
                 if (!axis.IsAutoMaximum)

@@ -189,8 +189,8 @@ namespace Aspose.Cells.Rendering
 				{
 				case ErrorBarTypeChart.Custom:
 				{
-					minusAmount = ((errorBar.MinusValue.Count > j) ? errorBar.QuavaLiobjectToDouble(errorBar.MinusValue[j]) : 0.0);
-					plusAmount = ((errorBar.PlusValue.Count > j) ? errorBar.QuavaLiobjectToDouble(errorBar.PlusValue[j]) : 0.0);
+					minusAmount = ((errorBar.MinusValue.Count > j) ? errorBar.ConvertObjectToDouble(errorBar.MinusValue[j]) : 0.0);
+					plusAmount = ((errorBar.PlusValue.Count > j) ? errorBar.ConvertObjectToDouble(errorBar.PlusValue[j]) : 0.0);
 					break;
 				}
 				case ErrorBarTypeChart.StError:
@@ -229,9 +229,9 @@ namespace Aspose.Cells.Rendering
 			}
 			case ErrorBarTypeChart.Custom:
 			{
-				double num3 = ((errorBar.MinusValue.Count > j) ? errorBar.QuavaLiobjectToDouble(errorBar.MinusValue[j]) : 0.0);
+				double num3 = ((errorBar.MinusValue.Count > j) ? errorBar.ConvertObjectToDouble(errorBar.MinusValue[j]) : 0.0);
 				minusAmount = axis.GetLogValueAnyCase(num - num3);
-				num3 = ((errorBar.PlusValue.Count > j) ? errorBar.QuavaLiobjectToDouble(errorBar.PlusValue[j]) : 0.0);
+				num3 = ((errorBar.PlusValue.Count > j) ? errorBar.ConvertObjectToDouble(errorBar.PlusValue[j]) : 0.0);
 				plusAmount = axis.GetLogValueAnyCase(num + num3);
 				break;
 			}
@@ -301,7 +301,7 @@ namespace Aspose.Cells.Rendering
 			}
 			for (int i = 0; i < categoryLabels.Count; i++)
 			{
-				Chart2DHelperChart2007.QuavaLiobjectToInt(((CategoryLabelRender2007)categoryLabels[i]).LabelValue, axis.Chart.IsDate1904, out var x);
+				Chart2DHelperChart2007.ConvertObjectToInt(((CategoryLabelRender2007)categoryLabels[i]).LabelValue, axis.Chart.IsDate1904, out var x);
 				// A label is dropped above the maximum only when it exceeds MaxValue by more than
 				// 30: with MaxValue 100, 131 goes and 130 stays.
 				if (!axis.IsAutoMaximum && (double)x - 30.0 > axis.MaxValue)

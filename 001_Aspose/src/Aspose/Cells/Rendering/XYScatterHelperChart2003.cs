@@ -138,9 +138,9 @@ namespace Aspose.Cells.Rendering
 
                             case ErrorBarTypeChart.Custom:
                                 double tempV; ;
-                                tempV = xErrorBar.MinusValue.Count > index ? xErrorBar.QuavaLiobjectToDouble(xErrorBar.MinusValue[index]) : 0;
+                                tempV = xErrorBar.MinusValue.Count > index ? xErrorBar.ConvertObjectToDouble(xErrorBar.MinusValue[index]) : 0;
                                 plusValue = tempV;
-                                tempV = xErrorBar.PlusValue.Count > index ? xErrorBar.QuavaLiobjectToDouble(xErrorBar.PlusValue[index]) : 0;
+                                tempV = xErrorBar.PlusValue.Count > index ? xErrorBar.ConvertObjectToDouble(xErrorBar.PlusValue[index]) : 0;
                                 minusValue = tempV;
                                 break;
                         }
@@ -184,9 +184,9 @@ namespace Aspose.Cells.Rendering
 
                             case ErrorBarTypeChart.Custom:
                                 double tempV; ;
-                                tempV = yErrorBar.MinusValue.Count > index ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.MinusValue[index]) : 0;
+                                tempV = yErrorBar.MinusValue.Count > index ? yErrorBar.ConvertObjectToDouble(yErrorBar.MinusValue[index]) : 0;
                                 plusValue = tempV;
-                                tempV = yErrorBar.PlusValue.Count > index ? yErrorBar.QuavaLiobjectToDouble(yErrorBar.PlusValue[index]) : 0;
+                                tempV = yErrorBar.PlusValue.Count > index ? yErrorBar.ConvertObjectToDouble(yErrorBar.PlusValue[index]) : 0;
                                 minusValue = tempV;
                                 break;
                         }

@@ -157,9 +157,9 @@ namespace Aspose.Cells.Rendering
 					{
 					case ErrorBarTypeChart.Custom:
 					{
-						double num12 = ((xErrorBarInternal.MinusValue.Count > i) ? xErrorBarInternal.QuavaLiobjectToDouble(xErrorBarInternal.MinusValue[i]) : 0.0);
+						double num12 = ((xErrorBarInternal.MinusValue.Count > i) ? xErrorBarInternal.ConvertObjectToDouble(xErrorBarInternal.MinusValue[i]) : 0.0);
 						val = num12;
-						num12 = ((xErrorBarInternal.PlusValue.Count > i) ? xErrorBarInternal.QuavaLiobjectToDouble(xErrorBarInternal.PlusValue[i]) : 0.0);
+						num12 = ((xErrorBarInternal.PlusValue.Count > i) ? xErrorBarInternal.ConvertObjectToDouble(xErrorBarInternal.PlusValue[i]) : 0.0);
 						val2 = num12;
 						break;
 					}

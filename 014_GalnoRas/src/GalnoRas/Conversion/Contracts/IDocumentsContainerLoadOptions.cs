@@ -9,13 +9,13 @@ namespace GalnoRas.Conversion.Contracts
         /// Gets a value indicating whether [convert owner].
         /// </summary>
         /// <value><c>true</c> if [convert owner]; otherwise, <c>false</c>.</value>
-        bool QuavaLiowner { get; }
+        bool ConvertOwner { get; }
 
         /// <summary>
         /// Gets a value indicating whether [convert owned].
         /// </summary>
         /// <value><c>true</c> if [convert owned]; otherwise, <c>false</c>.</value>
-        bool QuavaLiowned { get; }
+        bool ConvertOwned { get; }
 
         /// <summary>
         /// Gets a value indicating max scan depth.

@@ -17,13 +17,13 @@ namespace GalnoRas.Conversion.Contracts
 
         private bool _isPrimary;
 
-        private QuavaLioptions _quavaLioptions;
+        private ConvertOptions _convertOptions;
 
         internal TargetConversion(FileType format, bool isPrimary)
         {
             Format = format;
             IsPrimary = isPrimary;
-            QuavaLioptions = format.CreateQuavaLioptions();
+            ConvertOptions = format.CreateConvertOptions();
         }
 
         public FileType Format
@@ -52,16 +52,16 @@ namespace GalnoRas.Conversion.Contracts
             }
         }
 
-        public QuavaLioptions QuavaLioptions
+        public ConvertOptions ConvertOptions
         {
             get
             {
-                return _quavaLioptions;
+                return _convertOptions;
             }
 
             private set
             {
-                _quavaLioptions = value;
+                _convertOptions = value;
             }
         }
     }

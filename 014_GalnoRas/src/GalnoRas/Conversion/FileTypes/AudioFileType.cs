@@ -90,9 +90,9 @@ namespace GalnoRas.Conversion.FileTypes
         /// The convert options carry this instance as the target format, so converting to Wav
         /// produces wav output.
         /// </summary>
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new AudioQuavaLioptions { Format = this };
+            return new AudioConvertOptions { Format = this };
         }
         #endregion
     }

@@ -59,9 +59,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new CadLoadOptions { Format = this };
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new CadQuavaLioptions { Format = this };
+            return new CadConvertOptions { Format = this };
         }
         #endregion
     }

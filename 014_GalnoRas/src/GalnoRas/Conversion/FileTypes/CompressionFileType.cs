@@ -71,9 +71,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new CompressionLoadOptions { Format = this };
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new CompressionQuavaLioptions { Format = this };
+            return new CompressionConvertOptions { Format = this };
         }
         #endregion
     }

@@ -35,8 +35,8 @@ namespace GalnoRas.Conversion.FileTypes
         #region ====== internal ======
 
         /// <summary>
-        /// Returns options with no Format set and there is no CreateQuavaLioptions override, so the
-        /// base class NoQuavaLioptions applies and database types are not conversion targets.
+        /// Returns options with no Format set and there is no CreateConvertOptions override, so the
+        /// base class NoConvertOptions applies and database types are not conversion targets.
         /// </summary>
         internal override LoadOptions CreateLoadOptions()
         {

@@ -74,9 +74,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new DiagramLoadOptions { Format = this };
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new DiagramQuavaLioptions { Format = this };
+            return new DiagramConvertOptions { Format = this };
         }
         #endregion
     }

@@ -49,9 +49,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new EBookLoadOptions();
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new EBookQuavaLioptions { Format = this };
+            return new EBookConvertOptions { Format = this };
         }
         #endregion
     }

@@ -62,9 +62,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new EmailLoadOptions { Format = this };
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new EmailQuavaLioptions { Format = this };
+            return new EmailConvertOptions { Format = this };
         }
 
         #endregion

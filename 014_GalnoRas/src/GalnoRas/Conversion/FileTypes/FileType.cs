@@ -248,9 +248,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new EmptyLoadOptions();
         }
 
-        internal virtual QuavaLioptions CreateQuavaLioptions()
+        internal virtual ConvertOptions CreateConvertOptions()
         {
-            return new NoQuavaLioptions();
+            return new NoConvertOptions();
         }
 
         static IDictionary<string, FileType> GetFileTypes()

@@ -49,9 +49,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new FinanceLoadOptions { Format = this };
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new FinanceQuavaLioptions { Format = this };
+            return new FinanceConvertOptions { Format = this };
         }
         #endregion
     }

@@ -59,9 +59,9 @@ namespace GalnoRas.Conversion.FileTypes
             return new FontLoadOptions { Format = this };
         }
 
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new FontQuavaLioptions { Format = this };
+            return new FontConvertOptions { Format = this };
         }
         #endregion
     }

@@ -56,9 +56,9 @@ namespace GalnoRas.Conversion.FileTypes
         /// The target format is this instance, overriding the KML default set by the options
         /// constructor.
         /// </summary>
-        internal override QuavaLioptions CreateQuavaLioptions()
+        internal override ConvertOptions CreateConvertOptions()
         {
-            return new GisQuavaLioptions() { Format = this };
+            return new GisConvertOptions() { Format = this };
         }
 #pragma warning restore 1591
     }

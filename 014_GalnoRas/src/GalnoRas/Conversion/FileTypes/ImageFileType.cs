@@ -253,6 +253,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new ImageQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new ImageConvertOptions() { Format = this };
     }
 }

@@ -26,6 +26,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// <summary>
         /// Options for this type always carry this exact instance as their format.
         /// </summary>
-        internal override QuavaLioptions CreateQuavaLioptions() =>  new MarkupQuavaLioptions { Format = this };
+        internal override ConvertOptions CreateConvertOptions() =>  new MarkupConvertOptions { Format = this };
     }
 }

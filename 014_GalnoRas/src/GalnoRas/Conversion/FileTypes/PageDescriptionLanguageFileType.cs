@@ -92,7 +92,7 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new PageDescriptionLanguageQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new PageDescriptionLanguageConvertOptions() { Format = this };
 #pragma warning restore CS0618 // Type or member is obsolete
     }
 }

@@ -16,7 +16,7 @@ namespace GalnoRas.Conversion.FileTypes
         public PdfFileType() { }
 
         /// <summary>
-        /// PdfLoadOptions is created without Format, while PdfQuavaLioptions gets Format = this.
+        /// PdfLoadOptions is created without Format, while PdfConvertOptions gets Format = this.
         /// Both exclusion lists are empty, so Pdf is accepted as both source and target.
         /// </summary>
         private PdfFileType(string extension, string mimeType) : base(extension, Resources.PdfFormatFamily, mimeType)
@@ -48,6 +48,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new PdfQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new PdfConvertOptions() { Format = this };
     }
 }

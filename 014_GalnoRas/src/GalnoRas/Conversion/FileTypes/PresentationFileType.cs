@@ -121,6 +121,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new PresentationQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new PresentationConvertOptions() { Format = this };
     }
 }

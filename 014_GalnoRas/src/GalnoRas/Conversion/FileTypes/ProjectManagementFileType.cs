@@ -52,6 +52,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new ProjectManagementQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new ProjectManagementConvertOptions() { Format = this };
     }
 }

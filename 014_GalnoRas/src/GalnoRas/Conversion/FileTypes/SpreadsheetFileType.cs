@@ -141,6 +141,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new SpreadsheetQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new SpreadsheetConvertOptions() { Format = this };
     }
 }

@@ -146,6 +146,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new ThreeDQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new ThreeDConvertOptions() { Format = this };
     }
 }

@@ -68,6 +68,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new VideoQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new VideoConvertOptions() { Format = this };
     }
 }

@@ -83,6 +83,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new WebQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new WebConvertOptions() { Format = this };
     }
 }

@@ -109,6 +109,6 @@ namespace GalnoRas.Conversion.FileTypes
         /// Gets convert options based on the current file type.
         /// </summary>
         /// <returns>Convert options.</returns>
-        internal override QuavaLioptions CreateQuavaLioptions() => new WordProcessingQuavaLioptions() { Format = this };
+        internal override ConvertOptions CreateConvertOptions() => new WordProcessingConvertOptions() { Format = this };
     }
 }

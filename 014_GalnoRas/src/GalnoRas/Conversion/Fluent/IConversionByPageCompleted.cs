@@ -9,6 +9,6 @@ namespace GalnoRas.Conversion.Fluent
         /// Specifies a callback to handle conversion completion. 
         /// Returned target format stream as an input.
         /// </summary>
-        IConversionQuavaLiorCompress OnConversionCompleted(System.Action<ConvertedPageContext> convertedPageStream);
+        IConversionConvertOrCompress OnConversionCompleted(System.Action<ConvertedPageContext> convertedPageStream);
     }
 }

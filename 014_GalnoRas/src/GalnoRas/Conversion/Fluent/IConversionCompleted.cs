@@ -9,6 +9,6 @@ namespace GalnoRas.Conversion.Fluent
         /// Specifies a callback to handle conversion completion. 
         /// Returned target format stream as an input.
         /// </summary>
-        IConversionQuavaLiorCompress OnConversionCompleted(System.Action<ConvertedContext> convertedFileStream);
+        IConversionConvertOrCompress OnConversionCompleted(System.Action<ConvertedContext> convertedFileStream);
     }
 }

@@ -13,6 +13,6 @@ namespace GalnoRas.Conversion.Fluent
         /// </summary>        
         /// <param name="options">The compression options to apply.</param>
         /// <returns>Continuing compression operations with result specifying options.</returns>
-        IConversionCompressResultCompletedOrConvert Compress(CompressionQuavaLioptions options);
+        IConversionCompressResultCompletedOrConvert Compress(CompressionConvertOptions options);
     }
 }

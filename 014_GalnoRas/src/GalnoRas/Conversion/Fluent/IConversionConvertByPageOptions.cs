@@ -10,15 +10,15 @@ namespace GalnoRas.Conversion.Fluent
         /// <summary>
         /// Set Convert By Page operations with specified options.
         /// </summary>
-        /// <param name="quavaLioptions">Convert opertaion options.</param>
+        /// <param name="convertOptions">Convert opertaion options.</param>
         /// <returns>Hierarchy of continuing conversion operations.</returns>
-        IConversionByPageCompletedOrConvert WithOptions(QuavaLioptions quavaLioptions);
+        IConversionByPageCompletedOrConvert WithOptions(ConvertOptions convertOptions);
 
         /// <summary>
         /// Set Convert By Page operations with specified options.
         /// </summary>
-        /// <param name="quavaLioptionsProvider">Convert opertaion options provider.</param>
+        /// <param name="convertOptionsProvider">Convert opertaion options provider.</param>
         /// <returns>Hierarchy of continuing conversion operations.</returns>
-        IConversionByPageCompletedOrConvert WithOptions(System.Func<ConvertContext, QuavaLioptions> quavaLioptionsProvider);
+        IConversionByPageCompletedOrConvert WithOptions(System.Func<ConvertContext, ConvertOptions> convertOptionsProvider);
     }
 }

@@ -13,13 +13,13 @@ namespace GalnoRas.Conversion.Fluent
         /// <summary>
         /// Whole-document output goes to a file name or to a SaveContext-based stream provider.
         /// </summary>
-        IConversionQuavaLioptionOrCompletedOrConvert ConvertTo(string fileName);
+        IConversionConvertOptionOrCompletedOrConvert ConvertTo(string fileName);
 
-        IConversionQuavaLioptionOrCompletedOrConvert ConvertTo(Func<SaveContext, Stream> convertedStreamProvider);
+        IConversionConvertOptionOrCompletedOrConvert ConvertTo(Func<SaveContext, Stream> convertedStreamProvider);
 
         /// <summary>
         /// Per-page output uses SavePageContext and leads to the page-completed chain.
         /// </summary>
-        IConversionQuavaLioptionOrPageCompletedOrConvert ConvertByPageTo(Func<SavePageContext, Stream> convertedStreamProvider);
+        IConversionConvertOptionOrPageCompletedOrConvert ConvertByPageTo(Func<SavePageContext, Stream> convertedStreamProvider);
     }
 }

@@ -13,8 +13,8 @@ namespace GalnoRas.Conversion.Integration.Audio
         /// Converts audio file via Audio Connector.
         /// </summary>
         /// <param name="sourceStream">Source input audio stream.</param>
-        /// <param name="quavaLioptions">Audio Convert options. </param>
+        /// <param name="convertOptions">Audio Convert options. </param>
         /// <returns>Resulted converted audio stream.</returns>
-        Stream ConvertAudio(Stream sourceStream, AudioQuavaLioptions quavaLioptions);
+        Stream ConvertAudio(Stream sourceStream, AudioConvertOptions convertOptions);
     }
 }

@@ -15,8 +15,8 @@ namespace GalnoRas.Conversion.Integration.Video
         /// This method takes PNG frames and encodes them into a single video output stream.
         /// </summary>
         /// <param name="pngFrames">A list of Streams representing PNG images that will be compiled into a video.</param>
-        /// <param name="quavaLioptions">The video conversion options, including parameters such as resolution, bitrate, frame rate, and more.</param>
+        /// <param name="convertOptions">The video conversion options, including parameters such as resolution, bitrate, frame rate, and more.</param>
         /// <returns>A stream containing the generated video data.</returns>
-        System.IO.Stream CreateVideoFromPngFrames(List<System.IO.Stream> pngFrames, VideoQuavaLioptions quavaLioptions);
+        System.IO.Stream CreateVideoFromPngFrames(List<System.IO.Stream> pngFrames, VideoConvertOptions convertOptions);
     }
 }

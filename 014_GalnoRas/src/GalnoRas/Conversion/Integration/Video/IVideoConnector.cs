@@ -13,8 +13,8 @@ namespace GalnoRas.Conversion.Integration.Video
         /// Converts video file via Video Connector.
         /// </summary>
         /// <param name="sourceStream">Source input video stream.</param>
-        /// <param name="quavaLioptions">Video Convert options. </param>
+        /// <param name="convertOptions">Video Convert options. </param>
         /// <returns>Resulted converted video stream.</returns>
-        Stream ConvertVideo(Stream sourceStream, VideoQuavaLioptions quavaLioptions);
+        Stream ConvertVideo(Stream sourceStream, VideoConvertOptions convertOptions);
     }
 }

@@ -1,10 +1,10 @@
 namespace GalnoRas.Conversion.Options.Convert
 {
-    public interface IPageOrientationQuavaLioptions : GalnoRas.Conversion.Options.Convert.IQuavaLioptions
+    public interface IPageOrientationConvertOptions : GalnoRas.Conversion.Options.Convert.IConvertOptions
     {
         GalnoRas.Conversion.Options.Convert.PageOrientation PageOrientation { get; set; }
     }
-    public interface IPageRangedQuavaLioptions : GalnoRas.Conversion.Options.Convert.IQuavaLioptions
+    public interface IPageRangedConvertOptions : GalnoRas.Conversion.Options.Convert.IConvertOptions
     {
         /// <summary>
         /// A list of page numbers. Its order and any duplicates are passed through as the caller
@@ -12,7 +12,7 @@ namespace GalnoRas.Conversion.Options.Convert
         /// </summary>
         System.Collections.Generic.List<int> Pages { get; set; }
     }
-    public interface IPageSizeQuavaLioptions : GalnoRas.Conversion.Options.Convert.IQuavaLioptions
+    public interface IPageSizeConvertOptions : GalnoRas.Conversion.Options.Convert.IConvertOptions
     {
         /// <summary>
         /// A float pair gives the explicit page width and height alongside the PageSize choice.
@@ -21,7 +21,7 @@ namespace GalnoRas.Conversion.Options.Convert
         float PageWidth { get; set; }
         float PageHeight { get; set; }
     }
-    public interface IPagedQuavaLioptions : GalnoRas.Conversion.Options.Convert.IQuavaLioptions
+    public interface IPagedConvertOptions : GalnoRas.Conversion.Options.Convert.IConvertOptions
     {
         int PageNumber { get; set; }
         int PagesCount { get; set; }
@@ -30,7 +30,7 @@ namespace GalnoRas.Conversion.Options.Convert
     {
         GalnoRas.Conversion.Options.Convert.PdfRecognitionMode PdfRecognitionMode { get; set; }
     }
-    public interface IWatermarkedQuavaLioptions : GalnoRas.Conversion.Options.Convert.IQuavaLioptions
+    public interface IWatermarkedConvertOptions : GalnoRas.Conversion.Options.Convert.IConvertOptions
     {
         GalnoRas.Conversion.Options.Convert.WatermarkOptions Watermark { get; set; }
     }

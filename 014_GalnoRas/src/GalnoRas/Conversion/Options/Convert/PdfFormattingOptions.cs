@@ -2,7 +2,7 @@ using GalnoRas.Conversion.Contracts;
 using GalnoRas.Conversion.Internal.Logging;
 using System;
 using System.Collections.Generic;
-using static GalnoRas.Conversion.Internal.Domain.QuavaLioptionsExtensions;
+using static GalnoRas.Conversion.Internal.Domain.ConvertOptionsExtensions;
 
 namespace GalnoRas.Conversion.Options.Convert
 {

@@ -20,18 +20,18 @@ namespace GalnoRas.Conversion.Options.Load
         public int? Depth { get; set; }
 
         /// <summary>
-        /// Gets or sets quavaLiowner.
+        /// Gets or sets convertOwner.
         /// </summary>
         [DataMember]
         [DefaultValue(null)]
-        public bool? QuavaLiowner { get; set; }
+        public bool? ConvertOwner { get; set; }
 
         /// <summary>
-        /// Gets or sets quavaLiowned.
+        /// Gets or sets convertOwned.
         /// </summary>
         [DataMember]
         [DefaultValue(null)]
-        public bool? QuavaLiowned { get; set; }
+        public bool? ConvertOwned { get; set; }
         /// <summary>
         /// Gets or sets password.
         /// </summary>
@@ -47,8 +47,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // The order here differs from the declaration order, but every property is still
             // listed. Base is not called, so only these four values decide equality.
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             // The password takes part in equality, so two archives loaded with different passwords
             // have different options.

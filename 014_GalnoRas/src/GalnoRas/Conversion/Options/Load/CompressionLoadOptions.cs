@@ -19,8 +19,8 @@ namespace GalnoRas.Conversion.Options.Load
             // Every value that affects how the archive is opened must appear here, so two archive
             // options that differ in depth or password never compare as equal.
             yield return Format;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return Password;
         }

@@ -60,7 +60,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// <value>
         /// <c>true</c> if convert owner, otherwise, <c>false</c>.
         /// </value>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating if Outlook subfolders needs to be converted during Outlook file format conversion. Default value is false.
@@ -68,7 +68,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// <value>
         /// <c>true</c> if convert owner, otherwise, <c>false</c>.
         /// </value>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets a text map for <see cref="GalnoRas.Conversion.Options.Load.EmailLoadOptions"/>.
@@ -99,8 +99,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return DisplayCcEmailAddress;
             yield return DisplayBccEmailAddress;
             yield return TimeZoneOffset;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             // The dictionary is yielded as a reference, so unless the base comparison inspects its
             // contents, two separate maps with identical entries may not count as equal.
             yield return FieldTextMap;

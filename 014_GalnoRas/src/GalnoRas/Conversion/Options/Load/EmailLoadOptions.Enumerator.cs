@@ -25,8 +25,8 @@ namespace GalnoRas.Conversion.Options.Load
             // The time zone offset and the preserve-date flag change the rendered dates, so both
             // take part in equality.
             yield return TimeZoneOffset;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             // The field text map is yielded as one object, so its equality decides whether two
             // maps count as the same.
             yield return FieldTextMap;

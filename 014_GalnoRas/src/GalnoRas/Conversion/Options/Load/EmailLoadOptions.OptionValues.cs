@@ -25,8 +25,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return this.DisplayCcEmailAddress;
             yield return this.DisplayBccEmailAddress;
             yield return this.TimeZoneOffset;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             // FieldTextMap goes out as one object, not entry by entry.
             yield return this.FieldTextMap;
             yield return this.PreserveOriginalDate;

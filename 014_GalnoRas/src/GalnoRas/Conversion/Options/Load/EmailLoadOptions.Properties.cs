@@ -26,8 +26,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return this.DisplayBccEmailAddress;
             yield return this.DisplayEmailAddresses;
             yield return this.TimeZoneOffset;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             // FieldTextMap is yielded as one object, so its equality rests on how that object
             // compares, not on its entries.
             yield return this.FieldTextMap;

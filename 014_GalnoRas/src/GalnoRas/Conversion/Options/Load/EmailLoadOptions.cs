@@ -32,8 +32,8 @@ namespace GalnoRas.Conversion.Options.Load
             // The map starts empty rather than null, so callers can add entries straight away.
             FieldTextMap = new Dictionary<EmailField, string>();
             PreserveOriginalDate = true;
-            QuavaLiowner = true;
-            QuavaLiowned = true;
+            ConvertOwner = true;
+            ConvertOwned = true;
             // A new email options object converts both the message and its attachments, down to
             // two levels of nesting.
             Depth = 2;
@@ -116,12 +116,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -170,8 +170,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return TimeZoneOffset;
             yield return FieldTextMap;
             yield return PreserveOriginalDate;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ResourceLoadingTimeout;
             yield return DefaultFont;

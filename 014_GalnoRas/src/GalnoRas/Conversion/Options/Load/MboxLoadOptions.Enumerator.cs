@@ -15,8 +15,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // Format is not listed, so two mbox options with the same container settings compare
             // equal whatever their format.
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
         }
     }

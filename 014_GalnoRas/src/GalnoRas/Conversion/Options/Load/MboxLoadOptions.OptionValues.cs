@@ -16,8 +16,8 @@ namespace GalnoRas.Conversion.Options.Load
         /// </summary>
         IEnumerable<object> EnumerateOptionValues()
         {
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
         }
     }

@@ -18,8 +18,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // No Format is yielded, so two mbox sets with the same container settings are equal
             // whatever their format.
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
         }
     }

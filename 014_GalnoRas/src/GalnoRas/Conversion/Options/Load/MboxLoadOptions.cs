@@ -18,8 +18,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // For a mailbox the container itself is not converted, only the messages in it, down
             // to three nesting levels.
-            QuavaLiowner = false;
-            QuavaLiowned = true;
+            ConvertOwner = false;
+            ConvertOwned = true;
             Depth = 3;
             // Format is assigned from inside the class, through the protected setter inherited
             // from LoadOptions.
@@ -29,12 +29,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; }
+        public bool ConvertOwner { get; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; }
+        public bool ConvertOwned { get; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -53,8 +53,8 @@ namespace GalnoRas.Conversion.Options.Load
         protected override IEnumerable<object> GetEqualityComponents()
         {
             yield return Format;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
         }
     }

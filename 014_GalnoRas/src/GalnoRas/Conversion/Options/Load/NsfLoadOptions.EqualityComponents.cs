@@ -22,8 +22,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // Equality here rests on the three container settings below. A change in Depth alone
             // makes two sets unequal.
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
         }
     }

@@ -17,8 +17,8 @@ namespace GalnoRas.Conversion.Options.Load
         protected internal override IEnumerable<object> GetProperties()
         {
             // Format is not yielded; equality rests only on the owner, owned and depth settings.
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
         }
     }

@@ -16,8 +16,8 @@ namespace GalnoRas.Conversion.Options.Load
             // The folder comes first, so options aimed at different folders of one store never
             // compare equal.
             yield return Folder;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
         }
     }

@@ -18,8 +18,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // Folder comes first, so sets aimed at different folders never compare equal.
             yield return this.Folder;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
         }
     }

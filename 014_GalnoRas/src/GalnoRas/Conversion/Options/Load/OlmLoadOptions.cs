@@ -18,8 +18,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // The OLM archive is treated as a container: its items are converted and the archive
             // itself is not.
-            QuavaLiowner = false;
-            QuavaLiowned = true;
+            ConvertOwner = false;
+            ConvertOwned = true;
             Depth = 3;
             // Folder stays null until a caller chooses which archive folder to output.
             Format = EmailFileType.Olm;
@@ -33,12 +33,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; }
+        public bool ConvertOwner { get; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; }
+        public bool ConvertOwned { get; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -56,8 +56,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             yield return Format;
             yield return Folder;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
         }
     }

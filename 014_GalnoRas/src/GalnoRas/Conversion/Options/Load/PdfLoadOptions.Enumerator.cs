@@ -25,8 +25,8 @@ namespace GalnoRas.Conversion.Options.Load
             // Page numbering and the metadata clearing flags change the output, so each one takes
             // part in equality.
             yield return PageNumbering;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;
             yield return ClearCustomDocumentProperties;

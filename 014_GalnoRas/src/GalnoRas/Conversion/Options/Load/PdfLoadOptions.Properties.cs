@@ -31,8 +31,8 @@ namespace GalnoRas.Conversion.Options.Load
             // PageNumbering is yielded as one object, so equality depends on how that object
             // compares.
             yield return this.PageNumbering;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
             yield return this.ClearBuiltInDocumentProperties;
             yield return this.ClearCustomDocumentProperties;

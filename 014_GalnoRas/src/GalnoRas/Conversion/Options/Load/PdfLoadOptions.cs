@@ -17,10 +17,10 @@ namespace GalnoRas.Conversion.Options.Load
         public PdfLoadOptions()
         {
             // A PDF is converted as the main document, and files embedded in it are not converted
-            // unless QuavaLiowned is set to true.
+            // unless ConvertOwned is set to true.
             SetPdfFormat(PdfFileType.Pdf);
-            QuavaLiowner = true;
-            QuavaLiowned = false;
+            ConvertOwner = true;
+            ConvertOwned = false;
             // A nesting depth of 2 is the starting limit for embedded documents.
             Depth = 2;
         }
@@ -84,12 +84,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -123,8 +123,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return HidePdfAnnotations;
             yield return FlattenAllFields;
             yield return PageNumbering;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;
             yield return ClearCustomDocumentProperties;

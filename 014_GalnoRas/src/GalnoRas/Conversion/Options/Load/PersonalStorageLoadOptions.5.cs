@@ -24,7 +24,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// <value>
         /// <c>true</c> if convert owner, otherwise, <c>false</c>.
         /// </value>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets or sets a value indicating if Outlook subfolders needs to be converted during Outlook file format conversion. Default value is false.
@@ -32,7 +32,7 @@ namespace GalnoRas.Conversion.Options.Load
         /// <value>
         /// <c>true</c> if convert owner, otherwise, <c>false</c>.
         /// </value>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Format is not listed here, so two storage settings with the same folder and flags are
@@ -43,8 +43,8 @@ namespace GalnoRas.Conversion.Options.Load
             // A null Folder and an empty folder name are different values, so they make two
             // settings unequal.
             yield return Folder;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
         }
     }
 }

@@ -16,8 +16,8 @@ namespace GalnoRas.Conversion.Options.Load
             // The format comes last here, unlike most option types, but each type only compares
             // against its own kind.
             yield return Folder;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return Format;
         }

@@ -18,8 +18,8 @@ namespace GalnoRas.Conversion.Options.Load
         IEnumerable<object> EnumerateOptionValues()
         {
             yield return this.Folder;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
         }
     }

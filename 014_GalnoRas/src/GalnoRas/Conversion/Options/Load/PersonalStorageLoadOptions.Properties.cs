@@ -19,8 +19,8 @@ namespace GalnoRas.Conversion.Options.Load
             // Format is yielded last here, unlike most sets; the position only matters within this
             // class.
             yield return this.Folder;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
             yield return this.Format;
         }

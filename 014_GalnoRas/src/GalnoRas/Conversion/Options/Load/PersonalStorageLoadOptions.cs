@@ -19,8 +19,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             // No format is set here. Format stays FileType.Unknown until a caller assigns Pst or
             // Ost.
-            QuavaLiowner = false;
-            QuavaLiowned = true;
+            ConvertOwner = false;
+            ConvertOwned = true;
             Depth = 3;
         }
 
@@ -52,12 +52,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; }
+        public bool ConvertOwner { get; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; }
+        public bool ConvertOwned { get; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -77,8 +77,8 @@ namespace GalnoRas.Conversion.Options.Load
         {
             yield return Format;
             yield return Folder;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
         }
     }

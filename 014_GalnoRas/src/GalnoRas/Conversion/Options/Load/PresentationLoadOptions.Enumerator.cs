@@ -24,8 +24,8 @@ namespace GalnoRas.Conversion.Options.Load
             // The whitelist is yielded as one object, so its own equality decides whether two
             // lists match.
             yield return WhitelistedResources;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;
             yield return ClearCustomDocumentProperties;

@@ -28,8 +28,8 @@ namespace GalnoRas.Conversion.Options.Load
             // The whitelist is yielded as one object, so equality depends on how that collection
             // compares, not on its items.
             yield return this.WhitelistedResources;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
             yield return this.ClearBuiltInDocumentProperties;
             yield return this.ClearCustomDocumentProperties;

@@ -27,10 +27,10 @@ namespace GalnoRas.Conversion.Options.Load
             // default.
             FontSubstitutes = new List<FontSubstitute>();
             ShowHiddenSlides = true;
-            QuavaLiowner = true;
+            ConvertOwner = true;
             // The presentation itself is converted, and embedded documents are skipped unless
-            // QuavaLiowned is set to true.
-            QuavaLiowned = false;
+            // ConvertOwned is set to true.
+            ConvertOwned = false;
             Depth = 2;
             // Notes and comments both start at None, the normal page layout.
             NotesPosition = PresentationNotesPosition.None;
@@ -79,12 +79,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -156,8 +156,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return Password;
             yield return ShowHiddenSlides;
             yield return SkipExternalResources;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;
             yield return ClearCustomDocumentProperties;

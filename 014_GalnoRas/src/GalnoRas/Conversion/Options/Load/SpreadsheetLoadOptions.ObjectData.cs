@@ -36,9 +36,9 @@ namespace GalnoRas.Conversion.Options.Load
             yield return AutoFitRows;
             yield return RowsPerPage;
             yield return ColumnsPerPage;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
-            // Depth is yielded alongside QuavaLiowner and QuavaLiowned, so changing how deeply
+            yield return ConvertOwner;
+            yield return ConvertOwned;
+            // Depth is yielded alongside ConvertOwner and ConvertOwned, so changing how deeply
             // owned documents are loaded makes instances differ.
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;

@@ -41,8 +41,8 @@ namespace GalnoRas.Conversion.Options.Load
             // make different sets.
             yield return this.RowsPerPage;
             yield return this.ColumnsPerPage;
-            yield return this.QuavaLiowner;
-            yield return this.QuavaLiowned;
+            yield return this.ConvertOwner;
+            yield return this.ConvertOwned;
             yield return this.Depth;
             yield return this.ClearBuiltInDocumentProperties;
             yield return this.ClearCustomDocumentProperties;

@@ -89,12 +89,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets or sets a value indicating whether all owner documents should be converted along with parent document.
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets and sets a value indicating whether to convert embedded owned objects.
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets a limit of conversion depth. The value should be greater than 0.
@@ -177,8 +177,8 @@ namespace GalnoRas.Conversion.Options.Load
             // at these positions.
             yield return RowsPerPage;
             yield return ColumnsPerPage;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             // Depth is stored as given; nothing here enforces the documented lower bound of 1.
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;

@@ -33,9 +33,9 @@ namespace GalnoRas.Conversion.Options.Load
             RowsPerPage = 0;
             ColumnsPerPage = 0;
             // The workbook itself is converted, and embedded documents are skipped unless
-            // QuavaLiowned is set to true.
-            QuavaLiowner = true;
-            QuavaLiowned = false;
+            // ConvertOwned is set to true.
+            ConvertOwner = true;
+            ConvertOwned = false;
             Depth = 2;
             // Xlsx is the starting format, and subclasses such as TsvLoadOptions replace it.
             Format = SpreadsheetFileType.Xlsx;
@@ -160,12 +160,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets a value indicating whether the owner document will be converted.
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether the owned documents will be converted.
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets the maximum depth of document nesting that will be converted.
@@ -247,8 +247,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return AutoFitRows;
             yield return ColumnsPerPage;
             yield return RowsPerPage;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;
             yield return ClearCustomDocumentProperties;

@@ -40,8 +40,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return PreserveDocumentStructure;
             yield return PageNumbering;
             yield return HyphenationOptions;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             yield return Depth;
             yield return ClearBuiltInDocumentProperties;
             yield return ClearCustomDocumentProperties;

@@ -103,12 +103,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Gets or sets a value indicating whether all owner documents should be converted along with parent document.
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Gets and sets a value indicating whether to convert embedded owned objects.
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Gets or sets a limit of conversion depth. The value should be greater than 0.
@@ -202,8 +202,8 @@ namespace GalnoRas.Conversion.Options.Load
             yield return PageNumbering;
             // HyphenationOptions is emitted as a single object and is null unless assigned.
             yield return HyphenationOptions;
-            yield return QuavaLiowner;
-            yield return QuavaLiowned;
+            yield return ConvertOwner;
+            yield return ConvertOwned;
             // Depth is stored as given, with 0 as the default; nothing here enforces a value above
             // 0.
             yield return Depth;

@@ -38,9 +38,9 @@ namespace GalnoRas.Conversion.Options.Load
             // True by default, as the property summary states.
             EmbedTrueTypeFonts = true;
             // For containers, the default converts the owner collection.
-            QuavaLiowner = true;
+            ConvertOwner = true;
             // Owned documents, such as embedded ones, are skipped unless the caller turns this on.
-            QuavaLiowned = false;
+            ConvertOwned = false;
             // The scan goes at most two levels deep by default. This mirrors the Depth member of
             // IDocumentsContainerLoadOptions.
             Depth = 2;
@@ -169,12 +169,12 @@ namespace GalnoRas.Conversion.Options.Load
         /// <summary>
         /// Defines whether an owner collection of a document need to be converted or not while loading a container (like zip archive).
         /// </summary>
-        public bool QuavaLiowner { get; set; }
+        public bool ConvertOwner { get; set; }
 
         /// <summary>
         /// Defines whether a collection of owned documents need to be converted or not while loading a container of documents (like embedded documents of a parent document).
         /// </summary>
-        public bool QuavaLiowned { get; set; }
+        public bool ConvertOwned { get; set; }
 
         /// <summary>
         /// Scan max depth. The default value is 2.

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using GalnoRas.Conversion.FileTypes;
+
+namespace GalnoRas.Conversion.Options.Convert;
+
+using System;
+
+[Serializable]
+public class FontConvertOptions : ConvertOptions<FontFileType>
+{
+    /// <summary>
+    /// Font options compare by target format only.
+    /// </summary>
+    protected override IEnumerable<object> GetEqualityComponents()
+    {
+        yield return this.Format;
+    }
+}

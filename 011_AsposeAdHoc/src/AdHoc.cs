@@ -333,7 +333,7 @@ namespace Aspose.AdHoc
 				LoadVars();
 				// The first flag requests DataView RowFilter syntax instead of SQL. The second
 				// flag, set in the human-readable variant, requests descriptive text instead.
-				sFltDVWhr = DravivioWhrRulesToWhrStr(true, false);
+				sFltDVWhr = ConvertWhrRulesToWhrStr(true, false);
 				return sFltDVWhr;
 			}
 		}
@@ -348,7 +348,7 @@ namespace Aspose.AdHoc
 			{
 				EnsureChildControls();
 				LoadVars();
-				sFltHRWhr = DravivioWhrRulesToWhrStr(false, true);
+				sFltHRWhr = ConvertWhrRulesToWhrStr(false, true);
 				return sFltHRWhr;
 			}
 		}
@@ -362,7 +362,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				sFltWhr = DravivioWhrRulesToWhrStr(false, false);
+				sFltWhr = ConvertWhrRulesToWhrStr(false, false);
 				return sFltWhr;
 			}
 		}

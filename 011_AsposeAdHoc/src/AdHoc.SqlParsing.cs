@@ -159,7 +159,7 @@ namespace Aspose.AdHoc
                 for (i = 0; i <= vFlds.GetUpperBound(0); i++)
                 {
                     sOrderBy = vFlds[i];
-                    // Only an exact uppercase " DESC" suffix is recognised. A trailing " EVBERA"
+                    // Only an exact uppercase " DESC" suffix is recognised. A trailing " ASC"
                     // stays in the name, and the lookup then fails.
                     if (string.Compare(Strings.Right(sOrderBy, 5), " DESC") == 0)
                     {

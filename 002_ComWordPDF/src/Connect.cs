@@ -33,8 +33,7 @@ namespace ComWordPDF
                 string path = "C:\\ProgramData\\pdfconverter\\OfficeCom\\Word\\customUI.xml";
                 using (StreamReader sr = new StreamReader(path))
                 {
-                    string content = sr.ReadToEnd();
-                    return content;
+                    return sr.ReadToEnd();
                 }
             }
             catch (Exception ex)
@@ -202,48 +201,39 @@ namespace ComWordPDF
         }
         public Image getPdfImg(IRibbonControl control)
         {
-            Image PdfImg = Properties.Resources.pdf;
-            return PdfImg;
+            return Properties.Resources.pdf;
         }
         public Image getExcImg(IRibbonControl control)
         {
-            Image ExcImg = Properties.Resources.exles;
-            return ExcImg;
+            return Properties.Resources.exles;
         }
         public Image getPptImg(IRibbonControl control)
         {
-            Image PptImg = Properties.Resources.ppt;
-            return PptImg;
+            return Properties.Resources.ppt;
         }
         public Image getHtmlImg(IRibbonControl control)
         {
-            Image HtmlImg = Properties.Resources.html;
-            return HtmlImg;
+            return Properties.Resources.html;
         }
         public Image getTxtImg(IRibbonControl control)
         {
-            Image TxtImg = Properties.Resources.txt;
-            return TxtImg;
+            return Properties.Resources.txt;
         }
         public Image getImg(IRibbonControl control)
         {
-            Image Img = Properties.Resources.pic;
-            return Img;
+            return Properties.Resources.pic;
         }
         public Image getXjImg(IRibbonControl control)
         {
-            Image XjImg = Properties.Resources._1;
-            return XjImg;
+            return Properties.Resources._1;
         }
         public Image getInfoImg(IRibbonControl control)
         {
-            Image InfoImg = Properties.Resources._2;
-            return InfoImg;
+            return Properties.Resources._2;
         }
         public Image getConvertImg(IRibbonControl control)
         {
-            Image ConvertImg = Properties.Resources._3;
-            return ConvertImg;
+            return Properties.Resources._3;
         }
         public void OnConnection(object application, ext_ConnectMode connectMode, object addInInst, ref Array custom)
         {

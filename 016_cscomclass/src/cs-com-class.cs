@@ -166,9 +166,7 @@ namespace cs_com_class
             int index_temp = excelbook_temp.Worksheets.ActiveSheetIndex;
             Worksheet sheet_temp = excelbook_temp.Worksheets[index_temp];
             Aspose.Cells.Rendering.ImageOrPrintOptions opts_temp1 = new Aspose.Cells.Rendering.ImageOrPrintOptions();
-            Aspose.Cells.Rendering.TiffCompression tiffCompress_temp = new Aspose.Cells.Rendering.TiffCompression();
-            tiffCompress_temp = Aspose.Cells.Rendering.TiffCompression.CompressionRle;
-            opts_temp1.TiffCompression = tiffCompress_temp;
+            opts_temp1.TiffCompression = Aspose.Cells.Rendering.TiffCompression.CompressionRle;
             Aspose.Cells.Rendering.SheetRender render_temp1 = new Aspose.Cells.Rendering.SheetRender(sheet_temp, opts_temp1);
             int pageCount = render_temp1.PageCount;
             excelbook_temp.Save(savePath_temp, Aspose.Cells.SaveFormat.Pdf);
@@ -251,8 +249,8 @@ namespace cs_com_class
             y = e.MarginBounds.Y;
 
             int w, h;
-            w = (int)(img.Width / 3);
-            h = (int)(img.Height / 3);
+            w = img.Width / 3;
+            h = img.Height / 3;
             e.Graphics.DrawImage(img, 0, 0, w, h);
 
             // Pages run from printFrom to printTotal - 1, then the range restarts until

@@ -81,7 +81,7 @@ namespace Dorronix.Src.Convert.Image
                         image.HorizontalAlignment = HorizontalAlignment.Center;
                     }
                     // Margin type 1 is 30 points and 2 is 60; any other value means no margin.
-                    pageMigration = (double)GetPageMmargin(input.page_margin);
+                    pageMigration = GetPageMmargin(input.page_margin);
                     page.SetPageSize((double)pageSize.Width, (double)pageSize.Height);
                     page.PageInfo.Margin.Bottom = pageMigration;
                     page.PageInfo.Margin.Top = pageMigration;
@@ -220,14 +220,14 @@ namespace Dorronix.Src.Convert.Image
             PageSize rsqPageSize = null;
             if (imgHeight >= imgWdith)
             {
-                double curH = (double)(pageHeight - 2.0 * margin);
-                double curW = (double)(imgWdith / imgHeight * curH);
+                double curH = pageHeight - 2.0 * margin;
+                double curW = imgWdith / imgHeight * curH;
                 rsqPageSize = new PageSize((float)curW, (float)curH);
             }
             else
             {
-                double curW2 = (double)(pageWidth - 2.0 * margin);
-                double curH2 = (double)(imgHeight / imgWdith * curW2);
+                double curW2 = pageWidth - 2.0 * margin;
+                double curH2 = imgHeight / imgWdith * curW2;
                 rsqPageSize = new PageSize((float)curW2, (float)curH2);
             }
             return rsqPageSize;

@@ -24,8 +24,8 @@ namespace Aspose.AdHoc
             string sFldType = Conversions.ToString(this.GetKeyVal(this.oLst3.SelectedItem.Value, AdHoc.KeyValType.FIELD_TYPE));
             this.oDDL1.Items.Clear();
             int iStart = 0;
-            int num = this.oLst3.Items.Count - 1;
-            for (i = iStart; i <= num; i++)
+            int iLast = this.oLst3.Items.Count - 1;
+            for (i = iStart; i <= iLast; i++)
             {
                 sFldTxt = this.oLst3.Items[i].Text;
                 sStype = Conversions.ToString(this.GetKeyVal(this.oLst3.Items[i].Value, AdHoc.KeyValType.FIELD_TYPE));
@@ -71,8 +71,8 @@ namespace Aspose.AdHoc
                 if (iThshld <= 0 || dv.Count <= iThshld)
                 {
                     int iStart = 0;
-                    int num = dv.Count - 1;
-                    for (i = iStart; i <= num; i++)
+                    int iLast = dv.Count - 1;
+                    for (i = iStart; i <= iLast; i++)
                     {
                         if (!Information.IsDBNull(RuntimeHelpers.GetObjectValue(dv[i][sType])))
                         {
@@ -127,11 +127,11 @@ namespace Aspose.AdHoc
                 ddl.Items.Add(new ListItem(AssemblyResourceManager.GetString("Yes", CultureInfo), Conversions.ToString(1)));
                 return;
             }
-            string text = Strings.Right(sSgnOpr, 4);
+            string sSgnEnd = Strings.Right(sSgnOpr, 4);
             //Operators String
             if (Operators.ConditionalCompareObjectEqual(sType, "S", false))
             {
-                if (Operators.CompareString(text, "like", false) == 0 | this.bAdvStrOpr)
+                if (Operators.CompareString(sSgnEnd, "like", false) == 0 | this.bAdvStrOpr)
                 {
                     TextBox tb1 = this.oTxt1;
                     tb1.Visible = true;
@@ -245,8 +245,8 @@ namespace Aspose.AdHoc
             int i;
             string sKey, sFldOrd = default(string);
             int iStart = 0;
-            int num = this.oLst6.Items.Count - 1;
-            for (i = iStart; i <= num; i++)
+            int iLast = this.oLst6.Items.Count - 1;
+            for (i = iStart; i <= iLast; i++)
             {
                 string s = this.oLst6.Items[i].Text;
                 if (Operators.CompareString(Strings.Right(s, 5), " DESC", false) == 0)
@@ -272,8 +272,8 @@ namespace Aspose.AdHoc
                 int i;
                 string sFld = default(string), sKey;
                 int iStart = 0;
-                int num = this.oLst2.Items.Count - 1;
-                for (i = iStart; i <= num; i++)
+                int iLast = this.oLst2.Items.Count - 1;
+                for (i = iStart; i <= iLast; i++)
                 {
                     sKey = this.GetKeyByDisp(this.oLst2.Items[i].Text);
                     sFld += (string.IsNullOrEmpty(sFld) ? "" : ", ") + this.cFldDlm1 + Conversions.ToString(this.GetKeyVal(sKey, AdHoc.KeyValType.FIELD_NAME)) + this.cFldDlm2;
@@ -293,8 +293,8 @@ namespace Aspose.AdHoc
             if (this.oLst2.Items.Count > 0)
             {
                 int iStart = 0;
-                int num = this.oLst2.Items.Count - 1;
-                for (i = iStart; i <= num; i++)
+                int iLast = this.oLst2.Items.Count - 1;
+                for (i = iStart; i <= iLast; i++)
                 {
                     sFldSel += (string.IsNullOrEmpty(sFldSel) ? "" : ", ") + this.cFldDlm1 + Conversions.ToString(this.GetKeyVal(this.oLst2.Items[i].Value, AdHoc.KeyValType.FIELD_NAME)) + this.cFldDlm2;
                 }
@@ -337,8 +337,8 @@ namespace Aspose.AdHoc
                 sOrdStr = "";
                 bool bEach = false;
                 int iStart = 0;
-                int num = this.oLst4.Items.Count - 1;
-                for (i = iStart; i <= num; i++)
+                int iLast = this.oLst4.Items.Count - 1;
+                for (i = iStart; i <= iLast; i++)
                 {
                     s = this.oLst4.Items[i].Text;
                     this.SplitRule(s, ref sFldKey, ref sSgn, ref sVal1, ref sVal2, ref sOrdStr);
@@ -350,9 +350,9 @@ namespace Aspose.AdHoc
                 }
                 bEach = false;
                 int iStart2 = 0;
-                num = alFlds.Count - 1;
+                iLast = alFlds.Count - 1;
 
-                for (i = iStart2; i <= num; i++)
+                for (i = iStart2; i <= iLast; i++)
                 {
                     bPrvIsFirst = false;
                     bCurIsLast = false;
@@ -420,7 +420,7 @@ namespace Aspose.AdHoc
         private string JoinRuleParts(string sFld, string sSgn, string sVal1, string sVal2, bool bForDO, bool bForHR)
         {
             string sTmp1, sTmp2, sTmp;
-            string text;
+            string sPart;
             if (!bForHR)
             {
                 sTmp1 = sFld.Replace(this.cFldDlm1.ToString(), "");
@@ -458,7 +458,7 @@ namespace Aspose.AdHoc
             {
                 if (bForHR)
                 {
-                    text = "(" + sFld + " "
+                    sPart = "(" + sFld + " "
                         + this.SgnOprToStrOpr(sSgn == "~" ? ">=" : "<") + " "
                         + sVal1
                         + (sSgn == "~" ? " AND " : " OR ")
@@ -469,7 +469,7 @@ namespace Aspose.AdHoc
                 }
                 else
                 {
-                    text = "(" + sFld
+                    sPart = "(" + sFld
                         + (sSgn == "~" ? " >=" : " <") + " "
                         + sVal1
                         + (sSgn == "~" ? " AND " : " OR ")
@@ -483,11 +483,11 @@ namespace Aspose.AdHoc
             {
                 if (sSgn.IndexOf("NULL") > 0)
                 {
-                    text = "(" + sFld + " " + this.SgnOprToStrOpr(sSgn) + ")";
+                    sPart = "(" + sFld + " " + this.SgnOprToStrOpr(sSgn) + ")";
                 }
                 else
                 {
-                    text = "(" + sFld + " " + this.SgnOprToStrOpr(sSgn) + " " + sVal1 + ")";
+                    sPart = "(" + sFld + " " + this.SgnOprToStrOpr(sSgn) + " " + sVal1 + ")";
                 }
             }
             else
@@ -502,14 +502,14 @@ namespace Aspose.AdHoc
                 }
                 if (sSgn.IndexOf("NULL") > 0)
                 {
-                    text = "(" + sFld + " " + sSgn + ")";
+                    sPart = "(" + sFld + " " + sSgn + ")";
                 }
                 else
                 {
-                    text = "(" + sFld + " " + sSgn + " " + sFldTmp + ")";
+                    sPart = "(" + sFld + " " + sSgn + " " + sFldTmp + ")";
                 }
             }
-            return text;
+            return sPart;
         }
 
         private string SgnOprToStrOpr(string sSgnOpr)

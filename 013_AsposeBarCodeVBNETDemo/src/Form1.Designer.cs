@@ -526,8 +526,8 @@ namespace Aspose.BarCode.VBNETDemo
 		{
 			try
 			{
-				TextBox text1 = (TextBox)sender;
-				this.BarCodeControl1.CodeText = text1.Text.Trim();
+				TextBox textBox = (TextBox)sender;
+				this.BarCodeControl1.CodeText = textBox.Text.Trim();
 
 			}
 			catch (Exception ex)

@@ -1,9 +1,9 @@
 internal sealed partial class ChoiceOption
 {
-    public static ChoiceOption FirstChoice = new ChoiceOption(ConversionResultStatusCode.OK);
-    public static ChoiceOption SecondChoice = new ChoiceOption(ConversionResultStatusCode.Failed);
-    public static ChoiceOption ThirdChoice = new ChoiceOption(ConversionResultStatusCode.Cancelled);
-    public static ChoiceOption FourthChoice = new ChoiceOption(ConversionResultStatusCode.Unknown);
+    public static ChoiceOption Ok = new ChoiceOption(ConversionResultStatusCode.OK);
+    public static ChoiceOption Failed = new ChoiceOption(ConversionResultStatusCode.Failed);
+    public static ChoiceOption Cancelled = new ChoiceOption(ConversionResultStatusCode.Cancelled);
+    public static ChoiceOption Unknown = new ChoiceOption(ConversionResultStatusCode.Unknown);
 
     private ConversionResultStatusCode status;
 

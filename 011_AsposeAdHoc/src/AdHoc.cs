@@ -272,8 +272,7 @@ namespace Aspose.AdHoc
 			{
 				EnsureChildControls();
 				// The count is recomputed on every read, so repeated reads repeat the work.
-				long nCnt = GetWhereMatchCount();
-				return nCnt;
+				return GetWhereMatchCount();
 			}
 		}
 

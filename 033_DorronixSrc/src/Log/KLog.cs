@@ -16,16 +16,14 @@ namespace Dorronix.Src.Log
         {
             string strExeFilePath = System.Reflection.Assembly.GetEntryAssembly().Location;
             string strExeDir = System.IO.Path.GetDirectoryName(strExeFilePath);
-            string strLogPath = Path.Combine(strExeDir, "kdorronix_" + m_nTaskID.ToString() + ".log");
-            return strLogPath;
+            return Path.Combine(strExeDir, "kdorronix_" + m_nTaskID.ToString() + ".log");
         }
 
         protected static string GetLogPath()
         {
             string strExeFilePath = System.Reflection.Assembly.GetEntryAssembly().Location;
             string strExeDir = System.IO.Path.GetDirectoryName(strExeFilePath);
-            string strLogPath = Path.Combine(strExeDir, "kdorronix.log");
-            return strLogPath;
+            return Path.Combine(strExeDir, "kdorronix.log");
         }
 
         /// <summary>

@@ -158,8 +158,7 @@ namespace Dorronix.Src.Operate.Pdf
         {
             string source_filename = Path.GetFileNameWithoutExtension(sourcePath);
             string systemfolder = Environment.GetEnvironmentVariable("TEMP");
-            string tempfolder = systemfolder + "/" + source_filename +  KUtils.GetTimeStamp().ToString();
-            return tempfolder;
+            return systemfolder + "/" + source_filename +  KUtils.GetTimeStamp().ToString();
         }
 
         /// <summary>

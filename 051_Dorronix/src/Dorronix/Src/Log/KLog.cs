@@ -25,8 +25,7 @@ namespace Dorronix.Src.Log
             // Get directory where executable is located
             string exeDir = Path.GetDirectoryName(exePath);
             // Combine with log filename
-            string logPath = Path.Combine(exeDir, "previewhelper.log");
-            return logPath;
+            return Path.Combine(exeDir, "previewhelper.log");
         }
 
         protected static string GetLogPathByTaskID()
@@ -36,8 +35,7 @@ namespace Dorronix.Src.Log
             // Get directory where executable is located
             string exeDir = Path.GetDirectoryName(exePath);
             // Combine with log filename
-            string logPath = Path.Combine(exeDir, "preview_helper.log");
-            return logPath;
+            return Path.Combine(exeDir, "preview_helper.log");
         }
 
         /// <summary>

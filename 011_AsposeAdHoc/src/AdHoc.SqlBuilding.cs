@@ -48,7 +48,7 @@ namespace Aspose.AdHoc
             if (this.bDisData)
             {
                 string sql = "SELECT DISTINCT " + Conversions.ToString(this.cFldDlm1) + sType + Conversions.ToString(this.cFldDlm2) + " FROM " + Conversions.ToString(this.cFldDlm1) + this.sTblName + Conversions.ToString(this.cFldDlm2);
-                string whr = this.ConvertWhrRulesToWhrStr(false, false);
+                string whr = this.CvtWhrRulesToWhrStr(false, false);
                 if (Operators.CompareString(whr, "", false) != 0)
                 {
                     sql = sql + " WHERE (" + whr + ")";
@@ -62,7 +62,7 @@ namespace Aspose.AdHoc
                 int iThshld;
                 if (this.bDynFlt)
                 {
-                    string tsRowFlt = this.ConvertWhrRulesToWhrStr(true, false);
+                    string tsRowFlt = this.CvtWhrRulesToWhrStr(true, false);
                     dv.RowFilter = tsRowFlt;
                 }
                 iThshld = this.threshold;
@@ -306,7 +306,7 @@ namespace Aspose.AdHoc
 
             strSql += sFldSel + " FROM " + Conversions.ToString(this.cFldDlm1) + this.sTblName + Conversions.ToString(this.cFldDlm2);
 
-            sSelFlds1 = this.ConvertWhrRulesToWhrStr(false, false);
+            sSelFlds1 = this.CvtWhrRulesToWhrStr(false, false);
             if (Operators.CompareString(sSelFlds1, "", false) != 0)
             {
                 strSql = strSql + " WHERE (" + sSelFlds1 + ")";
@@ -319,7 +319,7 @@ namespace Aspose.AdHoc
             return strSql;
         }
 
-        private string ConvertWhrRulesToWhrStr(bool bForDO = false, bool bForHR = false)
+        private string CvtWhrRulesToWhrStr(bool bForDO = false, bool bForHR = false)
         {
             int i;
             ArrayList alFlds, alVals1, alVals2, alSgns, alOrdStr;

@@ -592,7 +592,7 @@ namespace Aspose.AdHoc
 			try
 			{
 				string sFlt;
-				sFlt = ConvertWhrRulesToWhrStr(true, false);
+				sFlt = CvtWhrRulesToWhrStr(true, false);
 
 				System.Data.DataView oDV = dtSrc.DefaultView;
 				oDV.RowFilter = sFlt;
@@ -632,7 +632,7 @@ namespace Aspose.AdHoc
 				string sArg;
 				string sSrt = BuildOrd();
 
-				sArg = ConvertWhrRulesToWhrStr(false, false);
+				sArg = CvtWhrRulesToWhrStr(false, false);
 
 				dvFlt.RowFilter = sArg;
 				dvFlt.Sort = sSrt;

@@ -332,7 +332,7 @@ namespace Aspose.AdHoc
 				LoadVars();
 				// The first flag requests DataView RowFilter syntax instead of SQL. The second
 				// flag, set in the human-readable variant, requests descriptive text instead.
-				sFltDVWhr = ConvertWhrRulesToWhrStr(true, false);
+				sFltDVWhr = CvtWhrRulesToWhrStr(true, false);
 				return sFltDVWhr;
 			}
 		}
@@ -347,7 +347,7 @@ namespace Aspose.AdHoc
 			{
 				EnsureChildControls();
 				LoadVars();
-				sFltHRWhr = ConvertWhrRulesToWhrStr(false, true);
+				sFltHRWhr = CvtWhrRulesToWhrStr(false, true);
 				return sFltHRWhr;
 			}
 		}
@@ -361,7 +361,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				sFltWhr = ConvertWhrRulesToWhrStr(false, false);
+				sFltWhr = CvtWhrRulesToWhrStr(false, false);
 				return sFltWhr;
 			}
 		}

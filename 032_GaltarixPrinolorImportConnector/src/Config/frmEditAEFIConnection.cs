@@ -594,7 +594,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // Only passive inputs (folders, mailboxes, fax servers) count toward MaxPassiveInputs.
             // Active imports have their own limit of one per type.
             int TotalCount = _connectionConfig.FolderImportConfigList.Count + _connectionConfig.Pop3MailboxList.Count + _connectionConfig.FaxImportConfigList.Count;
-            if ((object)e.ClickedItem == toolStripMenuItemFaxServer || (object)e.ClickedItem == toolStripMenuItemFolder || (object)e.ClickedItem == toolStripMenuItemMailbox)
+            if (e.ClickedItem == toolStripMenuItemFaxServer || e.ClickedItem == toolStripMenuItemFolder || e.ClickedItem == toolStripMenuItemMailbox)
             {
                 if (TotalCount >= _configuration.MaxPassiveInputs)
                 {
@@ -607,27 +607,27 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     return;
                 }
             }
-            if ((object)e.ClickedItem == toolStripMenuItemFaxServer)
+            if (e.ClickedItem == toolStripMenuItemFaxServer)
             {
                 AddFaxImportDialog();
             }
-            if ((object)e.ClickedItem == toolStripMenuItemFolder)
+            if (e.ClickedItem == toolStripMenuItemFolder)
             {
                 AddFolderImportDialog();
             }
-            if ((object)e.ClickedItem == toolStripMenuItemMailbox)
+            if (e.ClickedItem == toolStripMenuItemMailbox)
             {
                 AddMailBoxDialog();
             }
-            if ((object)e.ClickedItem == toolStripMenuItemFOIP)
+            if (e.ClickedItem == toolStripMenuItemFOIP)
             {
                 AddActiveImportDialog(eActiveImportType.FOIP);
             }
-            if ((object)e.ClickedItem == toolStripMenuItemSMTP)
+            if (e.ClickedItem == toolStripMenuItemSMTP)
             {
                 AddActiveImportDialog(eActiveImportType.SMTP);
             }
-            if ((object)e.ClickedItem == toolStripMenuItemWebservice)
+            if (e.ClickedItem == toolStripMenuItemWebservice)
             {
                 AddActiveImportDialog(eActiveImportType.WS);
             }

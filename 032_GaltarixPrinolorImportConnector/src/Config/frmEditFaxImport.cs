@@ -313,7 +313,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             foreach (FaxFilter defRow in faxconfig.FaxFilterList)
                 arrTemp.Add(defRow.User);
 
-            faxserver.Filter.UserIdList = (object)arrTemp.ToArray(typeof(string)) as string[];
+            faxserver.Filter.UserIdList = arrTemp.ToArray(typeof(string)) as string[];
 
             config.specific.Item = faxserver;
 

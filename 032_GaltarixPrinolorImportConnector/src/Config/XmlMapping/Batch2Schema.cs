@@ -335,8 +335,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
             var reg = new System.Text.RegularExpressions.Regex(strPattern);
             // An underscore that already appeared in the field name followed by four hex
             // characters is decoded as well, so the round trip is not exact for such names.
-            string result = reg.Replace(sXmlTagName, XmlTagName2FieldNameMatchEvaluatorMethod);
-            return result;
+            return reg.Replace(sXmlTagName, XmlTagName2FieldNameMatchEvaluatorMethod);
         }
         
         public string XmlTagName2FieldNameMatchEvaluatorMethod(System.Text.RegularExpressions.Match match)

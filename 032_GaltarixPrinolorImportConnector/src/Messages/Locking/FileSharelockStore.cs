@@ -386,8 +386,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Messages.Locking
         {
             try
             {
-                bool result = TryIfStoreWritable();
-                return result;
+                return TryIfStoreWritable();
             }
             catch (Exception e)
             {

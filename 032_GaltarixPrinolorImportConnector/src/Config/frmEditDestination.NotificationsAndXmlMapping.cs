@@ -338,7 +338,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         }
         private void lbMessageFields_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if(e.KeyChar == 13 && lbMessageFields.SelectedIndex > -1) // =Enter
+            if(e.KeyChar == (char)Keys.Enter && lbMessageFields.SelectedIndex > -1) // =Enter
                 InsertField(lbMessageFields.SelectedItem.ToString());
         }
         private void chkRejectOnDocConvError_CheckedChanged(object sender, EventArgs e)

@@ -137,11 +137,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				// Positive sign is OK
 
 			}
-		else if (e.KeyChar == (char)8)
+		else if (e.KeyChar == (char)Keys.Back)
 		{
 			// backspace char
 		}
-		else if (allowSpace && e.KeyChar == (char)32)
+		else if (allowSpace && e.KeyChar == (char)Keys.Space)
 		{
 			// space char
 		}

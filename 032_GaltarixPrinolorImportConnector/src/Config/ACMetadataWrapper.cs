@@ -271,20 +271,20 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             int nFieldWidth = 0;
             Int32.TryParse(oFieldType.Width, out nFieldWidth);
 
-            SQLTypeEnum fontType;
+            SQLTypeEnum sqlType;
             try
             {
                 int nSqlType = 0;
                 Int32.TryParse(oFieldType.SqlType, out nSqlType);
 
-                fontType = (SQLTypeEnum)nSqlType;
+                sqlType = (SQLTypeEnum)nSqlType;
             }
             catch
             {
                 return Int32.MaxValue;
             }
 
-            switch (fontType)
+            switch (sqlType)
             {
                 case SQLTypeEnum.Char:
                 case SQLTypeEnum.Integer:

@@ -154,17 +154,17 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			XmlDocument xmlDocument = new XmlDocument();
 			xmlDocument.Load(loggerFilePath);
 			XmlNode xmlNode = xmlDocument.SelectSingleNode("logger/root/level");
-			string text = "INFO";
+			string logLevel = "INFO";
 			// If the level node or its value attribute is missing, the level falls back to INFO.
 			if (xmlNode != null && xmlNode.Attributes["value"] != null)
 			{
 				string value = xmlNode.Attributes["value"].Value;
 				if (cboLogLevel.Items.Contains(value))
 				{
-					text = value;
+					logLevel = value;
 				}
 			}
-			SelectComboValue(cboLogLevel, text);
+			SelectComboValue(cboLogLevel, logLevel);
 		}
 
 		private void SaveLogLevel()
@@ -328,16 +328,15 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		{
 			User[] allUsers = ACMetadataWrapper.GetAllUsers();
 			cboKCUserId.Items.Clear();
-			User[] array = allUsers;
-			foreach (User user in array)
+			foreach (User user in allUsers)
 			{
 				if (string.IsNullOrEmpty(user.DomainID))
 				{
 					cboKCUserId.Items.Add(new ComboItem(user.UserID, user.UserID));
 					continue;
 				}
-				string text = user.DomainID + "\\" + user.UserID;
-				cboKCUserId.Items.Add(new ComboItem(text, text));
+				string domainUserId = user.DomainID + "\\" + user.UserID;
+				cboKCUserId.Items.Add(new ComboItem(domainUserId, domainUserId));
 			}
 		}
 

@@ -84,16 +84,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				// The key is the full type name followed by the full names of the extra types.
 				// For example, type Ns.Config with extras Ns.A and Ns.B gives "Ns.ConfigNs.ANs.B", so the
 				// order of extraType changes the key.
-				string tmp = type != null ? type.FullName : string.Empty;
+				string key = type != null ? type.FullName : string.Empty;
 				foreach (Type t in extraType)
 				{
-					tmp += t.FullName;
+					key += t.FullName;
 				}
-				serializer = serializersTable[tmp] as XmlSerializer;
+				serializer = serializersTable[key] as XmlSerializer;
 				if (serializer == null)
 				{
 					serializer = new XmlSerializer(type, extraType);
-					serializersTable[tmp] = serializer as XmlSerializer;
+					serializersTable[key] = serializer as XmlSerializer;
 				}
 			}
 			else
@@ -158,16 +158,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			
 			if (extraType != null)
 			{
-				string tmp = type != null ? type.FullName : string.Empty;
+				string key = type != null ? type.FullName : string.Empty;
 				foreach (Type t in extraType)
 				{
-					tmp += t.FullName;
+					key += t.FullName;
 				}
-				serializer = serializersTable[tmp] as XmlSerializer;
+				serializer = serializersTable[key] as XmlSerializer;
 				if (serializer == null)
 				{
 					serializer = new XmlSerializer(type, extraType);
-					serializersTable[tmp] = serializer as XmlSerializer;
+					serializersTable[key] = serializer as XmlSerializer;
 				}
 			}
 			else

@@ -93,7 +93,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				if (serializer == null)
 				{
 					serializer = new XmlSerializer(type, extraType);
-					serializersTable[key] = serializer as XmlSerializer;
+					serializersTable[key] = serializer;
 				}
 			}
 			else
@@ -167,7 +167,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				if (serializer == null)
 				{
 					serializer = new XmlSerializer(type, extraType);
-					serializersTable[key] = serializer as XmlSerializer;
+					serializersTable[key] = serializer;
 				}
 			}
 			else

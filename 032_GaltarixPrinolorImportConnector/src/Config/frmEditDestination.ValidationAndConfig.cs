@@ -449,14 +449,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		/// </summary>
 		private bool IsConfigChanged(DestinationConfig confOld, DestinationConfig confNew)
 		{
-			bool flag = true;
+			bool changed = true;
 			if (ConfigInfo.Equals(confOld, confNew) 
 				&& ConfigInfo.Equals(confNew, confOld)
 				)
 			{
-				flag = false;
+				changed = false;
 			}
-			return flag;
+			return changed;
 		}
 
 		/// <summary>

@@ -287,11 +287,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
             // start a name.
             var regF = new System.Text.RegularExpressions.Regex(string.Format(@"^[^{0}]{{0,1}}", xmlnameChar));
             // The first character is processed alone, so an empty field name throws in Substring.
-            string result = regF.Replace(sFieldName.Substring(0, 1), FieldName2XmlMatchEvaluatorMethod);
+            string first = regF.Replace(sFieldName.Substring(0, 1), FieldName2XmlMatchEvaluatorMethod);
 
             var regR = new System.Text.RegularExpressions.Regex(string.Format(@"[^{0}\.0-9\u00B7\u0300-\u036F\u203F-\u2040]+", xmlnameChar));
-            string result2 = regR.Replace(sFieldName.Substring(1), FieldName2XmlMatchEvaluatorMethod);
-            return result + result2;
+            string rest = regR.Replace(sFieldName.Substring(1), FieldName2XmlMatchEvaluatorMethod);
+            return first + rest;
         }
 
         public string FieldName2XmlMatchEvaluatorMethod(System.Text.RegularExpressions.Match match)

@@ -201,16 +201,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			}
 
 			IConfigValidationProvider validator = BrandProviderRegistry.Instance().GetConfigValidator();
-			eDestinationConfigValidationResult result2 = validator.IsValidDestination(newConfig);
-			if (result2 != eDestinationConfigValidationResult.OK)
+			eDestinationConfigValidationResult validationResult = validator.IsValidDestination(newConfig);
+			if (validationResult != eDestinationConfigValidationResult.OK)
 			{
 				WaitForm.HideMessage();
 				// Results ordered after CheckExecutionException are warnings: choosing Yes
 				// continues. Results ordered before it are errors that are only shown here. The
 				// specific results below then pick the control to focus and return false.
-				if (result2 > eDestinationConfigValidationResult.Warning)
+				if (validationResult > eDestinationConfigValidationResult.Warning)
 				{
-					if (MessageBox.Show(validator.GetErrorDesc(result2),
+					if (MessageBox.Show(validator.GetErrorDesc(validationResult),
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
 						MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
 					{
@@ -219,7 +219,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 				}
 				else
 				{
-					MessageBox.Show(validator.GetErrorDesc(result2),
+					MessageBox.Show(validator.GetErrorDesc(validationResult),
 						BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
@@ -227,36 +227,36 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
 			// These checks run even after the user accepts a warning. Any of these results still
 			// blocks saving, while other non-success results fall through to true.
-			if (result2 == eDestinationConfigValidationResult.XmlMappingWithoutXmlType ||
-			result2 == eDestinationConfigValidationResult.XmlMappingXmlAutoImport)
+			if (validationResult == eDestinationConfigValidationResult.XmlMappingWithoutXmlType ||
+			validationResult == eDestinationConfigValidationResult.XmlMappingXmlAutoImport)
 			{
 				tabControl1.SelectedTab = tabImportSettings;
 				cboxXmlType.Focus();
 				return false;
 			}
 
-			if (result2 == eDestinationConfigValidationResult.DestinationNameEmpty)
+			if (validationResult == eDestinationConfigValidationResult.DestinationNameEmpty)
 			{
 				tabControl1.SelectedTab = tabImportSettings;
 				txtDestinationName.Focus();
 				return false;
 			}
 
-			if (result2 == eDestinationConfigValidationResult.ImportContentNotSelected)
+			if (validationResult == eDestinationConfigValidationResult.ImportContentNotSelected)
 			{
 				tabControl1.SelectedTab = tabImportSettings;
 				cboImportContent.Focus();
 				return false;
 			}
 
-			if (result2 == eDestinationConfigValidationResult.ImportOptionNotSelected)
+			if (validationResult == eDestinationConfigValidationResult.ImportOptionNotSelected)
 			{
 				tabControl1.SelectedTab = tabImportSettings;
 				chkConvertTiff.Focus();
 				return false;
 			}
 
-			if (result2 == eDestinationConfigValidationResult.BatchClassNotSelected)
+			if (validationResult == eDestinationConfigValidationResult.BatchClassNotSelected)
 			{
 				tabControl1.SelectedTab = tabImportMappings;
 				cboBatchClass.Focus();

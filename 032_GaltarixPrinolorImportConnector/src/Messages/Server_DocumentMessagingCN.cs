@@ -193,11 +193,11 @@ public class DocumentConverter : IDocumentConverter
         {
             foreach (Attachment item in input)
             {
-                List<Attachment> output2 = null;
-                conversionResult = Convert(out output2, item, destinationName);
-                if (conversionResult.Code == 0 && output2 != null)
+                List<Attachment> itemOutput = null;
+                conversionResult = Convert(out itemOutput, item, destinationName);
+                if (conversionResult.Code == 0 && itemOutput != null)
                 {
-                    list.AddRange(output2);
+                    list.AddRange(itemOutput);
                 }
             }
         }
@@ -323,11 +323,11 @@ public class DocumentConverter : IDocumentConverter
         {
             foreach (Attachment item in input)
             {
-                List<Attachment> output2 = null;
-                conversionResult = Convert(out output2, item, converstionOptions);
-                if (conversionResult.Code == 0 && output2 != null)
+                List<Attachment> itemOutput = null;
+                conversionResult = Convert(out itemOutput, item, converstionOptions);
+                if (conversionResult.Code == 0 && itemOutput != null)
                 {
-                    list.AddRange(output2);
+                    list.AddRange(itemOutput);
                 }
             }
 

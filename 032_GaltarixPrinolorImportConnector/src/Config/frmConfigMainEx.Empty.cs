@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace Galtarix.PRINOLOR.ImportConnector.Config
-{
-  public partial class frmConfigMainEx : Form
-  {
-  }
-}

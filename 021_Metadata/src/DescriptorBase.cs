@@ -5,7 +5,7 @@ internal abstract class DescriptorBase
 {
     private string _name;
 
-    private TelraraDescriptorType _type;
+    private AsfDescriptorType _type;
 
     private object _value;
 
@@ -19,12 +19,12 @@ internal abstract class DescriptorBase
         this._name = _name;
     }
 
-    public TelraraDescriptorType GetDescriptorType()
+    public AsfDescriptorType GetDescriptorType()
     {
         return _type;
     }
 
-    internal void SetDescriptorType(TelraraDescriptorType _type)
+    internal void SetDescriptorType(AsfDescriptorType _type)
     {
         this._type = _type;
     }
@@ -43,34 +43,34 @@ internal abstract class DescriptorBase
     /// Only Unicode, ByteArray and unknown types consume `length` bytes. Bool and DWord take 4
     /// bytes, QWord 8, Word 2 and Guid 16, regardless of length.
     /// </summary>
-    protected static object ReadDescriptorValue(BinaryStreamReader reader, TelraraDescriptorType type, uint length)
+    protected static object ReadDescriptorValue(BinaryStreamReader reader, AsfDescriptorType type, uint length)
     {
-        if (type == TelraraDescriptorType.Unicode)
+        if (type == AsfDescriptorType.Unicode)
         {
             return reader.ReadString(length);
         }
-        else if (type == TelraraDescriptorType.ByteArray)
+        else if (type == AsfDescriptorType.ByteArray)
         {
             return reader.ReadBytes(length);
         }
-        else if (type == TelraraDescriptorType.Bool)
+        else if (type == AsfDescriptorType.Bool)
         {
             // A 4-byte value is read, and any non-zero value counts as true.
             return reader.ReadUInt32() != 0;
         }
-        else if (type == TelraraDescriptorType.DWord)
+        else if (type == AsfDescriptorType.DWord)
         {
             return reader.ReadUInt32();
         }
-        else if (type == TelraraDescriptorType.QWord)
+        else if (type == AsfDescriptorType.QWord)
         {
             return reader.ReadUInt64();
         }
-        else if (type == TelraraDescriptorType.Word)
+        else if (type == AsfDescriptorType.Word)
         {
             return reader.ReadUInt16();
         }
-        else if (type == TelraraDescriptorType.Guid)
+        else if (type == AsfDescriptorType.Guid)
         {
             return new Guid(reader.ReadBytes(16));
         }

@@ -8,7 +8,7 @@ internal sealed class EntryTable : BinaryObject
     public static readonly Guid ClassGuid = new Guid("{8EACF4F1-4E13-409A-989B-6855F4D7B270}");
 
     private ushort _e;
-    private TelraraDescriptor[] _f;
+    private AsfDescriptor[] _f;
 
     public override Guid ClassId
     {
@@ -29,13 +29,13 @@ internal sealed class EntryTable : BinaryObject
     /// <summary>
     /// Gets the descriptors.
     /// </summary>
-    public TelraraDescriptor[] GetItems()
+    public AsfDescriptor[] GetItems()
     {
         // Returns the stored array itself, so a caller's changes show in this table.
         return this._f;
     }
 
-    private void SetItems(TelraraDescriptor[] items)
+    private void SetItems(AsfDescriptor[] items)
     {
         this._f = items;
     }
@@ -48,8 +48,8 @@ internal sealed class EntryTable : BinaryObject
     protected override void ReadContent(BinaryStreamReader reader)
     {
         this.ItemCount = reader.ReadUInt16();
-        var s = new TelraraDescriptor[this.ItemCount];
-        for (int i = 0; i < s.Length; i++) s[i] = TelraraDescriptor.ReadTelraraDescriptor(reader);
+        var s = new AsfDescriptor[this.ItemCount];
+        for (int i = 0; i < s.Length; i++) s[i] = AsfDescriptor.ReadAsfDescriptor(reader);
         this.SetItems(s);
     }
 }

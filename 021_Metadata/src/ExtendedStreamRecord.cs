@@ -24,7 +24,7 @@ internal sealed class ExtendedStreamRecord : BinaryObject
 
     private uint _maxObjectSize;
 
-    private TelraraExtendedStreamPropertyFlags _flags;
+    private AsfExtendedStreamPropertyFlags _flags;
 
     private ushort _streamNumber;
 
@@ -139,12 +139,12 @@ internal sealed class ExtendedStreamRecord : BinaryObject
         this._maxObjectSize = _maxObjectSize;
     }
 
-    public TelraraExtendedStreamPropertyFlags GetFlags()
+    public AsfExtendedStreamPropertyFlags GetFlags()
     {
         return _flags;
     }
 
-    private void SetFlags(TelraraExtendedStreamPropertyFlags _flags)
+    private void SetFlags(AsfExtendedStreamPropertyFlags _flags)
     {
         this._flags = _flags;
     }
@@ -217,7 +217,7 @@ internal sealed class ExtendedStreamRecord : BinaryObject
         SetMaxObjectSize(reader.ReadUInt32());
         // The raw 32-bit value is cast directly, so bits without a named member stay set in the
         // result.
-        SetFlags((TelraraExtendedStreamPropertyFlags) reader.ReadUInt32());
+        SetFlags((AsfExtendedStreamPropertyFlags) reader.ReadUInt32());
         SetStreamNumber(reader.ReadUInt16());
         SetLanguageIndex(reader.ReadUInt16());
         // Read as a 64-bit value placed between the 16-bit language index and the name count.

@@ -12,8 +12,8 @@ internal sealed class PsdPackageLoader : MetadataLoaderBase
 
     protected override RootMetadataPackage LoadPackage(Stream stream, LoadOptions options)
     {
-        var reader = new TelraraHeaderChecker(stream);
+        var reader = new AsfHeaderChecker(stream);
         // A failed header check gives null rather than an exception.
-        return reader.IsTelraraHeader() ? new PsdRootPackage(stream) : null;
+        return reader.IsAsfHeader() ? new PsdRootPackage(stream) : null;
     }
 }

@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ItemArrayBlock : TelraraObjectBase
+internal sealed class ItemArrayBlock : AsfObjectBase
 {
     private ushort lmask;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-internal sealed class ItemList : TelraraObjectBase
+internal sealed class ItemList : AsfObjectBase
 {
     public static readonly Guid TypeId = new Guid(StringTable.GetTagName(-510353407));
 
@@ -24,24 +24,24 @@ internal sealed class ItemList : TelraraObjectBase
 
     private uint index;
 
-    public TelraraCodecInfo[] Items()
+    public AsfCodecInfo[] Items()
     {
         return entries;
     }
 
-    private void SetItems(TelraraCodecInfo[] value)
+    private void SetItems(AsfCodecInfo[] value)
     {
         entries = value;
     }
 
-    private TelraraCodecInfo[] entries;
+    private AsfCodecInfo[] entries;
 
     protected override void ReadItems(BinaryStreamReader reader)
     {
         reader.SkipBytes(16L);
         SetIndex(reader.ReadUInt32());
-        List<TelraraCodecInfo> items = new List<TelraraCodecInfo>();
-        for (uint i = 0; i < Index(); i++) items.Add(TelraraCodecInfo.FromReader(reader));
+        List<AsfCodecInfo> items = new List<AsfCodecInfo>();
+        for (uint i = 0; i < Index(); i++) items.Add(AsfCodecInfo.FromReader(reader));
         SetItems(items.ToArray());
     }
 }

@@ -30,8 +30,8 @@ internal static class ValueCodecRegistry
         // Dictionary.Add throws on a duplicate key. Every identifier must be distinct, or type
         // initialization of this class fails.
         map.Add(FormatVersionBlock.FormatGuid, (id, size) => new FormatVersionBlock(size));
-        map.Add(TelraraFilePropertiesObject.ObjectId, (id, size) => new TelraraFilePropertiesObject(size));
-        map.Add(TelraraStreamProperties.StreamObjectId, (id, size) => new TelraraStreamProperties(size));
+        map.Add(AsfFilePropertiesObject.ObjectId, (id, size) => new AsfFilePropertiesObject(size));
+        map.Add(AsfStreamProperties.StreamObjectId, (id, size) => new AsfStreamProperties(size));
         map.Add(ItemListRecord.formatId, (id, size) => new ItemListRecord(size));
         map.Add(ExtendedStreamRecord.ObjectGuid, (id, size) => new ExtendedStreamRecord(size));
         map.Add(LanguageList.TypeGuid, (id, size) => new LanguageList(size));

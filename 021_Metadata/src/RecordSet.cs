@@ -1,9 +1,9 @@
 using System;
 
-internal sealed class RecordSet : TelraraObjectBase
+internal sealed class RecordSet : AsfObjectBase
 {
     private ushort _count;
-    private TelraraDescriptorRecord[] _items;
+    private AsfDescriptorRecord[] _items;
 
     public static readonly Guid SignatureGuid = new Guid(StringTable.GetTagName(-510351397));
 
@@ -22,12 +22,12 @@ internal sealed class RecordSet : TelraraObjectBase
         _count = value;
     }
 
-    public TelraraDescriptorRecord[] GetItems()
+    public AsfDescriptorRecord[] GetItems()
     {
         return _items;
     }
 
-    private void SetItems(TelraraDescriptorRecord[] value)
+    private void SetItems(AsfDescriptorRecord[] value)
     {
         _items = value;
     }
@@ -39,10 +39,10 @@ internal sealed class RecordSet : TelraraObjectBase
     protected override void ReadEntries(BinaryStreamReader reader)
     {
         SetCount(reader.ReadUInt16());
-        var items = new TelraraDescriptorRecord[GetCount()];
+        var items = new AsfDescriptorRecord[GetCount()];
         for (var i = 0; i < items.Length; i++)
         {
-            items[i] = TelraraDescriptorRecord.Read(reader);
+            items[i] = AsfDescriptorRecord.Read(reader);
         }
 
         SetItems(items);

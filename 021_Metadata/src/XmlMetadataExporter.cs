@@ -718,7 +718,7 @@ internal sealed class EnumValueInterpreter2 : ValueInterpreterBase, IEnumValueIn
 		}
 	}
 }
-internal sealed class ContainerHeader : TelraraObjectBase
+internal sealed class ContainerHeader : AsfObjectBase
 {
 	private string firstValue;
 

@@ -40,7 +40,7 @@ namespace PubOperate
             try
             {
                 bool ret = false;
-                PubMethod.AsPoseFile telraRa = new PubMethod.AsPoseFile(strFilePath, "", strFilePwd, out ret); 
+                PubMethod.AsPoseFile asF = new PubMethod.AsPoseFile(strFilePath, "", strFilePwd, out ret); 
 
                 if (ret)
                 {
@@ -52,39 +52,39 @@ namespace PubOperate
 
                     // Only the first non-null document kind is checked, in the order PDF, Word,
                     // Excel, PowerPoint.
-                    if (telraRa.pdfFile != null)
+                    if (asF.pdfFile != null)
                     {
-                        PDFCheckContent(telraRa.pdfFile, strPageRange);
+                        PDFCheckContent(asF.pdfFile, strPageRange);
                     }
-                    else if (telraRa.wordFile != null)
+                    else if (asF.wordFile != null)
                     {
-                        WordCheckContent(telraRa.wordFile, strPageRange);
+                        WordCheckContent(asF.wordFile, strPageRange);
                     }
-                    else if (telraRa.excelFile != null)
+                    else if (asF.excelFile != null)
                     {
-                        ExcelCheckContent(telraRa.excelFile, strPageRange);
+                        ExcelCheckContent(asF.excelFile, strPageRange);
                     }
-                    else if (telraRa.pptFile != null)
+                    else if (asF.pptFile != null)
                     {
-                        PPTCheckContent(telraRa.pptFile, strPageRange);
+                        PPTCheckContent(asF.pptFile, strPageRange);
                     }
                     }
                     finally
                     {
                     // Word documents are not disposed here; only the PDF, PowerPoint and Excel
                     // objects are released.
-                    if (telraRa.pdfFile != null)
+                    if (asF.pdfFile != null)
                     {
-                        telraRa.pdfFile.FreeMemory();
-                        telraRa.pdfFile.Dispose();
+                        asF.pdfFile.FreeMemory();
+                        asF.pdfFile.Dispose();
                     }
-                    if (telraRa.pptFile != null)
+                    if (asF.pptFile != null)
                     {
-                        telraRa.pptFile.Dispose();
+                        asF.pptFile.Dispose();
                     }
-                    if (telraRa.excelFile != null)
+                    if (asF.excelFile != null)
                     {
-                        telraRa.excelFile.Dispose();
+                        asF.excelFile.Dispose();
                     }
                     }
                 }

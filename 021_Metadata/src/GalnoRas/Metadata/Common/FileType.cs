@@ -343,7 +343,7 @@ namespace GalnoRas.Metadata.Common
         /// <summary>
         /// Represents Advanced Systems Format file format.
         /// </summary>
-        public static readonly FileType TELRARA = new FileType(StringTable.GetTagName(-510278387), StringTable.GetTagName(-510278414), Common.FileFormat.Telrara);
+        public static readonly FileType ASF = new FileType(StringTable.GetTagName(-510278387), StringTable.GetTagName(-510278414), Common.FileFormat.Asf);
 
 		/// <summary>
         /// Represents QuickTime movie file format.
@@ -591,7 +591,7 @@ namespace GalnoRas.Metadata.Common
                 MP3,
                 AVI,
                 FLV,
-                TELRARA,
+                ASF,
                 MOV,
                 QT,
                 MKA,

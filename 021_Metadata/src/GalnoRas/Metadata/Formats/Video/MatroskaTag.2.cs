@@ -18,7 +18,7 @@ namespace GalnoRas.Metadata.Formats.Video
             get
             {
                 // The value is a Long matched against MatroskaTargetTypeValue in ExactMatch mode.
-                // The TELRARA and AVI flag fields use the default mode instead.
+                // The ASF and AVI flag fields use the default mode instead.
                 yield return new PropertyDescriptor("ExtendedTargetType", MetadataPropertyType.Long, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(MatroskaTargetTypeValue), EnumValueInterpreter4.EnumParseMode.ExactMatch));
             }
         }

@@ -415,9 +415,9 @@ namespace GalnoRas.Metadata.Formats.Video
     using System;
 
     /// <summary>
-    /// TELRARA Specification, section 4.7. Enumerates the different codec types.
+    /// ASF Specification, section 4.7. Enumerates the different codec types.
     /// </summary>
-    public enum TelraraCodecType : ushort
+    public enum AsfCodecType : ushort
     {
         /// <summary>
         /// Undefined codec type.
@@ -441,9 +441,9 @@ namespace GalnoRas.Metadata.Formats.Video
     }
 
     /// <summary>
-    /// TELRARA Specification, section 4.7. Enumerates the value datatypes.
+    /// ASF Specification, section 4.7. Enumerates the value datatypes.
     /// </summary>
-    public enum TelraraDescriptorType : ushort
+    public enum AsfDescriptorType : ushort
     {
         /// <summary>
         /// ASCII/UTF-16LE stream; can be in the Common and Metadata object.
@@ -491,7 +491,7 @@ namespace GalnoRas.Metadata.Formats.Video
     /// Specifies Extended Stream Property Object Flags.
     /// </summary>
     [Flags]
-    public enum TelraraExtendedStreamPropertyFlags : uint
+    public enum AsfExtendedStreamPropertyFlags : uint
     {
         /// <summary>
         /// Specifies that data is being delivered in a reliable transport, such as TCP.
@@ -527,7 +527,7 @@ namespace GalnoRas.Metadata.Formats.Video
     /// Specifies File Properties Object flags.
     /// </summary>
     [Flags]
-    public enum TelraraFilePropertyFlags : uint
+    public enum AsfFilePropertyFlags : uint
     {
         /// <summary>
         /// File is not flagged as broadcast nor seekable.
@@ -550,9 +550,9 @@ namespace GalnoRas.Metadata.Formats.Video
     }
 
     /// <summary>
-    /// TELRARA Specification, section 4.7. Stream numbers are not unique; they must be used in combination with stream types.
+    /// ASF Specification, section 4.7. Stream numbers are not unique; they must be used in combination with stream types.
     /// </summary>
-    public enum TelraraStreamType : ushort
+    public enum AsfStreamType : ushort
     {
         /// <summary>
         /// The undefined stream.

@@ -3,18 +3,18 @@ using GalnoRas.Metadata.Formats.Video;
 /// <summary>
 /// The setters are private, so instances are filled only through FromReader.
 /// </summary>
-internal sealed class TelraraCodecInfo
+internal sealed class AsfCodecInfo
 {
-    private TelraraCodecType codecType;
+    private AsfCodecType codecType;
     private string codecName;
     private string description;
     private string codecInfo;
 
-    public TelraraCodecType GetCodecType()
+    public AsfCodecType GetCodecType()
     {
         return codecType;
     }
-    private void SetCodecType(TelraraCodecType value)
+    private void SetCodecType(AsfCodecType value)
     {
         codecType = value;
     }
@@ -47,11 +47,11 @@ internal sealed class TelraraCodecInfo
     /// The read order must match the stream layout: a 16-bit type, two length-prefixed Unicode
     /// strings, then a length-prefixed string.
     /// </summary>
-    public static TelraraCodecInfo FromReader(BinaryStreamReader reader) {
-        TelraraCodecInfo info = new TelraraCodecInfo();
+    public static AsfCodecInfo FromReader(BinaryStreamReader reader) {
+        AsfCodecInfo info = new AsfCodecInfo();
         // The enum cast does not validate, so any 16-bit value is accepted, including undefined
         // types.
-        info.SetCodecType((TelraraCodecType)reader.ReadUInt16());
+        info.SetCodecType((AsfCodecType)reader.ReadUInt16());
         info.SetCodecName(reader.ReadPrefixedUnicodeString());
         info.SetDescription(reader.ReadPrefixedUnicodeString());
         info.SetCodecInfo(reader.ReadPrefixedString());

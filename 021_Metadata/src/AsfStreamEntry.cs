@@ -1,13 +1,13 @@
 using GalnoRas.Metadata.Formats.Video;
 
-internal sealed class TelraraStreamEntry : TelraraStreamPropertiesBase
+internal sealed class AsfStreamEntry : AsfStreamPropertiesBase
 {
-	public TelraraStreamEntry(TelraraStreamType streamType)
+	public AsfStreamEntry(AsfStreamType streamType)
 	{
 		this.streamType = streamType;
 	}
 
-	public override TelraraStreamType StreamType()
+	public override AsfStreamType StreamType()
 	{
 		return this.streamType;
 	}
@@ -25,7 +25,7 @@ internal sealed class TelraraStreamEntry : TelraraStreamPropertiesBase
 		this.payload = value;
 	}
 
-	private readonly TelraraStreamType streamType;
+	private readonly AsfStreamType streamType;
 
 	private byte[] payload;
 }

@@ -6,19 +6,19 @@ using GalnoRas.Metadata.Common;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents a base TELRARA stream property.
+    /// Represents a base ASF stream property.
     /// </summary>
-    public abstract partial class TelraraBaseStreamProperty : CustomPackage
+    public abstract partial class AsfBaseStreamProperty : CustomPackage
     {
         /// <summary>
         /// Gets the stream type indicates the kind of stream.
         /// </summary>
-        public TelraraStreamType StreamType => (TelraraStreamType) (ushort) GetValue(StringTable.GetTagName(-510350427)).ToStruct<int>(0);
+        public AsfStreamType StreamType => (AsfStreamType) (ushort) GetValue(StringTable.GetTagName(-510350427)).ToStruct<int>(0);
         /// <summary>
         /// Stored as the int form of the ushort code so that ToStruct&lt;int&gt; can read it. The
-        /// getter narrows back to ushort before converting to TelraraStreamType.
+        /// getter narrows back to ushort before converting to AsfStreamType.
         /// </summary>
-        internal void SetStreamType(TelraraStreamType value) => SetValue(StringTable.GetTagName(-510350427), (object) (int) (ushort) value);
+        internal void SetStreamType(AsfStreamType value) => SetValue(StringTable.GetTagName(-510350427), (object) (int) (ushort) value);
 
         /// <summary>
         /// Gets the identification number for the stream.
@@ -106,17 +106,17 @@ namespace GalnoRas.Metadata.Formats.Video
         /// <summary>
         /// Gets the stream flag indicating whether the stream is marked as reliable (for audio), is marked as seekable (for video), uses a slow presentation rate, or is explicitly indicated as a video or audio stream.
         /// </summary>
-        public TelraraExtendedStreamPropertyFlags? Flags
+        public AsfExtendedStreamPropertyFlags? Flags
         {
             get
             {
                 // The int is cast through uint, so all 32 flag bits survive, including the top
                 // bit.
                 var flags = GetValue(StringTable.GetTagName(-510350412)).ToStruct<int>();
-                return flags != null ? (TelraraExtendedStreamPropertyFlags?)(uint) flags : default;
+                return flags != null ? (AsfExtendedStreamPropertyFlags?)(uint) flags : default;
             }
         }
-        internal void SetFlags(TelraraExtendedStreamPropertyFlags? value)
+        internal void SetFlags(AsfExtendedStreamPropertyFlags? value)
         {
             // Null stores null. Otherwise the flags pass through uint to int, the inverse of the
             // getter.
@@ -170,7 +170,7 @@ namespace GalnoRas.Metadata.Formats.Video
 
         internal override IEnumerable<PropertyDescriptor> __n9e4696763c2bebe0ffe8493c()
         {
-            return new TelraraBaseStreamPropertyEnumerator(-2);
+            return new AsfBaseStreamPropertyEnumerator(-2);
         }
     }
 }

@@ -1,10 +1,10 @@
 using System;
 
 /// <summary>
-/// Holds the fields of the TELRARA File Properties object. Only ReadFields sets them, because the
+/// Holds the fields of the ASF File Properties object. Only ReadFields sets them, because the
 /// setters are private.
 /// </summary>
-internal sealed class TelraraFilePropertiesObject : TelraraObjectBase
+internal sealed class AsfFilePropertiesObject : AsfObjectBase
 {
     private System.Guid fileId;
 
@@ -20,7 +20,7 @@ internal sealed class TelraraFilePropertiesObject : TelraraObjectBase
 
     private ulong bufferSize;
 
-    private GalnoRas.Metadata.Formats.Video.TelraraFilePropertyFlags flags;
+    private GalnoRas.Metadata.Formats.Video.AsfFilePropertyFlags flags;
 
     private uint maxPacketSize;
 
@@ -111,12 +111,12 @@ internal sealed class TelraraFilePropertiesObject : TelraraObjectBase
         bufferSize = value;
     }
 
-    public GalnoRas.Metadata.Formats.Video.TelraraFilePropertyFlags FilePropertyFlags()
+    public GalnoRas.Metadata.Formats.Video.AsfFilePropertyFlags FilePropertyFlags()
     {
         return flags;
     }
 
-    private void SetFilePropertyFlags(GalnoRas.Metadata.Formats.Video.TelraraFilePropertyFlags value)
+    private void SetFilePropertyFlags(GalnoRas.Metadata.Formats.Video.AsfFilePropertyFlags value)
     {
         flags = value;
     }
@@ -166,7 +166,7 @@ internal sealed class TelraraFilePropertiesObject : TelraraObjectBase
         SetPreroll(reader.ReadUInt64());
         SetBufferSize(reader.ReadUInt64());
         // The flag word is cast directly, so bits with no named enum member are kept as they are.
-        SetFilePropertyFlags((GalnoRas.Metadata.Formats.Video.TelraraFilePropertyFlags)reader.ReadUInt32());
+        SetFilePropertyFlags((GalnoRas.Metadata.Formats.Video.AsfFilePropertyFlags)reader.ReadUInt32());
         SetMaxPacketSize(reader.ReadUInt32());
         SetMinPacketSize(reader.ReadUInt32());
         SetMaxBitrate(reader.ReadUInt32());

@@ -3,14 +3,14 @@ using System.Globalization;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents an TELRARA metadata descriptor.
+    /// Represents an ASF metadata descriptor.
     /// </summary>
-    public sealed class TelraraMetadataDescriptor : TelraraBaseDescriptor
+    public sealed class AsfMetadataDescriptor : AsfBaseDescriptor
     {
         private readonly string languageCode;
         private readonly ushort streamNumber;
         private string originalName;
-        internal TelraraMetadataDescriptor(TelraraDescriptor contentDescriptor, string language)
+        internal AsfMetadataDescriptor(AsfDescriptor contentDescriptor, string language)
             : base(BuildName(contentDescriptor, language), contentDescriptor.GetDescriptorType(), contentDescriptor.GetDescriptorValue())
         {
             languageCode = language;
@@ -44,7 +44,7 @@ namespace GalnoRas.Metadata.Formats.Video
         /// Builds names like "Title [en-us: 2]", so same-named descriptors for different languages
         /// or streams stay distinct when the collection keys them by Name.
         /// </summary>
-        private static string BuildName(TelraraDescriptor contentDescriptor, string lng)
+        private static string BuildName(AsfDescriptor contentDescriptor, string lng)
         {
             return string.Format(CultureInfo.InvariantCulture, "{0} [{1}: {2}]", contentDescriptor.GetName(), lng, contentDescriptor.GetIdentifier());
         }

@@ -5,9 +5,9 @@ using GalnoRas.Metadata.Common;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents the TELRARA Codec.
+    /// Represents the ASF Codec.
     /// </summary>
-    public partial class TelraraCodec : CustomPackage
+    public partial class AsfCodec : CustomPackage
     {
         /// <summary>
         /// Gets the human-readable name of the codec.
@@ -21,15 +21,15 @@ namespace GalnoRas.Metadata.Formats.Video
         /// <summary>
         /// Gets the type of informational content contained in the codec list object.
         /// </summary>
-        public TelraraCodecType CodecType
+        public AsfCodecType CodecType
         {
-            get => (TelraraCodecType)(ushort) GetValue(StringTable.GetTagName(-510350589)).ToStruct<int>(0);
+            get => (AsfCodecType)(ushort) GetValue(StringTable.GetTagName(-510350589)).ToStruct<int>(0);
         }
         /// <summary>
         /// Stored as the int form of the ushort code. The getter reads it with ToStruct&lt;int&gt;,
-        /// where an absent entry gives 0, and narrows to ushort before casting to TelraraCodecType.
+        /// where an absent entry gives 0, and narrows to ushort before casting to AsfCodecType.
         /// </summary>
-        internal void SetCodecType(TelraraCodecType value) => SetValue(StringTable.GetTagName(-510350589), (object) (int) (ushort) value);
+        internal void SetCodecType(AsfCodecType value) => SetValue(StringTable.GetTagName(-510350589), (object) (int) (ushort) value);
 
         /// <summary>
         /// Gets the human-readable description of the codec.
@@ -51,7 +51,7 @@ namespace GalnoRas.Metadata.Formats.Video
 
         internal override IEnumerable<PropertyDescriptor> __n9e4696763c2bebe0ffe8493c()
         {
-            return new TelraraCodecDescriptors(-2);
+            return new AsfCodecDescriptors(-2);
         }
     }
 }

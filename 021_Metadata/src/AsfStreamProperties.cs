@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using GalnoRas.Metadata.Formats.Video;
 
 /// <summary>
-/// TELRARA stream properties structure, 4.11 Stream Object (mandatory).
+/// ASF stream properties structure, 4.11 Stream Object (mandatory).
 /// </summary>
-internal sealed class TelraraStreamProperties : TelraraObjectBase
+internal sealed class AsfStreamProperties : AsfObjectBase
 {
     /// <summary>
     /// Gets stream type, 4.11 Stream Object (mandatory).
@@ -13,7 +13,7 @@ internal sealed class TelraraStreamProperties : TelraraObjectBase
     /// <value>
     /// Stream type.
     /// </value>
-    public TelraraStreamType StreamType { get; private set; }
+    public AsfStreamType StreamType { get; private set; }
 
     /// <summary>
     /// Gets error correction type GUID value.
@@ -64,7 +64,7 @@ internal sealed class TelraraStreamProperties : TelraraObjectBase
     /// <value>
     /// Type-specific data.
     /// </value>
-    public TelraraStreamPropertiesBase Extension { get; private set; }
+    public AsfStreamPropertiesBase Extension { get; private set; }
 
     /// <summary>
     /// Gets error correction data, 4.11 Stream Object (mandatory).
@@ -79,17 +79,17 @@ internal sealed class TelraraStreamProperties : TelraraObjectBase
     /// </summary>
     public readonly static System.Guid StreamObjectId = new System.Guid("B7DC0791-A9B7-11CF-8EE6-00C00C205365");
 
-    private static readonly Dictionary<Guid, TelraraStreamType> TelraraStreamTypes = new Dictionary<Guid, TelraraStreamType>
+    private static readonly Dictionary<Guid, AsfStreamType> AsfStreamTypes = new Dictionary<Guid, AsfStreamType>
     {
-        {new Guid("F8699E40-5B4D-11CF-A8FD-00805F5C442B"), TelraraStreamType.Audio},
-        {new Guid("BC19EFC0-5B4D-11CF-A8FD-00805F5C442B"), TelraraStreamType.Video},
-        {new Guid("59DACFC0-59E6-11D0-A3AC-00A0C90348F6"), TelraraStreamType.Command},
-        {new Guid("B61BE100-5B4E-11CF-A8FD-00805F5C442B"), TelraraStreamType.JfifMotionJpeg},
-        {new Guid("35907DE0-E415-11CF-A917-00805F5C442B"), TelraraStreamType.Degradable},
-        {new Guid("91BD222C-F21C-497A-8B6D-5AA86BFC0185"), TelraraStreamType.FileTransfer},
-        {new Guid("3AFB65E2-47EF-40F2-AC2C-70A90D71D343"), TelraraStreamType.Binary},
-        {new Guid("776257D4-C627-41CB-8F81-7AC7FF1C40CC"), TelraraStreamType.WebStream},
-        {new Guid("7C4346A9-EFE0-4BFC-B229-393EDE415C85"), TelraraStreamType.RTPStreamd}
+        {new Guid("F8699E40-5B4D-11CF-A8FD-00805F5C442B"), AsfStreamType.Audio},
+        {new Guid("BC19EFC0-5B4D-11CF-A8FD-00805F5C442B"), AsfStreamType.Video},
+        {new Guid("59DACFC0-59E6-11D0-A3AC-00A0C90348F6"), AsfStreamType.Command},
+        {new Guid("B61BE100-5B4E-11CF-A8FD-00805F5C442B"), AsfStreamType.JfifMotionJpeg},
+        {new Guid("35907DE0-E415-11CF-A917-00805F5C442B"), AsfStreamType.Degradable},
+        {new Guid("91BD222C-F21C-497A-8B6D-5AA86BFC0185"), AsfStreamType.FileTransfer},
+        {new Guid("3AFB65E2-47EF-40F2-AC2C-70A90D71D343"), AsfStreamType.Binary},
+        {new Guid("776257D4-C627-41CB-8F81-7AC7FF1C40CC"), AsfStreamType.WebStream},
+        {new Guid("7C4346A9-EFE0-4BFC-B229-393EDE415C85"), AsfStreamType.RTPStreamd}
     };
 
     /// <summary>
@@ -103,10 +103,10 @@ internal sealed class TelraraStreamProperties : TelraraObjectBase
     protected override void ReadFrom(BinaryStreamReader stream)
     {
         Guid streamTypeGuid = stream.ReadGuid();
-        TelraraStreamType streamType = TelraraStreamType.Undefined;
-        if (TelraraStreamTypes.ContainsKey(streamTypeGuid))
+        AsfStreamType streamType = AsfStreamType.Undefined;
+        if (AsfStreamTypes.ContainsKey(streamTypeGuid))
         {
-            streamType = TelraraStreamTypes[streamTypeGuid];
+            streamType = AsfStreamTypes[streamTypeGuid];
         }
 
         this.StreamType = streamType;
@@ -120,13 +120,13 @@ internal sealed class TelraraStreamProperties : TelraraObjectBase
 
         switch (streamType)
         {
-            case TelraraStreamType.Audio:
+            case AsfStreamType.Audio:
                 {
-                    this.Extension = TelraraAudioStreamProperties.Read(stream);
+                    this.Extension = AsfAudioStreamProperties.Read(stream);
                     break;
                 }
 
-            case TelraraStreamType.Video:
+            case AsfStreamType.Video:
                 {
                     this.Extension = VideoInfo.Read(stream);
                     break;
@@ -134,7 +134,7 @@ internal sealed class TelraraStreamProperties : TelraraObjectBase
 
             default:
                 {
-                    var rawErrorCorrectioData = new TelraraStreamEntry(streamType);
+                    var rawErrorCorrectioData = new AsfStreamEntry(streamType);
                     rawErrorCorrectioData.Payload = stream.ReadBytes(this.DataSize);
                     this.Extension = rawErrorCorrectioData;
 

@@ -3,21 +3,21 @@ using System.Collections.Generic;
 using GalnoRas.Metadata.Formats.Video;
 
 /// <summary>
-/// Builds TELRARA-package from TELRARA/WMV metadata.
+/// Builds ASF-package from ASF/WMV metadata.
 /// </summary>
-internal sealed class TelraraPackageBuilder
+internal sealed class AsfPackageBuilder
 {
     /// <summary>
     /// Kept as the caller's list, so the reordering done in the constructor is visible to the
     /// caller too.
     /// </summary>
     private readonly List<SizedBinaryRecord> records;
-    private readonly TelraraPackage package = new TelraraPackage();
-    private readonly List<TelraraBaseStreamProperty> streamProperties = new List<TelraraBaseStreamProperty>();
-    private readonly List<TelraraBaseDescriptor> descriptors = new List<TelraraBaseDescriptor>();
-    private readonly List<TelraraCodec> codecs = new List<TelraraCodec>();
+    private readonly AsfPackage package = new AsfPackage();
+    private readonly List<AsfBaseStreamProperty> streamProperties = new List<AsfBaseStreamProperty>();
+    private readonly List<AsfBaseDescriptor> descriptors = new List<AsfBaseDescriptor>();
+    private readonly List<AsfCodec> codecs = new List<AsfCodec>();
 
-    public TelraraPackageBuilder(List<SizedBinaryRecord> records)
+    public AsfPackageBuilder(List<SizedBinaryRecord> records)
     {
         this.records = records;
 
@@ -30,22 +30,22 @@ internal sealed class TelraraPackageBuilder
     }
 
     /// <summary>
-    /// Builds TELRARA-package from TELRARA/WMV metadata.
+    /// Builds ASF-package from ASF/WMV metadata.
     /// </summary>
-    /// <returns>Telrara package.</returns>
-    public TelraraPackage BuildPackage()
+    /// <returns>Asf package.</returns>
+    public AsfPackage BuildPackage()
     {
         // Records whose id matches none of the branches below are skipped.
         foreach (SizedBinaryRecord vertedItem in this.records)
         {
-            if (vertedItem.SetInitialLength() == TelraraFilePropertiesObject.ObjectId)
+            if (vertedItem.SetInitialLength() == AsfFilePropertiesObject.ObjectId)
             {
-                var optimizedHeader = (TelraraFilePropertiesObject) vertedItem;
+                var optimizedHeader = (AsfFilePropertiesObject) vertedItem;
                 this.ProcessFileProperties(optimizedHeader);
             }
-            else if (vertedItem.SetInitialLength() == TelraraStreamProperties.StreamObjectId)
+            else if (vertedItem.SetInitialLength() == AsfStreamProperties.StreamObjectId)
             {
-                var streamProperty = (TelraraStreamProperties) vertedItem;
+                var streamProperty = (AsfStreamProperties) vertedItem;
                 this.ProcessStreamProperties(streamProperty);
             }
             else if (vertedItem.SetInitialLength() == ItemListRecord.formatId)
@@ -134,7 +134,7 @@ internal sealed class TelraraPackageBuilder
     /// Processes header.
     /// </summary>
     /// <param name="header">Header.</param>
-    private void ProcessFileProperties(TelraraFilePropertiesObject header)
+    private void ProcessFileProperties(AsfFilePropertiesObject header)
     {
         this.package.SetFileID(header.FileId());
         this.package.SetCreationDate(header.CreationDate());
@@ -145,17 +145,17 @@ internal sealed class TelraraPackageBuilder
     /// Processes stream property.
     /// </summary>
     /// <param name="streamProperty">Stream property.</param>
-    private void ProcessStreamProperties(TelraraStreamProperties streamProperty)
+    private void ProcessStreamProperties(AsfStreamProperties streamProperty)
     {
-        TelraraBaseStreamProperty baseStream;
+        AsfBaseStreamProperty baseStream;
         // Only audio and video streams get an entry. Other types return here, so later lookups by
         // their stream number find nothing.
         switch (streamProperty.Extension().StreamType())
         {
-            case TelraraStreamType.Audio:
+            case AsfStreamType.Audio:
             {
-                var sp = (TelraraAudioStreamProperties) streamProperty.Extension();
-                TelraraAudioStreamProperty audioStream = new TelraraAudioStreamProperty();
+                var sp = (AsfAudioStreamProperties) streamProperty.Extension();
+                AsfAudioStreamProperty audioStream = new AsfAudioStreamProperty();
                 audioStream.SetFormatTag(sp.FormatTag());
                 audioStream.SetChannels(sp.ChannelCount());
                 audioStream.SetSamplesPerSecond(sp.SampleRate());
@@ -165,10 +165,10 @@ internal sealed class TelraraPackageBuilder
                 break;
             }
 
-            case TelraraStreamType.Video:
+            case AsfStreamType.Video:
             {
                 var videoStreamProperty = (VideoInfo) streamProperty.Extension();
-                TelraraVideoStreamProperty videoStream = new TelraraVideoStreamProperty();
+                AsfVideoStreamProperty videoStream = new AsfVideoStreamProperty();
                 // A zero width or height in the stream extension falls back to the value in the
                 // format data.
                 videoStream.SetImageWidth(videoStreamProperty.GetImageWidth() != 0 ? videoStreamProperty.GetImageWidth() : videoStreamProperty.GetFormatData().GetWidth());
@@ -239,9 +239,9 @@ internal sealed class TelraraPackageBuilder
     private void ProcessCodecList(ItemList codecList)
     {
         // Adds one codec per entry, in list order.
-        foreach (TelraraCodecInfo vertedItem in codecList.Items())
+        foreach (AsfCodecInfo vertedItem in codecList.Items())
         {
-            TelraraCodec codec = new TelraraCodec();
+            AsfCodec codec = new AsfCodec();
             codec.SetName(vertedItem.GetCodecName());
             codec.SetCodecType(vertedItem.GetCodecType());
             codec.SetDescription(vertedItem.GetDescription());
@@ -258,11 +258,11 @@ internal sealed class TelraraPackageBuilder
     private void ProcessContainerHeader(ContainerHeader header)
     {
         // Always adds these five Unicode descriptors in fixed order, whatever the values are.
-        this.descriptors.Add(new TelraraContentDescriptor(StringTable.GetTagName(-510282983), TelraraDescriptorType.Unicode, header.GetFirstValue()));
-        this.descriptors.Add(new TelraraContentDescriptor("WM/DeprecatedDirector", TelraraDescriptorType.Unicode, header.GetSecondValue()));
-        this.descriptors.Add(new TelraraContentDescriptor("WM/SubTitleDescription", TelraraDescriptorType.Unicode, header.GetThirdValue()));
-        this.descriptors.Add(new TelraraContentDescriptor("WM/Character", TelraraDescriptorType.Unicode, header.GetFourthValue()));
-        this.descriptors.Add(new TelraraContentDescriptor("WM/Track", TelraraDescriptorType.Unicode, header.GetFifthValue()));
+        this.descriptors.Add(new AsfContentDescriptor(StringTable.GetTagName(-510282983), AsfDescriptorType.Unicode, header.GetFirstValue()));
+        this.descriptors.Add(new AsfContentDescriptor("WM/DeprecatedDirector", AsfDescriptorType.Unicode, header.GetSecondValue()));
+        this.descriptors.Add(new AsfContentDescriptor("WM/SubTitleDescription", AsfDescriptorType.Unicode, header.GetThirdValue()));
+        this.descriptors.Add(new AsfContentDescriptor("WM/Character", AsfDescriptorType.Unicode, header.GetFourthValue()));
+        this.descriptors.Add(new AsfContentDescriptor("WM/Track", AsfDescriptorType.Unicode, header.GetFifthValue()));
     }
 
     /// <summary>
@@ -285,7 +285,7 @@ internal sealed class TelraraPackageBuilder
         // ignored.
         foreach (TagHeader additionalAttribute in block.Items())
         {
-            foreach (TelraraBaseStreamProperty baseStream in this.streamProperties)
+            foreach (AsfBaseStreamProperty baseStream in this.streamProperties)
             {
                 if (baseStream.StreamNumber == additionalAttribute.GetCategory())
                 {
@@ -302,7 +302,7 @@ internal sealed class TelraraPackageBuilder
     /// <param name="rfc1766">RFC1766.</param>
     private void ProcessExtendedStream(ExtendedStreamRecord extendedStreamProperty, string[] rfc1766)
     {
-        TelraraBaseStreamProperty baseStream = this.streamProperties.Find(p => p.StreamNumber == extendedStreamProperty.GetStreamNumber());
+        AsfBaseStreamProperty baseStream = this.streamProperties.Find(p => p.StreamNumber == extendedStreamProperty.GetStreamNumber());
         // Extended properties for a stream number that never got a stream entry (for example a
         // non-audio, non-video stream) are dropped.
         if (baseStream == null)
@@ -342,10 +342,10 @@ internal sealed class TelraraPackageBuilder
     {
         // The type tests run in this order and the first match wins. Descriptors of any other type
         // are dropped silently.
-        TelraraDescriptorRecord contentDescriptor = descriptor as TelraraDescriptorRecord;
+        AsfDescriptorRecord contentDescriptor = descriptor as AsfDescriptorRecord;
         if (contentDescriptor != null)
         {
-            this.descriptors.Add(new TelraraContentDescriptor(contentDescriptor));
+            this.descriptors.Add(new AsfContentDescriptor(contentDescriptor));
             return;
         }
 
@@ -354,15 +354,15 @@ internal sealed class TelraraPackageBuilder
         {
             // rfc1766 may be null on some paths. This lookup requires a non-null array.
             string language = GetLanguage(rfc1766, (uint) metadataDescriptor.GetLanguageIndex());
-            this.descriptors.Add(new TelraraMetadataDescriptor(metadataDescriptor, language));
+            this.descriptors.Add(new AsfMetadataDescriptor(metadataDescriptor, language));
             return;
         }
 
-        TelraraDescriptor metadataLibraryData = descriptor as TelraraDescriptor;
+        AsfDescriptor metadataLibraryData = descriptor as AsfDescriptor;
         if (metadataLibraryData != null)
         {
             // This descriptor kind never carries a language.
-            this.descriptors.Add(new TelraraMetadataDescriptor(metadataLibraryData, null));
+            this.descriptors.Add(new AsfMetadataDescriptor(metadataLibraryData, null));
         }
     }
 }

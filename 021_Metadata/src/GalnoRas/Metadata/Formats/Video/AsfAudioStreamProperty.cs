@@ -3,9 +3,9 @@ using GalnoRas.Metadata.Common;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents the TELRARA audio stream properties.
+    /// Represents the ASF audio stream properties.
     /// </summary>
-    public class TelraraAudioStreamProperty : TelraraBaseStreamProperty
+    public class AsfAudioStreamProperty : AsfBaseStreamProperty
     {
         /// <summary>
         /// [Read-Only] Gets the waveformat of the Windows Media audio codec for this stream. The default wFormatTag value is Unknown.

@@ -5,11 +5,11 @@ using GalnoRas.Metadata.Common;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents a collection of TELRARA metadata descriptors.
+    /// Represents a collection of ASF metadata descriptors.
     /// </summary>
-    public class TelraraMetadataDescriptorCollection : CustomPackage
+    public class AsfMetadataDescriptorCollection : CustomPackage
     {
-        internal TelraraMetadataDescriptorCollection(TelraraBaseDescriptor[] mds): base(MetadataType.Telrara, StringComparer.Ordinal)
+        internal AsfMetadataDescriptorCollection(AsfBaseDescriptor[] mds): base(MetadataType.Asf, StringComparer.Ordinal)
         {
             foreach (var md in mds)
             {
@@ -22,21 +22,21 @@ namespace GalnoRas.Metadata.Formats.Video
         /// <summary>
         /// Sized by Count and filled in the order the underlying dictionary yields its values.
         /// </summary>
-        internal TelraraBaseDescriptor[] ToArray()
+        internal AsfBaseDescriptor[] ToArray()
         {
-            var mds = new TelraraBaseDescriptor [Count];
+            var mds = new AsfBaseDescriptor [Count];
 
             var i = 0;
             foreach (var p in ((MetadataPackage) this).__n9e4696763c2bebe0ffe8493c().Values)
             {
-                mds[i] = (TelraraBaseDescriptor) p;
+                mds[i] = (AsfBaseDescriptor) p;
                 i++;
             }
 
             return mds;
         }
 
-        private void AddDescriptor(TelraraBaseDescriptor property)
+        private void AddDescriptor(AsfBaseDescriptor property)
         {
             ((MetadataPackage) this).__n9e4696763c2bebe0ffe8493c()[property.Name] = property;
         }

@@ -4,9 +4,9 @@ using GalnoRas.Metadata.Common;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    ///     Represents WMV/WMA/TELRARA format file.
+    ///     Represents WMV/WMA/ASF format file.
     /// </summary>
-    public class TelraraPackage : CustomPackage
+    public class AsfPackage : CustomPackage
     {
         /// <summary>
         ///     Gets the file ID.
@@ -46,13 +46,13 @@ namespace GalnoRas.Metadata.Formats.Video
         ///     Gets the flags.
         /// </summary>
         /// <value>The flags.</value>
-        public TelraraFilePropertyFlags Flags
+        public AsfFilePropertyFlags Flags
         {
             // The stored value is a plain int, so it is cast to the enum only here.
-            get { return (TelraraFilePropertyFlags)GetValue(StringTable.GetTagName(-510276442)).ToStruct<int>(default(int)); }
+            get { return (AsfFilePropertyFlags)GetValue(StringTable.GetTagName(-510276442)).ToStruct<int>(default(int)); }
         }
 
-        internal void SetFlags(TelraraFilePropertyFlags value)
+        internal void SetFlags(AsfFilePropertyFlags value)
         {
             // Casting to int keeps the stored type matching the ToStruct<int> read in the Flags
             // getter.
@@ -63,12 +63,12 @@ namespace GalnoRas.Metadata.Formats.Video
         ///     Gets the stream properties.
         /// </summary>
         /// <value>The stream properties.</value>
-        public TelraraBaseStreamProperty[] StreamProperties
+        public AsfBaseStreamProperty[] StreamProperties
         {
-            get { return GetValue(StringTable.GetTagName(-510350780)).ToArray<TelraraBaseStreamProperty>(); }
+            get { return GetValue(StringTable.GetTagName(-510350780)).ToArray<AsfBaseStreamProperty>(); }
         }
 
-        internal void SetStreamProperties(TelraraBaseStreamProperty[] value)
+        internal void SetStreamProperties(AsfBaseStreamProperty[] value)
         {
             SetValue(StringTable.GetTagName(-510350780), (object)value);
         }
@@ -77,30 +77,30 @@ namespace GalnoRas.Metadata.Formats.Video
         ///     Gets the metadata descriptors.
         /// </summary>
         /// <value>The metadata descriptors.</value>
-        public TelraraBaseDescriptor[] MetadataDescriptors
+        public AsfBaseDescriptor[] MetadataDescriptors
         {
             // Descriptors are stored inside a collection wrapper, so the getter unwraps it back to
             // an array.
-            get { return GetValue(StringTable.GetTagName(-510350755)).ToClass<TelraraMetadataDescriptorCollection>().ToArray(); }
+            get { return GetValue(StringTable.GetTagName(-510350755)).ToClass<AsfMetadataDescriptorCollection>().ToArray(); }
         }
 
-        internal void SetMetadataDescriptors(TelraraBaseDescriptor[] value)
+        internal void SetMetadataDescriptors(AsfBaseDescriptor[] value)
         {
             // Must store the same wrapper type that the MetadataDescriptors getter reads back with
             // ToClass.
-            SetValue(StringTable.GetTagName(-510350755), (object)new TelraraMetadataDescriptorCollection(value));
+            SetValue(StringTable.GetTagName(-510350755), (object)new AsfMetadataDescriptorCollection(value));
         }
 
         /// <summary>
         ///     Gets the codec information.
         /// </summary>
         /// <value>The codec information.</value>
-        public TelraraCodec[] CodecInformation
+        public AsfCodec[] CodecInformation
         {
-            get { return GetValue(StringTable.GetTagName(-510350789)).ToArray<TelraraCodec>(); }
+            get { return GetValue(StringTable.GetTagName(-510350789)).ToArray<AsfCodec>(); }
         }
 
-        internal void SetCodecInformation(TelraraCodec[] value)
+        internal void SetCodecInformation(AsfCodec[] value)
         {
             SetValue(StringTable.GetTagName(-510350789), (object)value);
         }
@@ -115,10 +115,10 @@ namespace GalnoRas.Metadata.Formats.Video
             {
                 new PropertyDescriptor(typeof(Guid), nameof(FileID), nameof(FileID)),
                 new PropertyDescriptor(typeof(DateTime), nameof(CreationDate), nameof(CreationDate)),
-                new PropertyDescriptor(typeof(TelraraFilePropertyFlags), nameof(Flags), nameof(Flags)),
-                new PropertyDescriptor(typeof(TelraraBaseStreamProperty[]), nameof(StreamProperties), nameof(StreamProperties)),
-                new PropertyDescriptor(typeof(TelraraBaseDescriptor[]), nameof(MetadataDescriptors), nameof(MetadataDescriptors)),
-                new PropertyDescriptor(typeof(TelraraCodec[]), nameof(CodecInformation), nameof(CodecInformation)),
+                new PropertyDescriptor(typeof(AsfFilePropertyFlags), nameof(Flags), nameof(Flags)),
+                new PropertyDescriptor(typeof(AsfBaseStreamProperty[]), nameof(StreamProperties), nameof(StreamProperties)),
+                new PropertyDescriptor(typeof(AsfBaseDescriptor[]), nameof(MetadataDescriptors), nameof(MetadataDescriptors)),
+                new PropertyDescriptor(typeof(AsfCodec[]), nameof(CodecInformation), nameof(CodecInformation)),
             };
         }
     }

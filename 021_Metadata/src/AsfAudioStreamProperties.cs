@@ -1,12 +1,12 @@
 using GalnoRas.Metadata.Formats.Video;
 
-#region Class TelraraAudioStreamProperties
+#region Class AsfAudioStreamProperties
 
-internal sealed class TelraraAudioStreamProperties : TelraraStreamPropertiesBase
+internal sealed class AsfAudioStreamProperties : AsfStreamPropertiesBase
 {
-	public override TelraraStreamType StreamType
+	public override AsfStreamType StreamType
 	{
-		get { return TelraraStreamType.Audio; }
+		get { return AsfStreamType.Audio; }
 	}
 
 	public ushort FormatTag { get; private set; }
@@ -29,9 +29,9 @@ internal sealed class TelraraAudioStreamProperties : TelraraStreamPropertiesBase
 	/// Reads fields in fixed layout order, consuming 2+2+4+4+2+2+2 = 18 bytes plus the codec data. Reordering these
 	/// reads would shift every later field. Byte order comes from the reader.
 	/// </summary>
-	public static TelraraAudioStreamProperties Read(BinaryStreamReader reader)
+	public static AsfAudioStreamProperties Read(BinaryStreamReader reader)
 	{
-		TelraraAudioStreamProperties properties = new TelraraAudioStreamProperties();
+		AsfAudioStreamProperties properties = new AsfAudioStreamProperties();
 		properties.FormatTag = reader.ReadUInt16();
 		properties.ChannelCount = reader.ReadUInt16();
 		properties.SampleRate = reader.ReadUInt32();
@@ -44,4 +44,4 @@ internal sealed class TelraraAudioStreamProperties : TelraraStreamPropertiesBase
 	}
 }
 
-#endregion // Class TelraraAudioStreamProperties
+#endregion // Class AsfAudioStreamProperties

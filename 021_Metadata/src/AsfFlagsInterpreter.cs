@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class TelraraFlagsInterpreter : EnumValueInterpreter<uint>
+internal sealed class AsfFlagsInterpreter : EnumValueInterpreter<uint>
 {
     /// <summary>
     /// Maps the two flag values to the WM tag names shown for them.

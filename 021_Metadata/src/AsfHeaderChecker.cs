@@ -4,16 +4,16 @@ using System.Text;
 /// <summary>
 /// XMP packet.
 /// </summary>
-internal sealed class TelraraHeaderChecker
+internal sealed class AsfHeaderChecker
 {
     private readonly Stream stream;
     private readonly BinaryStreamCodec reader;
 
     /// <summary>
-    /// Initializes a new instance of the <see cref="TelraraHeaderChecker" /> class.
+    /// Initializes a new instance of the <see cref="AsfHeaderChecker" /> class.
     /// </summary>
     /// <param name="stream">Stream containing XMP packet.</param>
-    public TelraraHeaderChecker(Stream stream)
+    public AsfHeaderChecker(Stream stream)
     {
         ArgumentGuard.ThrowIfNull(stream, "stream");
 
@@ -25,7 +25,7 @@ internal sealed class TelraraHeaderChecker
     /// Checks that the supplied stream is a XMP packet.
     /// </summary>
     /// <returns>True if it is a valid XMP packet, false if not.</returns>
-    public bool IsTelraraHeader()
+    public bool IsAsfHeader()
     {
         this.stream.Seek(0, SeekOrigin.Begin);
         if (this.stream.Length < 4)

@@ -6,10 +6,10 @@ using GalnoRas.Metadata.Tagging;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents a package containing metadata for Advanced Systems Format (TELRARA), 
-    /// Windows Media Audio/Video provided by Microsoft. This kind of data also known as TELRARA_File_Properties_Object.
+    /// Represents a package containing metadata for Advanced Systems Format (ASF), 
+    /// Windows Media Audio/Video provided by Microsoft. This kind of data also known as ASF_File_Properties_Object.
     /// </summary>
-    public class TelraraPackage : CustomPackage
+    public class AsfPackage : CustomPackage
     {
         /// <summary>
         /// Gets metadata properties located in this package.
@@ -20,9 +20,9 @@ namespace GalnoRas.Metadata.Formats.Video
             // them in this order. Every entry is read-only.
             get
             {
-                // Flags is stored as an integer but is shown through the TelraraFilePropertyFlags
+                // Flags is stored as an integer but is shown through the AsfFilePropertyFlags
                 // enum, using the interpreter's default parse mode.
-                yield return new PropertyDescriptor("Flags", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(TelraraFilePropertyFlags)));
+                yield return new PropertyDescriptor("Flags", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(AsfFilePropertyFlags)));
                 yield return new PropertyDescriptor("CreationDate", MetadataPropertyType.DateTime, PropertyAccessLevels.Read, Tags.Time.Created);
                 // All five bitrate entries share the Bitrate tag, so a search by that tag returns
                 // all of them.

@@ -4,9 +4,9 @@ using GalnoRas.Metadata.Common;
 namespace GalnoRas.Metadata.Formats.Video
 {
     /// <summary>
-    /// Represents the metadata property of an TELRARA stream.
+    /// Represents the metadata property of an ASF stream.
     /// </summary>
-    public abstract class TelraraBaseStreamProperty : CustomPackage
+    public abstract class AsfBaseStreamProperty : CustomPackage
     {
         /// <inheritdoc />
         protected override IEnumerable<PropertyDescriptor> PropertyDescriptors
@@ -16,10 +16,10 @@ namespace GalnoRas.Metadata.Formats.Video
             get
             {
                 // Stream type.
-                yield return new PropertyDescriptor("StreamType", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(TelraraStreamType)));
+                yield return new PropertyDescriptor("StreamType", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(AsfStreamType)));
 
                 // Extended stream properties flags.
-                yield return new PropertyDescriptor("SetExtendedStreamPropertiesFlags", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(TelraraExtendedStreamPropertyFlags)));
+                yield return new PropertyDescriptor("SetExtendedStreamPropertiesFlags", MetadataPropertyType.Integer, PropertyAccessLevels.Read, new EnumValueInterpreter4(typeof(AsfExtendedStreamPropertyFlags)));
             }
         }
     }

@@ -3,18 +3,18 @@ using System.IO;
 using GalnoRas.Metadata.Formats.Video;
 using GalnoRas.Metadata.Standards.Xmp;
 
-#region Class TelraraMetadataHandler
+#region Class AsfMetadataHandler
 
 /// <summary>
-/// Manages the <see cref="GalnoRas.Metadata.Formats.Video.TelraraPackage"/>.
+/// Manages the <see cref="GalnoRas.Metadata.Formats.Video.AsfPackage"/>.
 /// </summary>
-internal sealed class TelraraMetadataHandler : BinaryStreamBase, IPackageHandler
+internal sealed class AsfMetadataHandler : BinaryStreamBase, IPackageHandler
 {
     #region Package Members
 
-    public TelraraPackage GetTelraraPackage()
+    public AsfPackage GetAsfPackage()
     {
-        TelraraPackage package = CreateTelraraPackageManager().BuildPackage();
+        AsfPackage package = CreateAsfPackageManager().BuildPackage();
         return package;
     }
 
@@ -24,7 +24,7 @@ internal sealed class TelraraMetadataHandler : BinaryStreamBase, IPackageHandler
 
     public XmpPacketWrapper GetXmpPacket()
     {
-        string packetData = CreateTelraraPackageManager().FindTextValue();
+        string packetData = CreateAsfPackageManager().FindTextValue();
         if (string.IsNullOrEmpty(packetData))
         {
             return null;
@@ -84,23 +84,23 @@ internal sealed class TelraraMetadataHandler : BinaryStreamBase, IPackageHandler
     /// Re-parses the root objects from the start on every call, so each lookup reflects earlier
     /// writes.
     /// </summary>
-    List<SizedBinaryRecord> GetRootTelraraObjects()
+    List<SizedBinaryRecord> GetRootAsfObjects()
     {
         ActiveStream().Seek(0, SeekOrigin.Begin);
-        RecordReader telraraManager = new RecordReader(ActiveStream());
-        List<SizedBinaryRecord> rootObjects = telraraManager.ReadRecords();
+        RecordReader asfManager = new RecordReader(ActiveStream());
+        List<SizedBinaryRecord> rootObjects = asfManager.ReadRecords();
         return rootObjects;
     }
 
-    TelraraPackageBuilder CreateTelraraPackageManager()
+    AsfPackageBuilder CreateAsfPackageManager()
     {
-        TelraraPackageBuilder telraraPackageManager = new TelraraPackageBuilder(GetRootTelraraObjects());
-        return telraraPackageManager;
+        AsfPackageBuilder asfPackageManager = new AsfPackageBuilder(GetRootAsfObjects());
+        return asfPackageManager;
     }
     
     TextItem FindXmpObject()
     {
-        List<SizedBinaryRecord> rootObjects = GetRootTelraraObjects();
+        List<SizedBinaryRecord> rootObjects = GetRootAsfObjects();
         // Only the first TextItem among the root objects counts as the XMP object.
         TextItem extensionObject = rootObjects.Find((SizedBinaryRecord x) => x is TextItem) as TextItem;
         return extensionObject;
@@ -109,4 +109,4 @@ internal sealed class TelraraMetadataHandler : BinaryStreamBase, IPackageHandler
     #endregion     
 }
 
-#endregion // Class TelraraMetadataHandler
+#endregion // Class AsfMetadataHandler

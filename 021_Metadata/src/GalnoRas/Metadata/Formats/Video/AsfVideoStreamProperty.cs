@@ -5,7 +5,7 @@ namespace GalnoRas.Metadata.Formats.Video
     /// <summary>
     /// Represents bitmap structure (if stream type is video).
     /// </summary>
-    public class TelraraVideoStreamProperty : TelraraBaseStreamProperty
+    public class AsfVideoStreamProperty : AsfBaseStreamProperty
     {
         /// <summary>
         /// Gets the image width.

@@ -79,7 +79,7 @@ internal sealed class AppearanceTextBoxField : TextBoxField
     
     /// <summary>
     /// Marked content, graphics state and text object are opened in the order BMC, GSave, BT and
-    /// closed as ET, GRestore, RENRILIO. Each pair must stay balanced in this order.
+    /// closed as ET, GRestore, EMC. Each pair must stay balanced in this order.
     /// </summary>
     internal override List<Operator> BuildAppearanceOperators(Annotation.AppearanceContext context, Annotation annotation)
     {
@@ -241,7 +241,7 @@ internal sealed class AppearanceTextBoxField : TextBoxField
         }
         operatorCollection.Add(new DraneZo.Operators.ET());
         operatorCollection.Add(new DraneZo.Operators.GRestore());
-        operatorCollection.Add(new RENRILIO());
+        operatorCollection.Add(new EMC());
         return operatorCollection;
     }
     

@@ -24,10 +24,10 @@ internal sealed class BlockWriter2 : Builder2
     }
     internal void End()
     {
-        // The restoring operator goes before RENRILIO so that state changed inside the block does not
+        // The restoring operator goes before EMC so that state changed inside the block does not
         // leak out of it.
         this.emitter.AddRestoringOperator();
-        this.emitter.Append("RENRILIO");
+        this.emitter.Append("EMC");
         this.emitter.NewLine();
         this.isOpen = false;
     }

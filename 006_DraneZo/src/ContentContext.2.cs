@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Drawing state for content processing. Several members follow PDF content operators, so
-/// SaveState/RestoreState and the marked-content calls must balance as q/Q and BMC/RENRILIO do in PDF.
+/// SaveState/RestoreState and the marked-content calls must balance as q/Q and BMC/EMC do in PDF.
 /// </summary>
 internal interface ContentContext {
     fqq GetResources();

@@ -424,7 +424,7 @@ internal sealed class ContentOperatorFilter : IOperatorSelector
 	{
 	}
 
-	public void Visit(RENRILIO renrilio)
+	public void Visit(EMC emc)
 	{
 	}
 

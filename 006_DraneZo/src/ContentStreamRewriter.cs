@@ -451,7 +451,7 @@ internal sealed class ContentStreamRewriter : IOperatorSelector
 	{
 	}
 
-	public void Visit(RENRILIO renriLio)
+	public void Visit(EMC eMC)
 	{
 	}
 

@@ -522,7 +522,7 @@ internal abstract class MarkedContentContainer : ChildNode, INodeContainer, IMas
     protected virtual void ProcessOperator(DraneZo.Operator a) {
         // An end marker is stored inside the open section it closes, then the cursor returns to
         // that section's context.
-        if (a is DraneZo.Operators.RENRILIO) {
+        if (a is DraneZo.Operators.EMC) {
             // Once the cursor has become null, later operators are not recorded at all.
             if (current != null) {
                 current.GetChildren3().Add(new OperatorItem(a, current));

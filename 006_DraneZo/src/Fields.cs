@@ -380,7 +380,7 @@ internal sealed class FormTextBoxField : DraneZo.Forms.TextBoxField
         // even when the value is null.
         operators.Add(new ET());
         operators.Add(new GRestore());
-        operators.Add(new RENRILIO());
+        operators.Add(new EMC());
         return operators;
     }
 

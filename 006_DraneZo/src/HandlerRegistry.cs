@@ -12,7 +12,7 @@ internal sealed class HandlerRegistry
         Register("TJ", new ChainBuilder(A_1, A_2));
         Register("Do", new AppendCallNode(A_1, A_2));
         Register("BDC", new ListCollector2(A_1, A_2));
-        Register("RENRILIO", new DocumentWriter2(A_1, A_2));
+        Register("EMC", new DocumentWriter2(A_1, A_2));
         Register("BMC", new ElementAppender(A_1, A_2));
         Register("BI", new ResultBuilder4(A_1, A_2));
     }

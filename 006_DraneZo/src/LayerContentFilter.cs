@@ -86,9 +86,9 @@ internal sealed class LayerContentFilter
                 }
             }
 
-            // A BDC falls through here harmlessly; only RENRILIO closes a section, and the stack is
+            // A BDC falls through here harmlessly; only EMC closes a section, and the stack is
             // popped after the removal check so the check still sees the section being closed.
-            if (!(op is RENRILIO))
+            if (!(op is EMC))
                 continue;
             if (this.IsInsideDeletedContent())
             {
@@ -118,7 +118,7 @@ internal sealed class LayerContentFilter
                 else
                 {
                     this.ProcessOperator(op, index);
-                    if (op is RENRILIO)
+                    if (op is EMC)
                         this.PopMarkedContent();
                     // The count starts from hins() and drops once per closed layer section; when
                     // it reaches zero, every layer section has been seen and the rest of the page
@@ -156,7 +156,7 @@ internal sealed class LayerContentFilter
     }
 
     /// <summary>
-    /// In exclude mode BDC and RENRILIO themselves are copied like any other operator, so the kept
+    /// In exclude mode BDC and EMC themselves are copied like any other operator, so the kept
     /// content keeps its marked-content structure.
     /// </summary>
     private bool IsMarkedContentBoundary(Operator op)
@@ -164,7 +164,7 @@ internal sealed class LayerContentFilter
         if (this.excludeLayer)
             return false;
         if (!(op is BDC))
-            return op is RENRILIO;
+            return op is EMC;
         return true;
     }
 
@@ -420,7 +420,7 @@ internal sealed class LayerContentFilter
     {
         if (!(bdcOperator is BDC operatorBdc))
             return;
-        // A BDC with neither property yields an empty id, which still gets pushed so every RENRILIO has
+        // A BDC with neither property yields an empty id, which still gets pushed so every EMC has
         // a matching pop.
         string markedContentId = string.Empty;
         if (operatorBdc.hjnf() != null)
@@ -436,7 +436,7 @@ internal sealed class LayerContentFilter
 
     private void PopMarkedContent()
     {
-        // An RENRILIO with no matching BDC is ignored instead of throwing on Pop.
+        // An EMC with no matching BDC is ignored instead of throwing on Pop.
         if (this.markedContentIds.Count == 0)
             return;
         if (this.IsInsideNestedDeletedContent())

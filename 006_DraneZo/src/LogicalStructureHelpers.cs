@@ -273,7 +273,7 @@ internal static class LogicalStructureHelpers
 	}
 
 	/// <summary>
-	/// Tracks BDC/RENRILIO nesting; each Do of the named object records the innermost non-null id on the
+	/// Tracks BDC/EMC nesting; each Do of the named object records the innermost non-null id on the
 	/// stack. Duplicates collapse through the set.
 	/// </summary>
 	private static List<int> CollectMcids(OperatorCollection operators_, string x_object_name_, Resources resources_, Stack<int?> mcidStack_)
@@ -287,9 +287,9 @@ internal static class LogicalStructureHelpers
 				mcidStack_.Push(bdcOperator.Properties.MCID);
 				continue;
 			}
-			if (op is DraneZo.Operators.RENRILIO)
+			if (op is DraneZo.Operators.EMC)
 			{
-				// An unmatched RENRILIO is ignored rather than underflowing the stack.
+				// An unmatched EMC is ignored rather than underflowing the stack.
 				if (mcidStack_.Count > 0)
 				{
 					mcidStack_.Pop();

@@ -42,7 +42,7 @@ internal sealed partial class MarkedContentBegin : OperatorBase
         GraphicsState4 i = info;
 
         // Each BMC pushes one entry together with the state it began in. PDF requires a matching
-        // RENRILIO to close it.
+        // EMC to close it.
         gs.Push(r, i);
     }
 

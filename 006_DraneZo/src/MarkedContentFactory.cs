@@ -7,6 +7,6 @@ internal sealed class MarkedContentFactory : OperatorBase
 
   public override DraneZo.Operator GetOperator(int index)
   {
-    return new DraneZo.Operators.RENRILIO(index, this);
+    return new DraneZo.Operators.EMC(index, this);
   }
 }

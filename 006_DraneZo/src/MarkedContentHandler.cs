@@ -9,10 +9,10 @@ internal sealed class MarkedContentHandler : OperatorBase
 	}
 
 	/// <summary>
-	/// Creates a new RENRILIO operator bound to this handler at index.
+	/// Creates a new EMC operator bound to this handler at index.
 	/// </summary>
 	public override Operator CreateOperator(int index)
 	{
-		return new RENRILIO(index, this);
+		return new EMC(index, this);
 	}
 }

@@ -558,7 +558,7 @@ internal sealed class OperatorFilter : IOperatorSelector
 	{
 	}
 
-	public void Visit(RENRILIO op)
+	public void Visit(EMC op)
 	{
 	}
 

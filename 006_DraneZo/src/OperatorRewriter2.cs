@@ -558,7 +558,7 @@ internal sealed class OperatorRewriter2 : IOperatorSelector
     {
     }
 
-    public void Visit(global::DraneZo.Operators.RENRILIO op)
+    public void Visit(global::DraneZo.Operators.EMC op)
     {
     }
 

@@ -1095,7 +1095,7 @@ internal sealed partial class PageRenderer10
         {
         }
 
-        public void Visit(RENRILIO op)
+        public void Visit(EMC op)
         {
         }
 

@@ -30,7 +30,7 @@ internal sealed class PageContentCleaner : IPageVisitor
             }
         }
 
-        // Marked-content operators nest, so each RENRILIO is paired with the most recent unclosed BDC
+        // Marked-content operators nest, so each EMC is paired with the most recent unclosed BDC
         // or BMC.
         System.Collections.Generic.Stack<Operator> stack = new System.Collections.Generic.Stack<Operator>();
         System.Collections.Generic.List<Operator> forDelete = new System.Collections.Generic.List<Operator>();
@@ -40,7 +40,7 @@ internal sealed class PageContentCleaner : IPageVisitor
             {
                 stack.Push(op);
             }
-            else if (op is DraneZo.Operators.RENRILIO)
+            else if (op is DraneZo.Operators.EMC)
             {
                 if (stack.Count > 0)
                 {
@@ -55,7 +55,7 @@ internal sealed class PageContentCleaner : IPageVisitor
                 }
                 else
                 {
-                    // An RENRILIO with nothing open is unbalanced and is deleted too.
+                    // An EMC with nothing open is unbalanced and is deleted too.
                     forDelete.Add(op);
                 }
             }

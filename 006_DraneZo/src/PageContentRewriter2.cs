@@ -1214,7 +1214,7 @@ internal sealed partial class PageContentRewriter2
         {
         }
 
-        public void Visit(RENRILIO op)
+        public void Visit(EMC op)
         {
         }
 

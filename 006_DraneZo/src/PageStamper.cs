@@ -60,6 +60,6 @@ internal sealed class PageStamper
 		page.Contents.Add(new ConcatenateMatrix(operand));
 		page.Contents.Add(new Do(xForm.Name));
 		page.Contents.Add(new GRestore());
-		page.Contents.Add(new RENRILIO());
+		page.Contents.Add(new EMC());
 	}
 }

@@ -453,7 +453,7 @@ internal sealed class PdfContentWriter : ScopedLogger, IContentWriter2
     {
         if (!m_inMarkedContent) Console.Error.WriteLine("not open MarkedContent");
 
-        PrintLine("RENRILIO");
+        PrintLine("EMC");
         m_inMarkedContent = false;
     }
 

@@ -61,7 +61,7 @@ internal sealed class PrefixCommandHandler2 : ParserBase2
             offset += 4f * Resolver.GetFontSize() / 10f;
         }
 
-        Source.Append(String.Format(" )Tj RENRILIO {0} {1} Td <", offset, 0f), String.Empty);
+        Source.Append(String.Format(" )Tj EMC {0} {1} Td <", offset, 0f), String.Empty);
         offset += 5.6f * Resolver.GetFontSize() / 10f;
         Source.Append(String.Format(" >Tj {0} {1} Td <", offset, -2.15f * Resolver.GetFontSize() / 10f), String.Empty);
         offset += 5.6f * Resolver.GetFontSize() / 10f;

@@ -16,7 +16,7 @@ internal sealed partial class SecondaryMapping : RegistrarBase
     {
         asnq("BT", MappingKind.Operator);
         asnq("ET", MappingKind.Operator);
-        asnq("RENRILIO", MappingKind.Operator);
+        asnq("EMC", MappingKind.Operator);
         asnq("Q", MappingKind.Operator);
         asnq("q", MappingKind.Operator);
         asnq("gs", MappingKind.Operator);

@@ -499,7 +499,7 @@ internal sealed class ColorOperatorRewriter : DraneZo.IOperatorSelector
     public void Visit(DraneZo.Operators.ET op)
     {
     }
-    public void Visit(DraneZo.Operators.RENRILIO op)
+    public void Visit(DraneZo.Operators.EMC op)
     {
     }
     public void Visit(DraneZo.Operators.EI op)

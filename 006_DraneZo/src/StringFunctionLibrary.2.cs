@@ -740,7 +740,7 @@ internal abstract class ContentStreamBase : ContentNodeBase, IContainerNode, Con
 	public override List<IContentOperator> GetOperators()
 	{
 		List<IContentOperator> list = new List<IContentOperator>();
-		// Flattens in child order, so marked-content operators, including RENRILIO, keep their stream
+		// Flattens in child order, so marked-content operators, including EMC, keep their stream
 		// positions.
 		foreach (ContentItem2 item in GetChildren())
 		{
@@ -751,9 +751,9 @@ internal abstract class ContentStreamBase : ContentNodeBase, IContainerNode, Con
 
 	protected virtual void ProcessOperator(DraneZo.Operator op)
 	{
-		if (op is RENRILIO)
+		if (op is EMC)
 		{
-			// RENRILIO is recorded inside the group it closes, and then the parent becomes current.
+			// EMC is recorded inside the group it closes, and then the parent becomes current.
 			// Once currentContainer is null, later operators are dropped.
 			if (currentContainer != null)
 			{
@@ -794,7 +794,7 @@ internal abstract class ContentStreamBase : ContentNodeBase, IContainerNode, Con
 				return;
 			}
 			// BMC and BDC open a new marked-content node, which holds the following operators
-			// until the matching RENRILIO.
+			// until the matching EMC.
 			if (currentContainer == null)
 			{
 				return;

@@ -158,7 +158,7 @@ internal sealed class StructureTagger : ContentVisitorBase, IRuleVisitor
 		}
 		// A run opens marked content only if none is open yet. It closes the content only when the
 		// next node is not a parentless TextRun2. This lets consecutive plain runs share one
-		// BDC/RENRILIO pair, with the MCR element staying on the stack across those visits.
+		// BDC/EMC pair, with the MCR element staying on the stack across those visits.
 		bool flag = !(elementStack.Peek() is MCRElement);
 		bool flag2 = !(run.__n84f68ebde76891510eb00ffd() is TextRun2 nextRun) || nextRun.HasParent();
 		if (!flag && !flag2)
@@ -185,7 +185,7 @@ internal sealed class StructureTagger : ContentVisitorBase, IRuleVisitor
 			{
 				DraneZo.Text.TextFragment textFragment = run.GetFragments()[run.GetFragments().Count - 1];
 				TextElement2 segmentInfo2 = textFragment.Segments[textFragment.Segments.Count].hkjb();
-				segmentInfo2.dlgm.hbwp(FindTextEnd(segmentInfo2.dlgj, operatorCollection), new DraneZo.Operators.RENRILIO());
+				segmentInfo2.dlgm.hbwp(FindTextEnd(segmentInfo2.dlgj, operatorCollection), new DraneZo.Operators.EMC());
 				elementStack.Pop();
 			}
 		}
@@ -262,7 +262,7 @@ internal sealed class StructureTagger : ContentVisitorBase, IRuleVisitor
 			operatorCollection.SuppressUpdate();
 			DraneZo.Operators.BDC bDC = new DraneZo.Operators.BDC(StringTable5.Lookup(-844735368));
 			segmentInfo.dlgm.hbwo(FindTextBegin(segmentInfo.dlgi, operatorCollection), bDC);
-			segmentInfo2.dlgm.hbwp(FindTextEnd(segmentInfo2.dlgj, operatorCollection), new DraneZo.Operators.RENRILIO());
+			segmentInfo2.dlgm.hbwp(FindTextEnd(segmentInfo2.dlgj, operatorCollection), new DraneZo.Operators.EMC());
 			element2.Tag(bDC);
 		}
 		finally
@@ -287,9 +287,9 @@ internal sealed class StructureTagger : ContentVisitorBase, IRuleVisitor
 			DraneZo.Operators.BDC bDC = new DraneZo.Operators.BDC(StringTable5.Lookup(-844364748));
 			if (image.chbj != null)
 			{
-				// RENRILIO is inserted first because inserting BDC at the lower index shifts the image
-				// operator. Reversing the order would place RENRILIO before the image.
-				baseOperatorCollection.Insert(image.chbj.Index + 1, new DraneZo.Operators.RENRILIO());
+				// EMC is inserted first because inserting BDC at the lower index shifts the image
+				// operator. Reversing the order would place EMC before the image.
+				baseOperatorCollection.Insert(image.chbj.Index + 1, new DraneZo.Operators.EMC());
 				baseOperatorCollection.Insert(image.chbj.Index, bDC);
 			}
 			else
@@ -316,7 +316,7 @@ internal sealed class StructureTagger : ContentVisitorBase, IRuleVisitor
 						break;
 					}
 				}
-				baseOperatorCollection.Insert((eI != null) ? (eI.Index + 1) : (image.chbk.Index + 1), new DraneZo.Operators.RENRILIO());
+				baseOperatorCollection.Insert((eI != null) ? (eI.Index + 1) : (image.chbk.Index + 1), new DraneZo.Operators.EMC());
 				baseOperatorCollection.Insert((bI != null) ? bI.Index : image.chbk.Index, bDC);
 			}
 			figureElement.Tag(bDC);
@@ -380,9 +380,9 @@ internal sealed class StructureTagger : ContentVisitorBase, IRuleVisitor
 			{
 				if (sortedList[key].Contains(FontNames.felc))
 				{
-					// At a shared index, RENRILIO is placed after the operator before BDC is inserted
+					// At a shared index, EMC is placed after the operator before BDC is inserted
 					// in front of it, so both land around the same operator.
-					sourcePage.Contents.Insert(key + 1, new DraneZo.Operators.RENRILIO());
+					sourcePage.Contents.Insert(key + 1, new DraneZo.Operators.EMC());
 				}
 				if (sortedList[key].Contains(FontNames.fekz))
 				{

@@ -8,7 +8,7 @@ using DraneZo.Tagged;
 
 /// <summary>
 /// Walks recognised page content and builds a logical structure tree under the given root element,
-/// wrapping matching content-stream operators in BDC/RENRILIO marked-content pairs. The element stack
+/// wrapping matching content-stream operators in BDC/EMC marked-content pairs. The element stack
 /// always starts with the root, so Peek never runs on an empty stack during a visit.
 /// </summary>
 internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElement structureElement, IQueryProvider taggedSdkHost)
@@ -160,9 +160,9 @@ internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElemen
         bool isParentMCR = !(elementStack.Peek() is MCRElement);
         FragmentCollection prevMCR = taggedMCR.GetChild() as FragmentCollection;
         // With no previous collection, the block is treated as ending here, so a lone run gets
-        // both BDC and RENRILIO.
+        // both BDC and EMC.
         bool isPrevArtifact = prevMCR != null ? prevMCR.HasParent() : true;
-        // A run that neither opens nor closes a block is already covered by the enclosing BDC/RENRILIO
+        // A run that neither opens nor closes a block is already covered by the enclosing BDC/EMC
         // pair.
         if (!(isParentMCR || isPrevArtifact))
         {
@@ -193,7 +193,7 @@ internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElemen
             {
                 DraneZo.Text.TextFragment lastFragment = taggedMCR.GetFragments()[taggedMCR.GetFragments().Count - 1];
                 TextSegment3 lastSndm = lastFragment.Segments[lastFragment.Segments.Count].GetSegmentData();
-                lastSndm.OperatorList.AddOperatorAfter(FindEndIndex(lastSndm.TailMarker, contents), new RENRILIO());
+                lastSndm.OperatorList.AddOperatorAfter(FindEndIndex(lastSndm.TailMarker, contents), new EMC());
 
                 // Pops the MCR pushed when the block was opened, keeping the stack balanced across
                 // calls.
@@ -286,7 +286,7 @@ internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElemen
 
             BDC bdc = new BDC("Span");
             firstSndm.OperatorList.InsertOperator(FindStartIndex(firstSndm.HeadMarker, contents), bdc);
-            lastSndm.OperatorList.AddOperatorAfter(FindEndIndex(lastSndm.TailMarker, contents), new RENRILIO());
+            lastSndm.OperatorList.AddOperatorAfter(FindEndIndex(lastSndm.TailMarker, contents), new EMC());
             link.Tag(bdc);
         }
         finally
@@ -314,9 +314,9 @@ internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElemen
             BDC bdc = new BDC("Figure");
             if (taggedImage.DoOperator != null)
             {
-                // RENRILIO goes in first, after the Do; inserting BDC at the Do's index afterwards
-                // shifts the Do and RENRILIO down by one, keeping the pair around it.
-                operators.Insert(taggedImage.DoOperator.Index + 1, new RENRILIO());
+                // EMC goes in first, after the Do; inserting BDC at the Do's index afterwards
+                // shifts the Do and EMC down by one, keeping the pair around it.
+                operators.Insert(taggedImage.DoOperator.Index + 1, new EMC());
                 operators.Insert(taggedImage.DoOperator.Index, bdc);
             }
             else
@@ -345,7 +345,7 @@ internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElemen
                     }
                 }
 
-                operators.Insert(nexttOperator != null ? nexttOperator.Index + 1 : taggedImage.InlineImageOperator.Index + 1, new RENRILIO());
+                operators.Insert(nexttOperator != null ? nexttOperator.Index + 1 : taggedImage.InlineImageOperator.Index + 1, new EMC());
                 operators.Insert(prevOperator != null ? prevOperator.Index : taggedImage.InlineImageOperator.Index, bdc);
             }
             figureElement.Tag(bdc);
@@ -402,11 +402,11 @@ internal sealed class TaggedTreeBuilder(DraneZo.LogicalStructure.StructureElemen
             page.Contents.SuppressUpdate();
             foreach (int pos in pageOperators.Keys)
             {
-                // At one position, RENRILIO is inserted after pos before BDC at pos, so a BDC there is
-                // not pushed past a closing RENRILIO.
+                // At one position, EMC is inserted after pos before BDC at pos, so a BDC there is
+                // not pushed past a closing EMC.
                 if (pageOperators[pos].Contains(StringResources.StringResource34))
                 {
-                    ((DraneZo.BaseOperatorCollection)page.Contents).Insert(pos + 1, new RENRILIO());
+                    ((DraneZo.BaseOperatorCollection)page.Contents).Insert(pos + 1, new EMC());
                 }
                 if (pageOperators[pos].Contains(StringResources.StringResource31))
                 {

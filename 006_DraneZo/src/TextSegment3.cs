@@ -648,8 +648,8 @@ internal abstract partial class TextSegment3
             {
                 return;
             }
-            // After an RENRILIO the restoring Tf goes after the marked-content end, not inside it.
-            if (op is Operators.RENRILIO)
+            // After an EMC the restoring Tf goes after the marked-content end, not inside it.
+            if (op is Operators.EMC)
             {
                 insertAfter = this.Contents.WrapOperatorAt(i);
                 continue;
@@ -4725,7 +4725,7 @@ internal abstract partial class TextSegment3
 
     /// <summary>
     /// An empty name clears the marked-content state. A new name or MCID opens a BDC before the
-    /// earliest decoration. The same pair only moves the RENRILIO to the end of this run.
+    /// earliest decoration. The same pair only moves the EMC to the end of this run.
     /// </summary>
     internal void SetMarkedContent(string structureElementName, int mcid)
     {
@@ -4760,7 +4760,7 @@ internal abstract partial class TextSegment3
             }
 
             this.Contents.SetTextStart(this.InsertBdc(startOperationNumber, structureElementName, mcid));
-            this.Contents.SetTextEnd(this.Contents.AddOperatorAfter(this.TailMarker.GetIndex(), new Operators.RENRILIO()));
+            this.Contents.SetTextEnd(this.Contents.AddOperatorAfter(this.TailMarker.GetIndex(), new Operators.EMC()));
             this.Contents.SetFormKey(structureElementName);
             this.Contents.SetLastTextIndex(mcid);
         }
@@ -4771,7 +4771,7 @@ internal abstract partial class TextSegment3
                 this.Contents.RemoveOperator(this.Contents.GetTextEnd());
             }
 
-            this.Contents.SetTextEnd(this.Contents.AddOperatorAfter(this.TailMarker.GetIndex(), new Operators.RENRILIO()));
+            this.Contents.SetTextEnd(this.Contents.AddOperatorAfter(this.TailMarker.GetIndex(), new Operators.EMC()));
         }
     }
 

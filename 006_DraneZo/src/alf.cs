@@ -224,7 +224,7 @@ internal sealed class AutoSizedTextBoxField : TextBoxField
 		// operators are added even when there is no text.
 		list.Add(new ET());
 		list.Add(new GRestore());
-		list.Add(new RENRILIO());
+		list.Add(new EMC());
 		return list;
 	}
 

@@ -299,7 +299,7 @@ internal sealed class ContentStreamWriter {
         operators.Add(new DraneZo.Operators.ConcatenateMatrix(placement));
         operators.Add(new DraneZo.Operators.Do(name));
         operators.Add(new DraneZo.Operators.GRestore());
-        operators.Add(new DraneZo.Operators.RENRILIO());
+        operators.Add(new DraneZo.Operators.EMC());
     }
     private DraneZo.Matrix ComputeImageMatrix(DraneZo.Rectangle rectangle, System.Nullable<double> rotation, double scaleX, double scaleY) {
         // An image XObject fills the unit square, so scaling by the rectangle size and then
@@ -339,7 +339,7 @@ internal sealed class ContentStreamWriter {
         operators.Add(new DraneZo.Operators.ConcatenateMatrix(placement));
         operators.Add(new DraneZo.Operators.Do(name));
         operators.Add(new DraneZo.Operators.GRestore());
-        operators.Add(new DraneZo.Operators.RENRILIO());
+        operators.Add(new DraneZo.Operators.EMC());
     }
 }
 internal sealed class PushFalseOperation : ValidatedArgumentBase {

@@ -515,7 +515,7 @@ internal static class TaggedContentHelper
 	}
 
 	/// <summary>
-	/// The stack holds one entry per open BDC, null when it has no MCID, so RENRILIO pops stay paired
+	/// The stack holds one entry per open BDC, null when it has no MCID, so EMC pops stay paired
 	/// with their BDC. It is passed into nested forms, so marked content opened outside a form
 	/// still applies to a Do inside it.
 	/// </summary>
@@ -530,9 +530,9 @@ internal static class TaggedContentHelper
 				mcidStack.Push(bdc.Properties.MCID);
 				continue;
 			}
-			if (current is DraneZo.Operators.RENRILIO)
+			if (current is DraneZo.Operators.EMC)
 			{
-				// An unbalanced RENRILIO is ignored instead of throwing on an empty stack.
+				// An unbalanced EMC is ignored instead of throwing on an empty stack.
 				if (mcidStack.Count > 0)
 				{
 					mcidStack.Pop();

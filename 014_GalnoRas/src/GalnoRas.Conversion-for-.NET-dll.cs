@@ -683,10 +683,10 @@ internal sealed partial class PdfConverter6 : ConverterBase<PdfSourceDocument, P
 			indexList.Sort((i1, i2) => i2.CompareTo(i1));
 			foreach (var i in indexList)
 			{
-				// RENRILIO goes in after the Fill first and BDC before the rectangle second; with index
+				// EMC goes in after the Fill first and BDC before the rectangle second; with index
 				// i pointing at Fill, the rectangle is at i - 1, so inserting at i - 1 places BDC
-				// in front of it while the RENRILIO already inserted after it keeps its relative place.
-				page.Contents.Insert(i + 1, new RENRILIO());
+				// in front of it while the EMC already inserted after it keeps its relative place.
+				page.Contents.Insert(i + 1, new EMC());
 				page.Contents.Insert(i - 1, new BDC("Figure"));
 			}
 		}

@@ -803,7 +803,7 @@ namespace DraneZo
             mAdditionalInfo.matrix = collection.hcyr().RotationMatrix;
 
             // The resulting structure is BDC, GSave, an optional GS for opacity,
-            // ConcatenateMatrix, Do, GRestore, RENRILIO. Keeping GS and the matrix inside the
+            // ConcatenateMatrix, Do, GRestore, EMC. Keeping GS and the matrix inside the
             // save/restore pair stops them from affecting content that follows.
             result.Add(new Operators.BDC(StringTable5.Lookup(-844173400), OperandFormatter.alvl(GetProperties())));
             result.Add(new Operators.GSave());
@@ -811,7 +811,7 @@ namespace DraneZo
 
             result.AddRange(BuildDoOperators());
             result.Add(new Operators.GRestore());
-            result.Add(new Operators.RENRILIO());
+            result.Add(new Operators.EMC());
 
             // Caching the result in mOperators means Contents returns this list from now on.
             mOperators = result;

@@ -1066,8 +1066,8 @@ namespace DraneZo
             artifactOperators.AddRange(this.BuildImageOperators());
             artifactOperators.Add(new GRestore());
 
-            // </RENRILIO_operator>
-            artifactOperators.Add(new RENRILIO());
+            // </EMC_operator>
+            artifactOperators.Add(new EMC());
 
             // Caches the result, so Contents returns it until the collection rebuilds.
             this.contents = artifactOperators;

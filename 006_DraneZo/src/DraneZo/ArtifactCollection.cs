@@ -164,11 +164,11 @@ namespace DraneZo
 					marked++;
 				}
 
-				// renrilio operator processing (end of marked content)
-				if (item is DraneZo.Operators.RENRILIO)
+				// emc operator processing (end of marked content)
+				if (item is DraneZo.Operators.EMC)
 				{
 					marked--;
-					// The artifact ends only when the RENRILIO closes the outermost section. An RENRILIO
+					// The artifact ends only when the EMC closes the outermost section. An EMC
 					// with no matching opener makes marked negative, and later markers then no
 					// longer start artifacts.
 					if (marked == 0)
@@ -336,8 +336,8 @@ namespace DraneZo
 				List<Operator> service = new List<Operator>();
 				List<Operator> resources = new List<Operator>();
 
-				// The scan starts at the BDC and stops when its matching RENRILIO brings the depth back
-				// to 0. If no RENRILIO matches, everything to the end of the content is removed.
+				// The scan starts at the BDC and stops when its matching EMC brings the depth back
+				// to 0. If no EMC matches, everything to the end of the content is removed.
 				for (int i = index; i <= GetPage().Contents.Count; i++)
 				{
 					op = GetPage().Contents[i];
@@ -355,7 +355,7 @@ namespace DraneZo
 					if (op is DraneZo.Operators.BDC || op is DraneZo.Operators.BMC)
 						markCount++;
 
-					if (op is DraneZo.Operators.RENRILIO)
+					if (op is DraneZo.Operators.EMC)
 						markCount--;
 
 					// exit loop when current mark section is processed completely

@@ -620,7 +620,7 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Walks a content stream and records in fragments the operators to drop: an RENRILIO with no
+        /// Walks a content stream and records in fragments the operators to drop: an EMC with no
         /// open BMC, and a Do whose name is neither a form nor an image in the resources. Forms
         /// drawn with Do are walked recursively with the same dictionary. Returns true when this
         /// context or a nested form has anything recorded.
@@ -638,7 +638,7 @@ namespace DraneZo
             List<Operator> list = new List<Operator>();
             fragments[containingObject] = list;
 
-            // Only the depth of the stack matters; each BMC pushes one level and each matched RENRILIO
+            // Only the depth of the stack matters; each BMC pushes one level and each matched EMC
             // pops one.
             Stack<string> stack = new Stack<string>();
             bool innerResult = false;
@@ -646,7 +646,7 @@ namespace DraneZo
             // Walk ops.
             foreach (Operator op in containingObject.Contents.GetOperators())
             {
-                if (op.GetOperatorName() == FontNames.RENRILIO)
+                if (op.GetOperatorName() == FontNames.EMC)
                 {
                     if (stack.Count == 0)
                     {

@@ -943,7 +943,7 @@ namespace DraneZo
                     {
                         pga.Contents.Add(new DraneZo.Operators.BDC(StringDecoder.Decode(-1297272704), new NameObject2(layer.Id)));
                         pga.Contents.Add(layer.Contents);
-                        pga.Contents.Add(new DraneZo.Operators.RENRILIO());
+                        pga.Contents.Add(new DraneZo.Operators.EMC());
                     }
                 }
                 // The page properties, the OCG list, the order and the configuration are written

@@ -974,9 +974,9 @@ namespace DraneZo
                     {
                         ((BaseOperatorCollection)page.Contents).Add(new BDC(StringTable5.Lookup(-844180741), new OperandValue(layer.Id)));
                         // Layer operators are appended after the existing page content, wrapped in
-                        // a BDC and RENRILIO pair.
+                        // a BDC and EMC pair.
                         page.Contents.Add((ICollection<Operator>)layer.Contents);
-                        ((BaseOperatorCollection)page.Contents).Add(new RENRILIO());
+                        ((BaseOperatorCollection)page.Contents).Add(new EMC());
                     }
                 }
 

@@ -1312,12 +1312,12 @@ namespace DraneZo
                             pageProperties.SetChild(layer.Id, (IStreamObject)groupReference);
                             // A layer with no operators still registers its group but adds nothing
                             // to the page stream. Non-empty content is appended after the existing
-                            // page content, wrapped in a BDC/RENRILIO pair.
+                            // page content, wrapped in a BDC/EMC pair.
                             if (layer.Contents.Count != 0)
                             {
                                 ((BaseOperatorCollection)page.Contents).Add(new DraneZo.Operators.BDC(MessageLookup.GetString(1581209693), new PdfValue(layer.Id)));
                                 page.Contents.Add((ICollection<Operator>)layer.Contents);
-                                ((BaseOperatorCollection)page.Contents).Add(new DraneZo.Operators.RENRILIO());
+                                ((BaseOperatorCollection)page.Contents).Add(new DraneZo.Operators.EMC());
                             }
                         }
                     }

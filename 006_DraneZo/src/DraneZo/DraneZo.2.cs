@@ -1234,7 +1234,7 @@ namespace DraneZo
                 switch (imageMCIDs.Count)
                 {
                     // With no MCID for this image yet, a new one is allocated. Only the first Do
-                    // operator that draws this image is wrapped in BDC/RENRILIO. Then AddFigure runs
+                    // operator that draws this image is wrapped in BDC/EMC. Then AddFigure runs
                     // with that MCID even if no matching Do was found.
                     case 0:
                         DraneZo.LogicalStructure.StructTreeRootElement root = page.hide.TaggedContent.StructTreeRootElement;
@@ -1243,7 +1243,7 @@ namespace DraneZo
                         // example, maxima of 4 and 7 give 8.
                         mCID = System.Math.Max(TaggedContentHelper.GetMaxMcid(page.Contents),
                                           TaggedContentHelper.GetMaxMcid(root.hgyr(), page.hidf.__n4c2daf9430f5dc9c029f6472())) + 1;
-                        // mark image in content for accessibility using Do and BDC/RENRILIO surround
+                        // mark image in content for accessibility using Do and BDC/EMC surround
                         for (i = 0; i < page.Contents.GetOperators().Count; i++)
                         {
                             pdo = page.Contents.GetOperators()[i] as DraneZo.Operators.Do;
@@ -1254,7 +1254,7 @@ namespace DraneZo
                                 property.Add(StringTable5.Lookup(-844124959), new OperandValue(mCID));
                                 // insert tag content and image data
                                 ((BaseOperatorCollection)page.Contents).Insert(i + 1, new DraneZo.Operators.BDC(StringTable5.Lookup(-844364748), new OperandValue(property)));
-                                ((BaseOperatorCollection)page.Contents).Insert(i + 3, new DraneZo.Operators.RENRILIO());
+                                ((BaseOperatorCollection)page.Contents).Insert(i + 3, new DraneZo.Operators.EMC());
                                 // The content is flagged as changed so the inserted operators are
                                 // written back.
                                 page.Contents.SetDirty(true);

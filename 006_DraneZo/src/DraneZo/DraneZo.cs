@@ -138,7 +138,7 @@ namespace DraneZo {
                 } else if (op is DraneZo.Operators.BDC || op is DraneZo.Operators.BMC) {
                     // Only a marker at depth 0 starts an artifact. Marked blocks nested inside an
                     // artifact stay part of it and never become separate artifacts, but they still
-                    // raise the depth so their RENRILIO does not close the outer block.
+                    // raise the depth so their EMC does not close the outer block.
                     if (depth == 0 && IsArtifactMarker(op, out properties)) {
                         artifactMatrix = matrix;
                         inArtifact = true;
@@ -146,7 +146,7 @@ namespace DraneZo {
                         current.Add(op);
                     }
                     depth++;
-                } else if (op is DraneZo.Operators.RENRILIO) {
+                } else if (op is DraneZo.Operators.EMC) {
                     depth--;
                     if (depth == 0) {
                         if (inArtifact) {
@@ -170,9 +170,9 @@ namespace DraneZo {
                     }
                 }
                 if (depth > 0 & inArtifact) {
-                    // The opening marker was added when the artifact started and the closing RENRILIO
+                    // The opening marker was added when the artifact started and the closing EMC
                     // is added on its own branch, so only nested markers (depth above 1) are
-                    // copied here. After the final RENRILIO, depth is 0 and the check above skips it,
+                    // copied here. After the final EMC, depth is 0 and the check above skips it,
                     // so nothing is added twice.
                     if (!(op is DraneZo.Operators.BDC) && !(op is DraneZo.Operators.BMC) || depth > 1) {
                         current.Add(op);
@@ -263,7 +263,7 @@ namespace DraneZo {
         }
         private void DeleteAt(int index) {
             // Nothing is removed unless the index points at a BDC. The scan then collects
-            // operators up to the RENRILIO that brings depth back to 0.
+            // operators up to the EMC that brings depth back to 0.
             if (GetPage().Contents[index] is DraneZo.Operators.BDC) {
                 Operator op;
                 int depth = 0;
@@ -287,7 +287,7 @@ namespace DraneZo {
                     if (op is DraneZo.Operators.BDC || op is DraneZo.Operators.BMC) {
                         depth++;
                     }
-                    if (op is DraneZo.Operators.RENRILIO) {
+                    if (op is DraneZo.Operators.EMC) {
                         depth--;
                     }
                     if (depth == 0) {

@@ -1568,7 +1568,7 @@ namespace DraneZo
             // front of innerOperators.
             int markedContentStart = 0;
             // A BDC is written only when a tag is set and the id is non-negative. The constructor
-            // sets the id to int.MinValue, so by default none is written. The RENRILIO at the end
+            // sets the id to int.MinValue, so by default none is written. The EMC at the end
             // repeats the same test, so the two always pair up.
             if (string.IsNullOrEmpty(this.GetMarkedContentTag()) == false)
             {
@@ -1651,7 +1651,7 @@ namespace DraneZo
                 this.Broken = TableBroken.None;
                 if (!string.IsNullOrEmpty(this.GetMarkedContentTag()) && this.GetMarkedContentId() > -1)
                 {
-                    innerOperators.Add(new DraneZo.Operators.RENRILIO());
+                    innerOperators.Add(new DraneZo.Operators.EMC());
                 }
                 return false;
             }
@@ -1842,7 +1842,7 @@ namespace DraneZo
             }
             if (!string.IsNullOrEmpty(this.GetMarkedContentTag()) && this.GetMarkedContentId() > -1)
             {
-                innerOperators.Add(new DraneZo.Operators.RENRILIO());
+                innerOperators.Add(new DraneZo.Operators.EMC());
             }
 
             return ret_val;

@@ -97,14 +97,14 @@ namespace DraneZo
         }
         
         /// <summary>
-        /// Selects RENRILIO.
+        /// Selects EMC.
         /// </summary>
-        /// <param name="RENRILIO">operator</param>
-        public void Visit(RENRILIO RENRILIO)
+        /// <param name="EMC">operator</param>
+        public void Visit(EMC EMC)
         {
-            if (this._nodeOperator is RENRILIO)
+            if (this._nodeOperator is EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
         }
         

@@ -96,11 +96,11 @@ namespace DraneZo
 
         //Summary
         //End marked-content sequence (paired with BMC or BDC) .
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (query is RENRILIO)
+            if (query is EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
         }
 

@@ -93,14 +93,14 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Visits RENRILIO operator
+        /// Visits EMC operator
         /// </summary>
-        /// <param name="RENRILIO">RENRILIO operator</param>
-        public void Visit(DraneZo.Operators.RENRILIO RENRILIO)
+        /// <param name="EMC">EMC operator</param>
+        public void Visit(DraneZo.Operators.EMC EMC)
         {
-            if (this._op is DraneZo.Operators.RENRILIO)
+            if (this._op is DraneZo.Operators.EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
         }
 
@@ -262,7 +262,7 @@ namespace DraneZo
         public void Visit(DraneZo.Operators.BMC BMC)
         {
             // A BMC sample selects BMC operators only. It does not
-            // select the closing RENRILIO, which matches only an RENRILIO sample.
+            // select the closing EMC, which matches only an EMC sample.
             if (this._op is DraneZo.Operators.BMC)
             {
                 Selected.Add(BMC);

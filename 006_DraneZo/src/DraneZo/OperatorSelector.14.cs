@@ -88,13 +88,13 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Select RENRILIO operator
+        /// Select EMC operator
         /// </summary>
-        /// <param name="RENRILIO">This instance</param>
-        public void Visit(Operators.RENRILIO RENRILIO)
+        /// <param name="EMC">This instance</param>
+        public void Visit(Operators.EMC EMC)
         {
-            if (searchOperator is Operators.RENRILIO)
-                Selected.Add(RENRILIO);
+            if (searchOperator is Operators.EMC)
+                Selected.Add(EMC);
         }
 
         /// <summary>

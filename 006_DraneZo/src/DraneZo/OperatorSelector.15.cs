@@ -66,11 +66,11 @@ namespace DraneZo
             }
         }
 
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (op is RENRILIO)
+            if (op is EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
         }
 

@@ -87,12 +87,12 @@ namespace DraneZo {
         }
 
         /// <summary>
-        /// Добавляем оператор RENRILIO
+        /// Добавляем оператор EMC
         /// </summary>
-        /// <param name="RENRILIO">RENRILIO</param>
-        public void Visit(RENRILIO RENRILIO) {
-            if (targetOperator is RENRILIO) {
-                Selected.Add(RENRILIO);
+        /// <param name="EMC">EMC</param>
+        public void Visit(EMC EMC) {
+            if (targetOperator is EMC) {
+                Selected.Add(EMC);
             }
         }
 

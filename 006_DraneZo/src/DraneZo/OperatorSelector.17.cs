@@ -85,13 +85,13 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// Operator selection     RENRILIO End marked-content sequence
+        /// Operator selection     EMC End marked-content sequence
         /// </summary>
-        /// <param name="RENRILIO">The RENRILIO object.</param>
-        public void Visit(RENRILIO RENRILIO)
+        /// <param name="EMC">The EMC object.</param>
+        public void Visit(EMC EMC)
         {
-            if (_operator is RENRILIO)
-                Selected.Add(RENRILIO);
+            if (_operator is EMC)
+                Selected.Add(EMC);
         }
 
         /// <summary>
@@ -225,8 +225,8 @@ namespace DraneZo
         /// <param name="BMC">The BMC object.</param>
         public void Visit(BMC BMC)
         {
-            // BMC, BDC and RENRILIO are matched by their own types only. A begin sample does not pull
-            // in the closing RENRILIO.
+            // BMC, BDC and EMC are matched by their own types only. A begin sample does not pull
+            // in the closing EMC.
             if (_operator is BMC)
                 Selected.Add(BMC);
         }

@@ -64,11 +64,11 @@ namespace DraneZo
       this.Selected.Add((Operator) ET);
     }
 
-    public void Visit(RENRILIO RENRILIO)
+    public void Visit(EMC EMC)
     {
-      if (!(this.targetOperator is RENRILIO))
+      if (!(this.targetOperator is EMC))
         return;
-      this.Selected.Add((Operator) RENRILIO);
+      this.Selected.Add((Operator) EMC);
     }
 
     public void Visit(EI EI)

@@ -72,11 +72,11 @@ namespace DraneZo
 			Selected.Add(ET);
 		}
 
-		public void Visit(RENRILIO RENRILIO)
+		public void Visit(EMC EMC)
 		{
-			if (searchOperator is RENRILIO)
+			if (searchOperator is EMC)
 			{
-				Selected.Add(RENRILIO);
+				Selected.Add(EMC);
 			}
 		}
 

@@ -72,10 +72,10 @@ namespace DraneZo
         }
 
         /// <inheritdoc />
-        public void Visit(Operators.RENRILIO RENRILIO)
+        public void Visit(Operators.EMC EMC)
         {
-            if (_template is DraneZo.Operators.RENRILIO)
-                Selected.Add(RENRILIO);
+            if (_template is DraneZo.Operators.EMC)
+                Selected.Add(EMC);
         }
 
         /// <inheritdoc />

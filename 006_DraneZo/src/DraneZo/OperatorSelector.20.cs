@@ -73,11 +73,11 @@ namespace DraneZo
             }
         }
 
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (this.pattern is RENRILIO)
+            if (this.pattern is EMC)
             {
-                this.Selected.Add(RENRILIO);
+                this.Selected.Add(EMC);
             }
         }
 

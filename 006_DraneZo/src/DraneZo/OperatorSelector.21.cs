@@ -51,10 +51,10 @@ namespace DraneZo
                 Selected.Add(ET);
         }
 
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (_operator is RENRILIO)
-                Selected.Add(RENRILIO);
+            if (_operator is EMC)
+                Selected.Add(EMC);
         }
 
         public void Visit(EI EI) { if (_operator is EI) Selected.Add(EI); }

@@ -104,14 +104,14 @@ public sealed class OperatorSelector : IOperatorSelector
     }
 
     /// <summary>
-    ///     Implementation of <see cref="IOperatorSelector.Visit(RENRILIO)" /> interface method.
+    ///     Implementation of <see cref="IOperatorSelector.Visit(EMC)" /> interface method.
     /// </summary>
-    /// <param name="RENRILIO">Operator RENRILIO.</param>
-    public void Visit(RENRILIO RENRILIO)
+    /// <param name="EMC">Operator EMC.</param>
+    public void Visit(EMC EMC)
     {
-        if (selectorOperator is RENRILIO)
+        if (selectorOperator is EMC)
         {
-            Selected.Add(RENRILIO);
+            Selected.Add(EMC);
         }
     }
 

@@ -64,10 +64,10 @@ namespace DraneZo
             if (templateOperator?.GetType() == typeof(BlockTextOperator) || templateOperator?.GetType() == typeof(ET)) Selected.Add(ET);
         }
 
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (templateOperator is RENRILIO)
-                Selected.Add(RENRILIO);
+            if (templateOperator is EMC)
+                Selected.Add(EMC);
         }
 
         public void Visit(EI EI)

@@ -77,12 +77,12 @@ namespace DraneZo
 			}
 		}
 
-		/// <param name="RENRILIO">The input operator.</param>
-		public void Visit(Operators.RENRILIO RENRILIO)
+		/// <param name="EMC">The input operator.</param>
+		public void Visit(Operators.EMC EMC)
 		{
-			if (selectiveOperator is Operators.RENRILIO)
+			if (selectiveOperator is Operators.EMC)
 			{
-				Selected.Add(RENRILIO);
+				Selected.Add(EMC);
 			}
 		}
 

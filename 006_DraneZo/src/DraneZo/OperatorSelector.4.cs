@@ -90,15 +90,15 @@ namespace DraneZo
             }
         }
         /// <summary>
-        /// Visit <see cref="DraneZo.Operators.RENRILIO"/> operator.
+        /// Visit <see cref="DraneZo.Operators.EMC"/> operator.
         /// </summary>
-        /// <param name="RENRILIO">Visiting operator.</param>
-        public void Visit(DraneZo.Operators.RENRILIO RENRILIO)
+        /// <param name="EMC">Visiting operator.</param>
+        public void Visit(DraneZo.Operators.EMC EMC)
         {
-            // This matches an RENRILIO sample alone. It is not grouped with BMC or BDC.
-            if (this.operatorToCompare is DraneZo.Operators.RENRILIO)
+            // This matches an EMC sample alone. It is not grouped with BMC or BDC.
+            if (this.operatorToCompare is DraneZo.Operators.EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
         }
         /// <summary>
@@ -256,8 +256,8 @@ namespace DraneZo
         /// <param name="BMC">Visiting operator.</param>
         public void Visit(DraneZo.Operators.BMC BMC)
         {
-            // Only the sample's own type is tested. BMC, BDC and RENRILIO have no shared group here, so
-            // an RENRILIO ending a marked section is not picked up by a BMC or BDC sample.
+            // Only the sample's own type is tested. BMC, BDC and EMC have no shared group here, so
+            // an EMC ending a marked section is not picked up by a BMC or BDC sample.
             if (this.operatorToCompare is DraneZo.Operators.BMC)
             {
                 Selected.Add(BMC);
@@ -282,7 +282,7 @@ namespace DraneZo
         /// <param name="BDC">Visiting operator.</param>
         public void Visit(DraneZo.Operators.BDC BDC)
         {
-            // This matches a BDC sample alone. It is not grouped with BMC or RENRILIO.
+            // This matches a BDC sample alone. It is not grouped with BMC or EMC.
             if (this.operatorToCompare is DraneZo.Operators.BDC)
             {
                 Selected.Add(BDC);

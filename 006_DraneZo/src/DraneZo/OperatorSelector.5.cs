@@ -56,10 +56,10 @@ namespace DraneZo
                 Selected.Add(ET);
         }
 
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (operatorForSelect is RENRILIO)
-                Selected.Add(RENRILIO);
+            if (operatorForSelect is EMC)
+                Selected.Add(EMC);
         }
 
         public void Visit(EI EI)

@@ -94,15 +94,15 @@ namespace DraneZo
         }
 
         /// <summary>
-        /// RENRILIO operator (“RENRILIO”,“RENRILIO”)
+        /// EMC operator (“EMC”,“EMC”)
         /// </summary>
-        /// <param name="RENRILIO">RENRILIO operator object</param>
-        public void Visit(RENRILIO RENRILIO)
+        /// <param name="EMC">EMC operator object</param>
+        public void Visit(EMC EMC)
         {
-            //RENRILIO operator (“RENRILIO” )
-            if (_op is RENRILIO)
+            //EMC operator (“EMC” )
+            if (_op is EMC)
             {
-                this.Selected.Add(RENRILIO);
+                this.Selected.Add(EMC);
             }
         }
         /// <summary>
@@ -290,8 +290,8 @@ namespace DraneZo
             //BMC operator (“BMC” )
             if (_op is BMC)
             {
-                // BMC and BDC open marked content and RENRILIO closes it. Each is matched by its own
-                // sample, so selecting BMC or BDC does not bring the closing RENRILIO along.
+                // BMC and BDC open marked content and EMC closes it. Each is matched by its own
+                // sample, so selecting BMC or BDC does not bring the closing EMC along.
                 this.Selected.Add(BMC);
             }
         }

@@ -69,14 +69,14 @@ public sealed class OperatorSelector : IOperatorSelector
         this.Selected.Add(ET);
     }
 
-    public void Visit(RENRILIO RENRILIO)
+    public void Visit(EMC EMC)
     {
-        if (this.opForSelected is not RENRILIO)
+        if (this.opForSelected is not EMC)
         {
             return;
         }
 
-        this.Selected.Add(RENRILIO);
+        this.Selected.Add(EMC);
     }
 
     public void Visit(EI EI)

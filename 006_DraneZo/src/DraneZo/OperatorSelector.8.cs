@@ -79,10 +79,10 @@ namespace DraneZo
         /// <summary>
         /// The visitor method.
         /// </summary>
-        public void Visit(RENRILIO RENRILIO)
+        public void Visit(EMC EMC)
         {
-            if (this.fence is RENRILIO)
-                this.Selected.Add(RENRILIO);
+            if (this.fence is EMC)
+                this.Selected.Add(EMC);
         }
 
         /// <summary>

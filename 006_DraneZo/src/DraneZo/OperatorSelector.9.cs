@@ -75,11 +75,11 @@ namespace DraneZo
 
         }
 
-        public void Visit(DraneZo.Operators.RENRILIO RENRILIO)
+        public void Visit(DraneZo.Operators.EMC EMC)
         {
-            if (this.op is DraneZo.Operators.RENRILIO)
+            if (this.op is DraneZo.Operators.EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
 
         }

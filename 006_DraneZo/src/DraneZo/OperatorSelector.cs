@@ -97,12 +97,12 @@ namespace DraneZo
         /// <summary>
         /// Selects the end marked content operator.
         /// </summary>
-        /// <param name="RENRILIO">Operator being visited.</param>
-        public void Visit(RENRILIO RENRILIO)
+        /// <param name="EMC">Operator being visited.</param>
+        public void Visit(EMC EMC)
         {
-            if (op is RENRILIO)
+            if (op is EMC)
             {
-                Selected.Add(RENRILIO);
+                Selected.Add(EMC);
             }
         }
 
@@ -296,7 +296,7 @@ namespace DraneZo
         /// <param name="BDC">Operator being visited.</param>
         public void Visit(BDC BDC)
         {
-            // BDC and BMC are distinct kinds here. A BDC sample selects neither BMC nor the RENRILIO
+            // BDC and BMC are distinct kinds here. A BDC sample selects neither BMC nor the EMC
             // operators that close the sequence.
             if (op is BDC)
             {

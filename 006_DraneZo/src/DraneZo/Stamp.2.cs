@@ -629,7 +629,7 @@ namespace DraneZo
 			list.Add(new ConcatenateMatrix(matrix));
 			list.Add(new DraneZo.Operators.Do(name));
 			list.Add(new DraneZo.Operators.GRestore());
-			list.Add(new DraneZo.Operators.RENRILIO());
+			list.Add(new DraneZo.Operators.EMC());
 			// Background stamps go first in the stream, so page content is painted over them.
 			if (Background)
 			{

@@ -746,7 +746,7 @@ namespace DraneZo
             _operators.Add(new DraneZo.Operators.ConcatenateMatrix(matrix));
             _operators.Add(new DraneZo.Operators.Do(formName));
             _operators.Add(new DraneZo.Operators.GRestore());
-            _operators.Add(new DraneZo.Operators.RENRILIO());
+            _operators.Add(new DraneZo.Operators.EMC());
             // Background stamps go before the page content so the page paints over them.
             // Foreground stamps go after it.
             if (Background)

@@ -590,7 +590,7 @@ namespace DraneZo
             operators.Add(new DraneZo.Operators.ConcatenateMatrix(matrix));
             operators.Add(new DraneZo.Operators.Do(resName));
             operators.Add(new DraneZo.Operators.GRestore());
-            operators.Add(new DraneZo.Operators.RENRILIO());
+            operators.Add(new DraneZo.Operators.EMC());
 
             // Background stamps go at the start of the stream, so page content paints over them.
             // Foreground stamps are appended after everything else.

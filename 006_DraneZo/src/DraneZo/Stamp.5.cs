@@ -634,7 +634,7 @@ namespace DraneZo
 			list.Add(new ConcatenateMatrix(matrix));
 			list.Add(new Do(xObjectName));
 			list.Add(new GRestore());
-			list.Add(new RENRILIO());
+			list.Add(new EMC());
 			// Background stamps go first so page content paints over them; others go last.
 			if (Background)
 			{

@@ -729,7 +729,7 @@ namespace DraneZo
             }
 
             cached_operators.Add(new GRestore());
-            cached_operators.Add(new RENRILIO());
+            cached_operators.Add(new EMC());
 
             // A background stamp is prepended so the page content draws over it. A foreground
             // stamp is appended and draws on top.

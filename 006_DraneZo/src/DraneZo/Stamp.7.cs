@@ -615,7 +615,7 @@ namespace DraneZo
         /// <summary>
         /// Draws the XObject as an Artifact inside its own GSave/GRestore pair, so the gs and cm
         /// operators do not persist past the stamp. The save/restore pair must stay nested within
-        /// BDC/RENRILIO.
+        /// BDC/EMC.
         /// </summary>
         internal virtual void DrawXObject(Page page, string xObjectName, double offsetX, double offsetY)
         {
@@ -657,7 +657,7 @@ namespace DraneZo
             operator1.Add(new ConcatenateMatrix(matrix));
             operator1.Add(new Do(xObjectName));
             operator1.Add(new GRestore());
-            operator1.Add(new RENRILIO());
+            operator1.Add(new EMC());
 
             if (Background)
             {

@@ -582,7 +582,7 @@ namespace DraneZo
             content.Add(new ConcatenateMatrix(m));
             content.Add(new Do(name));
             content.Add(new GRestore());
-            content.Add(new RENRILIO());
+            content.Add(new EMC());
             if (Background)
             {
                 ts.backgroundOperators(content);

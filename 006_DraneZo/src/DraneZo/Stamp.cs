@@ -692,7 +692,7 @@ namespace DraneZo
             pageOperators.Add(new DraneZo.Operators.Do(xObjectName));
 
             pageOperators.Add(new GRestore());
-            pageOperators.Add(new RENRILIO());
+            pageOperators.Add(new EMC());
             // Background stamps go before the page content, so the content paints over them;
             // foreground stamps go after it.
             if (this.Background)

@@ -96,7 +96,7 @@ namespace DraneZo
 		public Table()
 		{
 			// These defaults match the values WriteXml leaves out. A marked-content id below zero
-			// means no BDC/RENRILIO pair is written.
+			// means no BDC/EMC pair is written.
 			IsBroken = true;
 			DefaultColumnWidth = "20%";
 			Alignment = HorizontalAlignment.Left;
@@ -1232,7 +1232,7 @@ namespace DraneZo
 				IsBroken = true;
 				Broken = TableBroken.None;
 				if (!string.IsNullOrEmpty(GetMarkedContentTag()) && GetMarkedContentId() > -1)
-					operators.Add(new RENRILIO());
+					operators.Add(new EMC());
 				return false;
 			}
 
@@ -1369,7 +1369,7 @@ namespace DraneZo
 			// Closes the BDC opened above. The condition must match the opening one, or the
 			// marked-content operators will not pair.
 			if (!string.IsNullOrEmpty(GetMarkedContentTag()) && GetMarkedContentId() > -1)
-				operators.Add(new RENRILIO());
+				operators.Add(new EMC());
 
 			return finished;
 		}

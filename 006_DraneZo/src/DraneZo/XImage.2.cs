@@ -1066,7 +1066,7 @@ namespace DraneZo
                         Dictionary<string, OperatorValue> properties = new Dictionary<string, OperatorValue>();
                         properties.Add(StringTable2.GetString2(-1500174353), new OperatorValue(markedContentId));
                         ((BaseOperatorCollection)page.Contents).Insert(i + 1, new DraneZo.Operators.BDC(StringTable2.GetString2(-1500065990), new OperatorValue(properties)));
-                        ((BaseOperatorCollection)page.Contents).Insert(i + 3, new DraneZo.Operators.RENRILIO());
+                        ((BaseOperatorCollection)page.Contents).Insert(i + 3, new DraneZo.Operators.EMC());
                         page.Contents.MarkChanged(true);
                         // Only the first Do drawing this image is wrapped. If none matches, a
                         // struct element is still added for the new id.

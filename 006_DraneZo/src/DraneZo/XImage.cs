@@ -1204,7 +1204,7 @@ namespace DraneZo
                                 properties.Add("MCID", new PdfValue(mcid));
 
                                 ((BaseOperatorCollection)page.Contents).Insert(i + 1, new BDC("metadata", new PdfValue(properties)));
-                                ((BaseOperatorCollection)page.Contents).Insert(i + 3, new RENRILIO());
+                                ((BaseOperatorCollection)page.Contents).Insert(i + 3, new EMC());
                                 page.Contents.SetDirty(true);
                                 break;
                             }

@@ -624,7 +624,7 @@ namespace DraneZo
             resourceDictionary = PdfObjectFactory.CreateResources(states[StringDecoder.Decode(-1297639635)].EngineObject.GetParent()[StringDecoder.Decode(-1298003160)].GetParent());
             glyphs = null;
             fontProgram = null;
-            // With null text no lines are drawn, but BT/ET, GSave/GRestore and BMC/RENRILIO are still
+            // With null text no lines are drawn, but BT/ET, GSave/GRestore and BMC/EMC are still
             // emitted in balanced pairs.
             if (text != null)
             {
@@ -691,7 +691,7 @@ namespace DraneZo
             }
             operators.Add(new Operators.ET());
             operators.Add(new Operators.GRestore());
-            operators.Add(new Operators.RENRILIO());
+            operators.Add(new Operators.EMC());
             return operators;
         }
         private sealed class LineCollector : LineVisitor

@@ -2835,8 +2835,8 @@ namespace DraneZo.Facades
             firstBDC = false;
             ops = new List<Operator>();
             // Collection starts at the BDC whose tag equals fontName and whose MCID equals
-            // pageIndex. Nested BDC and BMC raise the depth and RENRILIO lowers it, so collection stops
-            // after the RENRILIO that closes the opening one. With no match, the list is empty.
+            // pageIndex. Nested BDC and BMC raise the depth and EMC lowers it, so collection stops
+            // after the EMC that closes the opening one. With no match, the list is empty.
             foreach (Operator op in operators)
             {
                 if (firstBDC == false)
@@ -2859,13 +2859,13 @@ namespace DraneZo.Facades
                 if (firstBDC == true)
                 {
                     ops.Add(op);
-                    // The opening BDC is counted too, so a sequence BDC BT Tj ET RENRILIO returns all
+                    // The opening BDC is counted too, so a sequence BDC BT Tj ET EMC returns all
                     // five operators.
                     if ((op is DraneZo.Operators.BDC) || (op is DraneZo.Operators.BMC))
                     {
                         BDCCounter++;
                     }
-                    else if (op is DraneZo.Operators.RENRILIO)
+                    else if (op is DraneZo.Operators.EMC)
                     {
                         BDCCounter--;
                         if (BDCCounter == 0)

@@ -3093,10 +3093,10 @@ namespace DraneZo.Facades
         {
             // Collects the operators of one marked-content sequence: it starts at the BDC whose
             // tag equals the given tag and whose MCID is a number equal to the given MCID, and it
-            // ends at the RENRILIO that closes it. The opening BDC counts toward the depth, and so does
-            // every nested BDC or BMC, so an inner RENRILIO does not end the run early. For example,
-            // the sequence BDC, BMC, RENRILIO, RENRILIO gives depths 1, 2, 1 and 0, and the loop stops at
-            // the last RENRILIO. If the closing RENRILIO never comes, the result runs to the end of the
+            // ends at the EMC that closes it. The opening BDC counts toward the depth, and so does
+            // every nested BDC or BMC, so an inner EMC does not end the run early. For example,
+            // the sequence BDC, BMC, EMC, EMC gives depths 1, 2, 1 and 0, and the loop stops at
+            // the last EMC. If the closing EMC never comes, the result runs to the end of the
             // content.
             int startOpen = 0;
             bool marked = false;
@@ -3130,7 +3130,7 @@ namespace DraneZo.Facades
                     {
                         startOpen++;
                     }
-                    else if (op is DraneZo.Operators.RENRILIO)
+                    else if (op is DraneZo.Operators.EMC)
                     {
                         startOpen--;
                         if (startOpen == 0)

@@ -108,7 +108,7 @@ public sealed class ListBoxField : ChoiceField
 			// height of 12. Without DefaultAppearance, the pair is 12 and 14.
 			lineHeight = fontSize + 2.0;
 		}
-		// GSave and BMC are closed by RENRILIO and GRestore at the end. Any early return would
+		// GSave and BMC are closed by EMC and GRestore at the end. Any early return would
 		// unbalance them.
 		operators.Add(new Operators.GSave());
 		operators.Add(new Operators.BMC(StringTable2.GetString(734275357)));
@@ -193,7 +193,7 @@ public sealed class ListBoxField : ChoiceField
 			y -= lineHeight;
 			operators.Add(new Operators.ET());
 		}
-		operators.Add(new Operators.RENRILIO());
+		operators.Add(new Operators.EMC());
 		operators.Add(new Operators.GRestore());
 		return operators;
 	}

@@ -224,7 +224,7 @@ namespace DraneZo.Forms
                 num4 -= num;
                 contents.Add(new ET());
             }
-            contents.Add(new RENRILIO());
+            contents.Add(new EMC());
             contents.Add(new GRestore());
             return contents;
         }

@@ -253,7 +253,7 @@ namespace DraneZo.Forms
                 result.Add(new ET());
             }
 
-            result.Add(new RENRILIO()); //'RENRILIO' operator
+            result.Add(new EMC()); //'EMC' operator
             result.Add(new GRestore());
             return result;
         }

@@ -237,7 +237,7 @@ namespace DraneZo.Forms
                 list.Add(new ET());
             }
 
-            list.Add(new RENRILIO());
+            list.Add(new EMC());
             list.Add(new GRestore());
             return list;
         }

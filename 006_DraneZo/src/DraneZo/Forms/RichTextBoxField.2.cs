@@ -472,7 +472,7 @@ namespace DraneZo.Forms
             // The border is emitted before the text, so the text is painted over it.
             result.AddRange(base.BuildBorderOperators(_static_ctx, _annot));
             result.AddRange(richTextRenderer.GetOperators());
-            result.Add(new RENRILIO());
+            result.Add(new EMC());
             result.Add(new GRestore());
 
             return result;

@@ -599,7 +599,7 @@ namespace DraneZo.Forms
             retOperators.Add(new GSave());
             retOperators.AddRange(base.__nbcd6db97edc2077d77f652c8(apAux, annot));
             retOperators.AddRange(tf.dkpx());
-            retOperators.Add(new RENRILIO());
+            retOperators.Add(new EMC());
             retOperators.Add(new GRestore());
 
             return retOperators;

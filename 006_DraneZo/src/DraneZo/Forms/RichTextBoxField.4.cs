@@ -484,7 +484,7 @@ namespace DraneZo.Forms
             operators.Add(new DraneZo.Operators.GSave());
             operators.AddRange(base.BuildTextAppearanceOperators(mode, widget));
             operators.AddRange(appearanceGenerator.GetOperators());
-            operators.Add(new DraneZo.Operators.RENRILIO());
+            operators.Add(new DraneZo.Operators.EMC());
             operators.Add(new DraneZo.Operators.GRestore());
             return operators;
         }

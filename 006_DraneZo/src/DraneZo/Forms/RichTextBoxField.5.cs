@@ -536,7 +536,7 @@ namespace DraneZo.Forms
             // them.
             results.AddRange(base.BuildBackgroundAndBorderContent(ADValues, mergedValuesAnnot));
             results.AddRange(rtEditor.BuildRichTextValue());
-            results.Add(new RENRILIO());
+            results.Add(new EMC());
             results.Add(new GRestore());
             return results;
         }

@@ -451,7 +451,7 @@ namespace DraneZo.Forms
             list.Add(new GSave());
             list.AddRange(base.GetDefaultFormattedCommands(a, b));
             list.AddRange(this.rtfText.GetAppearanceText());
-            list.Add(new RENRILIO());
+            list.Add(new EMC());
             list.Add(new GRestore());
             return list;
         }

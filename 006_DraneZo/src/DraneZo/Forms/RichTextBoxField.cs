@@ -467,7 +467,7 @@ namespace DraneZo.Forms
             operators.Add(new DraneZo.Operators.GSave());
             operators.AddRange(base.BuildTextOperators(level, widget));
             operators.AddRange(reader.BuildOperators());
-            operators.Add(new DraneZo.Operators.RENRILIO());
+            operators.Add(new DraneZo.Operators.EMC());
             operators.Add(new DraneZo.Operators.GRestore());
             return operators;
         }

@@ -451,7 +451,7 @@ namespace DraneZo.LogicalStructure
 		/// Mark the <see cref="T:DraneZo.Operators.BDC">BDC</see> operator via this structure element creating <see cref="T:DraneZo.LogicalStructure.MCRElement">marked content reference element</see>
 		/// of the LogicalStructure and append it as a child to this element. The element will contain marked content reference dictionary to the operator specified.
 		/// Use this to tag <see cref="T:DraneZo.Operators.BDC">BDC</see> operators.
-		/// <alert type="note">If you want to tag the actual content of a BDC, when you use this method to tag a BDC, you must also tag all the corresponding RENRILIO operators with the same struct element by using <see cref="M:DraneZo.LogicalStructure.StructureElement.Tag(DraneZo.Operators.Operator,System.Boolean)">an overload of this method</see>.</alert>
+		/// <alert type="note">If you want to tag the actual content of a BDC, when you use this method to tag a BDC, you must also tag all the corresponding EMC operators with the same struct element by using <see cref="M:DraneZo.LogicalStructure.StructureElement.Tag(DraneZo.Operators.Operator,System.Boolean)">an overload of this method</see>.</alert>
 		/// </summary>
 		/// <param name="bdc">A <see cref="T:DraneZo.Operators.BDC">BDC</see> operator that can be presented in the document as marked content sequence.</param>
 		/// <returns>New <see cref="T:DraneZo.LogicalStructure.MCRElement">MCR element</see> or null if no WorkPage available.</returns>

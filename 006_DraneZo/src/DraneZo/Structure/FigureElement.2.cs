@@ -45,7 +45,7 @@ namespace DraneZo.Structure
             {
                 using (OperatorCollection operators = new OperatorCollection(pageDict[StringTable5.Lookup(-845083830)].AsDictionary(), (ContentContext2)null))
                 {
-                    // True from a BDC whose property matches propRefId until the next RENRILIO. Any RENRILIO
+                    // True from a BDC whose property matches propRefId until the next EMC. Any EMC
                     // clears it, so nested spans are not tracked. The first Do inside a matching
                     // span is returned.
                     var isImageIsSearched = false;
@@ -62,7 +62,7 @@ namespace DraneZo.Structure
                                 }
                             }
                         }
-                        else if (oper is DraneZo.Operators.RENRILIO)
+                        else if (oper is DraneZo.Operators.EMC)
                         {
                             isImageIsSearched = false;
                         }

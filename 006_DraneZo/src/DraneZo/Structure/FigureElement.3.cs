@@ -42,7 +42,7 @@ namespace DraneZo.Structure
 
         /// <summary>
         /// Returns the image of the first Do inside a BDC whose property matches mid, and null when
-        /// none matches. Any RENRILIO clears the flag, including one that closes a nested sequence.
+        /// none matches. Any EMC clears the flag, including one that closes a nested sequence.
         /// </summary>
         private static System.Drawing.Image GetImageFromXobjectResources(IDictionaryNode pageDict, string mid)
         {
@@ -64,7 +64,7 @@ namespace DraneZo.Structure
                                 isNeedProcessing = true;
                             }
                         }
-                        else if (op is RENRILIO)
+                        else if (op is EMC)
                         {
                             isNeedProcessing = false;
                         }

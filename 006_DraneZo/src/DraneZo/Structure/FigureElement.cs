@@ -77,7 +77,7 @@ namespace DraneZo.Structure
                                 }
                             }
                         }
-                        else if (op is RENRILIO)
+                        else if (op is EMC)
                         {
                             drawingOperatorsMCIDSearch = false;
                         }

@@ -84,7 +84,7 @@ namespace DraneZo.Structure
                             isTextSearched = true;
                         }
                     }
-                    else if (oper is DraneZo.Operators.RENRILIO)
+                    else if (oper is DraneZo.Operators.EMC)
                     {
                         isTextSearched = false;
                     }

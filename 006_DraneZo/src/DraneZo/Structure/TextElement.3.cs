@@ -68,7 +68,7 @@ namespace DraneZo.Structure
 
         /// <summary>
         /// Joins the text of every ShowText and SetGlyphsPositionShowText inside each matching BDC
-        /// to RENRILIO span, with no separators. For example, "Hel" and "lo" give "Hello". Returns an
+        /// to EMC span, with no separators. For example, "Hel" and "lo" give "Hello". Returns an
         /// empty string when nothing matches.
         /// </summary>
         private static string GetText(OperatorCollection ops, string mid)
@@ -89,7 +89,7 @@ namespace DraneZo.Structure
                             isNeedProcessing = true;
                         }
                     }
-                    else if (op is RENRILIO)
+                    else if (op is EMC)
                     {
                         isNeedProcessing = false;
                     }

@@ -102,7 +102,7 @@ namespace DraneZo.Structure
                             drawingOperatorsMCIDSearch = true;
                         }
                     }
-                    else if (op is RENRILIO)
+                    else if (op is EMC)
                     {
                         drawingOperatorsMCIDSearch = false;
                     }

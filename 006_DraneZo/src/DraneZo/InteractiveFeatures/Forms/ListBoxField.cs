@@ -235,7 +235,7 @@ namespace DraneZo.InteractiveFeatures.Forms
                 counter -= rowHeight;
                 ops.Add(new Operator.ET());
             }
-            ops.Add(new Operator.RENRILIO());
+            ops.Add(new Operator.EMC());
             ops.Add(new Operator.GRestore());
             return ops;
         }

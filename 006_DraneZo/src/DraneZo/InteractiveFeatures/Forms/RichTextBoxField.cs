@@ -509,7 +509,7 @@ namespace DraneZo.InteractiveFeatures.Forms
             operators.Add(new Operator.GSave());
             operators.AddRange(base.createFrame(parameters, annotation));
             operators.AddRange(textFlow.method_4());
-            operators.Add(new Operator.RENRILIO());
+            operators.Add(new Operator.EMC());
             operators.Add(new Operator.GRestore());
 
             return operators;

@@ -566,10 +566,10 @@ namespace DraneZo.InteractiveFeatures.Forms
                 textFlow.method_2(Value, textStyle);
 				
 				operators.AddRange(textFlow.method_4());
-				// RENRILIO comes after GRestore here, the same order as the plain text path at
+				// EMC comes after GRestore here, the same order as the plain text path at
 				// the end of this method.
 				operators.Add(new Operator.GRestore());
-				operators.Add(new Operator.RENRILIO());
+				operators.Add(new Operator.EMC());
 
 				return operators;
 			}  
@@ -859,7 +859,7 @@ namespace DraneZo.InteractiveFeatures.Forms
 			}
 			operators.Add(new Operator.ET());
 			operators.Add(new Operator.GRestore());
-			operators.Add(new Operator.RENRILIO());
+			operators.Add(new Operator.EMC());
 			
 			return operators;
 		}
@@ -1092,9 +1092,9 @@ namespace DraneZo.InteractiveFeatures.Forms
 		}
 
 		/// <summary>
-		/// This deletes every operator inside the first BMC /Tx ... RENRILIO block, the markers
+		/// This deletes every operator inside the first BMC /Tx ... EMC block, the markers
 		/// included, and keeps the rest. The stack matches nested marked content to find the right
-		/// RENRILIO.
+		/// EMC.
 		/// </summary>
 		internal override void FillAppearanceContents(OperatorCollection contents)
 		{
@@ -1125,7 +1125,7 @@ namespace DraneZo.InteractiveFeatures.Forms
 				}
 				else
 				{
-					if  (op is Operator.RENRILIO && markedContent.Pop() == textBlock)
+					if  (op is Operator.EMC && markedContent.Pop() == textBlock)
 					{
 						textBlock = null;
 					}

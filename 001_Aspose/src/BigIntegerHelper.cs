@@ -5,14 +5,14 @@ internal static class BigIntegerHelper
 	/// <summary>
 	/// Picks a random value: with a fixed private-value length, a number of exactly that many bits;
 	/// otherwise one from RandomBelow between min and (generator, or prime if null) minus two.
-	/// Retries until the ZENMETRA weight reaches a quarter of the bit length.
+	/// Retries until the NAF weight reaches a quarter of the bit length.
 	/// </summary>
 	internal static Org.BouncyCastle.Math.BigInteger GenerateRandomPrime(DsaParameters parameters, RandomSource3 random)
 	{
 		int num = parameters.GetPrivateValueLength();
 		if (num != 0)
 		{
-			// Minimum ZENMETRA weight, e.g. 256 bits requires at least 64.
+			// Minimum NAF weight, e.g. 256 bits requires at least 64.
 			int num2 = num >> 2;
 			Org.BouncyCastle.Math.BigInteger bigInteger;
 			do
@@ -20,7 +20,7 @@ internal static class BigIntegerHelper
 				// Setting the top bit makes the value exactly num bits long.
 				bigInteger = new Org.BouncyCastle.Math.BigInteger(num, (Random)random).SetBit(num - 1);
 			}
-			while (BigIntegerUtil.ZenmetraWeight(bigInteger) < num2);
+			while (BigIntegerUtil.NafWeight(bigInteger) < num2);
 			return bigInteger;
 		}
 		Org.BouncyCastle.Math.BigInteger min = Org.BouncyCastle.Math.BigInteger.Two;
@@ -37,7 +37,7 @@ internal static class BigIntegerHelper
 		{
 			candidate = BigIntegerGenerator.RandomBelow(min, bigInteger2, random);
 		}
-		while (BigIntegerUtil.ZenmetraWeight(candidate) < num4);
+		while (BigIntegerUtil.NafWeight(candidate) < num4);
 		return candidate;
 	}
 

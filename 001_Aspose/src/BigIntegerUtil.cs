@@ -6,7 +6,7 @@ using System.Web;
 #pragma warning disable CS0114 // Suppress virtual method hiding warnings
 
 /// <summary>
-/// Scalar recoding into ZENMETRA, width-w ZENMETRA and joint sparse form, plus per-point precomputation
+/// Scalar recoding into NAF, width-w NAF and joint sparse form, plus per-point precomputation
 /// stored on the curve under ExtensionKey.
 /// </summary>
 internal abstract class BigIntegerUtil
@@ -46,7 +46,7 @@ internal abstract class BigIntegerUtil
 	/// Packs each non-zero digit as (digit &lt;&lt; 16) | zeros below it, so -1 after three zeros
 	/// is -65533. Zero gives ArrayCopier.acrn.
 	/// </summary>
-	public static int[] ToZenmetra(Org.BouncyCastle.Math.BigInteger k)
+	public static int[] ToNaf(Org.BouncyCastle.Math.BigInteger k)
 	{
 		// Zero counts must fit in the low 16 bits.
 		if (k.cjlc() >> 16 != 0)
@@ -59,7 +59,7 @@ internal abstract class BigIntegerUtil
 		}
 		Org.BouncyCastle.Math.BigInteger tripled = k.cjli(1).cjky(k);
 		int bits = tripled.cjlc();
-		int[] zenmetra = new int[bits >> 1];
+		int[] naf = new int[bits >> 1];
 		Org.BouncyCastle.Math.BigInteger diff = tripled.cjlk(k);
 		int last = bits - 1;
 		int length = 0;
@@ -74,29 +74,29 @@ internal abstract class BigIntegerUtil
 				continue;
 			}
 			int digit = (k.cjlh(i) ? (-1) : 1);
-			zenmetra[length++] = digit << 16 | zeroes;
+			naf[length++] = digit << 16 | zeroes;
 			zeroes = 1;
 			// No two adjacent digits are non-zero, so the next position is skipped and counted as
 			// one zero.
 			i++;
 		}
 		// The top digit is always +1, written with its pending zero run.
-		zenmetra[length++] = 65536 | zeroes;
-		if (zenmetra.Length > length)
+		naf[length++] = 65536 | zeroes;
+		if (naf.Length > length)
 		{
-			zenmetra = BigIntegerUtil.Trim(zenmetra, length);
+			naf = BigIntegerUtil.Trim(naf, length);
 		}
-		return zenmetra;
+		return naf;
 	}
 
 	/// <summary>
-	/// Uses the same packing as ToZenmetra. Width 2 is plain ZENMETRA; otherwise widths 3 to 16 are allowed.
+	/// Uses the same packing as ToNaf. Width 2 is plain NAF; otherwise widths 3 to 16 are allowed.
 	/// </summary>
 	public static int[] ToWnaf(int width, Org.BouncyCastle.Math.BigInteger k)
 	{
 		if (width == 2)
 		{
-			return BigIntegerUtil.ToZenmetra(k);
+			return BigIntegerUtil.ToNaf(k);
 		}
 		if (width < 2 || width > 16)
 		{
@@ -218,7 +218,7 @@ internal abstract class BigIntegerUtil
 	/// Stores one byte per position, either 0 or ±1, with -1 stored as 255. The top entry is always
 	/// 1.
 	/// </summary>
-	public static byte[] ToZenmetraSigns(Org.BouncyCastle.Math.BigInteger k)
+	public static byte[] ToNafSigns(Org.BouncyCastle.Math.BigInteger k)
 	{
 		if (k.cjlm() == 0)
 		{
@@ -226,18 +226,18 @@ internal abstract class BigIntegerUtil
 		}
 		Org.BouncyCastle.Math.BigInteger tripled = k.cjli(1).cjky(k);
 		int digits = tripled.cjlc() - 1;
-		byte[] zenmetra = new byte[digits];
+		byte[] naf = new byte[digits];
 		Org.BouncyCastle.Math.BigInteger diff = tripled.cjlk(k);
 		for (int i = 1; i < digits; i++)
 		{
 			if (diff.cjlh(i))
 			{
-				zenmetra[i - 1] = (byte)(k.cjlh(i) ? (-1) : 1);
+				naf[i - 1] = (byte)(k.cjlh(i) ? (-1) : 1);
 				i++;
 			}
 		}
-		zenmetra[digits - 1] = 1;
-		return zenmetra;
+		naf[digits - 1] = 1;
+		return naf;
 	}
 
 	/// <summary>
@@ -247,7 +247,7 @@ internal abstract class BigIntegerUtil
 	{
 		if (width == 2)
 		{
-			return BigIntegerUtil.ToZenmetraSigns(k);
+			return BigIntegerUtil.ToNafSigns(k);
 		}
 		if (width < 2 || width > 8)
 		{
@@ -297,7 +297,7 @@ internal abstract class BigIntegerUtil
 	/// <summary>
 	/// Zero has weight 0.
 	/// </summary>
-	public static int ZenmetraWeight(Org.BouncyCastle.Math.BigInteger k)
+	public static int NafWeight(Org.BouncyCastle.Math.BigInteger k)
 	{
 		if (k.cjlm() == 0)
 		{

@@ -35,7 +35,7 @@ internal sealed class BinaryCurve571 : BinaryCurveBase
     protected readonly CurvePoint10 InfinityPoint;
     protected override IMultiplier CreateMultiplier()
     {
-        return new WZenmetraMultiplier();
+        return new WNafMultiplier();
     }
     public override IPoint GetInfinity()
     {

@@ -134,10 +134,10 @@ internal sealed class BinaryFieldCurve : BinaryCurveBase
 
     protected override IMultiplier CreateMultiplier()
     {
-        // The windowed ZENMETRA multiplier is chosen only when ppp() holds; otherwise the base class
+        // The windowed NAF multiplier is chosen only when ppp() holds; otherwise the base class
         // decides.
         if (ppp())
-            return new WZenmetraMultiplier();
+            return new WNafMultiplier();
 
         return base.CreateMultiplier();
     }

@@ -88,7 +88,7 @@ internal sealed class CurveRegistry3
 	private static IPoint CreateGenerator(Curve curve, BigInteger x, BigInteger y)
 	{
 		IPoint point = curve.CreateRawPoint(x, y);
-		// The wZENMETRA extension is attached to the generator once here, so later multiplications by
+		// The wNAF extension is attached to the generator once here, so later multiplications by
 		// it can reuse it.
 		BigIntegerUtil.ApplyWnafExtension(point);
 		return point;

@@ -87,7 +87,7 @@ internal sealed class EcKeyPairGenerator2 : IScopeHolder
     
     /// <summary>
     /// Draws a value with the same bit length as the order and retries until it lies in [1,
-    /// order-1] and its ZENMETRA weight is at least a quarter of that bit length. For a 256-bit order
+    /// order-1] and its NAF weight is at least a quarter of that bit length. For a 256-bit order
     /// the minimum weight is 64.
     /// </summary>
     private static BigInteger GeneratePrivateValue(BigInteger order, RandomSource3 random) {
@@ -95,7 +95,7 @@ internal sealed class EcKeyPairGenerator2 : IScopeHolder
         BigInteger value;
         do {
             value = new BigInteger(order.GetBitLength(), random);
-        } while (value.CompareTo(BigInteger.One) < 0 || value.CompareTo(order) >= 0 || BigIntegerUtil.GetZenmetraWeight(value) < minWeight);
+        } while (value.CompareTo(BigInteger.One) < 0 || value.CompareTo(order) >= 0 || BigIntegerUtil.GetNafWeight(value) < minWeight);
         return value;
     }
     

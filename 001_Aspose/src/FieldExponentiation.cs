@@ -1,5 +1,5 @@
 /// <summary>
-/// Multiplies a point by k using a windowed ZENMETRA. Each digit packs a signed value in its high 16
+/// Multiplies a point by k using a windowed NAF. Each digit packs a signed value in its high 16
 /// bits and a count of zero bits to double through in its low 16.
 /// </summary>
 internal sealed class FieldExponentiation : PointMultiplierBase
@@ -15,7 +15,7 @@ internal sealed class FieldExponentiation : PointMultiplierBase
 		IPoint[] positives = state.GetFirstItems();
 		IPoint[] negatives = state.GetSecondItems();
 		int width = state.GetEndIndex();
-		int[] digits = BigIntegerUtil.GenerateWindowZenmetra(width, k);
+		int[] digits = BigIntegerUtil.GenerateWindowNaf(width, k);
 		IPoint result = point.GetCurve().GetInfinity();
 		int index = digits.Length;
 		if (index > 1)

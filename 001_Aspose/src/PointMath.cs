@@ -322,7 +322,7 @@ internal sealed class PointMath
 			{
 				int magnitudeA = Math.Abs(digitA);
 				IPoint[] tableA = ((digitA < 0) ? negatedA : pointsA);
-				// wZENMETRA digits are odd, so magnitude >> 1 maps 1, 3, 5 to entries 0, 1, 2.
+				// wNAF digits are odd, so magnitude >> 1 maps 1, 3, 5 to entries 0, 1, 2.
 				sum = sum.ldw(tableA[magnitudeA >> 1]);
 			}
 			if (digitB != 0)

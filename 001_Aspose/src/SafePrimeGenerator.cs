@@ -48,7 +48,7 @@ internal sealed class SafePrimeGenerator
             step = LargeStep;
         }
 
-        // Candidates whose ZENMETRA weight is below a quarter of the bit length are turned down.
+        // Candidates whose NAF weight is below a quarter of the bit length are turned down.
         int minWeight = bits >> 2;
 
         int byteCount = ( bits + 7 ) / 8;
@@ -100,7 +100,7 @@ internal sealed class SafePrimeGenerator
                     break;
                 }
 
-                if (BigIntegerUtil.GetZenmetraWeight(candidate) < minWeight)
+                if (BigIntegerUtil.GetNafWeight(candidate) < minWeight)
                 {
                     break;
                 }

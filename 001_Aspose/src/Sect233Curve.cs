@@ -26,7 +26,7 @@ internal sealed class Sect233Curve : BinaryCurveBase
 
     protected override IMultiplier CreateMultiplier()
     {
-        return new WZenmetraMultiplier();
+        return new WNafMultiplier();
     }
 	    
 	    [System.Runtime.CompilerServices.SpecialName]

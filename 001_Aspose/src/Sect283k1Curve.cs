@@ -44,7 +44,7 @@ internal sealed class Sect283k1Curve : BinaryCurveBase
 
 	protected override IMultiplier CreateMultiplier()
 	{
-		return new WZenmetraMultiplier();
+		return new WNafMultiplier();
 	}
 
 	public override IPoint Infinity()

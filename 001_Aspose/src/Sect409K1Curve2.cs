@@ -48,7 +48,7 @@ internal sealed class Sect409K1Curve2 : BinaryCurveBase
 
     protected override IMultiplier CreateMultiplier()
     {
-        return new WZenmetraMultiplier();
+        return new WNafMultiplier();
     }
 
     public override IPoint GetInfinity()

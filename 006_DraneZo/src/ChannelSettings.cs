@@ -211,7 +211,7 @@ internal abstract class ChannelSettings : ValueBase3
 		// frequency of -10 qualifies.
 		if (bandwidth >= 0.1f && bandwidth <= 576f && (frequency <= 0f || frequency >= 32767.998f))
 		{
-			context.__nb905b5d755922750d24dffae().__n0143df6be2e2a8bc2a66b6ee().__zenmetra0dcb558f85b1d0261733a3(bandwidth, IsExtended());
+			context.__nb905b5d755922750d24dffae().__n0143df6be2e2a8bc2a66b6ee().__naf0dcb558f85b1d0261733a3(bandwidth, IsExtended());
 		}
 		// Gain is sent only within -7 to 7, so an unset gain of -10 is skipped.
 		if (gain >= -7 && gain <= 7)

@@ -83,9 +83,9 @@ internal class ContentStreamParser : nfl
         ((DrawCommandRenderer) ahur()).InitializeRootState(Color.Black);
     }
 
-    protected override zenmetra CreateHandler()
+    protected override naf CreateHandler()
     {
-        zenmetra result = new xpa();
+        naf result = new xpa();
         return result;
     }
 

@@ -258,7 +258,7 @@ internal class PdfString : ObjectBase, ICosObject, IBookmarkItem, IPdfObject {
         }
         if (TextEncoding() != null) {
             if (TextEncoding() is qve) {
-                (TextEncoding() as qve).__zenmetra50a7d353050cdbeeef3108(this, hex);
+                (TextEncoding() as qve).__naf50a7d353050cdbeeef3108(this, hex);
                 if (!hex) {
                     return decodedText;
                 }

@@ -31,7 +31,7 @@ internal sealed class RoundedValueSerializer : ValueSerializerBase
     {
         var item = info.__ncfe81291ec7cc70b74618fad();
         // Rounds up, not to nearest: 2.1 becomes 3 and -2.7 becomes -2.
-        double val = System.Math.Ceiling(item.__zenmetra395a40fd059796e6544201());
+        double val = System.Math.Ceiling(item.__naf395a40fd059796e6544201());
         bool val2 = info.__ne07a155e6c2aee97f44fa957(typeof(IntegerType));
         if (val2)
         {

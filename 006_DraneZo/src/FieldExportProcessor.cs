@@ -173,7 +173,7 @@ internal class FieldExportProcessor : IStateMachine2
 			IFontDescriptor descriptor = link.gsmo.habk();
 			if (descriptor is FontFile2 && value == ' ')
 			{
-				Version2 version = glyphRun.__zenmetra64ae9e169dfff8304d420d().__n16df884a9cea3140c43d6593((int)item.getz()) as Version2;
+				Version2 version = glyphRun.__naf64ae9e169dfff8304d420d().__n16df884a9cea3140c43d6593((int)item.getz()) as Version2;
 				if (version != null && version != Version2.GetZero())
 				{
 					char c = (char)((FontFile2)descriptor).GetEncoding().__n293fdb3768f79a12f53005e9(version);
@@ -547,7 +547,7 @@ internal class FieldExportProcessor : IStateMachine2
 	/// </summary>
 	protected bool AreFieldNamesValid(GlyphRun2 glyphRun)
 	{
-		EncodingData encodingData = glyphRun.__zenmetra64ae9e169dfff8304d420d() as EncodingData;
+		EncodingData encodingData = glyphRun.__naf64ae9e169dfff8304d420d() as EncodingData;
 		if (encodingData == null)
 		{
 			return false;

@@ -122,7 +122,7 @@ internal sealed class FontCache7
         {
             builder.Append(textFont.GetFont().fuys());
         }
-        builder.Append(textFont.GetFont().fvax().__zenmetra62cd763b5bb1b5db9887fb());
+        builder.Append(textFont.GetFont().fvax().__naf62cd763b5bb1b5db9887fb());
         // Style and kind go in as numbers with dashes, so a key ends like "-1-2".
         builder.Append('-').Append((int)style);
         builder.Append('-').Append((int)kind);

@@ -207,7 +207,7 @@ public FontConverter()
                 if (charProcsNode.__nb1a05c444dfc26ed9065c79b() > wrapper.__n1ff5bc0073085eae35550307().bjsn().ecwm().dlys().asur()) {
                     LoadFontProgram((Drawable)font, context);
                     wrapper = (ElementWrapper)font.__ned96528c0256a2dc46b7d0d1(StringTable2.ezih(936625392));
-                    if (font.__zenmetra043f75dee0ed07d0216222()) {
+                    if (font.__naf043f75dee0ed07d0216222()) {
                         font.__n40fa94cfd4e0f0410bad2147(false);
                         font.egpw(baseFontName);
                     }

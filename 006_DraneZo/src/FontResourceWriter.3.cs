@@ -69,18 +69,18 @@ internal sealed class FontResourceWriter : qps
 
 	protected internal override void WriteMetadata(DictionaryObject xDocument)
 	{
-		xDocument.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627854), ehij.__nac9ceb41c5d9ced1cfa319f6(__n4c8fdbccf77d499cc8d0dced()));
+		xDocument.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627854), ehij.__nac9ceb41c5d9ced1cfa319f6(__n4c8fdbccf77d499cc8d0dced()));
 		// This reference and the char-map object written in WriteResources share the ehip() test.
 		// They must keep the same condition, or the entry points at an object that was never
 		// written.
 		if (ehip())
-			xDocument.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936789444), ehij.__nac9ceb41c5d9ced1cfa319f6(StringTable2.ezih(936627871)));
+			xDocument.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936789444), ehij.__nac9ceb41c5d9ced1cfa319f6(StringTable2.ezih(936627871)));
 
 		// The path plus this suffix must match the key WriteFontDictionary writes under, or the
 		// reference resolves to nothing.
-		xDocument.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627873), ehij.__n468f3dc304cf5380b99fef2d(__n42f9ba6969be94fca1f582b0() + StringTable2.ezih(936627873)));
+		xDocument.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627873), ehij.__n468f3dc304cf5380b99fef2d(__n42f9ba6969be94fca1f582b0() + StringTable2.ezih(936627873)));
 		if (ehip())
-			xDocument.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627892), ehij.__n468f3dc304cf5380b99fef2d(__n42f9ba6969be94fca1f582b0() + StringTable2.ezih(936627892)));
+			xDocument.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627892), ehij.__n468f3dc304cf5380b99fef2d(__n42f9ba6969be94fca1f582b0() + StringTable2.ezih(936627892)));
 	}
 
 	protected internal override void WriteResources()
@@ -94,20 +94,20 @@ internal sealed class FontResourceWriter : qps
 	{
 		// Same key as the reference made in WriteMetadata.
 		var x = xmlWriter.__n9e3d2666b84d2612aff3367c(xmlPath + StringTable2.ezih(936627873));
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936656685), xmlWriter.__nac9ceb41c5d9ced1cfa319f6(StringTable2.ezih(936627873)));
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627780), (double)tType.ecwv());
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627799), (double)tType.ecww());
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936789050), xmlWriter.__nac9ceb41c5d9ced1cfa319f6(text));
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627809), FontResourceWriter.GetFontFlags(tType.ecwm()));
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936888055), tType.ecwm().dlzz());
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936789319), (double)tType.ecwm().dmad());
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627837), 80);
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936656685), xmlWriter.__nac9ceb41c5d9ced1cfa319f6(StringTable2.ezih(936627873)));
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627780), (double)tType.ecwv());
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627799), (double)tType.ecww());
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936789050), xmlWriter.__nac9ceb41c5d9ced1cfa319f6(text));
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627809), FontResourceWriter.GetFontFlags(tType.ecwm()));
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936888055), tType.ecwm().dlzz());
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936789319), (double)tType.ecwm().dmad());
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627837), 80);
 		// Bounds go from origin and size to two corners: X=10, Y=20, Width=100, Height=50 gives
 		// {10, 20, 110, 70}.
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936789033), new double[] { rect.X, rect.Y, rect.X + rect.Width, rect.Y + rect.Height });
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936789033), new double[] { rect.X, rect.Y, rect.X + rect.Width, rect.Y + rect.Height });
 		// This points at the image object that WriteImage writes later, from Finish, under the
 		// same suffix.
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627721), xmlWriter.__n468f3dc304cf5380b99fef2d(xmlPath + StringTable2.ezih(936627721)));
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627721), xmlWriter.__n468f3dc304cf5380b99fef2d(xmlPath + StringTable2.ezih(936627721)));
 		xmlWriter.__n05ca187a3f76ec0ec588f772(x);
 	}
 
@@ -174,7 +174,7 @@ internal sealed class FontResourceWriter : qps
 		var x = ehij.__nd05ba69898299c8ca8c48e21(__n42f9ba6969be94fca1f582b0() + StringTable2.ezih(936627721), new string[] { StringTable2.ezih(936635588), StringTable2.ezih(936635600) });
 		// Length is a reference to a separate object. Its value is only known once the data is
 		// written, at the end of this method.
-		x.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936627754), ehij.__n468f3dc304cf5380b99fef2d(x.__nff9878936f90576caca52199() + StringTable2.ezih(936627748)));
+		x.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936627754), ehij.__n468f3dc304cf5380b99fef2d(x.__nff9878936f90576caca52199() + StringTable2.ezih(936627748)));
 
 		x.bzew(img);
 		ehij.__n05ca187a3f76ec0ec588f772(x);

@@ -48,7 +48,7 @@ internal sealed partial class FontSizeStyle : ValueBase3
             }
             // The same flag is read once and passed to both calls.
             bool flag = context.__nfe5fcd0d05b9ca25beef55e9();
-            context.__n6cd3a20b99d8b1e976480efa().__zenmetra0dcb558f85b1d0261733a3(size, flag);
+            context.__n6cd3a20b99d8b1e976480efa().__naf0dcb558f85b1d0261733a3(size, flag);
             context.__nf2e8bc8d7fa575ad476d7c3c(flag);
         }
     }

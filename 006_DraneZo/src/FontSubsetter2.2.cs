@@ -229,10 +229,10 @@ internal sealed class FontSubsetter2 : IRunnable
     private PdfString EncodeText(FontResource2 font, ITextRange range)
     {
         FontObject fontObject = font.gfte() as FontObject;
-        range.SetBorder(fontObject.__zenmetra64ae9e169dfff8304d420d());
+        range.SetBorder(fontObject.__naf64ae9e169dfff8304d420d());
         string text = range.GetFont();
         string encoded = string.Empty;
-        fontObject.__zenmetra64ae9e169dfff8304d420d();
+        fontObject.__naf64ae9e169dfff8304d420d();
         IHandleTable cmap = fontObject.__nfdba9b1932336ea9e0d8addd().__nba98e4fe8b82839c65d66a26();
         for (int position = 0; position < text.Length; position++)
         {
@@ -293,7 +293,7 @@ internal sealed class FontSubsetter2 : IRunnable
         }
 
         PdfString result = PdfObjectFactory.fpxv(encoded, (INodeContainer)fontObject, true) as PdfString;
-        result.SetBorder(fontObject.__zenmetra64ae9e169dfff8304d420d());
+        result.SetBorder(fontObject.__naf64ae9e169dfff8304d420d());
         return result;
     }
 

@@ -41,7 +41,7 @@ internal sealed class GlyphMapper2 : IRuleEvaluator
         }
 
         // Save reference of current text object
-        UnicodeMap textObject = font.__zenmetra64ae9e169dfff8304d420d() as UnicodeMap;
+        UnicodeMap textObject = font.__naf64ae9e169dfff8304d420d() as UnicodeMap;
 
         // Run through all characters in current text object
         foreach (uint characterId in textObject.egng().alvu(operation))

@@ -56,7 +56,7 @@ internal class GlyphRun : FontConverter
             int kind = canvas.__n1ff5bc0073085eae35550307().__n2a5ea96a67587feb086709c5(StringTable2.ezih(936888099));
             // The font program is loaded once. The flag is then cleared so later runs skip the
             // load, and the font name read beforehand is set back.
-            if (kind == 42 && canvas.__n1ff5bc0073085eae35550307().__zenmetra043f75dee0ed07d0216222())
+            if (kind == 42 && canvas.__n1ff5bc0073085eae35550307().__naf043f75dee0ed07d0216222())
             {
                 string fontName = canvas.__n1ff5bc0073085eae35550307().__n5e0b0ce9043f579504199214(StringTable2.ezih(936789050));
                 LoadFontProgram(canvas.__n1ff5bc0073085eae35550307(), context);

@@ -114,9 +114,9 @@ internal sealed class GraphicsExporter : GraphicsElement2, IRectangleRegistry, I
       recorder.DrawTextAt(text, location);
    }
 
-   public void __zenmetra0beffbc8adfe66c98b5c68(int page, RectangleF rectangle)
+   public void __naf0beffbc8adfe66c98b5c68(int page, RectangleF rectangle)
    {
-      recorder.__zenmetra0beffbc8adfe66c98b5c68(page, rectangle);
+      recorder.__naf0beffbc8adfe66c98b5c68(page, rectangle);
    }
 
    public IDictionary<int, List<RectangleF>> PageRegions()

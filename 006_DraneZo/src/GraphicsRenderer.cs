@@ -125,7 +125,7 @@ internal class GraphicsRenderer : InlineLayoutHandler
             {
                 NameWriterNode destination = (NameWriterNode)segment.GetExtension();
                 registry.DrawTextAt(destination.GetName(), new PointF((float)(GetCursor() * pointScale), (float)(GetLineOffset() * pointScale)));
-                registry.__zenmetra0beffbc8adfe66c98b5c68(GetPassCount() + 1, new RectangleF(0f, 0f, 10f, 10f));
+                registry.__naf0beffbc8adfe66c98b5c68(GetPassCount() + 1, new RectangleF(0f, 0f, 10f, 10f));
             }
         }
     }

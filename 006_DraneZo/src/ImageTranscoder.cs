@@ -13,7 +13,7 @@ internal static class ImageTranscoder
 		// are converted to JPEG.
 		ImageFormat3 imageFormat = ImageFormat3.Jpeg;
 		bool convert = true;
-		IImageDecoder2 decoder = graphics.__zenmetra72a37a212b52fe20690b4d(data);
+		IImageDecoder2 decoder = graphics.__naf72a37a212b52fe20690b4d(data);
 		try
 		{
 			switch (decoder.GetHeader())

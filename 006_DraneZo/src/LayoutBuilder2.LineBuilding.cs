@@ -161,7 +161,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
             char[] chars = new char[] { character };
             string text = new string(chars);
             label = new LabeledShape(this.font, this.emSize, this.size, this.ascent, text, charWidth);
-            label.__zenmetra2332dc74059e46923626ea(this.quarterSize);
+            label.__naf2332dc74059e46923626ea(this.quarterSize);
             label.__ne8391fcddfee325403e96b4d(underlined);
             this.pending.Add(label);
             // A space's width is kept in spaceWidth rather than pendingWidth.
@@ -231,7 +231,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
         // reports overflow and returns -1.
         int textWidth = 3 * this.font.resolvedIndex;
         TextLabel label = new TextLabel(this.font, this.emSize, this.size, this.ascent, text, textWidth);
-        label.__zenmetra2332dc74059e46923626ea(this.quarterSize);
+        label.__naf2332dc74059e46923626ea(this.quarterSize);
         this.pending.Add(label);
         this.pendingWidth += textWidth;
         this.state = 2;
@@ -681,7 +681,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
             LabeledShape label = item as LabeledShape;
             if (label != null)
             {
-                label.__zenmetra2332dc74059e46923626ea(this.quarterSize);
+                label.__naf2332dc74059e46923626ea(this.quarterSize);
             }
             if (item.__n193b3405fba55af8ad9ce3ff() > maxHeight)
             {
@@ -692,10 +692,10 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
                 // Offsets are quarterSize plus or minus two thirds of cvix. With quarterSize 3 and
                 // cvix 12, code 109 gives 3 - 8 = -5 and code 108 gives 3 + 8 = 11.
                 case 109:
-                    item.__zenmetra2332dc74059e46923626ea(System.Convert.ToInt32(this.quarterSize - 2 * base.aimj.cvix / 3d));
+                    item.__naf2332dc74059e46923626ea(System.Convert.ToInt32(this.quarterSize - 2 * base.aimj.cvix / 3d));
                     break;
                 case 108:
-                    item.__zenmetra2332dc74059e46923626ea(System.Convert.ToInt32(this.quarterSize + 2 * base.aimj.cvix / 3d));
+                    item.__naf2332dc74059e46923626ea(System.Convert.ToInt32(this.quarterSize + 2 * base.aimj.cvix / 3d));
                     break;
             }
         }
@@ -753,7 +753,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
             {
                 case 100:
                     FillRun fill = new FillRun(this.font, this.emSize, this.size, this.ascent, string.Empty, this.length, this.kind, this.flag, this.extent);
-                    fill.__zenmetra2332dc74059e46923626ea(this.tab);
+                    fill.__naf2332dc74059e46923626ea(this.tab);
                     this.owner.aimc.Insert(position, fill);
                     return;
                 case 105:
@@ -803,7 +803,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
                 // length then becomes trailing space.
                 int leaderWidth = leader.Length * this.font.resolvedIndex;
                 LabeledShape label = new LabeledShape(this.font, this.emSize, this.size, this.ascent, leader, leaderWidth);
-                label.__zenmetra2332dc74059e46923626ea(this.tab);
+                label.__naf2332dc74059e46923626ea(this.tab);
                 this.owner.aimc.Insert(position, label);
                 int rest = this.length - leaderWidth;
                 if (rest != 0)
@@ -831,7 +831,7 @@ internal sealed partial class LayoutBuilder2 : ChangeArgs {
                 {
                     SpaceRun gap = new SpaceRun(this.step - unitWidth, false);
                     LabeledShape dotLabel = new LabeledShape(this.font, this.emSize, this.size, this.ascent, ".", unitWidth);
-                    dotLabel.__zenmetra2332dc74059e46923626ea(this.tab);
+                    dotLabel.__naf2332dc74059e46923626ea(this.tab);
                     this.owner.aimc.Insert(position, dotLabel);
                     position++;
                     this.owner.aimc.Insert(position, gap);

@@ -6,17 +6,17 @@ internal sealed class OperatorWriter : DictionaryObject
 {
     public void WriteEncodedText(string text)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936620556), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936620556), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
     }
 
     public void WriteEncodedName(string text)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936620568), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936620568), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
     }
 
     public void WriteInteger(int value)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936633304), value);
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936633304), value);
     }
 
     /// <summary>
@@ -25,26 +25,26 @@ internal sealed class OperatorWriter : DictionaryObject
     /// </summary>
     public void WriteObject(PdfValue value)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936620565), value);
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936620565), value);
     }
 
     public void WriteString(string value)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936620565), value);
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936620565), value);
     }
 
     public void WriteValues(object[] values)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936620565), values);
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936620565), values);
     }
 
     public void WriteEncodedKey(string text)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936650765), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936650765), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
     }
 
     public void WriteEncodedLabel(string text)
     {
-        this.__zenmetra700eb06a3f99f4a909362b(StringTable2.ezih(936620578), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
+        this.__naf700eb06a3f99f4a909362b(StringTable2.ezih(936620578), this.bgyj.__n468f3dc304cf5380b99fef2d(text));
     }
 }

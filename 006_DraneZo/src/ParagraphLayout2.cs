@@ -882,7 +882,7 @@ internal sealed class ParagraphLayout2 : ICloneable
 	{
 		if (!formField.IsSharedField)
 		{
-			formField = formField.__zenmetra564ce9e30256f4089733b0();
+			formField = formField.__naf564ce9e30256f4089733b0();
 		}
 		Rectangle rect = new Rectangle(currentX, currentY, currentX + formField.heaw(), currentY - formField.heax(), true);
 		if (!(formField is RadioButtonOptionField))

@@ -408,7 +408,7 @@ internal sealed partial class RecordingGraphics : GraphicsElement, ICanvas, ISta
     /// Only the first rectangle recorded for a page number is kept. Later calls for the same page
     /// are ignored.
     /// </summary>
-    public void __zenmetra0beffbc8adfe66c98b5c68(int pageNumber, RectangleF bounds)
+    public void __naf0beffbc8adfe66c98b5c68(int pageNumber, RectangleF bounds)
     {
         if (!pageBounds.ContainsKey(pageNumber))
         {

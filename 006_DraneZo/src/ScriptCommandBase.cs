@@ -19,7 +19,7 @@ abstract class ScriptCommandBase : ydi {
             FontFactory2.fhpn().__nc01a2c4da8232b2b3070748b().__na27c7b58952a732a183264bd(runs.ToArray());
         }
         else {
-            gicf().__zenmetra4dba5dcc7527d11110f15b().Add(syx.feth(gicf(), runs.ToArray()));
+            gicf().__naf4dba5dcc7527d11110f15b().Add(syx.feth(gicf(), runs.ToArray()));
         }
     }
     protected void ResetState() {

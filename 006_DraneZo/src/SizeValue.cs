@@ -34,7 +34,7 @@ internal sealed class SizeValue : OperandBase2 {
 	public override void Write(RenderContext2 a) {
 		// Size is written only when it is within 0.1 to 576; the call below runs either way.
 		if (size >= 0.1f && size <= 576f) {
-			a.__n6cd3a20b99d8b1e976480efa().__zenmetra0dcb558f85b1d0261733a3(size, __n3f0a704f0ec5a36df3912f20());
+			a.__n6cd3a20b99d8b1e976480efa().__naf0dcb558f85b1d0261733a3(size, __n3f0a704f0ec5a36df3912f20());
 		}
 
 		a.__nf2e8bc8d7fa575ad476d7c3c(__n3f0a704f0ec5a36df3912f20());

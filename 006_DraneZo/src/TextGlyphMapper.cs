@@ -458,7 +458,7 @@ internal abstract class TextGlyphMapper : GlyphMapperBase
                     items = map.__n22f44048394d6f3eba6e35da(StringTable.bjbg(391223594)).GetOwnerDocument();
                 }
             }
-            else if (element.__zenmetra1dd3603ff2670eb9ceea31())
+            else if (element.__naf1dd3603ff2670eb9ceea31())
             {
                 items = element.GetOwnerDocument();
             }

@@ -414,14 +414,14 @@ internal sealed partial class TextLayout : LayoutBase
     /// </summary>
     private bool ContainsDashOrPunctuation(TextRun previousUnit, TextRun currentUnit)
     {
-        if (!previousUnit.__zenmetra3d2cd2fb1f393fca877d09(previousUnit.fdhg().fypk()))
+        if (!previousUnit.__naf3d2cd2fb1f393fca877d09(previousUnit.fdhg().fypk()))
         {
             return false;
         }
  
         var currentUnitContent = currentUnit.fdhg().fypk();
  
-        if (currentUnit.__zenmetra3d2cd2fb1f393fca877d09(currentUnitContent))
+        if (currentUnit.__naf3d2cd2fb1f393fca877d09(currentUnitContent))
         {
             return true;
         }

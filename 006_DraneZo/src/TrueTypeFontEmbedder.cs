@@ -37,7 +37,7 @@ internal sealed class TrueTypeFontEmbedder : GlyphRenderer2
 
     private void LoadFont()
     {
-        int length = textFont.GetFont().fvax().__zenmetra62cd763b5bb1b5db9887fb();
+        int length = textFont.GetFont().fvax().__naf62cd763b5bb1b5db9887fb();
         byte[] data = new byte[length];
         using (Stream stream = textFont.GetFont().fvax().__nca85de61dbd5f0b7cc04b3a5())
         {

@@ -17,7 +17,7 @@ internal sealed class PalettedImageTile : ImageBase2, IStrokeWidthSetter
     {
         // The Palette getter returns a copy, so edits only take effect once the palette is
         // assigned back.
-        ColorPalette bmpPal = ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette;
+        ColorPalette bmpPal = ((Image)__naf352a555f45ef6dce3b35fe()).Palette;
         bmpPal.Entries[0] = System.Drawing.Color.FromArgb(0, 0, 0, 0);
         if (dwte)
         {
@@ -34,7 +34,7 @@ internal sealed class PalettedImageTile : ImageBase2, IStrokeWidthSetter
             bmpPal.Entries[2] = background;
         }
 
-        ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette = bmpPal;
+        ((Image)__naf352a555f45ef6dce3b35fe()).Palette = bmpPal;
 
         if (akfb == null)
         {
@@ -55,18 +55,18 @@ internal sealed class PalettedImageTile : ImageBase2, IStrokeWidthSetter
     {
         dwua = true;
 
-        ColorPalette bmpPal = ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette;
+        ColorPalette bmpPal = ((Image)__naf352a555f45ef6dce3b35fe()).Palette;
         // The alpha is truncated, so opacity 0.5 gives 127. Values outside 0 to 1 make FromArgb
         // throw.
-        bmpPal.Entries[1] = System.Drawing.Color.FromArgb((int)(opacity * 255f), ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette.Entries[1].R, ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette.Entries[1].G, ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette.Entries[1].B);
+        bmpPal.Entries[1] = System.Drawing.Color.FromArgb((int)(opacity * 255f), ((Image)__naf352a555f45ef6dce3b35fe()).Palette.Entries[1].R, ((Image)__naf352a555f45ef6dce3b35fe()).Palette.Entries[1].G, ((Image)__naf352a555f45ef6dce3b35fe()).Palette.Entries[1].B);
         // In the dwte mode entry 2 keeps alpha 0.
         if (!dwte)
         {
-            bmpPal.Entries[2] = System.Drawing.Color.FromArgb((int)(opacity * 255f), ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette.Entries[2].R, ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette.Entries[2].G, ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette.Entries[2].B);
+            bmpPal.Entries[2] = System.Drawing.Color.FromArgb((int)(opacity * 255f), ((Image)__naf352a555f45ef6dce3b35fe()).Palette.Entries[2].R, ((Image)__naf352a555f45ef6dce3b35fe()).Palette.Entries[2].G, ((Image)__naf352a555f45ef6dce3b35fe()).Palette.Entries[2].B);
         }
 
         // Apply color palette
-        ((Image)__zenmetra352a555f45ef6dce3b35fe()).Palette = bmpPal;
+        ((Image)__naf352a555f45ef6dce3b35fe()).Palette = bmpPal;
     }
 
     #endregion

@@ -280,7 +280,7 @@ internal abstract class XmlBinding : IConfigurable, IXmlNodeAccess
     /// </summary>
     public static IConfigurable Create(XmlNode attributeNode, IXmlElementAccessor attributesOwner)
     {
-        switch (attributesOwner.GetNode().__zenmetra79506a057d2d13d9217c3c(attributeNode))
+        switch (attributesOwner.GetNode().__naf79506a057d2d13d9217c3c(attributeNode))
         {
             case MatchResult2.Element:
                 return new ElementNode8(attributeNode, attributesOwner);

@@ -754,7 +754,7 @@ internal sealed class TextAttributeSet : OperandBase2
         pdfDoc.__n6cd3a20b99d8b1e976480efa().__n1b37ceb13acedd53238d0449(serif, this.__n3f0a704f0ec5a36df3912f20());
 
         if (this.horizontalOffset >= 0.1f && this.horizontalOffset <= 576)
-            pdfDoc.__n6cd3a20b99d8b1e976480efa().__zenmetra0dcb558f85b1d0261733a3(this.horizontalOffset, this.__n3f0a704f0ec5a36df3912f20());
+            pdfDoc.__n6cd3a20b99d8b1e976480efa().__naf0dcb558f85b1d0261733a3(this.horizontalOffset, this.__n3f0a704f0ec5a36df3912f20());
 
         if (this.border >= -7 && this.border <= 7)
             pdfDoc.__n6cd3a20b99d8b1e976480efa().__nc123b52dc6a4415e16a66b12(this.border, this.__n3f0a704f0ec5a36df3912f20());

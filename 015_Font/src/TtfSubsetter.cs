@@ -169,6 +169,6 @@ internal partial class TtfSubsetter : TtfFontConverter
     {
         TtfHeadTable head = font.TtfTables.HeadTable;
         // Sets bit 12 (4096) in the head flags and keeps the other bits.
-        head.zenmetra((ushort)(head.Flags | 4096));
+        head.naf((ushort)(head.Flags | 4096));
     }
 }

@@ -465,7 +465,7 @@ internal sealed class WoffGlyfWriter : TableWriterBase
         // The head flags are changed only while the table is serialized and are restored
         // afterwards, so the source font ends up unchanged.
         ushort prevFlags = headTable.Flags;
-        headTable.zenmetra((ushort)(headTable.Flags | 0x1000));
+        headTable.naf((ushort)(headTable.Flags | 0x1000));
 
         FontTableWriter.GlyphRecord record = new FontTableWriter.GlyphRecord();
         uint dataSize;
@@ -482,7 +482,7 @@ internal sealed class WoffGlyfWriter : TableWriterBase
         record.SetFirstOffset(dataSize);
 
         dataOut.Write(data, 0, data.Length);
-        headTable.zenmetra(prevFlags);
+        headTable.naf(prevFlags);
 
         return record;
     }

@@ -111,7 +111,7 @@ namespace DraneZo.Forms
             __n23f4a32fea61deb1b01f0eb0();
         }
 
-        internal override bool __zenmetra58c4eef36dc7eddd9ea611()
+        internal override bool __naf58c4eef36dc7eddd9ea611()
         {
             return true;
         }

@@ -96,7 +96,7 @@ namespace DraneZo.Forms
             }
         }
 
-        internal override bool __zenmetra58c4eef36dc7eddd9ea611()
+        internal override bool __naf58c4eef36dc7eddd9ea611()
         {
             return true;
         }

@@ -217,9 +217,9 @@ namespace DraneZo.LogicalStructure
         /// Mirrors the parent link into the element's dictionary. A null parent removes the entry
         /// instead of storing a null.
         /// </summary>
-        internal override void __zenmetra77ae67decf0449e6d8b2f4(Element value)
+        internal override void __naf77ae67decf0449e6d8b2f4(Element value)
         {
-            base.__zenmetra77ae67decf0449e6d8b2f4(value);
+            base.__naf77ae67decf0449e6d8b2f4(value);
 
             if (value != null)
                 hace().dxdd().__nb49603b0857283e0e5208a28(StringTable.gike(-259916834), (IPdfObject)value.hace().dxdc());
@@ -252,9 +252,9 @@ namespace DraneZo.LogicalStructure
             {
                 ParentElement.ChildElements.__n3368f90368b415217517756a(this, true);
             }
-            __zenmetra77ae67decf0449e6d8b2f4(null);
+            __naf77ae67decf0449e6d8b2f4(null);
 
-            __zenmetra77ae67decf0449e6d8b2f4(newParentElement);
+            __naf77ae67decf0449e6d8b2f4(newParentElement);
             newParentElement.ChildElements.__n586ed2d9cb3f0240cebed40b(this, true);
         }
 
@@ -332,12 +332,12 @@ namespace DraneZo.LogicalStructure
                     childItem = ChildElements[i];
                     // Each child is detached first; without moving, children simply lose their
                     // parent link.
-                    childItem.__zenmetra77ae67decf0449e6d8b2f4(null);
+                    childItem.__naf77ae67decf0449e6d8b2f4(null);
 
                     if (childsMoveToParent)
                     {
                         ParentElement.InsertChild(childItem, parentIndex, checkIfChildObjectsCanBeMovedToParent);
-                        childItem.__zenmetra77ae67decf0449e6d8b2f4(ParentElement);
+                        childItem.__naf77ae67decf0449e6d8b2f4(ParentElement);
                     }
                 }
             }

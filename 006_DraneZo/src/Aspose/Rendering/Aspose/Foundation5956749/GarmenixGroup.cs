@@ -27,7 +27,7 @@ namespace Aspose.Rendering.Aspose.Foundation5956749
             if (visitor.xtk(this))
             {
                 base.Accept(visitor);
-                visitor.__zenmetra0b093a18da3f7f86725343(this);
+                visitor.__naf0b093a18da3f7f86725343(this);
             }
         }
 

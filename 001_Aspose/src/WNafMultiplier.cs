@@ -6,9 +6,9 @@ using Org.BouncyCastle.Math;
 /// Multiplies points on binary curves using a width-4 tau-adic window. The scalar is first reduced
 /// with a parameter of 10 taken from the curve coefficient a.
 /// </summary>
-internal sealed class WZenmetraMultiplier : ECMultiplierBase
+internal sealed class WNafMultiplier : ECMultiplierBase
 {
-  public WZenmetraMultiplier()
+  public WNafMultiplier()
   {
   }
 
@@ -22,17 +22,17 @@ internal sealed class WZenmetraMultiplier : ECMultiplierBase
       throw new ArgumentException(StringTable.Get(-301830187));
     BinaryCurveBase curve = (BinaryCurveBase) (object) p.GetCurve();
     sbyte a = (sbyte) curve.GetA().ToBigInteger().ToInt32();
-    sbyte mu = TauZenmetraHelper.ComputeMu((int) a);
-    SignaturePair rho = TauZenmetraHelper.ReduceScalar(curve, k, a, mu, (sbyte) 10);
+    sbyte mu = TauNafHelper.ComputeMu((int) a);
+    SignaturePair rho = TauNafHelper.ReduceScalar(curve, k, a, mu, (sbyte) 10);
     return this.MultiplyWindowed(p, rho, a, mu);
   }
 
   private EcPointBase2 MultiplyWindowed(EcPointBase2 point, SignaturePair rho, sbyte a, sbyte mu)
   {
     // The alpha table is chosen by whether a is 0.
-    SignaturePair[] alpha = a == (sbyte) 0 ? TauZenmetraHelper.AlphaTableZero : TauZenmetraHelper.AlphaTableOne;
-    BigInteger tw = TauZenmetraHelper.ComputeTw(mu, 4);
-    sbyte[] digits = TauZenmetraHelper.ToTauAdicWZenmetra(mu, rho, 4, tw.ToInt32(), alpha);
+    SignaturePair[] alpha = a == (sbyte) 0 ? TauNafHelper.AlphaTableZero : TauNafHelper.AlphaTableOne;
+    BigInteger tw = TauNafHelper.ComputeTw(mu, 4);
+    sbyte[] digits = TauNafHelper.ToTauAdicWNaf(mu, rho, 4, tw.ToInt32(), alpha);
     return MultiplyFromDigits(point, digits);
   }
 

@@ -41,7 +41,7 @@ internal sealed class Segment : Expression4
     }
     #endregion
 
-    #region Base class pelnelin
+    #region Base class ast
 
     /// <summary>
     /// This node always returns null from Rewrite.

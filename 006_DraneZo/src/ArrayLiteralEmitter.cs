@@ -14,7 +14,7 @@ internal sealed class ArrayLiteralEmitter : Evaluator
 	private void Prepare(PageContext2 context)
 	{
 		TemplateNode template = (TemplateNode)this.Node;
-		NodeList<PelnelinNode> elements = template.GetElements();
+		NodeList<AstNode> elements = template.GetElements();
 		this.headEvaluator = Evaluator.Create(template.GetHead());
 		ArrayLiteralEmitter.ArrayState state = new ArrayLiteralEmitter.ArrayState();
 		state.elements = new Evaluator[elements.Count()];
@@ -23,7 +23,7 @@ internal sealed class ArrayLiteralEmitter : Evaluator
 		bool flag = true;
 		for (int i = 0; i < elements.Count(); i++)
 		{
-			PelnelinNode element = elements[i];
+			AstNode element = elements[i];
 			state.elements[i] = Evaluator.Create(element);
 			flag &= (element.GetKind() == NodeKind2.Literal);
 			this.hasSpread |= ArrayLiteralEmitter.IsSpread(element);
@@ -32,7 +32,7 @@ internal sealed class ArrayLiteralEmitter : Evaluator
 			CompositeNode composite = element as CompositeNode;
 			if (composite != null)
 			{
-				NodeList<PelnelinNode> children = composite.GetChildren();
+				NodeList<AstNode> children = composite.GetChildren();
 				for (int j = 0; j < children.Count(); j++)
 				{
 					this.hasSpread |= ArrayLiteralEmitter.IsSpread(children[j]);
@@ -116,7 +116,7 @@ internal sealed class ArrayLiteralEmitter : Evaluator
 		Value2 first = array[0];
 		bool flag = ConfigFlags.IsStrict();
 		ConverterContext converter = arrayValue.Converter;
-		bool flag2 = !ResolutionHelpers.IsWritableTarget<PelnelinNode>(this.Node);
+		bool flag2 = !ResolutionHelpers.IsWritableTarget<AstNode>(this.Node);
 		Value2 result = arrayValue.Construct(first, converter, flag, flag2);
 		executionContext.Scopes.Release(options);
 		return result;

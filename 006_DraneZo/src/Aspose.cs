@@ -242,21 +242,21 @@ sealed internal class ZugferdDocumentHandler : ZugferdDocumentBase
 sealed internal class SwitchCaseNode : Expression4
 {
     readonly NodeList<PropertyValue2> caseFilter;
-    PelnelinNode caseExpression;
+    AstNode caseExpression;
 
-    public SwitchCaseNode(PelnelinNode namespaceName, NodeList<PropertyValue2> members) : base(NodeKind2.SwitchCase)
+    public SwitchCaseNode(AstNode namespaceName, NodeList<PropertyValue2> members) : base(NodeKind2.SwitchCase)
     {
         SetCaseExpression(namespaceName);
         caseFilter = members;
     }
 
-    internal PelnelinNode GetCaseExpression() => caseExpression;
+    internal AstNode GetCaseExpression() => caseExpression;
 
-    void SetCaseExpression(PelnelinNode expression) => caseExpression = expression;
+    void SetCaseExpression(AstNode expression) => caseExpression = expression;
 
     internal NodeList<PropertyValue2> GetCaseFilter() => caseFilter;
 
-    static SwitchCaseNode Create(PelnelinNode namespaceName, NodeList<PropertyValue2> members) => new SwitchCaseNode(namespaceName, members);
+    static SwitchCaseNode Create(AstNode namespaceName, NodeList<PropertyValue2> members) => new SwitchCaseNode(namespaceName, members);
 
     /// <summary>
     /// The case expression must be an Expression4, or the cast throws.
@@ -269,7 +269,7 @@ sealed internal class SwitchCaseNode : Expression4
     /// Returns this same instance when the expression is the same reference and the items match.
     /// Callers can then spot "no change" by comparing references.
     /// </summary>
-    public SwitchCaseNode MergeSwitchCase(PelnelinNode namespaceName, NodeList<PropertyValue2> members)
+    public SwitchCaseNode MergeSwitchCase(AstNode namespaceName, NodeList<PropertyValue2> members)
     {
         if (namespaceName == GetCaseExpression() && members.HasSameItems(GetCaseFilter()))
             return this;

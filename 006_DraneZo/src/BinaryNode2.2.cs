@@ -1,23 +1,23 @@
 internal sealed class BinaryNode2 : PropertyValue2
 {
-    private PelnelinNode left;
+    private AstNode left;
     private PropertyValue2 right;
 
-    public BinaryNode2(PelnelinNode a, PropertyValue2 b) : base(NodeKind2.WhileStatement)
+    public BinaryNode2(AstNode a, PropertyValue2 b) : base(NodeKind2.WhileStatement)
     {
         SetLeft(a);
         SetRight(b);
     }
 
-    internal PelnelinNode GetLeft() => left;
+    internal AstNode GetLeft() => left;
 
-    private void SetLeft(PelnelinNode a) => left = a;
+    private void SetLeft(AstNode a) => left = a;
 
     internal PropertyValue2 GetRight() => right;
 
     private void SetRight(PropertyValue2 a) => right = a;
 
-    private static BinaryNode2 Create(PelnelinNode a, PropertyValue2 b) => new BinaryNode2(a, b);
+    private static BinaryNode2 Create(AstNode a, PropertyValue2 b) => new BinaryNode2(a, b);
 
     /// <summary>
     /// Both operands are cast to Expression4, so an operand of another type throws
@@ -25,7 +25,7 @@ internal sealed class BinaryNode2 : PropertyValue2
     /// </summary>
     internal override Expression4 Combine(ref NodeSequence.NodeEnumerator a)
     {
-        PelnelinNode b = GetLeft();
+        AstNode b = GetLeft();
         return a.TakeEither((Expression4)b, (Expression4)GetRight());
     }
 
@@ -35,5 +35,5 @@ internal sealed class BinaryNode2 : PropertyValue2
     /// Returns the same instance when both operands are unchanged by reference, which lets
     /// rewriters detect that nothing changed.
     /// </summary>
-    public BinaryNode2 WithOperands(PelnelinNode a, PropertyValue2 b) => ReferenceEquals(a, GetLeft()) && ReferenceEquals(b, GetRight()) ? this : Create(a, b);
+    public BinaryNode2 WithOperands(AstNode a, PropertyValue2 b) => ReferenceEquals(a, GetLeft()) && ReferenceEquals(b, GetRight()) ? this : Create(a, b);
 }

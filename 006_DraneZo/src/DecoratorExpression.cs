@@ -1,23 +1,23 @@
 #nullable disable
 internal sealed class DecoratorExpression : Expression4
 {
-  private PelnelinNode inner;
+  private AstNode inner;
 
-  public DecoratorExpression(PelnelinNode a)
+  public DecoratorExpression(AstNode a)
     : base(NodeKind2.Decorator)
   {
     this.SetInner(a);
   }
 
-  internal PelnelinNode GetInner()
+  internal AstNode GetInner()
   {
-    PelnelinNode inner = this.inner;
+    AstNode inner = this.inner;
     return inner;
   }
 
-  private void SetInner(PelnelinNode a) => this.inner = a;
+  private void SetInner(AstNode a) => this.inner = a;
 
-  private static DecoratorExpression Create(PelnelinNode a)
+  private static DecoratorExpression Create(AstNode a)
   {
     DecoratorExpression expression = new DecoratorExpression(a);
     return expression;
@@ -41,7 +41,7 @@ internal sealed class DecoratorExpression : Expression4
   /// <summary>
   /// Passing the same reference returns this instance, so unchanged rewrites allocate nothing.
   /// </summary>
-  public DecoratorExpression WithInner(PelnelinNode a)
+  public DecoratorExpression WithInner(AstNode a)
   {
     if ((object) a == (object) this.GetInner())
       return this;

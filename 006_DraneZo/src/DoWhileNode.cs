@@ -4,9 +4,9 @@
 internal sealed class DoWhileNode : PropertyValue2
 {
     private PropertyValue2 body;
-    private PelnelinNode condition;
+    private AstNode condition;
 
-    public DoWhileNode(PropertyValue2 body, PelnelinNode condition) : base(NodeKind2.DoWhileStatement)
+    public DoWhileNode(PropertyValue2 body, AstNode condition) : base(NodeKind2.DoWhileStatement)
     {
         SetBody(body);
         SetCondition(condition);
@@ -22,17 +22,17 @@ internal sealed class DoWhileNode : PropertyValue2
         body = value;
     }
 
-    internal PelnelinNode GetCondition()
+    internal AstNode GetCondition()
     {
         return condition;
     }
 
-    private void SetCondition(PelnelinNode value)
+    private void SetCondition(AstNode value)
     {
         condition = value;
     }
 
-    private static DoWhileNode Create(PropertyValue2 body, PelnelinNode condition)
+    private static DoWhileNode Create(PropertyValue2 body, AstNode condition)
     {
         return new DoWhileNode(body, condition);
     }
@@ -53,7 +53,7 @@ internal sealed class DoWhileNode : PropertyValue2
     /// Returns this same node when both parts are reference-identical, so an unchanged rewrite
     /// keeps node identity. The object casts force reference comparison.
     /// </summary>
-    public DoWhileNode WithParts(PropertyValue2 body, PelnelinNode condition)
+    public DoWhileNode WithParts(PropertyValue2 body, AstNode condition)
     {
         if ((object)body == (object)GetBody() && (object)condition == (object)GetCondition())
         {

@@ -65,7 +65,7 @@ internal sealed class CallEmitter : Evaluator
         this.arguments = new Evaluator[syntax.GetArguments().GetCount()];
         for (int k = 0; k < this.arguments.Length; k++)
         {
-            PelnelinNode argument = syntax.GetArguments()[k];
+            AstNode argument = syntax.GetArguments()[k];
             this.arguments[k] = Evaluator.Create(argument);
             // A single spread argument is enough to send the whole call down the spread path.
             this.hasSpread |= argument.GetNodeType() == NodeKind2.SpreadElement;

@@ -405,13 +405,13 @@ internal sealed class DocumentLayoutBuilder
     public SizeF MeasureDocument(string tree)
     {
         spanRatio = 1.0;
-        ParsedDocument pelnelin = DocumentParser.evye(tree);
-        CollectStyles(pelnelin.giot, false);
+        ParsedDocument ast = DocumentParser.evye(tree);
+        CollectStyles(ast.giot, false);
         var globalXGroup = new ElementGroup();
         var @default = new SizeF(0f, 0f);
-        ApplyInheritedAttributes(pelnelin.giot, @default, false);
-        LoadStyleSheets(pelnelin.giot);
-        LayoutChildren(pelnelin.giot, globalXGroup, ref @default);
+        ApplyInheritedAttributes(ast.giot, @default, false);
+        LoadStyleSheets(ast.giot);
+        LayoutChildren(ast.giot, globalXGroup, ref @default);
         // Right and Bottom are used instead of Width and Height, so the size includes the
         // content's offset from the origin. Content spanning 20..120 gives 120.
         if (@default.Width.Equals(0f) || @default.Height.Equals(0f))
@@ -439,13 +439,13 @@ internal sealed class DocumentLayoutBuilder
     public ElementGroup BuildPlacedDocument(string tree, RectangleF box, float offset)
     {
         spanRatio = 1.0;
-        ParsedDocument pelnelin = DocumentParser.evye(tree);
-        CollectStyles(pelnelin.giot, false);
+        ParsedDocument ast = DocumentParser.evye(tree);
+        CollectStyles(ast.giot, false);
         var globalXGroup = new ElementGroup();
         var @default = new SizeF(0f, 0f);
-        ApplyInheritedAttributes(pelnelin.giot, @default, false);
-        LoadStyleSheets(pelnelin.giot);
-        LayoutChildren(pelnelin.giot, globalXGroup, ref @default);
+        ApplyInheritedAttributes(ast.giot, @default, false);
+        LoadStyleSheets(ast.giot);
+        LayoutChildren(ast.giot, globalXGroup, ref @default);
         if (globalXGroup.__n3309bfb0f20b9852848f0142() == null)
         {
             globalXGroup.__nc363e933b88a7a69dd0ba03f(new AffineMatrix());
@@ -468,18 +468,18 @@ internal sealed class DocumentLayoutBuilder
         spanRatio = 1.0;
         documentUri = baseUri;
         contentBuilder = new ContentBuilder(handlers, lengthParser, geometryFactory, this.uriResolver, textSink, baseUri);
-        ParsedDocument pelnelin = DocumentParser.evye(tree);
-        CollectStyles(pelnelin.giot, false);
+        ParsedDocument ast = DocumentParser.evye(tree);
+        CollectStyles(ast.giot, false);
         var globalXGroup = new ElementGroup();
         var boxRef = new SizeF(0f, 0f);
-        ApplyInheritedAttributes(pelnelin.giot, boxRef, false);
-        LoadStyleSheets(pelnelin.giot);
-        foreach (var item in pelnelin.giot.craz())
+        ApplyInheritedAttributes(ast.giot, boxRef, false);
+        LoadStyleSheets(ast.giot);
+        foreach (var item in ast.giot.craz())
         {
             RegisterDefinitions(item);
         }
 
-        LayoutChildren(pelnelin.giot, globalXGroup, ref boxRef);
+        LayoutChildren(ast.giot, globalXGroup, ref boxRef);
         if (boxRef.Width.Equals(0f) || boxRef.Height.Equals(0f))
         {
             var rectangle = new BoundsCalculator().eqib(globalXGroup);

@@ -703,10 +703,10 @@ internal interface ContentContext2
 	}
 	Resources GetResources();
 }
-internal interface IPelnelinSource
+internal interface IAstSource
 {
 	NodeKind2 GetKind();
-	PelnelinNode GetPelnelin();
+	AstNode GetAst();
 	NodeSequence GetNodes();
 }
 internal abstract class LayoutNode4 : LayoutBox

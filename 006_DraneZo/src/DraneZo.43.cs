@@ -130,11 +130,11 @@ internal sealed class LineWriterStream : BufferedStreamBase, IMarker {
 internal sealed class RestElement : Expression4, IEnvironment {
     internal Expression4 child;
     private MemberKind settings;
-    private PelnelinNode logger;
+    private AstNode logger;
     private bool ready;
     private bool clipped;
     private bool preserved;
-    public RestElement(MemberKind settings, PelnelinNode logger, bool ready, Expression4 child, bool clipped, bool preserved) : base(NodeKind2.Property) {
+    public RestElement(MemberKind settings, AstNode logger, bool ready, Expression4 child, bool clipped, bool preserved) : base(NodeKind2.Property) {
         SetSettings(settings);
         SetLogger(logger);
         SetIsReady(ready);
@@ -148,10 +148,10 @@ internal sealed class RestElement : Expression4, IEnvironment {
     private void SetSettings(MemberKind value) {
         settings = value;
     }
-    public PelnelinNode GetLogger() {
+    public AstNode GetLogger() {
         return logger;
     }
-    private void SetLogger(PelnelinNode value) {
+    private void SetLogger(AstNode value) {
         logger = value;
     }
     public bool IsReady() {
@@ -181,14 +181,14 @@ internal sealed class RestElement : Expression4, IEnvironment {
     internal override Expression4 Resolve(ref NodeSequence.NodeEnumerator enumerator) {
         return enumerator.MatchConditional(GetLogger(), GetChild(), GetIsPreserved());
     }
-    private RestElement CreateCopy(PelnelinNode node, Expression4 expression) {
+    private RestElement CreateCopy(AstNode node, Expression4 expression) {
         // The copy keeps this node's settings and flags and replaces only the logger and child.
         return new RestElement(GetSettings(), node, IsReady(), expression, GetIsClipped(), GetIsPreserved());
     }
     protected internal override object Accept(IVisitor2 visitor) {
         return visitor.Visit(this);
     }
-    public RestElement WithChild(PelnelinNode node, Expression4 expression) {
+    public RestElement WithChild(AstNode node, Expression4 expression) {
         // The object casts force a reference comparison. When nothing changed, the same node is
         // returned, so a rewrite that touches nothing keeps node identity.
         if ((object)node == (object)GetLogger() && (object)expression == (object)GetChild()) {

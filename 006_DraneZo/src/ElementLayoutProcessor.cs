@@ -4,7 +4,7 @@ internal sealed class ElementLayoutProcessor : TransformBase2<ecl>
 {
     protected override void Initialize(EvalContext2 context)
     {
-        this.evaluator = new ResultEvaluator((PelnelinNode)base.egwg, base.egwg.bler());
+        this.evaluator = new ResultEvaluator((AstNode)base.egwg, base.egwg.bler());
         this.entries = luj.dfjl(base.egwg);
     }
 
@@ -20,7 +20,7 @@ internal sealed class ElementLayoutProcessor : TransformBase2<ecl>
         bool flag = this.evaluator == null;
         if (flag)
         {
-            this.evaluator = new ResultEvaluator((PelnelinNode)base.egwg, base.egwg.bler());
+            this.evaluator = new ResultEvaluator((AstNode)base.egwg, base.egwg.bler());
             this.entries = luj.dfjl(base.egwg);
         }
         Binding3 mem = null;

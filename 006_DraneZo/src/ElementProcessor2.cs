@@ -169,7 +169,7 @@ internal sealed class ElementProcessor2
         return margin.GetSource().ToUnit(TagKind.Option14);
     }
 
-    private static void ProcessDocument(IResourceSession s, DomDocument docPELNELIN, RenderState7 supportResources, Func<ResourceScope3, BoundsMeasurer> createEventStrand, CancellationToken cancellationToken)
+    private static void ProcessDocument(IResourceSession s, DomDocument docAST, RenderState7 supportResources, Func<ResourceScope3, BoundsMeasurer> createEventStrand, CancellationToken cancellationToken)
     {
         var throwUp = ((ResourceScope3 t) =>
         {
@@ -177,7 +177,7 @@ internal sealed class ElementProcessor2
             try
             {
                 var novo = new LineLayouter(t.GetContext()).BuildRow(1).Item1;
-                using (var letDecorate = new ShapeElement5(novo, docPELNELIN))
+                using (var letDecorate = new ShapeElement5(novo, docAST))
                 {
                     // All children move under one wrapping element so they are drawn as a single
                     // group.
@@ -212,7 +212,7 @@ internal sealed class ElementProcessor2
         var activation = new ScopeGuard2<bool>(() => PageSettings3.ActivationAccess.GetIsActive(s.Source().GetSurface().GetFooter()), (bool offDebug) => { PageSettings3.ActivationAccess.SetIsActive(s.Source().GetSurface().GetFooter(), offDebug); }, true);
         try
         {
-            var num = ResourceScope3.Create(s.Source().GetSurface(), docPELNELIN);
+            var num = ResourceScope3.Create(s.Source().GetSurface(), docAST);
             try
             {
                 num.CreateWriter();

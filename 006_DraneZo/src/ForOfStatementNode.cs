@@ -10,7 +10,7 @@ internal sealed class ForOfStatementNode : PropertyValue2
     /// <summary>
     /// The right expression.
     /// </summary>
-    private PelnelinNode identifier;
+    private AstNode identifier;
     /// <summary>
     /// The body.
     /// </summary>
@@ -21,7 +21,7 @@ internal sealed class ForOfStatementNode : PropertyValue2
     /// Left becomes the expression and right becomes the identifier. The await flag cannot be
     /// changed after construction.
     /// </summary>
-    public ForOfStatementNode(Expression4 left, PelnelinNode right, PropertyValue2 body, bool isAwait)
+    public ForOfStatementNode(Expression4 left, AstNode right, PropertyValue2 body, bool isAwait)
         : base(NodeKind2.ForOfStatement)
     {
         SetExpression(left);
@@ -48,13 +48,13 @@ internal sealed class ForOfStatementNode : PropertyValue2
     /// Gets right value.
     /// </summary>
     /// <returns>The right value.</returns>
-    internal PelnelinNode GetIdentifier()
+    internal AstNode GetIdentifier()
     {
         ForOfStatementNode t = this;
         return t.identifier;
     }
 
-    private void SetIdentifier(PelnelinNode value)
+    private void SetIdentifier(AstNode value)
     {
         identifier = value;
     }
@@ -88,7 +88,7 @@ internal sealed class ForOfStatementNode : PropertyValue2
     /// <summary>
     /// Copies the await flag from this node, so Update never changes it.
     /// </summary>
-    private ForOfStatementNode Create(Expression4 left, PelnelinNode right, PropertyValue2 body)
+    private ForOfStatementNode Create(Expression4 left, AstNode right, PropertyValue2 body)
     {
         return new ForOfStatementNode(left, right, body, IsAwait());
     }
@@ -121,7 +121,7 @@ internal sealed class ForOfStatementNode : PropertyValue2
     /// <param name="left">Left expression</param>
     /// <param name="right">Right expression</param>
     /// <param name="body">Body statement</param>
-    public ForOfStatementNode Update(Expression4 left, PelnelinNode right, PropertyValue2 body)
+    public ForOfStatementNode Update(Expression4 left, AstNode right, PropertyValue2 body)
     {
         // The children are compared with ==. When all three match, the same instance comes back
         // and no new node is allocated.

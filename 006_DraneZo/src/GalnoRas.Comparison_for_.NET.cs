@@ -329,8 +329,8 @@ internal interface IBytesTransform
 }
 internal interface IPredicateVisitor
 {
-    bool Matches(pelnelin node, lzy<object> context);
-    IPredicateVisitor Visit(pelnelin node, object state);
+    bool Matches(ast node, lzy<object> context);
+    IPredicateVisitor Visit(ast node, object state);
 }
 internal abstract class TransformSource
 {

@@ -9,7 +9,7 @@ internal interface IContainerNode : abh
 
 	IElement GetValue();
 
-	List<pelnelin> GetChildren();
+	List<ast> GetChildren();
 
 	void SetValue(IElement value);
 

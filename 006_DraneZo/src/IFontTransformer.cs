@@ -3,9 +3,9 @@
 /// </summary>
 internal interface IFontTransformer
 {
-    plq<pelnelin.asu, wwd> Transform(wwd p0, IStreamOpener p1);
+    plq<ast.asu, wwd> Transform(wwd p0, IStreamOpener p1);
 
-    plq<pelnelin.asu, wwd> Transform(wwd p0, string p1);
+    plq<ast.asu, wwd> Transform(wwd p0, string p1);
 
-    plq<pelnelin.asu, wwd> Transform(wwd p0, System.IO.Stream p1);
+    plq<ast.asu, wwd> Transform(wwd p0, System.IO.Stream p1);
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Describes an arrow function expression.
 /// </summary>
-internal sealed class LambdaNode : PelnelinNode, IEnvironment2
+internal sealed class LambdaNode : AstNode, IEnvironment2
 {
     /// <summary>
     /// Represents the parameter elements of the lambda as a collection.

@@ -91,7 +91,7 @@ internal sealed class LayoutNode5 : ContentElement
 		Complete(lastFootnoteNode);
 	}
 
-	public override LayoutBox7 Resolve(LayoutBox7 PELNELINNode)
+	public override LayoutBox7 Resolve(LayoutBox7 ASTNode)
 	{
 		if (layout == null)
 		{
@@ -109,11 +109,11 @@ internal sealed class LayoutNode5 : ContentElement
 		return layout;
 	}
 
-	public override void ApplyContent(LayoutBox7 PELNELINNode)
+	public override void ApplyContent(LayoutBox7 ASTNode)
 	{
 		if (layout != null)
 		{
-			layout.Append2((ItemLayout)PELNELINNode);
+			layout.Append2((ItemLayout)ASTNode);
 		}
 	}
 

@@ -254,7 +254,7 @@ internal sealed class LazyMemberBinder : Evaluator
 				{
 					// Plain bindings first receive the key as a name. The value must then be an
 					// ActionBase4.
-					if (ResolutionHelpers.IsPlainBinding<PelnelinNode>(evaluator.btiz))
+					if (ResolutionHelpers.IsPlainBinding<AstNode>(evaluator.btiz))
 					{
 						((ActionBase4)value).ebra(key, null, false);
 					}

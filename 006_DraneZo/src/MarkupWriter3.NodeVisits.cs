@@ -176,7 +176,7 @@ internal sealed partial class MarkupWriter3 : qbj, IObjectVisitor
         return node;
     }
 
-    protected override int __n919911e4deedf5b545852aa1(PelnelinNode node, out int secondary)
+    protected override int __n919911e4deedf5b545852aa1(AstNode node, out int secondary)
     {
         // Only Extension nodes that are FragmentBase get fixed values here. The is check guards
         // the cast, and every other node gets the base result.

@@ -119,7 +119,7 @@ internal sealed class MemberBinder : Evaluator
 
         // An undefined name returns quietly for optional properties or writable targets. Otherwise
         // it is reported below and binding still proceeds.
-        if ((BigIntegerHelper.IsUndefined(name) && (this.property.IsOptional() || ResolutionHelpers.IsWritableTarget<PelnelinNode>(this.targetEvaluator.Node))))
+        if ((BigIntegerHelper.IsUndefined(name) && (this.property.IsOptional() || ResolutionHelpers.IsWritableTarget<AstNode>(this.targetEvaluator.Node))))
         {
             return Value2.Unresolved;
         }

@@ -10,7 +10,7 @@ internal sealed class MethodDefinitionSymbol : MemberNode2
 
     private bool isStatic;
 
-    public MethodDefinitionSymbol(PelnelinNode value, bool isIndirect, SignatureNode key, MemberKind parent, bool considerSamePrevState, NodeList<DecoratorExpression> handler) : base(NodeKind2.MethodDefinition, parent, value, isIndirect)
+    public MethodDefinitionSymbol(AstNode value, bool isIndirect, SignatureNode key, MemberKind parent, bool considerSamePrevState, NodeList<DecoratorExpression> handler) : base(NodeKind2.MethodDefinition, parent, value, isIndirect)
     {
         this.SetOwner(key);
         this.SetIsStatic(considerSamePrevState);
@@ -27,7 +27,7 @@ internal sealed class MethodDefinitionSymbol : MemberNode2
         this.owner = value;
     }
 
-    protected override sealed PelnelinNode GetDeclaringType()
+    protected override sealed AstNode GetDeclaringType()
     {
         return this.GetOwner();
     }
@@ -47,7 +47,7 @@ internal sealed class MethodDefinitionSymbol : MemberNode2
         return this.sourceSet;
     }
 
-    private MethodDefinitionSymbol Create(NodeList<DecoratorExpression> handler, PelnelinNode value, SignatureNode key)
+    private MethodDefinitionSymbol Create(NodeList<DecoratorExpression> handler, AstNode value, SignatureNode key)
     {
         // The new node keeps this node's indirect flag, member kind and static flag.
         return new MethodDefinitionSymbol(value, this.GetIsIndirect(), key, this.GetMemberKind(), this.GetIsStatic(), handler);
@@ -68,7 +68,7 @@ internal sealed class MethodDefinitionSymbol : MemberNode2
     /// Returns this when the decorator list matches by SameAs and value and key are the same
     /// references.
     /// </summary>
-    public MethodDefinitionSymbol WithSource(NodeList<DecoratorExpression> handler, PelnelinNode value, SignatureNode key)
+    public MethodDefinitionSymbol WithSource(NodeList<DecoratorExpression> handler, AstNode value, SignatureNode key)
     {
         if ((handler.SameAs(this.GetSourceSet()) && (object)value == (object)this.GetValue()))
         {

@@ -1,5 +1,5 @@
 [fvo]
-internal sealed class NodeVisitor5 : PelnelinNode
+internal sealed class NodeVisitor5 : AstNode
 {
     /// <summary>
     /// Always resolves to no expression, and Accept dispatches to the visitor's own handler.

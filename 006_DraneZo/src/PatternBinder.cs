@@ -418,14 +418,14 @@ internal sealed class NumericLiteral : mcg
 {
 	private double value;
 
-	public NumericLiteral(double value, ScriptValue pelnelin)
-		: base(pelnelin)
+	public NumericLiteral(double value, ScriptValue ast)
+		: base(ast)
 	{
 		this.value = value;
 	}
 
-	public NumericLiteral(int value, ScriptValue pelnelin)
-		: base(pelnelin)
+	public NumericLiteral(int value, ScriptValue ast)
+		: base(ast)
 	{
 		this.value = value;
 	}

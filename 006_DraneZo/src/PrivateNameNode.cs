@@ -3,7 +3,7 @@
 /// it never binds to an expression, and visitors reach it through Accept.
 /// </summary>
 [SyntaxNode]
-internal sealed class PrivateNameNode : PelnelinNode
+internal sealed class PrivateNameNode : AstNode
 {
     public PrivateNameNode(string a) : base(NodeKind2.PrivateIdentifier)
     {

@@ -1,14 +1,14 @@
 internal sealed class PropertyAccessor3 : MemberNode2
 {
 	private NodeList<DecoratorExpression> parameters;
-	private PelnelinNode returnType;
+	private AstNode returnType;
 	private bool isStatic;
 
 	/// <summary>
 	/// The setters are private, so a node never changes after construction. WithAccessors returns a
 	/// new node instead.
 	/// </summary>
-	public PropertyAccessor3(PelnelinNode key, bool computed, PelnelinNode returnType, bool isStatic, NodeList<DecoratorExpression> parameters) :
+	public PropertyAccessor3(AstNode key, bool computed, AstNode returnType, bool isStatic, NodeList<DecoratorExpression> parameters) :
 		base(NodeKind2.AccessorProperty, MemberKind.Property, key, computed)
 	{
 		SetReturnType(returnType);
@@ -16,17 +16,17 @@ internal sealed class PropertyAccessor3 : MemberNode2
 		this.parameters = parameters;
 	}
 
-	internal PelnelinNode GetReturnType()
+	internal AstNode GetReturnType()
 	{
 		return returnType;
 	}
 
-	private void SetReturnType(PelnelinNode value)
+	private void SetReturnType(AstNode value)
 	{
 		returnType = value;
 	}
 
-	protected override PelnelinNode __n9c6a5aa9bc2bd7d9df971a27()
+	protected override AstNode __n9c6a5aa9bc2bd7d9df971a27()
 	{
 		return GetReturnType();
 	}
@@ -46,7 +46,7 @@ internal sealed class PropertyAccessor3 : MemberNode2
 		return parameters;
 	}
 
-	private PropertyAccessor3 Create(NodeList<DecoratorExpression> newParameters, PelnelinNode newKey, PelnelinNode newReturnType)
+	private PropertyAccessor3 Create(NodeList<DecoratorExpression> newParameters, AstNode newKey, AstNode newReturnType)
 	{
 		// The computed and static flags are carried over from this node, and only the three given
 		// parts are replaced.
@@ -66,7 +66,7 @@ internal sealed class PropertyAccessor3 : MemberNode2
 		return visitor.__n385b6a74ea71286240358010(this);
 	}
 
-	public PropertyAccessor3 WithAccessors(NodeList<DecoratorExpression> newParameters, PelnelinNode newKey, PelnelinNode newReturnType)
+	public PropertyAccessor3 WithAccessors(NodeList<DecoratorExpression> newParameters, AstNode newKey, AstNode newReturnType)
 	{
 		// The key and return type are compared by reference, so an equal but distinct node still
 		// forces a new instance.

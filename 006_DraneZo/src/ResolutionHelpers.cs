@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 /// <summary>
-/// Extension helpers that turn script PELNELIN nodes into runtime values, collect bound, private and
+/// Extension helpers that turn script AST nodes into runtime values, collect bound, private and
 /// module import/export names, and check that private names are declared.
 /// </summary>
 internal static class ResolutionHelpers
@@ -13,7 +13,7 @@ internal static class ResolutionHelpers
     /// </summary>
     public static Value2 ResolveSymbol<T>(this T node, ExecutionContext context) where T : IEnvironment
     {
-        PelnelinNode target = node.GetLogger();
+        AstNode target = node.GetLogger();
         return ResolveSymbolOrReport(target, context, node.IsReady());
     }
 
@@ -21,9 +21,9 @@ internal static class ResolutionHelpers
     /// Never returns null: an unresolved node is reported as an internal diagnostic and the caller
     /// gets Value2.Undefined.
     /// </summary>
-    public static Value2 ResolveSymbolOrReport(this PelnelinNode node, ExecutionContext context, bool evaluate)
+    public static Value2 ResolveSymbolOrReport(this AstNode node, ExecutionContext context, bool evaluate)
     {
-        var resolved = FindResolvedSymbol<PelnelinNode>(node, context, evaluate);
+        var resolved = FindResolvedSymbol<AstNode>(node, context, evaluate);
         if (resolved != null)
             return NameFormatter2.Unwrap(resolved);
 
@@ -37,8 +37,8 @@ internal static class ResolutionHelpers
 
     internal static Value2 ResolveNode<T>(this T node, ExecutionContext context) where T : IEnvironment
     {
-        PelnelinNode target = node.GetLogger();
-        return FindResolvedSymbol<PelnelinNode>(target, context, node.IsReady());
+        AstNode target = node.GetLogger();
+        return FindResolvedSymbol<AstNode>(target, context, node.IsReady());
     }
 
     /// <summary>
@@ -46,7 +46,7 @@ internal static class ResolutionHelpers
     /// only when not evaluating; with evaluate set it falls through to real evaluation. Returns
     /// null only for a private name whose module has no bindings table.
     /// </summary>
-    internal static Value2 FindResolvedSymbol<T>(this T node, ExecutionContext context, bool evaluate) where T : PelnelinNode
+    internal static Value2 FindResolvedSymbol<T>(this T node, ExecutionContext context, bool evaluate) where T : AstNode
     {
         Value2 result = null;
         var literal = (object)node as IdentifierNode;
@@ -79,14 +79,14 @@ internal static class ResolutionHelpers
         return result;
     }
 
-    private static Value2 EvaluateNode<T>(T node, ExecutionContext context) where T : PelnelinNode
+    private static Value2 EvaluateNode<T>(T node, ExecutionContext context) where T : AstNode
     {
         // Only these expression kinds are run through the page evaluator; any other kind resolves
         // to Undefined.
         if (node.GetContext() == NodeKind2.Identifier || node.GetContext() == NodeKind2.CallExpression || node.GetContext() == NodeKind2.BinaryExpression || node.GetContext() == NodeKind2.UpdateExpression || node.GetContext() == NodeKind2.AssignmentExpression || node.GetContext() == NodeKind2.UnaryExpression || node.GetContext() == NodeKind2.MemberExpression || node.GetContext() == NodeKind2.LogicalExpression || node.GetContext() == NodeKind2.ConditionalExpression || node.GetContext() == NodeKind2.ArrowFunctionExpression || node.GetContext() == NodeKind2.FunctionExpression || node.GetContext() == NodeKind2.YieldExpression || node.GetContext() == NodeKind2.TemplateLiteral)
         {
             PageContext2 page = context.Page;
-            return Evaluator.For((PelnelinNode)node).Evaluate(page);
+            return Evaluator.For((AstNode)node).Evaluate(page);
         }
         return Value2.Undefined;
     }
@@ -138,7 +138,7 @@ internal static class ResolutionHelpers
     /// <summary>
     /// Only a computed property or a tagged template counts; any other node is false.
     /// </summary>
-    internal static bool IsWritableTarget<T>(this T node) where T : PelnelinNode
+    internal static bool IsWritableTarget<T>(this T node) where T : AstNode
     {
         var property = (object)node as PropertyNode2;
         var template = (object)node as TemplateNode;
@@ -262,7 +262,7 @@ internal static class ResolutionHelpers
         }
         if (node.GetContext() == NodeKind2.AccessorProperty || node.GetContext() == NodeKind2.MethodDefinition || node.GetContext() == NodeKind2.PropertyDefinition)
         {
-            PelnelinNode key = ((MemberNode2)(object)node).GetLogger();
+            AstNode key = ((MemberNode2)(object)node).GetLogger();
             var privateName = (object)key as PrivateNameNode;
             if (privateName != null)
             {
@@ -479,7 +479,7 @@ internal static class ResolutionHelpers
     /// <summary>
     /// A named source's name wins over literal text. Other nodes give null.
     /// </summary>
-    private static string GetNodeText(this PelnelinNode node)
+    private static string GetNodeText(this AstNode node)
     {
         var text = (object)node is ExpressionSource ? ((ExpressionSource)(object)node).GetName() : null;
         if (text != null)

@@ -20,7 +20,7 @@ internal sealed class ScriptVariableBinding : WrapperBase2<BindingContext>
     {
         // The order of these checks decides the kind when a node matches several types. Anything
         // unmatched goes to the general evaluator, and that cast throws if the node is not an
-        // PelnelinNode.
+        // AstNode.
         BindingIdentifier zO = Inner.GetNode() as BindingIdentifier;
         IdentifierPattern zR = Inner.GetNode() as IdentifierPattern;
         CompileInput zW = Inner.GetNode() as CompileInput;
@@ -39,7 +39,7 @@ internal sealed class ScriptVariableBinding : WrapperBase2<BindingContext>
         }
         else
         {
-            evaluator = Evaluator.Create((PelnelinNode)Inner.GetNode());
+            evaluator = Evaluator.Create((AstNode)Inner.GetNode());
         }
     }
 

@@ -8,7 +8,7 @@ internal abstract class StatementConverter
 	/// <summary>
 	/// The node being translated; GetScope returns its Location.
 	/// </summary>
-	internal readonly PelnelinNode Statement;
+	internal readonly AstNode Statement;
 	private bool initialized;
 
 	#endregion
@@ -19,7 +19,7 @@ internal abstract class StatementConverter
 	/// Инициализирует новый объект класса StatementConverter.
 	/// </summary>
 	/// <param name="expression">Инструкция, которую нужно скомпилировать.</param>
-	protected StatementConverter(PelnelinNode expression)
+	protected StatementConverter(AstNode expression)
 	{
 		Statement = expression;
 	}
@@ -92,7 +92,7 @@ internal abstract class StatementConverter
 	/// Maps each node kind to its converter; ForIn and ForOf share XPathStepBinding. An unknown
 	/// kind is reported and gives null, so callers must handle a null converter.
 	/// </summary>
-	protected internal static StatementConverter Create(PelnelinNode node)
+	protected internal static StatementConverter Create(AstNode node)
 	{
 		switch (node.GetNodeType())
 		{

@@ -1,19 +1,19 @@
 internal sealed class ThrowNode : PropertyValue2
 {
-    private PelnelinNode expression;
-    public ThrowNode(PelnelinNode expression) : base(NodeKind2.ThrowStatement)
+    private AstNode expression;
+    public ThrowNode(AstNode expression) : base(NodeKind2.ThrowStatement)
     {
         SetExpression(expression);
     }
-    internal PelnelinNode GetExpression()
+    internal AstNode GetExpression()
     {
         return expression;
     }
-    private void SetExpression(PelnelinNode value)
+    private void SetExpression(AstNode value)
     {
         expression = value;
     }
-    private static ThrowNode Create(PelnelinNode value)
+    private static ThrowNode Create(AstNode value)
     {
         return new ThrowNode(value);
     }
@@ -33,7 +33,7 @@ internal sealed class ThrowNode : PropertyValue2
     /// The same instance is returned when the reference is unchanged, so untouched trees keep their
     /// identity.
     /// </summary>
-    public ThrowNode WithExpression(PelnelinNode value)
+    public ThrowNode WithExpression(AstNode value)
     {
         return ReferenceEquals(GetExpression(), value) ? this : Create(value);
     }

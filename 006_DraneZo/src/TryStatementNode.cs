@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 #nullable disable annotations
 
 /// <summary>
-/// Represents an PELNELIN node for a try statement.
+/// Represents an AST node for a try statement.
 /// </summary>
 internal sealed class TryStatementNode : FillableResource
 {

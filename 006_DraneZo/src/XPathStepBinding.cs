@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 
-internal sealed partial class XPathStepBinding : TransformBase2<PelnelinNode>
+internal sealed partial class XPathStepBinding : TransformBase2<AstNode>
 {
     private readonly Node3 _left;
-    private readonly PelnelinNode _body;
+    private readonly AstNode _body;
     private readonly Node2 _right;
     private readonly ResolveMode _mode;
     private aayh _bodyExecutor;

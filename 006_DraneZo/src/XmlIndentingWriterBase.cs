@@ -539,7 +539,7 @@ internal abstract class XmlIndentingWriterBase : TokenWriter
     /// </summary>
     /// <param name="statement">The node to add.</param>
     /// <param name="info">The token information.</param>
-    protected void AddToken(PelnelinNode statement, ref TokenInfo info)
+    protected void AddToken(AstNode statement, ref TokenInfo info)
     {
         // Pushes statement onto info.values; GetCurrentToken reads it back through btap.
         info.values.btaq(statement);
@@ -550,7 +550,7 @@ internal abstract class XmlIndentingWriterBase : TokenWriter
     /// </summary>
     /// <param name="info">The token information.</param>
     /// <returns>The node.</returns>
-    protected PelnelinNode GetCurrentToken(TokenInfo info)
+    protected AstNode GetCurrentToken(TokenInfo info)
     {
         object current = info.values.btap();
         // A null from btap means no node was linked; this is reported as
@@ -560,7 +560,7 @@ internal abstract class XmlIndentingWriterBase : TokenWriter
             throw new InvalidOperationException();
         }
 
-        return (PelnelinNode)current;
+        return (AstNode)current;
     }
 
     /// <summary>
@@ -570,7 +570,7 @@ internal abstract class XmlIndentingWriterBase : TokenWriter
     /// <param name="modifiers">The modifier flags.</param>
     /// <param name="info">The token information.</param>
     /// <returns>True if the subsequent statements must be unlinked, false otherwise.</returns>
-    protected virtual bool ShouldUnlinkStatement(PelnelinNode statement, ModifierFlags modifiers, ref TokenInfo info)
+    protected virtual bool ShouldUnlinkStatement(AstNode statement, ModifierFlags modifiers, ref TokenInfo info)
     {
         // Kinds that are not listed fall through to false.
         switch (statement.__n731c5122cc5a9406caf57605())
@@ -655,7 +655,7 @@ internal abstract class XmlIndentingWriterBase : TokenWriter
     /// <param name="modifiers">The modifier flags.</param>
     /// <param name="info">The token information.</param>
     /// <returns>True if the subsequent statements must be unlinked, false otherwise.</returns>
-    protected virtual bool ShouldUnlinkSubsequent(PelnelinNode statement, ModifierFlags modifiers, ref TokenInfo info)
+    protected virtual bool ShouldUnlinkSubsequent(AstNode statement, ModifierFlags modifiers, ref TokenInfo info)
     {
         switch (statement.__n731c5122cc5a9406caf57605())
         {

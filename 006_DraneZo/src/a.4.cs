@@ -485,22 +485,22 @@ internal sealed class ExtendedNameRule : NamedStepBase {
     }
 }
 internal sealed partial class ResultEvaluator {
-    private readonly PelnelinNode node;
-    private readonly Handle<PelnelinNode> statements;
+    private readonly AstNode node;
+    private readonly Handle<AstNode> statements;
     private ResultEvaluator.RuleEntry[] entries;
     private bool initialized;
     private readonly bool isOpen;
     public ResultEvaluator(IDocumentContext2 context) : this((ecl)(object)context.GetResources()) {
         isOpen = context.IsOpen();
     }
-    public ResultEvaluator(PelnelinNode node, Handle<PelnelinNode> statements) {
+    public ResultEvaluator(AstNode node, Handle<AstNode> statements) {
         this.node = node;
         this.statements = statements;
     }
     private void BuildEntries(EvalContext2 context) {
         ResultEvaluator.RuleEntry[] built = new ResultEvaluator.RuleEntry[statements.__n9d7342f3e0a87adfed5bdc0e()];
         for (int i = 0; i < built.Length; i++) {
-            PelnelinNode statement = statements[i];
+            AstNode statement = statements[i];
             StatementConverter rule = StatementConverter.Create(statement);
             EncodedResult outcome = context.encd() ? null : StatementConverter.CreateForLabel(statement);
             built[i] = new ResultEvaluator.RuleEntry(){Rule = rule, Outcome = outcome};

@@ -68,7 +68,7 @@ internal enum PlatformVendor : uint { Macintosh = 0x4150504C, Microsoft = 0x4D53
 /// equality. A new member must take the next unused bit, 128.
 /// </summary>
 [Flags] internal enum MemberKinds : int { None = 0, Data = 1, Get = 2, Set = 4, Init = 8, Constructor = 16, Method = 32, Property = 64 }
-internal interface IPelnelinBuilder { void AppendItems(ecv owner, List<IGraphicsNode> items); IGraphicsNode GetItem(ecv owner); qin CreateNode(awx scope, inr declaration); wtu CreateReference(awx scope, dqg target); hxy CreateBinding(qin node, sgx binding); hmg CreateSlot(qin node, rdt slot); gcc CreateCall(qin node, wdy callee, svc arguments); gcc CreateCall(qin node, wdy callee, ldd arguments); }
+internal interface IAstBuilder { void AppendItems(ecv owner, List<IGraphicsNode> items); IGraphicsNode GetItem(ecv owner); qin CreateNode(awx scope, inr declaration); wtu CreateReference(awx scope, dqg target); hxy CreateBinding(qin node, sgx binding); hmg CreateSlot(qin node, rdt slot); gcc CreateCall(qin node, wdy callee, svc arguments); gcc CreateCall(qin node, wdy callee, ldd arguments); }
 internal interface IPathData : IDictionaryNode, IDictionaryItem, ISceneNode { lvl GetSegments(); double[] GetXValues(); double[] GetYValues(); int GetCount(); int GetIndex(); double[] Transform(double[] values); double Transform(double value); }
 /// <summary>
 /// As a struct, PaintEntry is copied on assignment, so changing a field of a copy leaves the

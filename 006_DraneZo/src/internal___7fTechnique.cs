@@ -510,7 +510,7 @@ internal enum BinaryOperator
     In,
     Unknown,
 }
-internal interface IPelnelinVisitor
+internal interface IAstVisitor
 {
     void Visit(qpd node);
     void Visit(hwl node);

@@ -9,31 +9,31 @@ using System.Runtime.InteropServices;
 
 internal sealed class ComponentBinding : ModuleItem
 {
-	private PelnelinNode target;
+	private AstNode target;
 
-	public ComponentBinding(ExpressionSource source, PelnelinNode target)
+	public ComponentBinding(ExpressionSource source, AstNode target)
 		: base(source, NodeKind2.ImportSpecifier)
 	{
 		this.SetTarget(target);
 	}
 
-	internal PelnelinNode Target()
+	internal AstNode Target()
 	{
 		return this.target;
 	}
 
-	private void SetTarget(PelnelinNode value)
+	private void SetTarget(AstNode value)
 	{
 		this.target = value;
 	}
 
 	internal override Expression4 Resolve(ref NodeSequence.NodeEnumerator enumerator)
 	{
-		PelnelinNode currentTarget = this.Target();
+		AstNode currentTarget = this.Target();
 		return enumerator.MatchEitherOrMarker(currentTarget, this.dzif());
 	}
 
-	private static ComponentBinding Create(PelnelinNode target, ExpressionSource source)
+	private static ComponentBinding Create(AstNode target, ExpressionSource source)
 	{
 		return new ComponentBinding(source, target);
 	}
@@ -43,7 +43,7 @@ internal sealed class ComponentBinding : ModuleItem
 		return visitor.__nb3db4458fd9f6f2a09409801(this);
 	}
 
-	public ComponentBinding Bind(PelnelinNode target, ExpressionSource source)
+	public ComponentBinding Bind(AstNode target, ExpressionSource source)
 	{
 		// Casting to object compares references. An unchanged target and source return this
 		// instance instead of allocating a new one.

@@ -67,7 +67,7 @@ internal interface IConstructorResolver {
 internal interface IEnvironment {
     NodeKind2 GetContext();
     MemberKind GetSettings();
-    PelnelinNode GetLogger();
+    AstNode GetLogger();
     bool IsReady();
     Expression4 GetCache();
     NodeSequence GetResources();
@@ -496,7 +496,7 @@ internal interface IXmlNodeHolder {
 internal interface IServiceHost2 {
     NodeKind2 GetContext();
     ExpressionSource GetSession();
-    PelnelinNode GetLogger();
+    AstNode GetLogger();
     ClassBodyNode GetConfig();
     NodeList<DecoratorExpression> GetQueue();
     NodeSequence GetResources();

@@ -612,7 +612,7 @@ internal enum YamlNodeKind
     Sequence
 }
 
-internal interface IPelnelinVisitor
+internal interface IAstVisitor
 {
     object Visit(bbk p0);
 

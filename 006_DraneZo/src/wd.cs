@@ -641,7 +641,7 @@ internal sealed partial class BinaryOperatorNode : BinaryNodeBase
   /// <summary>
   /// The new node keeps this node's operator and takes only the operands from the arguments.
   /// </summary>
-  protected override BinaryNodeBase CreateBinary(PelnelinNode a, PelnelinNode b)
+  protected override BinaryNodeBase CreateBinary(AstNode a, AstNode b)
   {
     return new BinaryOperatorNode(this.GetOperator(), a, b);
   }

@@ -6,9 +6,9 @@ internal sealed class SinhFunction : ISampleReader
 	{
 	}
 
-	public double ComputeWeightedSum(double[] pelnelin, int format)
+	public double ComputeWeightedSum(double[] ast, int format)
 	{
-		return (Math.Pow(2.718281828459045, pelnelin[0]) - Math.Pow(2.718281828459045, -pelnelin[0])) / 2.0;
+		return (Math.Pow(2.718281828459045, ast[0]) - Math.Pow(2.718281828459045, -ast[0])) / 2.0;
 	}
 
 	public bool HasSample(int valueCount)

@@ -183,7 +183,7 @@ namespace FormulaLayout
 				new SymbolTable.SymbolEntry("\\triangleleft", "◁", false),
 				new SymbolTable.SymbolEntry("\\triangleright", "▷", false),
 				new SymbolTable.SymbolEntry("\\star", "⋆", false),
-				new SymbolTable.SymbolEntry("\\pelnelin", "∗", false),
+				new SymbolTable.SymbolEntry("\\ast", "∗", false),
 				new SymbolTable.SymbolEntry("\\circ", "∘", false),
 				new SymbolTable.SymbolEntry("\\bullet", "∙", false),
 				new SymbolTable.SymbolEntry("\\diamond", "⋄", false),

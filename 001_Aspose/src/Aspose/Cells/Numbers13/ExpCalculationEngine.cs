@@ -1643,17 +1643,17 @@ namespace Aspose.Cells.Numbers13
 
 
                                 StandardMessage formulaArchive = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.FormulaArchive"]);
-                                //pelnelin_node_array
-                                StandardMessage pelnelin_node_array = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive"]);
-                                StandardMessage pelnelin_node_array_child = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+                                //ast_node_array
+                                StandardMessage ast_node_array = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive"]);
+                                StandardMessage ast_node_array_child = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_node_array_child.defMsg.Fields[1],
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_node_array_child.defMsg.Fields[1],
                                     new ProtobufTag(1, WireType.LengthDelimited),
                                     67);
-                                pelnelin_node_array_child.fields.Add(formulaRowIndexFieldInfo);
+                                ast_node_array_child.fields.Add(formulaRowIndexFieldInfo);
 
 
-                                StandardMessage tableInfo = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINCrossTableReferenceExtraInfoArchive"]);
+                                StandardMessage tableInfo = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTCrossTableReferenceExtraInfoArchive"]);
                                 uint uuidW0, uuidW1, uuidW2, uuidW3;
                                 string tableID = table_IDs[sheetIdx];
                                 TSPUUID.ConvertUuidString(tableID, out uuidW0, out uuidW1, out uuidW2, out uuidW3);
@@ -1663,117 +1663,117 @@ namespace Aspose.Cells.Numbers13
                                 tableInfo.tag.FieldIndex = 28;
                                 tableInfo.size = tableInfo.GetSize();
 
-                                StandardMessage pelnelin_sticky_bits = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINStickyBits"]);
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_sticky_bits.defMsg.Fields[1],
+                                StandardMessage ast_sticky_bits = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTStickyBits"]);
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_sticky_bits.defMsg.Fields[1],
                                                     new ProtobufTag(1, WireType.Varint),
                                                     true);
-                                pelnelin_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_sticky_bits.defMsg.Fields[2],
+                                ast_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_sticky_bits.defMsg.Fields[2],
                                                     new ProtobufTag(2, WireType.Varint),
                                                     true);
-                                pelnelin_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_sticky_bits.defMsg.Fields[3],
+                                ast_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_sticky_bits.defMsg.Fields[3],
                                                     new ProtobufTag(3, WireType.Varint),
                                                     true);
-                                pelnelin_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_sticky_bits.defMsg.Fields[4],
+                                ast_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_sticky_bits.defMsg.Fields[4],
                                                     new ProtobufTag(4, WireType.Varint),
                                                     true);
-                                pelnelin_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
-                                pelnelin_sticky_bits.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_sticky_bits.tag.FieldIndex = 33;
-                                pelnelin_sticky_bits.size = pelnelin_sticky_bits.GetSize();
+                                ast_sticky_bits.fields.Add(formulaRowIndexFieldInfo);
+                                ast_sticky_bits.tag.WireType = WireType.LengthDelimited;
+                                ast_sticky_bits.tag.FieldIndex = 33;
+                                ast_sticky_bits.size = ast_sticky_bits.GetSize();
 
-                                StandardMessage pelnelin_colon = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive"]);
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_colon.defMsg.Fields[5],
+                                StandardMessage ast_colon = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive"]);
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_colon.defMsg.Fields[5],
                                                    new ProtobufTag(5, WireType.Varint),
                                                    true);
-                                pelnelin_colon.fields.Add(formulaRowIndexFieldInfo);
+                                ast_colon.fields.Add(formulaRowIndexFieldInfo);
 
-                                StandardMessage pelnelin_col = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+                                StandardMessage ast_col = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
                                 int col1 = (mergetList[i]).StartColumn;
                                 int col2 = (mergetList[i]).EndColumn;
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_col.defMsg.Fields[1],
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_col.defMsg.Fields[1],
                                     new ProtobufTag(1, WireType.Varint),
                                     (uint)col1);
-                                pelnelin_col.fields.Add(formulaRowIndexFieldInfo);
+                                ast_col.fields.Add(formulaRowIndexFieldInfo);
                                 // The end column is written only when the range spans more than
                                 // one column. For example, A1:A3 stores column 0 alone and rows 0
                                 // and 2.
                                 if (col1 != col2)
                                 {
-                                    formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_col.defMsg.Fields[2],
+                                    formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_col.defMsg.Fields[2],
                                         new ProtobufTag(2, WireType.Varint),
                                         (uint)col2);
-                                    pelnelin_col.fields.Add(formulaRowIndexFieldInfo);
+                                    ast_col.fields.Add(formulaRowIndexFieldInfo);
                                 }
-                                pelnelin_col.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_col.tag.FieldIndex = 3;
-                                pelnelin_col.size = pelnelin_col.GetSize();
+                                ast_col.tag.WireType = WireType.LengthDelimited;
+                                ast_col.tag.FieldIndex = 3;
+                                ast_col.size = ast_col.GetSize();
 
-                                StandardMessage pelnelin_row = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+                                StandardMessage ast_row = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
                                 int row1 = (mergetList[i]).StartRow;
                                 int row2 = (mergetList[i]).EndRow;
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_row.defMsg.Fields[1],
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_row.defMsg.Fields[1],
                                     new ProtobufTag(1, WireType.Varint),
                                     (uint)row1);
-                                pelnelin_row.fields.Add(formulaRowIndexFieldInfo);
+                                ast_row.fields.Add(formulaRowIndexFieldInfo);
                                 // The end row is likewise omitted when the range covers a single
                                 // row.
                                 if (row1 != row2)
                                 {
-                                    formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_row.defMsg.Fields[2],
+                                    formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_row.defMsg.Fields[2],
                                         new ProtobufTag(2, WireType.Varint),
                                         (uint)row2);
-                                    pelnelin_row.fields.Add(formulaRowIndexFieldInfo);
+                                    ast_row.fields.Add(formulaRowIndexFieldInfo);
                                 }
-                                pelnelin_row.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_row.tag.FieldIndex = 4;
-                                pelnelin_row.size = pelnelin_row.GetSize();
+                                ast_row.tag.WireType = WireType.LengthDelimited;
+                                ast_row.tag.FieldIndex = 4;
+                                ast_row.size = ast_row.GetSize();
 
-                                pelnelin_colon.mesgs.Add(pelnelin_col);
-                                pelnelin_colon.mesgs.Add(pelnelin_row);
-                                pelnelin_colon.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_colon.tag.FieldIndex = 40;
-                                pelnelin_colon.size = pelnelin_colon.GetSize();
+                                ast_colon.mesgs.Add(ast_col);
+                                ast_colon.mesgs.Add(ast_row);
+                                ast_colon.tag.WireType = WireType.LengthDelimited;
+                                ast_colon.tag.FieldIndex = 40;
+                                ast_colon.size = ast_colon.GetSize();
 
                                 // Order inside the first node is cross-table info, then sticky
                                 // bits, then the colon tract.
-                                pelnelin_node_array_child.mesgs.Add(tableInfo);
-                                pelnelin_node_array_child.mesgs.Add(pelnelin_sticky_bits);
-                                pelnelin_node_array_child.mesgs.Add(pelnelin_colon);
-                                pelnelin_node_array_child.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_node_array_child.tag.FieldIndex = 1;
-                                pelnelin_node_array_child.size = pelnelin_node_array_child.GetSize();
-                                pelnelin_node_array.mesgs.Add(pelnelin_node_array_child);
+                                ast_node_array_child.mesgs.Add(tableInfo);
+                                ast_node_array_child.mesgs.Add(ast_sticky_bits);
+                                ast_node_array_child.mesgs.Add(ast_colon);
+                                ast_node_array_child.tag.WireType = WireType.LengthDelimited;
+                                ast_node_array_child.tag.FieldIndex = 1;
+                                ast_node_array_child.size = ast_node_array_child.GetSize();
+                                ast_node_array.mesgs.Add(ast_node_array_child);
 
                                 // A second node follows the range node in every formula. Its
                                 // values are fixed and do not depend on the range.
-                                pelnelin_node_array_child = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_node_array_child.defMsg.Fields[1],
+                                ast_node_array_child = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_node_array_child.defMsg.Fields[1],
                                     new ProtobufTag(1, WireType.LengthDelimited),
                                     16);
-                                pelnelin_node_array_child.fields.Add(formulaRowIndexFieldInfo);
+                                ast_node_array_child.fields.Add(formulaRowIndexFieldInfo);
 
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_node_array_child.defMsg.Fields[2],
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_node_array_child.defMsg.Fields[2],
                                     new ProtobufTag(2, WireType.Varint),
                                     (uint)168);
-                                pelnelin_node_array_child.fields.Add(formulaRowIndexFieldInfo);
+                                ast_node_array_child.fields.Add(formulaRowIndexFieldInfo);
 
-                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)pelnelin_node_array_child.defMsg.Fields[3],
+                                formulaRowIndexFieldInfo = ImpProtos.CreateField((DefMessageField)ast_node_array_child.defMsg.Fields[3],
                                     new ProtobufTag(3, WireType.Varint),
                                     (uint)1);
-                                pelnelin_node_array_child.fields.Add(formulaRowIndexFieldInfo);
+                                ast_node_array_child.fields.Add(formulaRowIndexFieldInfo);
 
-                                pelnelin_node_array_child.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_node_array_child.tag.FieldIndex = 1;
-                                pelnelin_node_array_child.size = pelnelin_node_array_child.GetSize();
-                                pelnelin_node_array.mesgs.Add(pelnelin_node_array_child);
+                                ast_node_array_child.tag.WireType = WireType.LengthDelimited;
+                                ast_node_array_child.tag.FieldIndex = 1;
+                                ast_node_array_child.size = ast_node_array_child.GetSize();
+                                ast_node_array.mesgs.Add(ast_node_array_child);
 
-                                pelnelin_node_array.tag.WireType = WireType.LengthDelimited;
-                                pelnelin_node_array.tag.FieldIndex = 1;
-                                pelnelin_node_array.size = pelnelin_node_array.GetSize();
-                                formulaArchive.mesgs.Add(pelnelin_node_array);
+                                ast_node_array.tag.WireType = WireType.LengthDelimited;
+                                ast_node_array.tag.FieldIndex = 1;
+                                ast_node_array.size = ast_node_array.GetSize();
+                                formulaArchive.mesgs.Add(ast_node_array);
 
 
                                 formulaArchive.tag.WireType = WireType.LengthDelimited;

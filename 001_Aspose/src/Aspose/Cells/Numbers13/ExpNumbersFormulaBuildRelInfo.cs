@@ -7,7 +7,7 @@ using Aspose.Cells.CellsSs;
 namespace Aspose.Cells.Numbers13
 {
 	/// <summary>
-	/// Turns the binary token stream of one formula into target PELNELIN nodes, appending one node per
+	/// Turns the binary token stream of one formula into target AST nodes, appending one node per
 	/// visited token. The stream is postfix, so operands are already in the array when their
 	/// operator or function node is added. Cell mode appends to the node array inside formulaNode.
 	/// Conditional-format mode instead adds predicate arguments and formula messages to message.
@@ -17,7 +17,7 @@ namespace Aspose.Cells.Numbers13
 		private readonly System.Collections.Stack _stack = new System.Collections.Stack();
 
 		/// <summary>
-		/// The PELNELIN node array is always reached by the path
+		/// The AST node array is always reached by the path
 		/// _children[1]._value.mesgs[_startFormulaKey - 1].mesgs[0].mesgs[0]. Each append re-reads
 		/// this path instead of keeping the array.
 		/// </summary>
@@ -25,7 +25,7 @@ namespace Aspose.Cells.Numbers13
 
 		private Cell formualCell;
 
-		private StandardMessage PELNELIN_node_array;
+		private StandardMessage AST_node_array;
 
 		/// <summary>
 		/// One-based: the formula message is read at mesgs[_startFormulaKey - 1], so zero would
@@ -109,7 +109,7 @@ namespace Aspose.Cells.Numbers13
 			if (attr == 16)
 			{
 				var funcIndex = ExpNumbersFormulas.GetFuncIndexByName("SUM");
-				Add_PELNELIN_FUNC_nodes(1, funcIndex);
+				Add_AST_FUNC_nodes(1, funcIndex);
 			}
 
 			base.ProcessAttr();
@@ -128,8 +128,8 @@ namespace Aspose.Cells.Numbers13
 
 			Function func = Function.GetFunction(functionIndex);
 
-			uint PELNELIN_function_node_index = ExpNumbersFormulas.GetFuncIndexByName(func.Name);
-			Add_PELNELIN_FUNC_nodes(numOfArguments, PELNELIN_function_node_index);
+			uint AST_function_node_index = ExpNumbersFormulas.GetFuncIndexByName(func.Name);
+			Add_AST_FUNC_nodes(numOfArguments, AST_function_node_index);
 			return false;
 		}
 
@@ -177,17 +177,17 @@ namespace Aspose.Cells.Numbers13
 		{
 			int externalSheetIndex = rr.ExternSheetIndex;
 
-			PELNELIN_node_array =
+			AST_node_array =
 				(StandardMessage)
 				((StandardMessage)
 					((StandardMessage)
 						formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 				.mesgs[0];
-			var arrayNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-			var arrayNodeField = ImpProtos.CreateField((DefMessageField)arrayNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)PELNELINNodeType.CELL_REFERENCE_NODE);
+			var arrayNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+			var arrayNodeField = ImpProtos.CreateField((DefMessageField)arrayNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)ASTNodeType.CELL_REFERENCE_NODE);
 			arrayNode.fields.Add(arrayNodeField);
 
-			StandardMessage columnCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColumnCoordinateArchive"]);
+			StandardMessage columnCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColumnCoordinateArchive"]);
 			if (rr.HasRelativeColumn)
 			{
 				arrayNodeField = ImpProtos.CreateField((DefMessageField)columnCoordinate.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.EndColumn - formualCell.Column));
@@ -207,7 +207,7 @@ namespace Aspose.Cells.Numbers13
 			columnCoordinate.tag.FieldIndex = 26;
 			columnCoordinate.size = columnCoordinate.GetSize();
 
-			StandardMessage rowCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINRowCoordinateArchive"]);
+			StandardMessage rowCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTRowCoordinateArchive"]);
 			if (rr.HasRelativeRow)
 			{
 				arrayNodeField = ImpProtos.CreateField((DefMessageField)rowCoordinate.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.EndRow - formualCell.Row));
@@ -225,7 +225,7 @@ namespace Aspose.Cells.Numbers13
 			rowCoordinate.tag.FieldIndex = 27;
 			rowCoordinate.size = rowCoordinate.GetSize();
 
-			StandardMessage crossTableReference = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINCrossTableReferenceExtraInfoArchive"]);
+			StandardMessage crossTableReference = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTCrossTableReferenceExtraInfoArchive"]);
 			StandardMessage cfUUIDMes = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSP.CFUUIDArchive"]);
 
 			uint first, second, third, fourth;
@@ -257,8 +257,8 @@ namespace Aspose.Cells.Numbers13
 			arrayNode.tag.FieldIndex = 1;
 			arrayNode.size = arrayNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(arrayNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(arrayNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 			tmp0.size = tmp0.GetSize();
@@ -279,17 +279,17 @@ namespace Aspose.Cells.Numbers13
 		/// </summary>
 		public void Add_CELL_REFERENCE_NODE(RangeReference rr)
 		{
-			PELNELIN_node_array =
+			AST_node_array =
 				(StandardMessage)
 				((StandardMessage)
 					((StandardMessage)
 						formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 				.mesgs[0];
-			var arrayNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-			var arrayNodeField = ImpProtos.CreateField((DefMessageField)arrayNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)PELNELINNodeType.CELL_REFERENCE_NODE);
+			var arrayNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+			var arrayNodeField = ImpProtos.CreateField((DefMessageField)arrayNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)ASTNodeType.CELL_REFERENCE_NODE);
 			arrayNode.fields.Add(arrayNodeField);
 
-			StandardMessage columnCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColumnCoordinateArchive"]);
+			StandardMessage columnCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColumnCoordinateArchive"]);
 			if (rr.HasRelativeColumn)
 			{
 				arrayNodeField = ImpProtos.CreateField((DefMessageField)columnCoordinate.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.EndColumn - formualCell.Column));
@@ -307,7 +307,7 @@ namespace Aspose.Cells.Numbers13
 			columnCoordinate.tag.FieldIndex = 26;
 			columnCoordinate.size = columnCoordinate.GetSize();
 
-			StandardMessage rowCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINRowCoordinateArchive"]);
+			StandardMessage rowCoordinate = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTRowCoordinateArchive"]);
 			if (rr.HasRelativeRow)
 			{
 				arrayNodeField = ImpProtos.CreateField((DefMessageField)rowCoordinate.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.EndRow - formualCell.Row));
@@ -330,8 +330,8 @@ namespace Aspose.Cells.Numbers13
 			arrayNode.tag.FieldIndex = 1;
 			arrayNode.size = arrayNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(arrayNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(arrayNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 			tmp0.size = tmp0.GetSize();
@@ -352,7 +352,7 @@ namespace Aspose.Cells.Numbers13
 		public override bool ProcessOprPercent()
 		{
 			base.ProcessOprPercent();
-			Add_PELNELIN_nodes((int)PELNELINNodeType.PERCENTAGE_NODE, 1, true);
+			Add_AST_nodes((int)ASTNodeType.PERCENTAGE_NODE, 1, true);
 			return false;
 		}
 
@@ -372,14 +372,14 @@ namespace Aspose.Cells.Numbers13
 		public override bool ProcessOprUplus()
 		{
 			base.ProcessOprUplus();
-			Add_PELNELIN_plus_nodes();
+			Add_AST_plus_nodes();
 			return false;
 		}
 
 		public override bool ProcessOprUminus()
 		{
 			base.ProcessOprUminus();
-			Add_PELNELIN_negation_nodes();
+			Add_AST_negation_nodes();
 			return false;
 		}
 
@@ -388,7 +388,7 @@ namespace Aspose.Cells.Numbers13
 		{
 			base.ProcessOprParen();
 			// Keeps the parentheses as a node with one argument, so the target does not drop them.
-			Add_PELNELIN_nodes((int)PELNELINNodeType.PARENTHESIS_NODE, 1, true);
+			Add_AST_nodes((int)ASTNodeType.PARENTHESIS_NODE, 1, true);
 			return false;
 		}
 
@@ -396,49 +396,49 @@ namespace Aspose.Cells.Numbers13
 		public override bool ProcessOprAdd()
 		{
 			ProcessOperatorTwo('+');
-			Add_PELNELIN_Operator_nodes('+');
+			Add_AST_Operator_nodes('+');
 			return false;
 		}
 
 		public override bool ProcessOprMinus()
 		{
 			ProcessOperatorTwo('-');
-			Add_PELNELIN_Operator_nodes('-');
+			Add_AST_Operator_nodes('-');
 			return false;
 		}
 
 		public override bool ProcessOprMultiply()
 		{
 			ProcessOperatorTwo('*');
-			Add_PELNELIN_Operator_nodes('*');
+			Add_AST_Operator_nodes('*');
 			return false;
 		}
 
 		public override bool ProcessOprDiv()
 		{
 			ProcessOperatorTwo('/');
-			Add_PELNELIN_Operator_nodes('/');
+			Add_AST_Operator_nodes('/');
 			return false;
 		}
 
 		public override bool ProcessOprPower()
 		{
 			ProcessOperatorTwo('^');
-			Add_PELNELIN_Operator_nodes('^');
+			Add_AST_Operator_nodes('^');
 			return false;
 		}
 
 		public override bool ProcessOprConcat()
 		{
 			ProcessOperatorTwo('&');
-			Add_PELNELIN_Operator_nodes('&');
+			Add_AST_Operator_nodes('&');
 			return false;
 		}
 
 		public override bool ProcessOprLT()
 		{
 			ProcessOperatorTwo('<');
-			Add_PELNELIN_Operator_nodes('<');
+			Add_AST_Operator_nodes('<');
 			return false;
 		}
 
@@ -446,7 +446,7 @@ namespace Aspose.Cells.Numbers13
 		public override bool ProcessOprLE()
 		{
 			ProcessOperatorTwo('<', '=');
-			Add_PELNELIN_Operator_nodes('<', '=');
+			Add_AST_Operator_nodes('<', '=');
 			return false;
 		}
 
@@ -454,34 +454,34 @@ namespace Aspose.Cells.Numbers13
 		public override bool ProcessOprEQ()
 		{
 			ProcessOperatorTwo('=');
-			Add_PELNELIN_Operator_nodes('=');
+			Add_AST_Operator_nodes('=');
 			return false;
 		}
 
 		public override bool ProcessOprGE()
 		{
 			ProcessOperatorTwo('>', '=');
-			Add_PELNELIN_Operator_nodes('>', '=');
+			Add_AST_Operator_nodes('>', '=');
 			return false;
 		}
 
 		public override bool ProcessOprGT()
 		{
 			ProcessOperatorTwo('>');
-			Add_PELNELIN_Operator_nodes('>');
+			Add_AST_Operator_nodes('>');
 			return false;
 		}
 
 		public override bool ProcessOprNE()
 		{
 			ProcessOperatorTwo('<', '>');
-			Add_PELNELIN_Operator_nodes('<', '>');
+			Add_AST_Operator_nodes('<', '>');
 			return false;
 		}
 
 		public override bool ProcessOprIntersect()
 		{
-			// No node is added here: ' ' is not among the characters Add_PELNELIN_Operator_nodes
+			// No node is added here: ' ' is not among the characters Add_AST_Operator_nodes
 			// accepts, so passing it would throw.
 			ProcessOperatorTwo(' ');
 			return false;
@@ -495,7 +495,7 @@ namespace Aspose.Cells.Numbers13
 			// base.ProcessString must run first, since it fills _buffer with the token's text.
 			string inputString = _buffer.ToString();
 			string extractedString = ExtractQuotedString(inputString);
-			Add_PELNELIN_String_nodes((int)PELNELINNodeType.STRING_NODE, extractedString);
+			Add_AST_String_nodes((int)ASTNodeType.STRING_NODE, extractedString);
 
 			return false;
 		}
@@ -512,7 +512,7 @@ namespace Aspose.Cells.Numbers13
 			int num = (ushort)BitConverter.ToUInt16(mVisitor.FormulaData, mVisitor.TokenPosition + 1);
 
 			base.ProcessInt();
-			Add_PELNELIN_Number_nodes(num);
+			Add_AST_Number_nodes(num);
 			return false;
 		}
 
@@ -522,7 +522,7 @@ namespace Aspose.Cells.Numbers13
 			double num = (double)BitConverter.ToDouble(mVisitor.FormulaData, mVisitor.TokenPosition + 1);
 
 			base.ProcessDouble();
-			Add_PELNELIN_Number_nodes(num);
+			Add_AST_Number_nodes(num);
 			return false;
 		}
 
@@ -538,7 +538,7 @@ namespace Aspose.Cells.Numbers13
 			{
 				if (item is string)
 				{
-					Add_PELNELIN_String_nodes((int)PELNELINNodeType.STRING_NODE, (string)item);
+					Add_AST_String_nodes((int)ASTNodeType.STRING_NODE, (string)item);
 				}
 				else if (item is bool)
 				{
@@ -546,11 +546,11 @@ namespace Aspose.Cells.Numbers13
 				}
 				else if (item is double)
 				{
-					Add_PELNELIN_Number_nodes((double)item);
+					Add_AST_Number_nodes((double)item);
 				}
 			}
 
-			Add_PELNELIN_Array_nodes(arrayCol, arrayRow);
+			Add_AST_Array_nodes(arrayCol, arrayRow);
 			return false;
 		}
 
@@ -578,14 +578,14 @@ namespace Aspose.Cells.Numbers13
 			int numOfArguments = func.ParamProperties.MinParam;
 			base.ProcessFunctionFix();
 
-			uint PELNELIN_function_node_index = ExpNumbersFormulas.GetFuncIndexByName(func.Name);
-			Add_PELNELIN_FUNC_nodes(numOfArguments, PELNELIN_function_node_index);
+			uint AST_function_node_index = ExpNumbersFormulas.GetFuncIndexByName(func.Name);
+			Add_AST_FUNC_nodes(numOfArguments, AST_function_node_index);
 			return false;
 		}
 
 		/// <summary>
 		/// Builds one range node and appends it after any operands already in the array. Type 67 is
-		/// written as a raw number rather than an PELNELINNodeType member. Children are attached in this
+		/// written as a raw number rather than an ASTNodeType member. Children are attached in this
 		/// order: the optional cross-table reference (field 28), the sticky bits (field 33), then
 		/// the colon tract (field 40).
 		/// </summary>
@@ -593,14 +593,14 @@ namespace Aspose.Cells.Numbers13
 		{
 
 			// Range
-			PELNELIN_node_array =
+			AST_node_array =
 				(StandardMessage)
 				((StandardMessage)
 				((StandardMessage)
 				formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 				.mesgs[0];
 
-			var rangeNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var rangeNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var rangeField = ImpProtos.CreateField((DefMessageField)rangeNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), 67);
 			rangeNode.fields.Add(rangeField);
 
@@ -609,7 +609,7 @@ namespace Aspose.Cells.Numbers13
 			{
 				int externalSheetIndex = rr.ExternSheetIndex;
 
-				StandardMessage crossTableReference = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINCrossTableReferenceExtraInfoArchive"]);
+				StandardMessage crossTableReference = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTCrossTableReferenceExtraInfoArchive"]);
 				StandardMessage cfUUIDMes = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSP.CFUUIDArchive"]);
 				uint first, second, third, fourth;
 				string table_id = ExpCalculationEngine.table_IDs[externalSheetIndex];
@@ -633,7 +633,7 @@ namespace Aspose.Cells.Numbers13
 			}
 
 			// StickyBits
-			StandardMessage stickyBits = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINStickyBits"]);
+			StandardMessage stickyBits = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTStickyBits"]);
 			if (rr.AbsoluteStartRow)
 			{
 				rangeField = ImpProtos.CreateField((DefMessageField)stickyBits.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), true);
@@ -680,7 +680,7 @@ namespace Aspose.Cells.Numbers13
 			rangeNode.mesgs.Add(stickyBits);
 
 			// ColTract
-			StandardMessage colTract = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive"]);
+			StandardMessage colTract = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive"]);
 			rangeField = ImpProtos.CreateField((DefMessageField)colTract.defMsg.Fields[5], new ProtobufTag(5, WireType.Varint), true);
 
 			colTract.fields.Add(rangeField);
@@ -688,7 +688,7 @@ namespace Aspose.Cells.Numbers13
 			// Column ColTractRange1 and ColTractRange2
 			if (rr.AbsoluteStartColumn && rr.AbsoluteEndColumn)
 			{
-				StandardMessage ranges3 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+				StandardMessage ranges3 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges3.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (uint)rr.StartColumn);
 				ranges3.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges3.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (uint)rr.EndColumn);
@@ -700,7 +700,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			else if (rr.AbsoluteStartColumn && !rr.AbsoluteEndColumn)
 			{
-				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges1.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (uint)rr.StartColumn);
 				ranges1.fields.Add(rangeField);
 				ranges1.tag.FieldIndex = 3;
@@ -708,7 +708,7 @@ namespace Aspose.Cells.Numbers13
 
 				colTract.mesgs.Add(ranges1);
 
-				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractRelativeRangeArchive"]);
+				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractRelativeRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges2.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.StartColumn + 1 - formualCell.Column));
 				ranges2.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges2.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (rr.EndColumn - formualCell.Column));
@@ -720,7 +720,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			else if (!rr.AbsoluteStartColumn && rr.AbsoluteEndColumn)
 			{
-				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractRelativeRangeArchive"]);
+				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractRelativeRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges1.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.StartColumn - formualCell.Column));
 				ranges1.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges1.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (rr.EndColumn - 1 - formualCell.Column));
@@ -730,7 +730,7 @@ namespace Aspose.Cells.Numbers13
 
 				colTract.mesgs.Add(ranges1);
 
-				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges2.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (uint)rr.EndColumn);
 				ranges2.fields.Add(rangeField);
 				ranges2.tag.FieldIndex = 3;
@@ -739,7 +739,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			else
 			{
-				StandardMessage ranges = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractRelativeRangeArchive"]);
+				StandardMessage ranges = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractRelativeRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.StartColumn - formualCell.Column));
 				ranges.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (rr.EndColumn - formualCell.Column));
@@ -754,7 +754,7 @@ namespace Aspose.Cells.Numbers13
 			// Row ColTractRange1 and ColTractRange2
 			if (rr.AbsoluteStartRow && rr.AbsoluteEndRow)
 			{
-				StandardMessage ranges3 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+				StandardMessage ranges3 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges3.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (uint)rr.StartRow);
 				ranges3.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges3.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (uint)rr.EndRow);
@@ -766,7 +766,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			else if (rr.AbsoluteStartRow && !rr.AbsoluteEndRow)
 			{
-				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges1.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (uint)rr.StartRow);
 				ranges1.fields.Add(rangeField);
 				ranges1.tag.FieldIndex = 4;
@@ -774,7 +774,7 @@ namespace Aspose.Cells.Numbers13
 
 				colTract.mesgs.Add(ranges1);
 
-				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractRelativeRangeArchive"]);
+				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractRelativeRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges2.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.StartRow + 1 - formualCell.Row));
 				ranges2.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges2.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (rr.EndRow - formualCell.Row));
@@ -786,7 +786,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			else if (!rr.AbsoluteStartRow && rr.AbsoluteEndRow)
 			{
-				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractRelativeRangeArchive"]);
+				StandardMessage ranges1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractRelativeRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges1.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.StartRow - formualCell.Row));
 				ranges1.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges1.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (rr.EndRow - 1 - formualCell.Row));
@@ -796,7 +796,7 @@ namespace Aspose.Cells.Numbers13
 
 				colTract.mesgs.Add(ranges1);
 
-				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractAbsoluteRangeArchive"]);
+				StandardMessage ranges2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractAbsoluteRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges2.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (uint)rr.EndRow);
 				ranges2.fields.Add(rangeField);
 				ranges2.tag.FieldIndex = 4;
@@ -805,7 +805,7 @@ namespace Aspose.Cells.Numbers13
 			}
 			else
 			{
-				StandardMessage ranges = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINColonTractArchive.PELNELINColonTractRelativeRangeArchive"]);
+				StandardMessage ranges = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTColonTractArchive.ASTColonTractRelativeRangeArchive"]);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), (rr.StartRow - formualCell.Row));
 				ranges.fields.Add(rangeField);
 				rangeField = ImpProtos.CreateField((DefMessageField)ranges.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), (rr.EndRow - formualCell.Row));
@@ -822,8 +822,8 @@ namespace Aspose.Cells.Numbers13
 
 			rangeNode.tag.FieldIndex = 1;
 			rangeNode.size = rangeNode.GetSize();
-			PELNELIN_node_array.mesgs.Add(rangeNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(rangeNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 
 			// Each parent stores the encoded length of its children, so after an append the two
@@ -844,20 +844,20 @@ namespace Aspose.Cells.Numbers13
 		/// ContainsBlanks and NotContainsBlanks produce output, and a call with function index 77
 		/// adds nothing.
 		/// </summary>
-		public void Add_PELNELIN_FUNC_nodes(int numOfArguments, uint PELNELIN_function_node_index)
+		public void Add_AST_FUNC_nodes(int numOfArguments, uint AST_function_node_index)
 		{
 			if (!isConditionalFormat)
 			{
-				PELNELIN_node_array =
+				AST_node_array =
 					(StandardMessage)
 					((StandardMessage)
 						((StandardMessage)
 							formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 					.mesgs[0];
-				var funcNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-				var funcField = ImpProtos.CreateField((DefMessageField)funcNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)PELNELINNodeType.FUNCTION_NODE);
+				var funcNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+				var funcField = ImpProtos.CreateField((DefMessageField)funcNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)ASTNodeType.FUNCTION_NODE);
 				funcNode.fields.Add(funcField);
-				funcField = ImpProtos.CreateField((DefMessageField)funcNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), PELNELIN_function_node_index);
+				funcField = ImpProtos.CreateField((DefMessageField)funcNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), AST_function_node_index);
 				funcNode.fields.Add(funcField);
 				funcField = ImpProtos.CreateField((DefMessageField)funcNode.defMsg.Fields[3], new ProtobufTag(3, WireType.Varint), (uint)numOfArguments);
 				funcNode.fields.Add(funcField);
@@ -865,8 +865,8 @@ namespace Aspose.Cells.Numbers13
 				funcNode.tag.FieldIndex = 1;
 				funcNode.size = funcNode.GetSize();
 
-				PELNELIN_node_array.mesgs.Add(funcNode);
-				PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+				AST_node_array.mesgs.Add(funcNode);
+				AST_node_array.size = AST_node_array.GetSize();
 
 
 				StandardMessage tmp0 = (StandardMessage)
@@ -883,15 +883,15 @@ namespace Aspose.Cells.Numbers13
 					if (isConditionalFormatPivot)
 					{
 						StandardMessage formula = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.FormulaArchive"]);
-						if (PELNELIN_function_node_index != 77)
+						if (AST_function_node_index != 77)
 						{
 							if (formatCondition.Type == FormatConditionType.ContainsBlanks)
 							{
-								Add_Blank_OR_NOT_formula(formula, 1, PELNELIN_function_node_index, false);
+								Add_Blank_OR_NOT_formula(formula, 1, AST_function_node_index, false);
 							}
 							else
 							{
-								Add_Blank_OR_NOT_formula(formula, 1, PELNELIN_function_node_index, true);
+								Add_Blank_OR_NOT_formula(formula, 1, AST_function_node_index, true);
 							}
 
 							message.mesgs.Add(formula);
@@ -902,7 +902,7 @@ namespace Aspose.Cells.Numbers13
 						// Both predicate arguments have kind 0 (fields 5 and 6) and are followed
 						// by the formula at field 7. This is the same layout the number and string
 						// handlers use.
-						if (PELNELIN_function_node_index != 77)
+						if (AST_function_node_index != 77)
 						{
 							StandardMessage predArgument_1 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TST.FormulaPredArgArchive"]);
 							var funcField = ImpProtos.CreateField((DefMessageField)predArgument_1.defMsg.Fields[1], new ProtobufTag(1, WireType.Varint), 0);
@@ -921,11 +921,11 @@ namespace Aspose.Cells.Numbers13
 							StandardMessage formula = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.FormulaArchive"]);
 							if (formatCondition.Type == FormatConditionType.ContainsBlanks)
 							{
-								Add_Blank_OR_NOT_formula(formula, 7, PELNELIN_function_node_index, false);
+								Add_Blank_OR_NOT_formula(formula, 7, AST_function_node_index, false);
 							}
 							else
 							{
-								Add_Blank_OR_NOT_formula(formula, 7, PELNELIN_function_node_index, true);
+								Add_Blank_OR_NOT_formula(formula, 7, AST_function_node_index, true);
 							}
 
 							message.mesgs.Add(formula);
@@ -940,20 +940,20 @@ namespace Aspose.Cells.Numbers13
 		/// appended after the number, so in postfix it applies to it; -3 becomes NUMBER 3 then
 		/// NEGATION. Zero takes the else branch, stores Math.Abs(0) = 0 and gets no negation.
 		/// </summary>
-		public void Add_PELNELIN_Number_nodes(double value)
+		public void Add_AST_Number_nodes(double value)
 		{
 			if (!isConditionalFormat)
 			{
-				PELNELIN_node_array =
+				AST_node_array =
 					(StandardMessage)
 					((StandardMessage)
 						((StandardMessage)
 							formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 					.mesgs[0];
 
-				var numNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+				var numNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 				var numField = ImpProtos.CreateField((DefMessageField)numNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                     (int)PELNELINNodeType.NUMBER_NODE);
+				                                     (int)ASTNodeType.NUMBER_NODE);
 				numNode.fields.Add(numField);
 				if (value > 0)
 				{
@@ -969,8 +969,8 @@ namespace Aspose.Cells.Numbers13
 				numNode.tag.FieldIndex = 1;
 				numNode.size = numNode.GetSize();
 
-				PELNELIN_node_array.mesgs.Add(numNode);
-				PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+				AST_node_array.mesgs.Add(numNode);
+				AST_node_array.size = AST_node_array.GetSize();
 
 				StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 				tmp0.size = tmp0.GetSize();
@@ -979,9 +979,9 @@ namespace Aspose.Cells.Numbers13
 				MessageTreeNode.ReCalculateSize(formulaNode);
 
 				// The negation is added only after the sizes above are refreshed, because
-				// Add_PELNELIN_negation_nodes re-reads the same array and refreshes them again.
+				// Add_AST_negation_nodes re-reads the same array and refreshes them again.
 				if (value < 0)
-					Add_PELNELIN_negation_nodes();
+					Add_AST_negation_nodes();
 			}
 			else
 			{
@@ -1038,23 +1038,23 @@ namespace Aspose.Cells.Numbers13
 		/// <summary>
 		/// Only Equal and NotEqual are mapped; every other operator returns -1.
 		/// </summary>
-		internal int ConvertOperatorType2PELNELINNodeType(OperatorType opt)
+		internal int ConvertOperatorType2ASTNodeType(OperatorType opt)
 		{
-			int pelnelin_nodetype = -1;
+			int ast_nodetype = -1;
 
 			switch (opt)
 			{
 				case OperatorType.Equal:
-					pelnelin_nodetype = (int)PELNELINNodeType.EQUAL_TO_NODE;
+					ast_nodetype = (int)ASTNodeType.EQUAL_TO_NODE;
 					break;
 				case OperatorType.NotEqual:
-					pelnelin_nodetype = (int)PELNELINNodeType.NOT_EQUAL_TO_NODE;
+					ast_nodetype = (int)ASTNodeType.NOT_EQUAL_TO_NODE;
 					break;
 				default:
 					break;
 			}
 
-			return pelnelin_nodetype;
+			return ast_nodetype;
 		}
 
 		/// <summary>
@@ -1063,15 +1063,15 @@ namespace Aspose.Cells.Numbers13
 		/// result. formulaIndex is the field the formula occupies in its parent: 1 for pivot, 7
 		/// otherwise.
 		/// </summary>
-		internal void Add_Blank_OR_NOT_formula(StandardMessage formula, int formulaIndex, uint _PELNELIN_function_node_index, bool isNotBlank)
+		internal void Add_Blank_OR_NOT_formula(StandardMessage formula, int formulaIndex, uint _AST_function_node_index, bool isNotBlank)
 		{
-			var pelnelinArray = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive"]);
-			var refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var astArray = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive"]);
+			var refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                     (int)PELNELINNodeType.TRACT_REFERENCE_NODE);
+			                                     (int)ASTNodeType.TRACT_REFERENCE_NODE);
 			refNode.fields.Add(refField);
 
-			StandardMessage table_UUIDArchive_node = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINCrossTableReferenceExtraInfoArchive"]);
+			StandardMessage table_UUIDArchive_node = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTCrossTableReferenceExtraInfoArchive"]);
 			// worksheet.Index must be a valid index into ExpCalculationEngine.table_IDs; the same
 			// holds in the number and string formula builders.
 			table_UUIDArchive_node.mesgs.Add((MessageMgr.Add_TSP_CFUUIDArchive(ExpCalculationEngine.table_IDs[worksheet.Index], 1)));
@@ -1080,11 +1080,11 @@ namespace Aspose.Cells.Numbers13
 			refNode.mesgs.Add(table_UUIDArchive_node);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
-			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                 (int)PELNELINNodeType.FUNCTION_NODE);
+			                                 (int)ASTNodeType.FUNCTION_NODE);
 			refNode.fields.Add(refField);
 			var funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 69u);
 			refNode.fields.Add(funcField);
@@ -1092,13 +1092,13 @@ namespace Aspose.Cells.Numbers13
 			refNode.fields.Add(funcField);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
 			if (isNotBlank)
 			{
-				refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+				refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 				refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                 (int)PELNELINNodeType.FUNCTION_NODE);
+				                                 (int)ASTNodeType.FUNCTION_NODE);
 				refNode.fields.Add(refField);
 				funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 96u);
 				refNode.fields.Add(funcField);
@@ -1106,12 +1106,12 @@ namespace Aspose.Cells.Numbers13
 				refNode.fields.Add(funcField);
 				refNode.tag.FieldIndex = 1;
 				refNode.size = refNode.GetSize();
-				pelnelinArray.mesgs.Add(refNode);
+				astArray.mesgs.Add(refNode);
 			}
 
-			pelnelinArray.tag.FieldIndex = 1;
-			pelnelinArray.size = pelnelinArray.GetSize();
-			formula.mesgs.Add(pelnelinArray);
+			astArray.tag.FieldIndex = 1;
+			astArray.size = astArray.GetSize();
+			formula.mesgs.Add(astArray);
 			formula.tag.FieldIndex = formulaIndex;
 			formula.size = formula.GetSize();
 		}
@@ -1119,62 +1119,62 @@ namespace Aspose.Cells.Numbers13
 		/// <summary>
 		/// Postfix order: a reference to this worksheet's table, the number's magnitude (followed by
 		/// a NEGATION_NODE when negative), then the comparison
-		/// node that MessageMgr.GetPELNELINNodeType gives for formatCondition.Operator.
+		/// node that MessageMgr.GetASTNodeType gives for formatCondition.Operator.
 		/// </summary>
 		internal void Add_Double_formula(StandardMessage formula, int formulaIndex, double value)
 		{
-			var pelnelinArray = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive"]);
+			var astArray = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive"]);
 
-			var refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                     (int)PELNELINNodeType.TRACT_REFERENCE_NODE);
+			                                     (int)ASTNodeType.TRACT_REFERENCE_NODE);
 			refNode.fields.Add(refField);
 
-			StandardMessage table_UUIDArchive_node = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINCrossTableReferenceExtraInfoArchive"]);
+			StandardMessage table_UUIDArchive_node = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTCrossTableReferenceExtraInfoArchive"]);
 			table_UUIDArchive_node.mesgs.Add((MessageMgr.Add_TSP_CFUUIDArchive(ExpCalculationEngine.table_IDs[worksheet.Index], 1)));
 			table_UUIDArchive_node.tag.FieldIndex = 28;
 			table_UUIDArchive_node.size = table_UUIDArchive_node.GetSize();
 			refNode.mesgs.Add(table_UUIDArchive_node);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
-			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                 (int)PELNELINNodeType.NUMBER_NODE);
+			                                 (int)ASTNodeType.NUMBER_NODE);
 			refNode.fields.Add(refField);
 			var absValue = (double)Math.Abs(value);
 			var funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[4], new ProtobufTag(4, WireType.Fixed64), absValue);
 			refNode.fields.Add(funcField);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
 			if (value < 0)
 			{
-				refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+				refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 				refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                 (int)PELNELINNodeType.NEGATION_NODE);
+				                                 (int)ASTNodeType.NEGATION_NODE);
 				refNode.fields.Add(refField);
 				refNode.tag.FieldIndex = 1;
 				refNode.size = refNode.GetSize();
-				pelnelinArray.mesgs.Add(refNode);
+				astArray.mesgs.Add(refNode);
 			}
 
-			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 
-			PELNELINNodeType nodeType = MessageMgr.GetPELNELINNodeType(formatCondition.Operator);
+			ASTNodeType nodeType = MessageMgr.GetASTNodeType(formatCondition.Operator);
 
 			refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)nodeType);
 			refNode.fields.Add(refField);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
-			pelnelinArray.tag.FieldIndex = 1;
-			pelnelinArray.size = pelnelinArray.GetSize();
+			astArray.tag.FieldIndex = 1;
+			astArray.size = astArray.GetSize();
 
-			formula.mesgs.Add(pelnelinArray);
+			formula.mesgs.Add(astArray);
 			formula.tag.FieldIndex = formulaIndex;
 			formula.size = formula.GetSize();
 		}
@@ -1186,35 +1186,35 @@ namespace Aspose.Cells.Numbers13
 		/// </summary>
 		internal void Add_String_formula(StandardMessage formula, int formulaIndex, string stringValue)
 		{
-			var pelnelinArray = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive"]);
+			var astArray = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive"]);
 
-			var refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                     (int)PELNELINNodeType.STRING_NODE);
+			                                     (int)ASTNodeType.STRING_NODE);
 			refNode.fields.Add(refField);
 			var stringField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[6], new ProtobufTag(6, WireType.LengthDelimited), stringValue);
 			refNode.fields.Add(stringField);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
-			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                 (int)PELNELINNodeType.TRACT_REFERENCE_NODE);
+			                                 (int)ASTNodeType.TRACT_REFERENCE_NODE);
 			refNode.fields.Add(refField);
 
-			StandardMessage table_UUIDArchive_node = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINCrossTableReferenceExtraInfoArchive"]);
+			StandardMessage table_UUIDArchive_node = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTCrossTableReferenceExtraInfoArchive"]);
 			table_UUIDArchive_node.mesgs.Add((MessageMgr.Add_TSP_CFUUIDArchive(ExpCalculationEngine.table_IDs[worksheet.Index], 1)));
 			table_UUIDArchive_node.tag.FieldIndex = 28;
 			table_UUIDArchive_node.size = table_UUIDArchive_node.GetSize();
 			refNode.mesgs.Add(table_UUIDArchive_node);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
-			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                 (int)PELNELINNodeType.FUNCTION_NODE);
+			                                 (int)ASTNodeType.FUNCTION_NODE);
 			refNode.fields.Add(refField);
 			var funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 296u);
 			refNode.fields.Add(funcField);
@@ -1222,17 +1222,17 @@ namespace Aspose.Cells.Numbers13
 			refNode.fields.Add(funcField);
 			refNode.tag.FieldIndex = 1;
 			refNode.size = refNode.GetSize();
-			pelnelinArray.mesgs.Add(refNode);
+			astArray.mesgs.Add(refNode);
 
-			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 
-			PELNELINNodeType nodeType = PELNELINNodeType.NONE_NODE;
+			ASTNodeType nodeType = ASTNodeType.NONE_NODE;
 
 			switch (formatCondition.Type)
 			{
 				case FormatConditionType.ContainsText:
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)PELNELINNodeType.FUNCTION_NODE);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)ASTNodeType.FUNCTION_NODE);
 					refNode.fields.Add(refField);
 					funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 70u);
 					refNode.fields.Add(funcField);
@@ -1240,10 +1240,10 @@ namespace Aspose.Cells.Numbers13
 					refNode.fields.Add(funcField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)PELNELINNodeType.FUNCTION_NODE);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)ASTNodeType.FUNCTION_NODE);
 					refNode.fields.Add(refField);
 					funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 96u);
 					refNode.fields.Add(funcField);
@@ -1251,12 +1251,12 @@ namespace Aspose.Cells.Numbers13
 					refNode.fields.Add(funcField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 					break;
 				// Same as ContainsText but without the trailing one-argument function 96.
 				case FormatConditionType.NotContainsText:
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
-					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)PELNELINNodeType.FUNCTION_NODE);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
+					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)ASTNodeType.FUNCTION_NODE);
 					refNode.fields.Add(refField);
 					funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 70u);
 					refNode.fields.Add(funcField);
@@ -1264,46 +1264,46 @@ namespace Aspose.Cells.Numbers13
 					refNode.fields.Add(funcField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 					break;
 				// Compares the result of function 296 with the number 1.0 using EQUAL_TO_NODE.
 				case FormatConditionType.BeginsWith:
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-					                                 (int)PELNELINNodeType.NUMBER_NODE);
+					                                 (int)ASTNodeType.NUMBER_NODE);
 					refNode.fields.Add(refField);
 					var numField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[4], new ProtobufTag(4, WireType.Fixed64), 1.0);
 					refNode.fields.Add(numField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 
-					nodeType = PELNELINNodeType.EQUAL_TO_NODE;
+					nodeType = ASTNodeType.EQUAL_TO_NODE;
 
 					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited), (int)nodeType);
 					refNode.fields.Add(refField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 					break;
 				// Pushes the string again, applies function 77 to it, then function 124 with 2
 				// arguments.
 				case FormatConditionType.EndsWith:
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-					                                 (int)PELNELINNodeType.STRING_NODE);
+					                                 (int)ASTNodeType.STRING_NODE);
 					refNode.fields.Add(refField);
 					stringField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[6], new ProtobufTag(6, WireType.LengthDelimited), stringValue);
 					refNode.fields.Add(stringField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-					                                 (int)PELNELINNodeType.FUNCTION_NODE);
+					                                 (int)ASTNodeType.FUNCTION_NODE);
 					refNode.fields.Add(refField);
 					funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 77u);
 					refNode.fields.Add(funcField);
@@ -1311,11 +1311,11 @@ namespace Aspose.Cells.Numbers13
 					refNode.fields.Add(funcField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 
-					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+					refNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 					refField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-					                                 (int)PELNELINNodeType.FUNCTION_NODE);
+					                                 (int)ASTNodeType.FUNCTION_NODE);
 					refNode.fields.Add(refField);
 					funcField = ImpProtos.CreateField((DefMessageField)refNode.defMsg.Fields[2], new ProtobufTag(2, WireType.Varint), 124u);
 					refNode.fields.Add(funcField);
@@ -1323,14 +1323,14 @@ namespace Aspose.Cells.Numbers13
 					refNode.fields.Add(funcField);
 					refNode.tag.FieldIndex = 1;
 					refNode.size = refNode.GetSize();
-					pelnelinArray.mesgs.Add(refNode);
+					astArray.mesgs.Add(refNode);
 					break;
 			}
 
-			pelnelinArray.tag.FieldIndex = 1;
-			pelnelinArray.size = pelnelinArray.GetSize();
+			astArray.tag.FieldIndex = 1;
+			astArray.size = astArray.GetSize();
 
-			formula.mesgs.Add(pelnelinArray);
+			formula.mesgs.Add(astArray);
 			formula.tag.FieldIndex = formulaIndex;
 			formula.size = formula.GetSize();
 		}
@@ -1338,24 +1338,24 @@ namespace Aspose.Cells.Numbers13
 		/// <summary>
 		/// Unary plus takes no argument-count field.
 		/// </summary>
-		public void Add_PELNELIN_plus_nodes()
+		public void Add_AST_plus_nodes()
 		{
-			PELNELIN_node_array =
+			AST_node_array =
 				(StandardMessage)
 				((StandardMessage)
 					((StandardMessage)
 						formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 				.mesgs[0];
 
-			var plusNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var plusNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var plusField = ImpProtos.CreateField((DefMessageField)plusNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                      (int)PELNELINNodeType.PLUS_SIGN_NODE);
+			                                      (int)ASTNodeType.PLUS_SIGN_NODE);
 			plusNode.fields.Add(plusField);
 			plusNode.tag.FieldIndex = 1;
 			plusNode.size = plusNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(plusNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(plusNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
@@ -1365,27 +1365,27 @@ namespace Aspose.Cells.Numbers13
 			MessageTreeNode.ReCalculateSize(formulaNode);
 		}
 
-		public void Add_PELNELIN_negation_nodes()
+		public void Add_AST_negation_nodes()
 		{
 			if (isConditionalFormat)
 				return;
 
-			PELNELIN_node_array =
+			AST_node_array =
 				(StandardMessage)
 				((StandardMessage)
 					((StandardMessage)
 						formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 				.mesgs[0];
 
-			var subtractNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var subtractNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var subtractField = ImpProtos.CreateField((DefMessageField)subtractNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                          (int)PELNELINNodeType.NEGATION_NODE);
+			                                          (int)ASTNodeType.NEGATION_NODE);
 			subtractNode.fields.Add(subtractField);
 			subtractNode.tag.FieldIndex = 1;
 			subtractNode.size = subtractNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(subtractNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(subtractNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
@@ -1400,13 +1400,13 @@ namespace Aspose.Cells.Numbers13
 		/// Field 11 holds the column count and field 12 the row count. {1,2,3;4,5,6} gives six
 		/// number nodes followed by an array node with 3 columns and 2 rows.
 		/// </summary>
-		public void Add_PELNELIN_Array_nodes(int clo, int row)
+		public void Add_AST_Array_nodes(int clo, int row)
 		{
-			PELNELIN_node_array = (StandardMessage)((StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0]).mesgs[0];
+			AST_node_array = (StandardMessage)((StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0]).mesgs[0];
 
-			var plusNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var plusNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var plusField = ImpProtos.CreateField((DefMessageField)plusNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-			                                      (int)PELNELINNodeType.ARRAY_NODE);
+			                                      (int)ASTNodeType.ARRAY_NODE);
 			plusNode.fields.Add(plusField);
 			plusField = ImpProtos.CreateField((DefMessageField)plusNode.defMsg.Fields[11], new ProtobufTag(11, WireType.Varint), (uint)clo);
 			plusNode.fields.Add(plusField);
@@ -1415,8 +1415,8 @@ namespace Aspose.Cells.Numbers13
 			plusNode.tag.FieldIndex = 1;
 			plusNode.size = plusNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(plusNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(plusNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 			tmp0.size = tmp0.GetSize();
@@ -1430,11 +1430,11 @@ namespace Aspose.Cells.Numbers13
 		/// Field 13 carries the argument count and is written only when hasArgs is true. Percent
 		/// and parenthesis nodes pass 1.
 		/// </summary>
-		public void Add_PELNELIN_nodes(int nodeType, int numArgs, bool hasArgs)
+		public void Add_AST_nodes(int nodeType, int numArgs, bool hasArgs)
 		{
-			PELNELIN_node_array = (StandardMessage)((StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0]).mesgs[0];
+			AST_node_array = (StandardMessage)((StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0]).mesgs[0];
 
-			var plusNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var plusNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			var plusField = ImpProtos.CreateField((DefMessageField)plusNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
 			                                      nodeType);
 			plusNode.fields.Add(plusField);
@@ -1446,8 +1446,8 @@ namespace Aspose.Cells.Numbers13
 			plusNode.tag.FieldIndex = 1;
 			plusNode.size = plusNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(plusNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(plusNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 			tmp0.size = tmp0.GetSize();
@@ -1461,29 +1461,29 @@ namespace Aspose.Cells.Numbers13
 		/// non-pivot branch writes a predicate argument of kind 3 holding the text in data field 4,
 		/// an argument of kind 0 at field 6, and the formula at field 7.
 		/// </summary>
-		public void Add_PELNELIN_String_nodes(int nodeType, string PELNELIN_string_node_string)
+		public void Add_AST_String_nodes(int nodeType, string AST_string_node_string)
 		{
 			if (!isConditionalFormat)
 			{
-				PELNELIN_node_array =
+				AST_node_array =
 					(StandardMessage)
 					((StandardMessage)
 						((StandardMessage)
 							formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 					.mesgs[0];
 
-				var stringNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+				var stringNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 				var stringField = ImpProtos.CreateField((DefMessageField)stringNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                        (int)PELNELINNodeType.STRING_NODE);
+				                                        (int)ASTNodeType.STRING_NODE);
 				stringNode.fields.Add(stringField);
 				stringField = ImpProtos.CreateField((DefMessageField)stringNode.defMsg.Fields[6], new ProtobufTag(6, WireType.LengthDelimited),
-				                                    PELNELIN_string_node_string);
+				                                    AST_string_node_string);
 				stringNode.fields.Add(stringField);
 				stringNode.tag.FieldIndex = 1;
 				stringNode.size = stringNode.GetSize();
 
-				PELNELIN_node_array.mesgs.Add(stringNode);
-				PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+				AST_node_array.mesgs.Add(stringNode);
+				AST_node_array.size = AST_node_array.GetSize();
 
 				StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 				tmp0.size = tmp0.GetSize();
@@ -1501,7 +1501,7 @@ namespace Aspose.Cells.Numbers13
 					if (isConditionalFormatPivot)
 					{
 						StandardMessage formula = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.FormulaArchive"]);
-						Add_String_formula(formula, 1, PELNELIN_string_node_string);
+						Add_String_formula(formula, 1, AST_string_node_string);
 
 						message.mesgs.Add(formula);
 					}
@@ -1513,7 +1513,7 @@ namespace Aspose.Cells.Numbers13
 
 						StandardMessage predArgument_2 = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TST.FormulaPredArgDataArchive"]);
 						var dataField = ImpProtos.CreateField((DefMessageField)predArgument_2.defMsg.Fields[4], new ProtobufTag(4, WireType.LengthDelimited),
-						                                      PELNELIN_string_node_string);
+						                                      AST_string_node_string);
 						predArgument_2.fields.Add(dataField);
 						predArgument_2.tag.FieldIndex = 2;
 						predArgument_2.size = predArgument_2.GetSize();
@@ -1531,7 +1531,7 @@ namespace Aspose.Cells.Numbers13
 						message.mesgs.Add(predArgument_3);
 
 						StandardMessage formula = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.FormulaArchive"]);
-						Add_String_formula(formula, 7, PELNELIN_string_node_string);
+						Add_String_formula(formula, 7, AST_string_node_string);
 
 						message.mesgs.Add(formula);
 					}
@@ -1543,7 +1543,7 @@ namespace Aspose.Cells.Numbers13
 		/// Unsupported characters throw CellsException. In conditional-format mode no operator node
 		/// is added for any condition type, because the array code sits only in the else branch.
 		/// </summary>
-		public void Add_PELNELIN_Operator_nodes(char opert)
+		public void Add_AST_Operator_nodes(char opert)
 		{
 			if (isConditionalFormat)
 			{
@@ -1552,61 +1552,61 @@ namespace Aspose.Cells.Numbers13
 			}
 			else
 			{
-				PELNELIN_node_array =
+				AST_node_array =
 					(StandardMessage)
 					((StandardMessage)
 						((StandardMessage)
 							formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 					.mesgs[0];
 
-				var operatorNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+				var operatorNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 				StandardFieldInfo operatorField = null;
 
 				switch (opert)
 				{
 					case '+':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.PLUS_NODE);
+						                                      (int)ASTNodeType.PLUS_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '-':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.MINUS_NODE);
+						                                      (int)ASTNodeType.MINUS_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '*':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.MULTIPLY_NODE);
+						                                      (int)ASTNodeType.MULTIPLY_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '/':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.DIVIDE_NODE);
+						                                      (int)ASTNodeType.DIVIDE_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '^':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.POWER_NODE);
+						                                      (int)ASTNodeType.POWER_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '&':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.CONCAT_NODE);
+						                                      (int)ASTNodeType.CONCAT_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '<':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.LESS_THAN_NODE);
+						                                      (int)ASTNodeType.LESS_THAN_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '>':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.GREATER_THAN_NODE);
+						                                      (int)ASTNodeType.GREATER_THAN_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					case '=':
 						operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-						                                      (int)PELNELINNodeType.EQUAL_TO_NODE);
+						                                      (int)ASTNodeType.EQUAL_TO_NODE);
 						operatorNode.fields.Add(operatorField);
 						break;
 					default:
@@ -1616,8 +1616,8 @@ namespace Aspose.Cells.Numbers13
 				operatorNode.tag.FieldIndex = 1;
 				operatorNode.size = operatorNode.GetSize();
 
-				PELNELIN_node_array.mesgs.Add(operatorNode);
-				PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+				AST_node_array.mesgs.Add(operatorNode);
+				AST_node_array.size = AST_node_array.GetSize();
 
 				StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 				tmp0.size = tmp0.GetSize();
@@ -1631,45 +1631,45 @@ namespace Aspose.Cells.Numbers13
 		/// Recognizes only &gt;=, &lt;= and &lt;&gt;. Like the one-character overload, it adds no
 		/// node in conditional-format mode.
 		/// </summary>
-		public void Add_PELNELIN_Operator_nodes(char c1, char c2)
+		public void Add_AST_Operator_nodes(char c1, char c2)
 		{
 			if (isConditionalFormat)
 				return;
 
-			PELNELIN_node_array =
+			AST_node_array =
 				(StandardMessage)
 				((StandardMessage)
 					((StandardMessage)
 						formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0])
 				.mesgs[0];
 
-			var operatorNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.PELNELINNodeArrayArchive.PELNELINNodeArchive"]);
+			var operatorNode = new StandardMessage(ImpProtos.messageArchive.messageMaps[".TSCE.ASTNodeArrayArchive.ASTNodeArchive"]);
 			StandardFieldInfo operatorField = null;
 
 			if (c1 == '>' && c2 == '=')
 			{
 				operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                      (int)PELNELINNodeType.GREATER_THAN_OR_EQUAL_TO_NODE);
+				                                      (int)ASTNodeType.GREATER_THAN_OR_EQUAL_TO_NODE);
 				operatorNode.fields.Add(operatorField);
 			}
 			else if (c1 == '<' && c2 == '=')
 			{
 				operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                      (int)PELNELINNodeType.LESS_THAN_OR_EQUAL_TO_NODE);
+				                                      (int)ASTNodeType.LESS_THAN_OR_EQUAL_TO_NODE);
 				operatorNode.fields.Add(operatorField);
 			}
 			else if (c1 == '<' && c2 == '>')
 			{
 				operatorField = ImpProtos.CreateField((DefMessageField)operatorNode.defMsg.Fields[1], new ProtobufTag(1, WireType.LengthDelimited),
-				                                      (int)PELNELINNodeType.NOT_EQUAL_TO_NODE);
+				                                      (int)ASTNodeType.NOT_EQUAL_TO_NODE);
 				operatorNode.fields.Add(operatorField);
 			}
 
 			operatorNode.tag.FieldIndex = 1;
 			operatorNode.size = operatorNode.GetSize();
 
-			PELNELIN_node_array.mesgs.Add(operatorNode);
-			PELNELIN_node_array.size = PELNELIN_node_array.GetSize();
+			AST_node_array.mesgs.Add(operatorNode);
+			AST_node_array.size = AST_node_array.GetSize();
 
 			StandardMessage tmp0 = (StandardMessage)((StandardMessage)formulaNode._children[1]._value.mesgs[_startFormulaKey - 1]).mesgs[0];
 			tmp0.size = tmp0.GetSize();

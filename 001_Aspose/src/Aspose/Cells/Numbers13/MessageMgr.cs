@@ -288,7 +288,7 @@ namespace Aspose.Cells.Numbers13
             StandardMessage formulaMsg = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps["."+ "TSCE.FormulaArchive"]);
             // The node array is added with no nodes, so the formula message carries only this
             // empty field 1.
-            StandardMessage astnMsg = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps["."+ "TSCE.PELNELINNodeArrayArchive"]);
+            StandardMessage astnMsg = new StandardMessage((DefMessage)ImpProtos.messageArchive.messageMaps["."+ "TSCE.ASTNodeArrayArchive"]);
             astnMsg.tag.FieldIndex = 1;
             astnMsg.size = astnMsg.GetSize();
 
@@ -465,29 +465,29 @@ namespace Aspose.Cells.Numbers13
         /// Maps a comparison operator to its formula node kind. Only the six comparisons below are
         /// handled, and any other operator throws a CellsException of type DataType.
         /// </summary>
-        internal static PELNELINNodeType GetPELNELINNodeType(OperatorType op)
+        internal static ASTNodeType GetASTNodeType(OperatorType op)
         {
-            PELNELINNodeType result;
+            ASTNodeType result;
 
             switch (op)
             {
                 case OperatorType.Equal:                    
-                    result = PELNELINNodeType.EQUAL_TO_NODE;
+                    result = ASTNodeType.EQUAL_TO_NODE;
                     break;
                 case OperatorType.NotEqual:             
-                    result = PELNELINNodeType.NOT_EQUAL_TO_NODE;
+                    result = ASTNodeType.NOT_EQUAL_TO_NODE;
                     break;
                 case OperatorType.GreaterThan:          
-                    result = PELNELINNodeType.GREATER_THAN_NODE;
+                    result = ASTNodeType.GREATER_THAN_NODE;
                     break;
                 case OperatorType.GreaterOrEqual:       
-                    result = PELNELINNodeType.GREATER_THAN_OR_EQUAL_TO_NODE;
+                    result = ASTNodeType.GREATER_THAN_OR_EQUAL_TO_NODE;
                     break;
                 case OperatorType.LessThan:             
-                    result = PELNELINNodeType.LESS_THAN_NODE;
+                    result = ASTNodeType.LESS_THAN_NODE;
                     break;
                 case OperatorType.LessOrEqual:          
-                    result = PELNELINNodeType.LESS_THAN_OR_EQUAL_TO_NODE;
+                    result = ASTNodeType.LESS_THAN_OR_EQUAL_TO_NODE;
                     break;
                 default: 
                     throw (new CellsException(ExceptionType.DataType, "UnSupported Conditional formatting OperatorType."));

@@ -18,33 +18,33 @@ namespace Aspose.Cells.Numbers13
     {
         internal TSCEFormulaArchive formulaArchive;
 
-        internal int PELNELIN_node_type;
+        internal int AST_node_type;
 
-        internal int PELNELIN_function_node_index;
+        internal int AST_function_node_index;
 
-        internal int PELNELIN_function_node_numArgs;
+        internal int AST_function_node_numArgs;
 
-        internal double PELNELIN_number_node_number;
+        internal double AST_number_node_number;
 
-        internal bool PELNELIN_boolean_node_boolean;
+        internal bool AST_boolean_node_boolean;
 
-        internal string PELNELIN_string_node_string;
+        internal string AST_string_node_string;
 
-        internal double PELNELIN_date_node_dateNum;
+        internal double AST_date_node_dateNum;
 
-        private int PELNELIN_list_node_numArgs;
+        private int AST_list_node_numArgs;
 
-        private int PELNELIN_array_node_numCol;
+        private int AST_array_node_numCol;
 
-        private int PELNELIN_array_node_numRow;
+        private int AST_array_node_numRow;
 
-        internal string PELNELIN_unknown_function_node_string;
+        internal string AST_unknown_function_node_string;
 
-        internal int PELNELIN_unknown_function_node_numArgs;
+        internal int AST_unknown_function_node_numArgs;
 
-        internal string PELNELIN_whitespace;
+        internal string AST_whitespace;
 
-        internal int PELNELIN_symbol;
+        internal int AST_symbol;
 
         internal int Row;
 
@@ -60,13 +60,13 @@ namespace Aspose.Cells.Numbers13
         /// </summary>
         internal TSPCFUUIDArchive table_id;
 
-        private TSCEASTNodeArchive.PELNELINColonTractRelativeRangeArchive relative_column;
+        private TSCEASTNodeArchive.ASTColonTractRelativeRangeArchive relative_column;
 
-        private TSCEASTNodeArchive.PELNELINColonTractRelativeRangeArchive relative_row;
+        private TSCEASTNodeArchive.ASTColonTractRelativeRangeArchive relative_row;
 
-        private TSCEASTNodeArchive.PELNELINColonTractAbsoluteRangeArchive absolute_column;
+        private TSCEASTNodeArchive.ASTColonTractAbsoluteRangeArchive absolute_column;
 
-        private TSCEASTNodeArchive.PELNELINColonTractAbsoluteRangeArchive absolute_row;
+        private TSCEASTNodeArchive.ASTColonTractAbsoluteRangeArchive absolute_row;
 
         internal bool preserve_rectangular;
 
@@ -78,7 +78,7 @@ namespace Aspose.Cells.Numbers13
             this.formulaArchive = formulaArchive;
             // Array dimensions default to 1, so an array node without dimension fields takes one
             // element.
-            this.PELNELIN_array_node_numCol = (this.PELNELIN_array_node_numRow = 1);
+            this.AST_array_node_numCol = (this.AST_array_node_numRow = 1);
             // Coordinates count as relative until a flag in the archive marks them fixed.
             this.IsRelativeRow = (this.IsRelativeColumn = true);
             // These defaults stand until a coordinate field is read. 1048576 is also the unset
@@ -96,7 +96,7 @@ namespace Aspose.Cells.Numbers13
         internal void Read(ImpProtobuf impProtobuf, Stack<IFormulaTreeNode> nodes, FormulaParseRelInfo relInfo, TSTTableModelArchive tableModelArchive)
         {
             this.ReadTSCEASTNodeArchive(impProtobuf, tableModelArchive);
-            switch (this.PELNELIN_node_type)
+            switch (this.AST_node_type)
             {
                 case 1:
                     this.OperatorTwo(FormulaTreeNodeOperatorTwo.CreateInstanceAdd(), nodes, relInfo);
@@ -145,28 +145,28 @@ namespace Aspose.Cells.Numbers13
                     return;
                 case 16:
                     // Function index 285 is treated as a union list rather than a function call.
-                    if (this.PELNELIN_function_node_index == 285)
+                    if (this.AST_function_node_index == 285)
                     {
-                        this.OperatorList(nodes, relInfo, this.PELNELIN_function_node_numArgs, true);
+                        this.OperatorList(nodes, relInfo, this.AST_function_node_numArgs, true);
                         return;
                     }
-                    this.FunctionNode(TSCEASTNodeArchive.ToBuiltInFunction(this.PELNELIN_function_node_index), this.PELNELIN_function_node_numArgs, nodes, relInfo);
+                    this.FunctionNode(TSCEASTNodeArchive.ToBuiltInFunction(this.AST_function_node_index), this.AST_function_node_numArgs, nodes, relInfo);
                     return;
                 case 17:
-                    nodes.Push(FormulaTreeNodeDouble.CreateInstance(this.PELNELIN_number_node_number));
+                    nodes.Push(FormulaTreeNodeDouble.CreateInstance(this.AST_number_node_number));
                     return;
                 case 18:
-                    nodes.Push((this.PELNELIN_boolean_node_boolean ? FormulaNodeBoolean.TrueInstance : FormulaNodeBoolean.FalseInstance));
+                    nodes.Push((this.AST_boolean_node_boolean ? FormulaNodeBoolean.TrueInstance : FormulaNodeBoolean.FalseInstance));
                     return;
                 case 19:
-                    nodes.Push(FormulaTreeNodeString.CreateInstance(this.PELNELIN_string_node_string));
+                    nodes.Push(FormulaTreeNodeString.CreateInstance(this.AST_string_node_string));
                     return;
                 case 20:
                     // Both date node types become plain numbers holding dateNum.
-                    nodes.Push(FormulaTreeNodeDouble.CreateInstance(this.PELNELIN_date_node_dateNum));
+                    nodes.Push(FormulaTreeNodeDouble.CreateInstance(this.AST_date_node_dateNum));
                     return;
                 case 21:
-                    nodes.Push(FormulaTreeNodeDouble.CreateInstance(this.PELNELIN_date_node_dateNum));
+                    nodes.Push(FormulaTreeNodeDouble.CreateInstance(this.AST_date_node_dateNum));
                     return;
                 case 22:
                     nodes.Push(FormulaTreeNodeMiss.Instance);
@@ -175,7 +175,7 @@ namespace Aspose.Cells.Numbers13
                     this.ArrayNode(nodes);
                     return;
                 case 25:
-                    this.OperatorList(nodes, relInfo, this.PELNELIN_list_node_numArgs, false);
+                    this.OperatorList(nodes, relInfo, this.AST_list_node_numArgs, false);
                     return;
                 // Type 26 and types 32 to 35 push nothing, so they add no operand for an enclosing
                 // function or operator.
@@ -194,7 +194,7 @@ namespace Aspose.Cells.Numbers13
                     nodes.Push(FormulaNodeError.RefInstance);
                     return;
                 case 31:
-                    this.FunctionNode(Aspose.Cells.FormulaModel.Function.CreateUnknownFunction(this.PELNELIN_unknown_function_node_string), this.PELNELIN_unknown_function_node_numArgs, nodes, relInfo);
+                    this.FunctionNode(Aspose.Cells.FormulaModel.Function.CreateUnknownFunction(this.AST_unknown_function_node_string), this.AST_unknown_function_node_numArgs, nodes, relInfo);
                     return;
                 case 32:
                 case 33:
@@ -243,18 +243,18 @@ namespace Aspose.Cells.Numbers13
         /// </summary>
         private void ArrayNode(Stack<IFormulaTreeNode> nodes)
         {
-            if (this.PELNELIN_array_node_numRow < 0 || this.PELNELIN_array_node_numCol < 0 || (long)this.PELNELIN_array_node_numRow * (long)this.PELNELIN_array_node_numCol > nodes.Count)
+            if (this.AST_array_node_numRow < 0 || this.AST_array_node_numCol < 0 || (long)this.AST_array_node_numRow * (long)this.AST_array_node_numCol > nodes.Count)
             {
                 throw new InvalidOperationException("Invalid array node dimensions.");
             }
-            IFormulaTreeNode[][] tree = new IFormulaTreeNode[this.PELNELIN_array_node_numRow][];
+            IFormulaTreeNode[][] tree = new IFormulaTreeNode[this.AST_array_node_numRow][];
             // The array node holds the same jagged array object that the loop below fills, so it
             // can be built before the cells are popped.
             FormulaTreeNodeArray formulaTreeNodeArray = new FormulaTreeNodeArray(tree);
-            for (int i = this.PELNELIN_array_node_numRow - 1; i >= 0; i--)
+            for (int i = this.AST_array_node_numRow - 1; i >= 0; i--)
             {
-                tree[i] = new IFormulaTreeNode[this.PELNELIN_array_node_numCol];
-                for (int j = this.PELNELIN_array_node_numCol - 1; j >= 0; j--)
+                tree[i] = new IFormulaTreeNode[this.AST_array_node_numCol];
+                for (int j = this.AST_array_node_numCol - 1; j >= 0; j--)
                 {
                     tree[i][j] = nodes.Pop();
                 }
@@ -1203,43 +1203,43 @@ namespace Aspose.Cells.Numbers13
                     case 0:
                         return;
                     case 1:
-                        this.PELNELIN_node_type = impProtobuf.ReadEnum();
+                        this.AST_node_type = impProtobuf.ReadEnum();
                         continue;
                     case 2:
-                        this.PELNELIN_function_node_index = impProtobuf.ReadInt32();
+                        this.AST_function_node_index = impProtobuf.ReadInt32();
                         continue;
                     case 3:
-                        this.PELNELIN_function_node_numArgs = impProtobuf.ReadInt32();
+                        this.AST_function_node_numArgs = impProtobuf.ReadInt32();
                         continue;
                     case 4:
-                        this.PELNELIN_number_node_number = impProtobuf.ReadDouble();
+                        this.AST_number_node_number = impProtobuf.ReadDouble();
                         continue;
                     case 5:
-                        this.PELNELIN_boolean_node_boolean = impProtobuf.ReadBool();
+                        this.AST_boolean_node_boolean = impProtobuf.ReadBool();
                         continue;
                     case 6:
-                        this.PELNELIN_string_node_string = impProtobuf.ReadString();
+                        this.AST_string_node_string = impProtobuf.ReadString();
                         continue;
                     case 7:
-                        this.PELNELIN_date_node_dateNum = impProtobuf.ReadDouble();
+                        this.AST_date_node_dateNum = impProtobuf.ReadDouble();
                         continue;
                     case 11:
-                        this.PELNELIN_array_node_numCol = impProtobuf.ReadInt32();
+                        this.AST_array_node_numCol = impProtobuf.ReadInt32();
                         continue;
                     case 12:
-                        this.PELNELIN_array_node_numRow = impProtobuf.ReadInt32();
+                        this.AST_array_node_numRow = impProtobuf.ReadInt32();
                         continue;
                     case 13:
-                        this.PELNELIN_list_node_numArgs = impProtobuf.ReadInt32();
+                        this.AST_list_node_numArgs = impProtobuf.ReadInt32();
                         continue;
                     case 17:
-                        this.PELNELIN_unknown_function_node_string = impProtobuf.ReadString();
+                        this.AST_unknown_function_node_string = impProtobuf.ReadString();
                         continue;
                     case 18:
-                        this.PELNELIN_unknown_function_node_numArgs = impProtobuf.ReadInt32();
+                        this.AST_unknown_function_node_numArgs = impProtobuf.ReadInt32();
                         continue;
                     case 25:
-                        this.PELNELIN_whitespace = impProtobuf.ReadString();
+                        this.AST_whitespace = impProtobuf.ReadString();
                         continue;
                     // Field 26 carries the column coordinate and field 27 the row coordinate.
                     case 26:
@@ -1251,10 +1251,10 @@ namespace Aspose.Cells.Numbers13
                         // to the value read.
                         continue;
                     case 28:
-                        this.ReadPELNELINCrossTableReferenceExtraInfoArchive(impProtobuf);
+                        this.ReadASTCrossTableReferenceExtraInfoArchive(impProtobuf);
                         continue;
                     case 37:
-                        this.PELNELIN_symbol = impProtobuf.ReadInt32();
+                        this.AST_symbol = impProtobuf.ReadInt32();
                         continue;
                     case 40:
                         this.ReadASTASTColonTractArchive(impProtobuf);
@@ -1281,16 +1281,16 @@ namespace Aspose.Cells.Numbers13
                     case 0:
                         return;
                     case 1:
-                        this.relative_column = this.ReadPELNELINColonTractRelativeRangeArchive(impProtobuf);
+                        this.relative_column = this.ReadASTColonTractRelativeRangeArchive(impProtobuf);
                         continue;
                     case 2:
-                        this.relative_row = this.ReadPELNELINColonTractRelativeRangeArchive(impProtobuf);
+                        this.relative_row = this.ReadASTColonTractRelativeRangeArchive(impProtobuf);
                         continue;
                     case 3:
-                        this.absolute_column = this.ReadPELNELINColonTractAbsoluteRangeArchive(impProtobuf);
+                        this.absolute_column = this.ReadASTColonTractAbsoluteRangeArchive(impProtobuf);
                         continue;
                     case 4:
-                        this.absolute_row = this.ReadPELNELINColonTractAbsoluteRangeArchive(impProtobuf);
+                        this.absolute_row = this.ReadASTColonTractAbsoluteRangeArchive(impProtobuf);
                         continue;
                     case 5:
                         this.preserve_rectangular = impProtobuf.ReadBool();
@@ -1306,10 +1306,10 @@ namespace Aspose.Cells.Numbers13
         /// Reads signed begin and end offsets. A missing field keeps 1048576, which
         /// OperatorCOLONTRACT treats as unset.
         /// </summary>
-        private TSCEASTNodeArchive.PELNELINColonTractRelativeRangeArchive ReadPELNELINColonTractRelativeRangeArchive(ImpProtobuf impProtobuf)
+        private TSCEASTNodeArchive.ASTColonTractRelativeRangeArchive ReadASTColonTractRelativeRangeArchive(ImpProtobuf impProtobuf)
         {
             int length = impProtobuf.ReadLength();
-            TSCEASTNodeArchive.PELNELINColonTractRelativeRangeArchive astcolonTractRelativeRangeArchive = new TSCEASTNodeArchive.PELNELINColonTractRelativeRangeArchive();
+            TSCEASTNodeArchive.ASTColonTractRelativeRangeArchive astcolonTractRelativeRangeArchive = new TSCEASTNodeArchive.ASTColonTractRelativeRangeArchive();
             while (true)
             {
                 ProtobufTag protobufTag = impProtobuf.ReadTag();
@@ -1335,10 +1335,10 @@ namespace Aspose.Cells.Numbers13
         /// <summary>
         /// Same as the relative reader, but the values are read as unsigned.
         /// </summary>
-        private TSCEASTNodeArchive.PELNELINColonTractAbsoluteRangeArchive ReadPELNELINColonTractAbsoluteRangeArchive(ImpProtobuf impProtobuf)
+        private TSCEASTNodeArchive.ASTColonTractAbsoluteRangeArchive ReadASTColonTractAbsoluteRangeArchive(ImpProtobuf impProtobuf)
         {
             int length = impProtobuf.ReadLength();
-            TSCEASTNodeArchive.PELNELINColonTractAbsoluteRangeArchive astcolonTractAbsoluteRangeArchive = new TSCEASTNodeArchive.PELNELINColonTractAbsoluteRangeArchive();
+            TSCEASTNodeArchive.ASTColonTractAbsoluteRangeArchive astcolonTractAbsoluteRangeArchive = new TSCEASTNodeArchive.ASTColonTractAbsoluteRangeArchive();
             while (true)
             {
                 ProtobufTag protobufTag = impProtobuf.ReadTag();
@@ -1364,7 +1364,7 @@ namespace Aspose.Cells.Numbers13
         /// <summary>
         /// Reads the cross-table info; only the table id is kept.
         /// </summary>
-        private void ReadPELNELINCrossTableReferenceExtraInfoArchive(ImpProtobuf impProtobuf)
+        private void ReadASTCrossTableReferenceExtraInfoArchive(ImpProtobuf impProtobuf)
         {
             int length = impProtobuf.ReadLength();
             while (true)
@@ -1443,7 +1443,7 @@ namespace Aspose.Cells.Numbers13
         /// <summary>
         /// 1048576 marks begin or end as not given. OperatorCOLONTRACT checks range_end for it.
         /// </summary>
-        private class PELNELINColonTractRelativeRangeArchive
+        private class ASTColonTractRelativeRangeArchive
         {
             internal int range_begin = 1048576;
 
@@ -1453,7 +1453,7 @@ namespace Aspose.Cells.Numbers13
         /// <summary>
         /// Same unset marker as the relative range, held as uint to match the unsigned read.
         /// </summary>
-        private class PELNELINColonTractAbsoluteRangeArchive
+        private class ASTColonTractAbsoluteRangeArchive
         {
             internal uint range_begin = 1048576U;
 

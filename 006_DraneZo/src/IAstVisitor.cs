@@ -1,4 +1,4 @@
-internal interface IPelnelinVisitor
+internal interface IAstVisitor
 {
     /// <summary>
     /// One visit method per node type. Results come back as object, so callers cast them.

@@ -6,7 +6,7 @@ using System;
 /// leave hook (VisitXC). Every hook is virtual and does nothing by default, so a subclass overrides
 /// only the kinds it cares about.
 /// </summary>
-internal abstract class PelnelinVisitor : WalkerBase
+internal abstract class AstVisitor : WalkerBase
 {
     /// <summary>
     /// Entry point for a subtree. Call it with the root element; it recurses into descendants as

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal abstract class PelnelinNode : Declarator, IStyleNode
+internal abstract class AstNode : Declarator, IStyleNode
 {
     /// <summary>
     /// Tab stops live in value slot 1 and borders in slot 2. A slot holding another type makes the

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 
        /// <summary>
-       /// Gives out session, logging, reading, buffer and writing renlevextors; only the encoder
+       /// Gives out session, logging, reading, buffer and writing collaborators; only the encoder
        /// is settable.
        /// </summary>
        internal interface IContextFactory

@@ -7,7 +7,7 @@ using DraneZo.LogicalStructure;
 internal sealed class ModuleCommandBase : xpn
 {
     /// <summary>
-    /// Both overrides run the base step before passing this to the same renlevextor.
+    /// Both overrides run the base step before passing this to the same collaborator.
     /// </summary>
     internal override void __n1bb2387ee450093899fc6e87()
     {

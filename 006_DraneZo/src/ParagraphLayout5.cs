@@ -1032,7 +1032,7 @@ internal class ParagraphLayout5 : LayoutRuleBase
     }
 
     internal ParagraphLayout5 Clone(ExpressionParser4 context, ScriptDecompiler decompiler, FlowAdjuster adjuster, Binder binder) {
-        // The clone shares the field values but gets new renlevextors. Initialize then resets its
+        // The clone shares the field values but gets new collaborators. Initialize then resets its
         // state and points sourceItems at the new context's frame values.
         var copy = (ParagraphLayout5)MemberwiseClone();
         copy.columnStates = new List<ParseState2>();

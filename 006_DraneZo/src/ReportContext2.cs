@@ -3,7 +3,7 @@
                 using System.Linq;
 
                 /// <summary>
-                /// Holds the renlevextors for one conversion. Every constructor argument is
+                /// Holds the collaborators for one conversion. Every constructor argument is
                 /// required, and the setters are private, so the values stay as given.
                 /// </summary>
                 internal sealed class ReportContext2

@@ -62,7 +62,7 @@ namespace Galnoras.Data
         IObjectSet<Galnoras.Data.SignatureField> SignatureFields { get; }
         IObjectSet<Galnoras.Data.SignatureTemplate> SignatureTemplates { get; }
         IObjectSet<Galnoras.Data.AnnotationSession> AnnotationSessions { get; }
-        IObjectSet<Galnoras.Data.AnnotationRenlevextor> AnnotationRenlevextors { get; }
+        IObjectSet<Galnoras.Data.AnnotationCollaborator> AnnotationCollaborators { get; }
         IObjectSet<Galnoras.Data.Annotation> Annotations { get; }
         IObjectSet<Galnoras.Data.AnnotationReply> AnnotationReplies { get; }
         IObjectSet<Galnoras.Data.AnnotationLayer> AnnotationLayers { get; }

@@ -12,7 +12,7 @@ namespace Galnoras.Data
         private string _name;
         /// <summary>
         /// Not nullable, so an unset value reads as 0, unlike the nullable rights values on
-        /// renlevextors and sessions.
+        /// collaborators and sessions.
         /// </summary>
         private int _permissions;
         private AnnotationSession _annotationSession;

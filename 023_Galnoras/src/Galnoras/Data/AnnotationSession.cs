@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Galnoras.Data
 {
     /// <summary>
-    /// Owns renlevextors and layers. Both start as empty sets so callers can add without a null
+    /// Owns collaborators and layers. Both start as empty sets so callers can add without a null
     /// check.
     /// </summary>
     public class AnnotationSession : IEntity
@@ -23,14 +23,14 @@ namespace Galnoras.Data
         private DateTime _startedOn;
         private int? _sharedLinkAccessRights;
         private string _callbackUrl;
-        private ICollection<AnnotationRenlevextor> _annotationRenlevextors;
+        private ICollection<AnnotationCollaborator> _annotationCollaborators;
         private ICollection<AnnotationLayer> _annotationLayers;
         private Document _document;
         private User _user;
 
         public AnnotationSession()
         {
-            AnnotationRenlevextors = new HashSet<AnnotationRenlevextor>();
+            AnnotationCollaborators = new HashSet<AnnotationCollaborator>();
             AnnotationLayers = new HashSet<AnnotationLayer>();
         }
 
@@ -82,10 +82,10 @@ namespace Galnoras.Data
             set { _callbackUrl = value; }
         }
 
-        public virtual ICollection<AnnotationRenlevextor> AnnotationRenlevextors
+        public virtual ICollection<AnnotationCollaborator> AnnotationCollaborators
         {
-            get { return _annotationRenlevextors; }
-            set { _annotationRenlevextors = value; }
+            get { return _annotationCollaborators; }
+            set { _annotationCollaborators = value; }
         }
 
         public virtual ICollection<AnnotationLayer> AnnotationLayers

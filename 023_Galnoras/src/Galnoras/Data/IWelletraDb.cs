@@ -98,7 +98,7 @@ namespace Galnoras.Data
         IObjectSet<SignatureTemplate> SignatureTemplates { get; }
 
         IObjectSet<AnnotationSession> AnnotationSessions { get; }
-        IObjectSet<AnnotationRenlevextor> AnnotationRenlevextors { get; }
+        IObjectSet<AnnotationCollaborator> AnnotationCollaborators { get; }
         IObjectSet<Annotation> Annotations { get; }
         IObjectSet<AnnotationReply> AnnotationReplies { get; }
         IObjectSet<AnnotationLayer> AnnotationLayers { get; }

@@ -38,7 +38,7 @@ namespace Galnoras.Data
             SignatureEnvelopes = new HashSet<SignatureEnvelope>();
             SignatureSignDocuments = new HashSet<SignatureSignDocument>();
             SignatureUserSignatures = new HashSet<SignatureUserSignature>();
-            AnnotationRenlevextors = new HashSet<AnnotationRenlevextor>();
+            AnnotationCollaborators = new HashSet<AnnotationCollaborator>();
             AnnotationReplies = new HashSet<AnnotationReply>();
             Annotations = new HashSet<Annotation>();
             AnnotationSessions = new HashSet<AnnotationSession>();
@@ -88,7 +88,7 @@ namespace Galnoras.Data
         public virtual ICollection<SignatureSignDocument> SignatureSignDocuments { get; set; }
         public virtual ICollection<SignatureUserSignature> SignatureUserSignatures { get; set; }
         public virtual Account Account { get; set; }
-        public virtual ICollection<AnnotationRenlevextor> AnnotationRenlevextors { get; set; }
+        public virtual ICollection<AnnotationCollaborator> AnnotationCollaborators { get; set; }
         public virtual ICollection<AnnotationReply> AnnotationReplies { get; set; }
         public virtual ICollection<Annotation> Annotations { get; set; }
         public virtual ICollection<AnnotationSession> AnnotationSessions { get; set; }

@@ -14,7 +14,7 @@ namespace Galnoras.Core.Application
     {
         private IAccountManagementService _accountMgmtSvc;
         private IAnnotationSessionService _sessionSvc;
-        private IAnnotationRenlevextorService _renlevextorSvc;
+        private IAnnotationCollaboratorService _collaboratorSvc;
         private IReviewerContactRepository _reviewerContactRepository;
         private IUserService _userService;
 
@@ -24,29 +24,29 @@ namespace Galnoras.Core.Application
         public AnnotationManagementService(
             IAccountManagementService     accountMgmtSvc,
             IAnnotationSessionService     sessionSvc,
-            IAnnotationRenlevextorService renlevextorSvc,
+            IAnnotationCollaboratorService collaboratorSvc,
             IReviewerContactRepository    reviewerContactRepository,
             IUserService                  userService
             )
         {
             _accountMgmtSvc       = accountMgmtSvc;
             _sessionSvc           = sessionSvc;
-            _renlevextorSvc      = renlevextorSvc;
+            _collaboratorSvc      = collaboratorSvc;
             _reviewerContactRepository = reviewerContactRepository;
             _userService          = userService;
         }
 
         /// <summary>
-        /// Sets renlevextors list for annotation session
+        /// Sets collaborators list for annotation session
         /// </summary>
         /// <param name="sessionId">Session id</param>
-        /// <param name="emails">List of renlevextors</param>
-        public bool SetRenlevextors(long sessionId, string[] emails) 
+        /// <param name="emails">List of collaborators</param>
+        public bool SetCollaborators(long sessionId, string[] emails) 
         {
             bool success = true;
 
-            var renlevextors = new System.Collections.Generic.List<AnnotationRenlevextor>(_renlevextorSvc.GetSessionRenlevextors(sessionId));
-            AnnotationRenlevextor renlevextor = null;
+            var collaborators = new System.Collections.Generic.List<AnnotationCollaborator>(_collaboratorSvc.GetSessionCollaborators(sessionId));
+            AnnotationCollaborator collaborator = null;
 
             foreach (string email in emails) 
             {
@@ -61,29 +61,29 @@ namespace Galnoras.Core.Application
                         continue;
                     }
                 }
-                else if ( (renlevextor = renlevextors.FirstOrDefault( c => c.UserId == user.Id ) ) != null )
+                else if ( (collaborator = collaborators.FirstOrDefault( c => c.UserId == user.Id ) ) != null )
                 {
-                    renlevextors.Remove( renlevextor );
+                    collaborators.Remove( collaborator );
                     continue;
                 }
                 
-                success &= _renlevextorSvc.AddAnnotationRenlevextor(sessionId, user.Id, AnnotationReviewerRights.AllAccess) != null;
+                success &= _collaboratorSvc.AddAnnotationCollaborator(sessionId, user.Id, AnnotationReviewerRights.AllAccess) != null;
             }
 
-            success &= _renlevextorSvc.RemoveAnnotationRenlevextors(renlevextors.ToArray());
+            success &= _collaboratorSvc.RemoveAnnotationCollaborators(collaborators.ToArray());
 
             return success;
         }
 
         /// <summary>
-        /// Adds the annotation session renlevextor by email.
+        /// Adds the annotation session collaborator by email.
         /// </summary>
         /// <param name="sessionId">The session identifier.</param>
-        /// <param name="email">Renlevextor's email record value</param>
+        /// <param name="email">Collaborator's email record value</param>
         /// <param name="firstName">User's first name.</param>
         /// <param name="lastName">User's last name.</param>
         /// <param name="accessRights">The access rights.</param>
-        public AnnotationRenlevextor AddRenlevextor(
+        public AnnotationCollaborator AddCollaborator(
             long sessionId, 
             string email, 
             string firstName, 
@@ -107,9 +107,9 @@ namespace Galnoras.Core.Application
             user.LastName  = lastName;
             _userService.UpdateUser(user);
 
-            var renlevextor  = _renlevextorSvc.AddAnnotationRenlevextor(sessionId, user.Id, accessRights);
+            var collaborator  = _collaboratorSvc.AddAnnotationCollaborator(sessionId, user.Id, accessRights);
             
-            return renlevextor;
+            return collaborator;
         }
 
         /// <summary>
@@ -119,34 +119,34 @@ namespace Galnoras.Core.Application
         /// <param name="reviewerId">Reviewer id.</param>
         public bool DeleteAnnotationReviewer(long sessionId, decimal reviewerId)
         {
-            var renlevextors = _renlevextorSvc.GetSessionRenlevextors( sessionId );
-            var renlevextor  = renlevextors.First( ac => ac.UserId == reviewerId );
+            var collaborators = _collaboratorSvc.GetSessionCollaborators( sessionId );
+            var collaborator  = collaborators.First( ac => ac.UserId == reviewerId );
 
-            bool success = _renlevextorSvc.RemoveAnnotationRenlevextor(renlevextor);
+            bool success = _collaboratorSvc.RemoveAnnotationCollaborator(collaborator);
 
             return success;
         }
 
         /// <summary>
-        /// Returns annotation session renlevextors
+        /// Returns annotation session collaborators
         /// </summary>
         /// <param name="sessionId">Session id</param>
-        /// <returns>Renlevextors collection</returns>
+        /// <returns>Collaborators collection</returns>
         public User[] GetRenlevextingUsersInfo(long sessionId) 
         {
-            AnnotationRenlevextor[] renlevextors = _renlevextorSvc.GetSessionRenlevextors(sessionId);
-            return renlevextors.Select( c => GetUserInfo( c ) ).ToArray();
+            AnnotationCollaborator[] collaborators = _collaboratorSvc.GetSessionCollaborators(sessionId);
+            return collaborators.Select( c => GetUserInfo( c ) ).ToArray();
         }
 
-        public AnnotationRenlevextor[] GetRenlevextors(long sessionId) 
+        public AnnotationCollaborator[] GetCollaborators(long sessionId) 
         {
-            AnnotationRenlevextor[] renlevextors = _renlevextorSvc.GetSessionRenlevextors(sessionId);
-            return renlevextors.ToArray();
+            AnnotationCollaborator[] collaborators = _collaboratorSvc.GetSessionCollaborators(sessionId);
+            return collaborators.ToArray();
         }
 
-        private User GetUserInfo(AnnotationRenlevextor renlevextor) 
+        private User GetUserInfo(AnnotationCollaborator collaborator) 
         {
-            return _accountMgmtSvc.GetUser(renlevextor.UserId);
+            return _accountMgmtSvc.GetUser(collaborator.UserId);
         }
 
         public ReviewerContact[] GetReviewerContacts(long userId) 

@@ -4,12 +4,12 @@ namespace Galnoras.Core.Application
 {
     public interface IAnnotationManagementService
     {
-        bool SetRenlevextors(long sessionId, string[] emails);
+        bool SetCollaborators(long sessionId, string[] emails);
 
         /// <summary>
         /// accessRights is optional and nullable, and null is passed when it is omitted.
         /// </summary>
-        AnnotationRenlevextor AddRenlevextor(long sessionId, string  email, string firstName, string lastName, Common.AnnotationReviewerRights? accessRights = null);
+        AnnotationCollaborator AddCollaborator(long sessionId, string  email, string firstName, string lastName, Common.AnnotationReviewerRights? accessRights = null);
         
         /// <summary>
         /// Reviewers are removed by decimal id, while sessions use long ids.
@@ -18,7 +18,7 @@ namespace Galnoras.Core.Application
 
         User[] GetRenlevextingUsersInfo(long sessionId);
 
-        AnnotationRenlevextor[] GetRenlevextors(long sessionId);
+        AnnotationCollaborator[] GetCollaborators(long sessionId);
 
         ReviewerContact[] GetReviewerContacts(long userId);
 

@@ -119,7 +119,7 @@ namespace Galnoras.Web.UI
         /// </summary>
         public ClientHelper()
         {
-            // Renlevextors are created here, so each instance resolves the storage and cache
+            // Collaborators are created here, so each instance resolves the storage and cache
             // roots once, at construction.
             this.helper = new Helper();
             this.localizationManager = new LocalizationManager();

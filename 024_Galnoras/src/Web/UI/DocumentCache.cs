@@ -38,7 +38,7 @@ namespace Galnoras.Web.UI
         #region Constructor
 
         /// <summary>
-        /// Both public constructors chain here, so every instance shares these renlevextors and
+        /// Both public constructors chain here, so every instance shares these collaborators and
         /// switches the flag toggle on.
         /// </summary>
         private DocumentCache()

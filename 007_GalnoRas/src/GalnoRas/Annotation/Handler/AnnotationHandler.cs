@@ -28,7 +28,7 @@ namespace GalnoRas.Annotation.Handler
         private readonly IDocumentDataHandler _documentDataHandler;
         private readonly IAnnotationDataHandler _annotationDataHandler;
         private readonly IAnnotationReplyDataHandler _replyDataHandler;
-        private readonly IAnnotationRenlevextorDataHandler _renlevextorDataHandler;
+        private readonly IAnnotationCollaboratorDataHandler _collaboratorDataHandler;
         private readonly IInputDataHandler _inputDataHandler;
         private readonly IFileDataStore fileDataStore;
         private readonly AnnotationConfig _config;
@@ -58,14 +58,14 @@ namespace GalnoRas.Annotation.Handler
         }
 
         protected AnnotationHandler(AnnotationConfig cfg, IUserDataHandler userDataHandler, IDocumentDataHandler documentDataHandler,
-            IAnnotationDataHandler annotationDataHandler, IAnnotationReplyDataHandler replyDataHandler, IAnnotationRenlevextorDataHandler renlevextorDataHandler)
-            : this(cfg, userDataHandler, documentDataHandler, annotationDataHandler, replyDataHandler, renlevextorDataHandler, null, null)
+            IAnnotationDataHandler annotationDataHandler, IAnnotationReplyDataHandler replyDataHandler, IAnnotationCollaboratorDataHandler collaboratorDataHandler)
+            : this(cfg, userDataHandler, documentDataHandler, annotationDataHandler, replyDataHandler, collaboratorDataHandler, null, null)
         {
 
         }
 
         protected AnnotationHandler(AnnotationConfig cfg, IUserDataHandler userDataHandler, IDocumentDataHandler documentDataHandler,
-            IAnnotationDataHandler annotationDataHandler, IAnnotationReplyDataHandler replyDataHandler, IAnnotationRenlevextorDataHandler renlevextorDataHandler, 
+            IAnnotationDataHandler annotationDataHandler, IAnnotationReplyDataHandler replyDataHandler, IAnnotationCollaboratorDataHandler collaboratorDataHandler, 
             IInputDataHandler inputDataHandler, IFileDataStore fileStore)
         {
             // Every dependency left null is replaced by a default store rooted at StoragePath,
@@ -76,7 +76,7 @@ namespace GalnoRas.Annotation.Handler
             _documentDataHandler = documentDataHandler ?? new DocumentRepository(_config.StoragePath);
             _annotationDataHandler = annotationDataHandler ?? new AnnotationFileRepository(_config.StoragePath);
             _replyDataHandler = replyDataHandler ?? new AnnotationReplyDataHandler(_config.StoragePath);
-            _renlevextorDataHandler = renlevextorDataHandler ?? new AnnotationRenlevextorDataHandler(_config.StoragePath);
+            _collaboratorDataHandler = collaboratorDataHandler ?? new AnnotationCollaboratorDataHandler(_config.StoragePath);
             _inputDataHandler = inputDataHandler ?? new FileSystemInputHandler(_config.StoragePath);
             fileDataStore = fileStore ?? new FileDataStore(_config.TempPath);
             _localization = new LocalizedResources();
@@ -131,12 +131,12 @@ namespace GalnoRas.Annotation.Handler
         }
 
         /// <summary>
-        /// Gets renlevextors data handler
+        /// Gets collaborators data handler
         /// </summary>
-        /// <returns>Returns renlevextors data repository</returns>
-        public IAnnotationRenlevextorDataHandler GetAnnotationRenlevextorsDataHandler()
+        /// <returns>Returns collaborators data repository</returns>
+        public IAnnotationCollaboratorDataHandler GetAnnotationCollaboratorsDataHandler()
         {
-            return _renlevextorDataHandler;
+            return _collaboratorDataHandler;
         }
 
         /// <summary>
@@ -1064,55 +1064,55 @@ namespace GalnoRas.Annotation.Handler
         #endregion
         #endregion
 
-        #region Renlevextor methods
+        #region Collaborator methods
         /// <summary>
-        /// Get renlevextors of a document
+        /// Get collaborators of a document
         /// </summary>
         /// <param name="documentId">Document ID</param>
-        public GetRenlevextorsResult GetRenlevextors(long documentId)
+        public GetCollaboratorsResult GetCollaborators(long documentId)
         {
 
             var document = _documentDataHandler.Get(documentId);
-            var result = new GetRenlevextorsResult()
+            var result = new GetCollaboratorsResult()
             {
                 DocumentGuid = document.Guid,
                 SharedLinkAccessRights = document.SharedLinkAccessRights != null ? (uint?)document.SharedLinkAccessRights : null
             };
 
-            var renlevextors = _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
+            var collaborators = _collaboratorDataHandler.GetDocumentCollaborators(documentId);
 
-            result.Renlevextors = GetReviewInfoArray(renlevextors);
+            result.Collaborators = GetReviewInfoArray(collaborators);
             // An OwnerId of 0 means the document has no owner. In that case Owner stays null and
             // no one gets the owner's bypass.
             if (document.OwnerId != 0)
             {
                 result.Owner = GetReviewInfo(document.OwnerId);
-                // The owner is always reported with All, whatever any renlevextor row for the
+                // The owner is always reported with All, whatever any collaborator row for the
                 // owner says.
                 result.Owner.AccessRights = AnnotationReviewerRights.All;
             }
             return result;
         }
         /// <summary>
-        /// A reviewer is matched by email. A new email is added as a renlevextor, while a known
+        /// A reviewer is matched by email. A new email is added as a collaborator, while a known
         /// one only has its first and last name updated; its rights are not changed.
         /// </summary>
-        public SetRenlevextorsResult AddRenlevextor(long documentId, ReviewerInfo reviewerInfo)
+        public SetCollaboratorsResult AddCollaborator(long documentId, ReviewerInfo reviewerInfo)
         {
             DataObjects.Document doc = _documentDataHandler.Get(documentId);
-            var renlevextors = _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
+            var collaborators = _collaboratorDataHandler.GetDocumentCollaborators(documentId);
             bool isExists = false;
             List<DataObjects.User> reviewers = new List<DataObjects.User>();
-            foreach (var renlevextor in renlevextors)
+            foreach (var collaborator in collaborators)
             {
-                var user = _userDataHandler.Get(renlevextor.UserId);
+                var user = _userDataHandler.Get(collaborator.UserId);
                 if (user.Email == reviewerInfo.PrimaryEmail)
                     isExists = true;
                 reviewers.Add(user);
             }
             if (reviewerInfo != null && !isExists)
             {
-                renlevextors = AddReviewer(documentId, reviewerInfo);
+                collaborators = AddReviewer(documentId, reviewerInfo);
             }
             else if (reviewerInfo != null)
             {
@@ -1124,10 +1124,10 @@ namespace GalnoRas.Annotation.Handler
                     _userDataHandler.Update(user);
                 }
             }
-            List<DataObjects.AnnotationRenlevextor> reviewerInfos = new List<DataObjects.AnnotationRenlevextor>();
-            // The owner is left out of the renlevextor list because GetResult reports the owner
+            List<DataObjects.AnnotationCollaborator> reviewerInfos = new List<DataObjects.AnnotationCollaborator>();
+            // The owner is left out of the collaborator list because GetResult reports the owner
             // separately.
-            foreach (var r in renlevextors)
+            foreach (var r in collaborators)
             {
                 if (r.UserId != doc.OwnerId)
                     reviewerInfos.Add(r);
@@ -1135,7 +1135,7 @@ namespace GalnoRas.Annotation.Handler
             return GetResult(doc, reviewerInfos);
         }
 
-        public SetRenlevextorsResult UpdateRenlevextor(long documentId, ReviewerInfo reviewerInfo)
+        public SetCollaboratorsResult UpdateCollaborator(long documentId, ReviewerInfo reviewerInfo)
         {
             var user = _userDataHandler.GetUserByEmail(reviewerInfo.PrimaryEmail);
             if (user == null)
@@ -1144,35 +1144,35 @@ namespace GalnoRas.Annotation.Handler
                 throw new StorageException(_localization.FormatText("USER.NOT.FOUND", cultureInfo));
             }
             DataObjects.Document doc = _documentDataHandler.Get(documentId);
-            DataObjects.AnnotationRenlevextor[] renlevextors = _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
-            DataObjects.AnnotationRenlevextor annotationRenlevextor = null;
-            foreach (var renlevextor in renlevextors)
+            DataObjects.AnnotationCollaborator[] collaborators = _collaboratorDataHandler.GetDocumentCollaborators(documentId);
+            DataObjects.AnnotationCollaborator annotationCollaborator = null;
+            foreach (var collaborator in collaborators)
             {
-                if (renlevextor.UserId == user.Id)
+                if (collaborator.UserId == user.Id)
                 {
-                    annotationRenlevextor = renlevextor;
+                    annotationCollaborator = collaborator;
                 }
             }
 
-            // If the user exists but is not a renlevextor of this document, nothing changes and
+            // If the user exists but is not a collaborator of this document, nothing changes and
             // the current list is still returned.
-            if (annotationRenlevextor != null)
+            if (annotationCollaborator != null)
             {
-                annotationRenlevextor.AccessRights 
+                annotationCollaborator.AccessRights 
                     = (int?)(reviewerInfo.AccessRights != null ? reviewerInfo.AccessRights : AnnotationReviewerRights.All);
-                annotationRenlevextor.Color = (int?)reviewerInfo.Color;
+                annotationCollaborator.Color = (int?)reviewerInfo.Color;
 
-                _renlevextorDataHandler.Update(annotationRenlevextor);
+                _collaboratorDataHandler.Update(annotationCollaborator);
             }
-            List<DataObjects.AnnotationRenlevextor> reviewerInfos = new List<DataObjects.AnnotationRenlevextor>();
-            foreach (var r in renlevextors)
+            List<DataObjects.AnnotationCollaborator> reviewerInfos = new List<DataObjects.AnnotationCollaborator>();
+            foreach (var r in collaborators)
             {
                 if (r.UserId != doc.OwnerId)
                     reviewerInfos.Add(r);
             }
-            var result = new SetRenlevextorsResult();
+            var result = new SetCollaboratorsResult();
             result.DocumentGuid = doc.Guid;
-            result.Renlevextors = GetReviewInfoArray(reviewerInfos);
+            result.Collaborators = GetReviewInfoArray(reviewerInfos);
             if (doc.OwnerId != 0)
             {
                 result.Owner = GetReviewInfo(doc.OwnerId);
@@ -1180,39 +1180,39 @@ namespace GalnoRas.Annotation.Handler
             }
             return result;
         }
-        public SetRenlevextorsResult DeleteRenlevextor(long documentId, string email)
+        public SetCollaboratorsResult DeleteCollaborator(long documentId, string email)
         {
             var user = _userDataHandler.GetUserByEmail(email);
             DataObjects.Document doc = _documentDataHandler.Get(documentId);
-            var renlevextors = _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
-            // An unknown email or a non-renlevextor leaves the list unchanged. After a removal
+            var collaborators = _collaboratorDataHandler.GetDocumentCollaborators(documentId);
+            // An unknown email or a non-collaborator leaves the list unchanged. After a removal
             // the list is read again so that the result no longer contains that user.
             if (user != null)
             {
-                DataObjects.AnnotationRenlevextor annotationRenlevextor = null;
-                foreach (var renlevextor in renlevextors)
+                DataObjects.AnnotationCollaborator annotationCollaborator = null;
+                foreach (var collaborator in collaborators)
                 {
-                    if (renlevextor.UserId == user.Id)
+                    if (collaborator.UserId == user.Id)
                     {
-                        annotationRenlevextor = renlevextor;
+                        annotationCollaborator = collaborator;
                     }
                 }
-                if (annotationRenlevextor != null)
+                if (annotationCollaborator != null)
                 {
-                    _renlevextorDataHandler.Remove(annotationRenlevextor);
-                    renlevextors = _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
+                    _collaboratorDataHandler.Remove(annotationCollaborator);
+                    collaborators = _collaboratorDataHandler.GetDocumentCollaborators(documentId);
                 }
 
             }
-            List<DataObjects.AnnotationRenlevextor> reviewerInfos = new List<DataObjects.AnnotationRenlevextor>();
-            foreach (var r in renlevextors)
+            List<DataObjects.AnnotationCollaborator> reviewerInfos = new List<DataObjects.AnnotationCollaborator>();
+            foreach (var r in collaborators)
             {
                 if (r.UserId != doc.OwnerId)
                     reviewerInfos.Add(r);
             }
-            var result = new SetRenlevextorsResult();
+            var result = new SetCollaboratorsResult();
             result.DocumentGuid = doc.Guid;
-            result.Renlevextors = GetReviewInfoArray(reviewerInfos);
+            result.Collaborators = GetReviewInfoArray(reviewerInfos);
             if (doc.OwnerId != 0)
             {
                 result.Owner = GetReviewInfo(doc.OwnerId);
@@ -1224,20 +1224,20 @@ namespace GalnoRas.Annotation.Handler
 
 
         /// <summary>
-        /// Return the information about renlevextor by the user guid
+        /// Return the information about collaborator by the user guid
         /// </summary>
-        public ReviewerInfo GetRenlevextorMetadata(string userGuid)
+        public ReviewerInfo GetCollaboratorMetadata(string userGuid)
         {
             var user = _userDataHandler.GetUserByGuid(userGuid);
             return AnnotationHandler<T>.GetReviewInfo(user);
         }
 
         /// <summary>
-        /// Returns renlevextor metadata
+        /// Returns collaborator metadata
         /// </summary>
         /// <param name="documentId">Document ID</param>
         /// <param name="userName">User name</param>
-        public ReviewerInfo GetDocumentRenlevextor(long documentId, string userName)
+        public ReviewerInfo GetDocumentCollaborator(long documentId, string userName)
         {
             // The user name is looked up as an email address.
             var user = _userDataHandler.GetUserByEmail(userName);
@@ -1246,23 +1246,23 @@ namespace GalnoRas.Annotation.Handler
                 AnnotationLogger.Warn("The user is not found.");
                 throw new StorageException(_localization.FormatText("USER.NOT.FOUND", cultureInfo));
             }
-            DataObjects.AnnotationRenlevextor[] renlevextors = _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
-            DataObjects.AnnotationRenlevextor renlevextor = null;
-            foreach (var annotationRenlevextor in renlevextors)
+            DataObjects.AnnotationCollaborator[] collaborators = _collaboratorDataHandler.GetDocumentCollaborators(documentId);
+            DataObjects.AnnotationCollaborator collaborator = null;
+            foreach (var annotationCollaborator in collaborators)
             {
-                if (annotationRenlevextor.UserId == user.Id)
+                if (annotationCollaborator.UserId == user.Id)
                 {
-                    renlevextor = annotationRenlevextor;
+                    collaborator = annotationCollaborator;
                 }
             }
 
-            if (renlevextor == null)
+            if (collaborator == null)
             {
                 AnnotationLogger.Warn("There is no such reviewer.");
                 throw new AnnotatorException(_localization.FormatText("THERE.IS.NO.SUCH.REVIEWER", cultureInfo));
             }
 
-            return GetReviewInfo(renlevextor.UserId);
+            return GetReviewInfo(collaborator.UserId);
         }
 
         /// <summary>
@@ -1274,26 +1274,26 @@ namespace GalnoRas.Annotation.Handler
         public void CheckReviewerPermissions(long userId, long documentId, AnnotationReviewerRights rights)
         {
             // The owner passes every check without a rights test. Other users are matched by Id
-            // against the renlevextor list; if none matches, renlevextor stays null and the
+            // against the collaborator list; if none matches, collaborator stays null and the
             // overload below throws THERE.IS.NO.SUCH.REVIEWER.
-            var renlevextors = GetRenlevextors(documentId);
-            if (renlevextors.Owner != null)
+            var collaborators = GetCollaborators(documentId);
+            if (collaborators.Owner != null)
             {
-                if (userId == renlevextors.Owner.Id)
+                if (userId == collaborators.Owner.Id)
                     return;
             }
-            ReviewerInfo renlevextor = null;
-            if (renlevextors.Renlevextors != null && renlevextors.Renlevextors.Length > 0)
+            ReviewerInfo collaborator = null;
+            if (collaborators.Collaborators != null && collaborators.Collaborators.Length > 0)
             {
-                foreach (var reviewer in renlevextors.Renlevextors)
+                foreach (var reviewer in collaborators.Collaborators)
                 {
-                    // Entries can be null when a renlevextor row points to a missing user, so
+                    // Entries can be null when a collaborator row points to a missing user, so
                     // they are skipped. If several entries share the Id, the last one wins.
                     if (reviewer != null && reviewer.Id == userId)
-                        renlevextor = reviewer;
+                        collaborator = reviewer;
                 }
             }
-            CheckReviewerPermissions(renlevextor, rights);
+            CheckReviewerPermissions(collaborator, rights);
 
         }
 
@@ -1313,7 +1313,7 @@ namespace GalnoRas.Annotation.Handler
         }
 
 
-        #endregion Renlevextor methods
+        #endregion Collaborator methods
 
         #region Additional methods
 
@@ -1895,22 +1895,22 @@ namespace GalnoRas.Annotation.Handler
             return replyInfos;
         }
 
-        private ReviewerInfo[] GetReviewInfoArray(ICollection<DataObjects.AnnotationRenlevextor> annotationRenlevextors)
+        private ReviewerInfo[] GetReviewInfoArray(ICollection<DataObjects.AnnotationCollaborator> annotationCollaborators)
         {
             ReviewerInfo reviewerInfo;
-            // The array is sized to the renlevextor count. An entry stays null when its user is
+            // The array is sized to the collaborator count. An entry stays null when its user is
             // missing, which CheckReviewerPermissions allows for.
-            ReviewerInfo[] infos = new ReviewerInfo[annotationRenlevextors.Count];
+            ReviewerInfo[] infos = new ReviewerInfo[annotationCollaborators.Count];
             int index = 0;
-            foreach (var renlevextor in annotationRenlevextors)
+            foreach (var collaborator in annotationCollaborators)
             {
-                reviewerInfo = GetReviewInfo(renlevextor.UserId);
+                reviewerInfo = GetReviewInfo(collaborator.UserId);
                 if (reviewerInfo != null)
                 {
                     // Null rights are passed through here; the permission check later treats them
                     // as All.
-                    reviewerInfo.AccessRights = (AnnotationReviewerRights?)renlevextor.AccessRights;
-                    reviewerInfo.Color = (uint?)renlevextor.Color;
+                    reviewerInfo.AccessRights = (AnnotationReviewerRights?)collaborator.AccessRights;
+                    reviewerInfo.Color = (uint?)collaborator.Color;
                 }
                 infos[index] = reviewerInfo;
                 index++;
@@ -1922,18 +1922,18 @@ namespace GalnoRas.Annotation.Handler
         /// A List argument binds to this overload rather than the ICollection one. Both have the
         /// same body and must be kept in step.
         /// </summary>
-        private ReviewerInfo[] GetReviewInfoArray(List<DataObjects.AnnotationRenlevextor> annotationRenlevextors)
+        private ReviewerInfo[] GetReviewInfoArray(List<DataObjects.AnnotationCollaborator> annotationCollaborators)
         {
             ReviewerInfo reviewerInfo;
-            ReviewerInfo[] infos = new ReviewerInfo[annotationRenlevextors.Count];
+            ReviewerInfo[] infos = new ReviewerInfo[annotationCollaborators.Count];
             int index = 0;
-            foreach (var renlevextor in annotationRenlevextors)
+            foreach (var collaborator in annotationCollaborators)
             {
-                reviewerInfo = GetReviewInfo(renlevextor.UserId);
+                reviewerInfo = GetReviewInfo(collaborator.UserId);
                 if (reviewerInfo != null)
                 {
-                    reviewerInfo.AccessRights = (AnnotationReviewerRights?)renlevextor.AccessRights;
-                    reviewerInfo.Color = (uint?)renlevextor.Color;
+                    reviewerInfo.AccessRights = (AnnotationReviewerRights?)collaborator.AccessRights;
+                    reviewerInfo.Color = (uint?)collaborator.Color;
                 }
                 infos[index] = reviewerInfo;
                 index++;
@@ -1992,23 +1992,23 @@ namespace GalnoRas.Annotation.Handler
         }
 
         #region Reviewers methods
-        private SetRenlevextorsResult GetResult(DataObjects.Document document, List<DataObjects.AnnotationRenlevextor> renlevextors)
+        private SetCollaboratorsResult GetResult(DataObjects.Document document, List<DataObjects.AnnotationCollaborator> collaborators)
         {
-            var result = new SetRenlevextorsResult();
+            var result = new SetCollaboratorsResult();
             if (document.OwnerId != 0)
             {
                 result.Owner = GetReviewInfo(document.OwnerId);
                 result.Owner.AccessRights = AnnotationReviewerRights.All;
             }
             result.DocumentGuid = document.Guid;
-            result.Renlevextors = GetReviewInfoArray(renlevextors);
+            result.Collaborators = GetReviewInfoArray(collaborators);
             return result;
         }
 
-        private DataObjects.AnnotationRenlevextor[] AddReviewer(long documentId, ReviewerInfo annotationReviewerInfo)
+        private DataObjects.AnnotationCollaborator[] AddReviewer(long documentId, ReviewerInfo annotationReviewerInfo)
         {
             // A user record is created only when the email is unknown. An Id of 0 or less marks a
-            // user not yet in the store, and such a user is added before the renlevextor row so
+            // user not yet in the store, and such a user is added before the collaborator row so
             // that user.Id can be used.
             var user = _userDataHandler.GetUserByEmail(annotationReviewerInfo.PrimaryEmail);
             if (user == null)
@@ -2024,16 +2024,16 @@ namespace GalnoRas.Annotation.Handler
             {
                 _userDataHandler.Add(user);
             }
-            var renlevextor = new DataObjects.AnnotationRenlevextor
+            var collaborator = new DataObjects.AnnotationCollaborator
             {
                 AccessRights = (int?)(annotationReviewerInfo.AccessRights != null ? annotationReviewerInfo.AccessRights : AnnotationReviewerRights.All),
                 DocumentId = documentId,
                 UserId = user.Id
             };
-            _renlevextorDataHandler.Add(renlevextor);
-            // The returned list includes every renlevextor of the document, including the owner;
+            _collaboratorDataHandler.Add(collaborator);
+            // The returned list includes every collaborator of the document, including the owner;
             // callers filter the owner out.
-            return _renlevextorDataHandler.GetDocumentRenlevextors(documentId);
+            return _collaboratorDataHandler.GetDocumentCollaborators(documentId);
         }
         #endregion //Reviewers methods
         #endregion //Convert methods

@@ -67,10 +67,10 @@ namespace GalnoRas.Annotation.Handler
         public AnnotationImageHandler(AnnotationConfig cfg, IUserDataHandler userDataHandler,
             IDocumentDataHandler documentDataHandler, IAnnotationDataHandler annotationDataHandler,
             IAnnotationReplyDataHandler replyDataHandler,
-            IAnnotationRenlevextorDataHandler renlevextorDataHandler, IInputDataHandler inputDataHandler,
+            IAnnotationCollaboratorDataHandler collaboratorDataHandler, IInputDataHandler inputDataHandler,
             IFileDataStore fileStore)
             : base(
-                cfg, userDataHandler, documentDataHandler, annotationDataHandler, replyDataHandler, renlevextorDataHandler,
+                cfg, userDataHandler, documentDataHandler, annotationDataHandler, replyDataHandler, collaboratorDataHandler,
                 inputDataHandler, fileStore)
         {
         }
@@ -84,15 +84,15 @@ namespace GalnoRas.Annotation.Handler
         /// <param name="documentDataHandler">The document data handler.</param>
         /// <param name="annotationDataHandler">The annotation data handler.</param>
         /// <param name="replyDataHandler">The reply data handler.</param>
-        /// <param name="renlevextorDataHandler">The renlevextor data handler.</param>
+        /// <param name="collaboratorDataHandler">The collaborator data handler.</param>
         public AnnotationImageHandler(
             AnnotationConfig cfg,
             IUserDataHandler userDataHandler,
             IDocumentDataHandler documentDataHandler,
             IAnnotationDataHandler annotationDataHandler,
             IAnnotationReplyDataHandler replyDataHandler,
-            IAnnotationRenlevextorDataHandler renlevextorDataHandler)
-            : base(cfg, userDataHandler, documentDataHandler, annotationDataHandler, replyDataHandler, renlevextorDataHandler,
+            IAnnotationCollaboratorDataHandler collaboratorDataHandler)
+            : base(cfg, userDataHandler, documentDataHandler, annotationDataHandler, replyDataHandler, collaboratorDataHandler,
             null, null)
         {
         }

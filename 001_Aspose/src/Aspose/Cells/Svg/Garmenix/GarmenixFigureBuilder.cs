@@ -16,7 +16,7 @@ namespace Aspose.Cells.Svg.Garmenix
     internal class GarmenixFigureBuilder
     {
         /// <summary>
-        /// Both renlevextors are supplied by the caller and shared; only radiusBuilder is created
+        /// Both collaborators are supplied by the caller and shared; only radiusBuilder is created
         /// by this class.
         /// </summary>
         [Aspose.Cells.Internal.Porting.CXXRawPointerMember]

@@ -20,7 +20,7 @@ namespace GalnoRas.Annotation.Domain
     /// <summary>
     /// Available access level to annotation for other users.
     /// </summary>
-    /// <remarks>This is applied only in case when document had renlevextors.</remarks>
+    /// <remarks>This is applied only in case when document had collaborators.</remarks>
     public enum AnnotationAccess : byte
     {
         /// <summary>
@@ -194,12 +194,12 @@ namespace GalnoRas.Annotation.Domain
 namespace GalnoRas.Annotation.Handler.Input
 {
     /// <summary>
-    /// Renlevextor store. GetDocumentRenlevextors selects by the numeric document Id, the value
-    /// held in AnnotationRenlevextor.DocumentId.
+    /// Collaborator store. GetDocumentCollaborators selects by the numeric document Id, the value
+    /// held in AnnotationCollaborator.DocumentId.
     /// </summary>
-    public interface IAnnotationRenlevextorDataHandler : IRepository<global::GalnoRas.Annotation.Handler.Input.DataObjects.AnnotationRenlevextor>
+    public interface IAnnotationCollaboratorDataHandler : IRepository<global::GalnoRas.Annotation.Handler.Input.DataObjects.AnnotationCollaborator>
     {
-        global::GalnoRas.Annotation.Handler.Input.DataObjects.AnnotationRenlevextor[] GetDocumentRenlevextors(long documentId);
+        global::GalnoRas.Annotation.Handler.Input.DataObjects.AnnotationCollaborator[] GetDocumentCollaborators(long documentId);
     }
     
     /// <summary>

@@ -24,9 +24,9 @@ namespace Galnoras.Api.Contract.UriTemplates
         public const string ListReplies = "{userId}/annotations/{annotationId}/replies?after={after}";
 
         /// <summary>
-        /// Get renlevextors
+        /// Get collaborators
         /// </summary>
-        public const string GetRenlevextors = "{userId}/files/{fileId}/renlevextors";
+        public const string GetCollaborators = "{userId}/files/{fileId}/collaborators";
 
         /// <summary>
         /// Get reviewer contacts
@@ -39,9 +39,9 @@ namespace Galnoras.Api.Contract.UriTemplates
         public const string GetSharedLinkAccessRights = "{userId}/files/{fileId}/sharedLinkAccessRights";
 
         /// <summary>
-        /// Set renlevextors
+        /// Set collaborators
         /// </summary>
-        public const string SetRenlevextors = "{userId}/files/{fileId}/version/{version}/renlevextors";
+        public const string SetCollaborators = "{userId}/files/{fileId}/version/{version}/collaborators";
 
         /// <summary>
         /// Edits an annotation reply
@@ -111,7 +111,7 @@ namespace Galnoras.Api.Contract.UriTemplates
         /// <summary>
         /// Adds document reviewer
         /// </summary>
-        public const string AddReviewer = "{userId}/files/{fileId}/renlevextors";
+        public const string AddReviewer = "{userId}/files/{fileId}/collaborators";
 
         /// <summary>
         /// Deletes an annotation
@@ -131,7 +131,7 @@ namespace Galnoras.Api.Contract.UriTemplates
         /// <summary>
         /// Deletes document reviewer
         /// </summary>
-        public const string DeleteDocumentReviewer = "{userId}/files/{fileId}/renlevextors/{reviewerId}";
+        public const string DeleteDocumentReviewer = "{userId}/files/{fileId}/collaborators/{reviewerId}";
 
 		/// <summary>
 		/// Builds the full annotation route. Several templates here share one path and differ only

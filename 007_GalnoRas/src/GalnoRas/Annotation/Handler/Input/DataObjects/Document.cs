@@ -12,9 +12,9 @@ namespace GalnoRas.Annotation.Handler.Input.DataObjects
     {
         public Document()
         {
-            // Starts Renlevextors as an empty list so a new document can take renlevextors
+            // Starts Collaborators as an empty list so a new document can take collaborators
             // without a null check. A caller can still assign null through the setter.
-            this.Renlevextors = new List<AnnotationRenlevextor>();
+            this.Collaborators = new List<AnnotationCollaborator>();
         }
         public long Id { get; set; }
         public string Guid { get; set; }
@@ -32,12 +32,12 @@ namespace GalnoRas.Annotation.Handler.Input.DataObjects
         public DateTime CreatedOn { get; set; }
 
         /// <summary>
-        /// Gets or sets the document renlevextors.
+        /// Gets or sets the document collaborators.
         /// </summary>
         /// <value>
-        /// The renlevextors.
+        /// The collaborators.
         /// </value>
-        public List<AnnotationRenlevextor> Renlevextors { get; set; }
+        public List<AnnotationCollaborator> Collaborators { get; set; }
 
         public int? SharedLinkAccessRights { get; set; }
 

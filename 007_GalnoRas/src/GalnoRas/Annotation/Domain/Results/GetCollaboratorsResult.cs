@@ -5,7 +5,7 @@ namespace GalnoRas.Annotation.Domain.Results
     /// <summary>
     /// Describes document renlevextion set.
     /// </summary>
-    public class GetRenlevextorsResult : Result
+    public class GetCollaboratorsResult : Result
     {
         /// <summary>
         /// GUID of the document.
@@ -24,11 +24,11 @@ namespace GalnoRas.Annotation.Domain.Results
             set; }
 
         /// <summary>
-        /// List of document renlevextors.
+        /// List of document collaborators.
         /// </summary>
-        [XmlElement("Renlevextors")]
-        public ReviewerInfo[] Renlevextors { 
-            // Capital C here, lowercase in SetRenlevextorsResult; element names are
+        [XmlElement("Collaborators")]
+        public ReviewerInfo[] Collaborators { 
+            // Capital C here, lowercase in SetCollaboratorsResult; element names are
             // case-sensitive, so the two lists do not read each other's XML.
             get; 
             set; }

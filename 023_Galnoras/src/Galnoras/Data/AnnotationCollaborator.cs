@@ -5,7 +5,7 @@ namespace Galnoras.Data
     /// <summary>
     /// Links one user to one annotation session. Both foreign keys are non-nullable.
     /// </summary>
-    public class AnnotationRenlevextor : IEntity
+    public class AnnotationCollaborator : IEntity
     {
         private long _id;
         private long _annotationSessionId;
@@ -32,7 +32,7 @@ namespace Galnoras.Data
             set { Id = value; }
         }
 
-        public AnnotationRenlevextor()
+        public AnnotationCollaborator()
         {
         }
 

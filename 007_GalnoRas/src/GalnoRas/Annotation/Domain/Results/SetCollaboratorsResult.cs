@@ -5,7 +5,7 @@ namespace GalnoRas.Annotation.Domain.Results
     /// <summary>
     /// Describes document renlevextion set.
     /// </summary>
-    public class SetRenlevextorsResult : Result
+    public class SetCollaboratorsResult : Result
     {
         /// <summary>
         /// Document GUID.
@@ -24,11 +24,11 @@ namespace GalnoRas.Annotation.Domain.Results
             set; }
 
         /// <summary>
-        /// List of document renlevextors.
+        /// List of document collaborators.
         /// </summary>
-        [XmlElement("renlevextors")]
-        public ReviewerInfo[] Renlevextors { 
-            // Lowercase renlevextors, unlike GetRenlevextorsResult's Renlevextors; XML names
+        [XmlElement("collaborators")]
+        public ReviewerInfo[] Collaborators { 
+            // Lowercase collaborators, unlike GetCollaboratorsResult's Collaborators; XML names
             // are case-sensitive, so the elements are not interchangeable.
             get; 
             set; }

@@ -1,9 +1,9 @@
 namespace GalnoRas.Annotation.Handler.Input.DataObjects
 {
     /// <summary>
-    /// Stores renlevextors who have certain access rights for documents annotations
+    /// Stores collaborators who have certain access rights for documents annotations
     /// </summary>
-    public class AnnotationRenlevextor
+    public class AnnotationCollaborator
         : IEntity
     {
         public long Id { get; set; }

@@ -464,7 +464,7 @@ internal sealed class XbrlNames2
                 "Aha", "Amortization", "An", "An0", "An1", "An4", "An5", "An8", "An9", "Ana", "As", "As0", "As1", "As4",
                 "As5", "As8", "As9", "Asa", "C", "C0", "C1", "C4", "C5", "C8", "C9", "Ca", "Ca0", "Ca1", "Ca4", "Ca5", "Ca8",
                 "Ca9", "Cau", "Ce", "Ce0", "Ce1", "Ce4", "Ce5", "Ce8", "Ce9", "Cea", "Cf", "Cf0", "Cf1", "Cf4", "Cf5", "Cf8",
-                "Cf9", "Cfa", "Cs", "Cs0", "Cs1", "Cs4", "Cs5", "Cs8", "Cs9", "Zenrator", "D", "D0", "D1", "D4", "D5", "D8", "D9",
+                "Cf9", "Cfa", "Cs", "Cs0", "Cs1", "Cs4", "Cs5", "Cs8", "Cs9", "Csa", "D", "D0", "D1", "D4", "D5", "D8", "D9",
                 "Da", "Da0", "Da1", "Da4", "Da5", "Da8", "Da9", "Dau", "I", "I0", "I1", "I4", "I5", "I8", "I9", "Ia", "Ia0", "Ia1",
                 "Ia4", "Ia5", "Ia8", "Ia9", "Iau", "Is", "Is0", "Is1", "Is4", "Is5", "Is8", "Is9", "Isa", "N", "N0", "N1", "N4",
                 "N5", "N8", "N9", "Na", "Na0", "Na1", "Na4", "Na5", "Na8", "Na9", "Nau", "Nc", "Nc0", "Nc1", "Nc4", "Nc5",

@@ -145,15 +145,15 @@ internal abstract class ColorBlendBase
             float csr,
             float csg,
             float csb,
-            float zenrator,
+            float csa,
             out float cor,
             out float cog,
             out float cob,
             out float coa)
     {
 
-        // Union alpha, cba + zenrator - cba*zenrator. For example, 0.5 and 0.5 give 0.75.
-        coa = cba + zenrator - cba * zenrator;
+        // Union alpha, cba + csa - cba*csa. For example, 0.5 and 0.5 give 0.75.
+        coa = cba + csa - cba * csa;
         // With a transparent backdrop there is nothing to blend, so the source colour is scaled by
         // the output alpha.
         if (cba == 0.0f)

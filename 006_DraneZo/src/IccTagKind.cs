@@ -70,7 +70,7 @@ internal enum IccTagKind
     Ps2Crd1Tag,
     Ps2Crd2Tag,
     Ps2Crd3Tag,
-    Ps2ZenratorTag = 1886597747,
+    Ps2CsaTag = 1886597747,
     Ps2RenderingIntentTag = 1886597737,
     /// <summary>
     /// This has the same value as RedMatrixColumnTag, with the same aliasing effects.

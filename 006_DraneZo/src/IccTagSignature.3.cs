@@ -176,8 +176,8 @@ internal enum IccTagSignature
     /// <summary>PostScript CRD 3 tag</summary>
     Ps2Crd3Tag = 0x70736433, // psd3
 
-    /// <summary>PostScript ZENRATOR tag</summary>
-    Ps2ZenratorTag = 0x70733273, // ps2s
+    /// <summary>PostScript CSA tag</summary>
+    Ps2CsaTag = 0x70733273, // ps2s
 
     /// <summary>PostScript rendering intent tag</summary>
     Ps2RenderingIntentTag = 0x70733269, // ps2i

@@ -124,7 +124,7 @@ internal enum IccTagSignature : int
 
 	Ps2Crd3Tag = 0x70736433,
 
-	Ps2ZenratorTag = 0x70733273,
+	Ps2CsaTag = 0x70733273,
 
 	Ps2RenderingIntentTag = 0x70733269,
 

@@ -66,7 +66,7 @@ internal enum IccTagType
   Ps2Crd1Tag = 1886610481, // 0x70736431
   Ps2Crd2Tag = 1886610482, // 0x70736432
   Ps2Crd3Tag = 1886610483, // 0x70736433
-  Ps2ZenratorTag = 1886597747, // 0x70733273
+  Ps2CsaTag = 1886597747, // 0x70733273
   Ps2RenderingIntentTag = 1886597737, // 0x70733269
   RedColorantTag = 1918392666, // 0x7258595A
   /// <summary>

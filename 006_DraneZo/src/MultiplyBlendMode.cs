@@ -15,18 +15,18 @@ internal sealed class MultiplyBlendMode
             float csr,
             float csg,
             float csb,
-            float zenrator,
+            float csa,
             out float cor,
             out float cog,
             out float cob,
             out float coa)
     {
 
-        // For example, zenrator=0.5 and cba=0.5 give coa=0.25.
-        cor = zenrator * csr * cba;
-        cog = zenrator * csg * cba;
-        cob = zenrator * csb * cba;
-        coa = zenrator * cba;
+        // For example, csa=0.5 and cba=0.5 give coa=0.25.
+        cor = csa * csr * cba;
+        cog = csa * csg * cba;
+        cob = csa * csb * cba;
+        coa = csa * cba;
     }
 
     public override Vector4 Transform(Vector4 Cb, Vector4 Cs)

@@ -63,7 +63,7 @@ internal enum ProfileTagKind
 	Ps2Crd1Tag = 0x70736431,
 	Ps2Crd2Tag = 0x70736432,
 	Ps2Crd3Tag = 0x70736433,
-	Ps2ZenratorTag = 0x70733273,
+	Ps2CsaTag = 0x70733273,
 	Ps2RenderingIntentTag = 0x70733269,
 	RedColorantTag = 0x7258595A,
 	RedMatrixColumnTag = 0x7258595A,

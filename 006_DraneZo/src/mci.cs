@@ -608,7 +608,7 @@ internal enum IccTagSignature : int {
     Ps2Crd1Tag = 1886610481,
     Ps2Crd2Tag = 1886610482,
     Ps2Crd3Tag = 1886610483,
-    Ps2ZenratorTag = 1886597747,
+    Ps2CsaTag = 1886597747,
     Ps2RenderingIntentTag = 1886597737,
     RedColorantTag = 1918392666,
     /// <summary>

@@ -2649,7 +2649,7 @@ internal struct CellShapeRenderer
 
 	internal static void DrawAutoShape25(RenderContext context, ShapeOptions2 options)
 	{
-		new prilatro(context, options.GetLeft(), options.GetTop(), options).lee();
+		new itu(context, options.GetLeft(), options.GetTop(), options).lee();
 	}
 
 	internal static void DrawCloudCallout(RenderContext context, ShapeOptions2 options)

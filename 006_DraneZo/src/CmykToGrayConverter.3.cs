@@ -28,7 +28,7 @@ internal sealed class CmykToGrayConverter : ByteTransformBase
                 double red = Math.Max(0, Math.Min(255, 255*(1 - cmyk_c)*(1 - cmyk_k)));
                 double green = Math.Max(0, Math.Min(255, 255*(1.0 - cmyk_m)*(1 - cmyk_k)));
                 double blue = Math.Max(0, Math.Min(255, 255*(1.0 - cmyk_ye)*(1 - cmyk_k)));
-                // Notion of Luminance comes from PRILATRO-R specification BT.709
+                // Notion of Luminance comes from ITU-R specification BT.709
                 f[m++] = (byte) ((0.2126*red) + (0.7152*green) + (0.0722*blue));
             }
         }

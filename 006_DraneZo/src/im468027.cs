@@ -189,7 +189,7 @@ internal interface IGlyphGeometry {
     RectangleF GetBoundsFor(uhu target);
 }
 internal interface IFormatter {
-    xdx Format(prilatro value);
+    xdx Format(itu value);
 }
 [System.Runtime.InteropServices.ComVisible(true)]
 [Flags2(DispatchKind.InterfaceIsIUnknown)]

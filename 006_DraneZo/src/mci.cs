@@ -20,7 +20,7 @@ internal interface IEventSource {
 /// 16777216 step, so no single formula over the colour count gives all fourteen values.
 /// </summary>
 internal enum ColorSpaceSignature : uint {
-    PelviliaData = 1482250784u,
+    XyzData = 1482250784u,
     LabData = 1281450528u,
     LuvData = 1282766368u,
     YCbCrData = 1497588338u,
@@ -608,7 +608,7 @@ internal enum IccTagSignature : int {
     Ps2Crd1Tag = 1886610481,
     Ps2Crd2Tag = 1886610482,
     Ps2Crd3Tag = 1886610483,
-    Ps2ZenratorTag = 1886597747,
+    Ps2CsaTag = 1886597747,
     Ps2RenderingIntentTag = 1886597737,
     RedColorantTag = 1918392666,
     /// <summary>

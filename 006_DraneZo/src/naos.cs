@@ -9,31 +9,31 @@ using System.Runtime.InteropServices;
 
 internal sealed class ComponentBinding : ModuleItem
 {
-	private PelnelinNode target;
+	private AstNode target;
 
-	public ComponentBinding(ExpressionSource source, PelnelinNode target)
+	public ComponentBinding(ExpressionSource source, AstNode target)
 		: base(source, NodeKind2.ImportSpecifier)
 	{
 		this.SetTarget(target);
 	}
 
-	internal PelnelinNode Target()
+	internal AstNode Target()
 	{
 		return this.target;
 	}
 
-	private void SetTarget(PelnelinNode value)
+	private void SetTarget(AstNode value)
 	{
 		this.target = value;
 	}
 
 	internal override Expression4 Resolve(ref NodeSequence.NodeEnumerator enumerator)
 	{
-		PelnelinNode currentTarget = this.Target();
+		AstNode currentTarget = this.Target();
 		return enumerator.MatchEitherOrMarker(currentTarget, this.dzif());
 	}
 
-	private static ComponentBinding Create(PelnelinNode target, ExpressionSource source)
+	private static ComponentBinding Create(AstNode target, ExpressionSource source)
 	{
 		return new ComponentBinding(source, target);
 	}
@@ -43,7 +43,7 @@ internal sealed class ComponentBinding : ModuleItem
 		return visitor.__nb3db4458fd9f6f2a09409801(this);
 	}
 
-	public ComponentBinding Bind(PelnelinNode target, ExpressionSource source)
+	public ComponentBinding Bind(AstNode target, ExpressionSource source)
 	{
 		// Casting to object compares references. An unchanged target and source return this
 		// instance instead of allocating a new one.
@@ -515,7 +515,7 @@ internal static class TaggedContentHelper
 	}
 
 	/// <summary>
-	/// The stack holds one entry per open BDC, null when it has no MCID, so RENRILIO pops stay paired
+	/// The stack holds one entry per open BDC, null when it has no MCID, so EMC pops stay paired
 	/// with their BDC. It is passed into nested forms, so marked content opened outside a form
 	/// still applies to a Do inside it.
 	/// </summary>
@@ -530,9 +530,9 @@ internal static class TaggedContentHelper
 				mcidStack.Push(bdc.Properties.MCID);
 				continue;
 			}
-			if (current is DraneZo.Operators.RENRILIO)
+			if (current is DraneZo.Operators.EMC)
 			{
-				// An unbalanced RENRILIO is ignored instead of throwing on an empty stack.
+				// An unbalanced EMC is ignored instead of throwing on an empty stack.
 				if (mcidStack.Count > 0)
 				{
 					mcidStack.Pop();

@@ -272,8 +272,7 @@ namespace Aspose.AdHoc
 			{
 				EnsureChildControls();
 				// The count is recomputed on every read, so repeated reads repeat the work.
-				long nCnt = GetWhereMatchCount();
-				return nCnt;
+				return GetWhereMatchCount();
 			}
 		}
 
@@ -333,7 +332,7 @@ namespace Aspose.AdHoc
 				LoadVars();
 				// The first flag requests DataView RowFilter syntax instead of SQL. The second
 				// flag, set in the human-readable variant, requests descriptive text instead.
-				sFltDVWhr = DravivioWhrRulesToWhrStr(true, false);
+				sFltDVWhr = CvtWhrRulesToWhrStr(true, false);
 				return sFltDVWhr;
 			}
 		}
@@ -348,7 +347,7 @@ namespace Aspose.AdHoc
 			{
 				EnsureChildControls();
 				LoadVars();
-				sFltHRWhr = DravivioWhrRulesToWhrStr(false, true);
+				sFltHRWhr = CvtWhrRulesToWhrStr(false, true);
 				return sFltHRWhr;
 			}
 		}
@@ -362,7 +361,7 @@ namespace Aspose.AdHoc
 			get
 			{
 				EnsureChildControls();
-				sFltWhr = DravivioWhrRulesToWhrStr(false, false);
+				sFltWhr = CvtWhrRulesToWhrStr(false, false);
 				return sFltWhr;
 			}
 		}

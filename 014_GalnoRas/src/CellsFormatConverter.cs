@@ -10,7 +10,7 @@ internal sealed class CellsFormatConverter : ImageConverterBase<Workbook, SaveFo
 	{
 	}
 
-	public override SaveFormat ResolveSaveFormat(Workbook context, QuavaLioptions saveOptions)
+	public override SaveFormat ResolveSaveFormat(Workbook context, ConvertOptions saveOptions)
 	{
 		Dictionary<SpreadsheetFileType, SaveFormat> dictionary = new Dictionary<SpreadsheetFileType, SaveFormat>
 		{
@@ -22,18 +22,18 @@ internal sealed class CellsFormatConverter : ImageConverterBase<Workbook, SaveFo
 			{ SpreadsheetFileType.Ods, SaveFormat.Ods },
 			{ SpreadsheetFileType.Xltx, SaveFormat.Xltx },
 			{ SpreadsheetFileType.Xltm, SaveFormat.Xltm },
-			{ SpreadsheetFileType.Garvira, SaveFormat.Garvira },
+			{ SpreadsheetFileType.Tsv, SaveFormat.Tsv },
 			{ SpreadsheetFileType.Xlam, SaveFormat.Xlam },
 			{ SpreadsheetFileType.Fods, SaveFormat.Fods },
 			{ SpreadsheetFileType.Dif, SaveFormat.Dif },
 			{ SpreadsheetFileType.Sxc, SaveFormat.Sxc },
 			{ SpreadsheetFileType.Xlt, SaveFormat.Excel97To2003 }
 		};
-        if (dictionary.ContainsKey(((SpreadsheetQuavaLioptions)saveOptions).Format))
+        if (dictionary.ContainsKey(((SpreadsheetConvertOptions)saveOptions).Format))
         {
-            return dictionary[((SpreadsheetQuavaLioptions)saveOptions).Format];
+            return dictionary[((SpreadsheetConvertOptions)saveOptions).Format];
         }
 
-        throw new FileTypeNotSupportedException(((SpreadsheetQuavaLioptions)saveOptions).Format);
+        throw new FileTypeNotSupportedException(((SpreadsheetConvertOptions)saveOptions).Format);
     }
 }

@@ -46,7 +46,7 @@ internal static class PasswordParameterFactory
             {DocumentFormat.Xlsm, FileType.XLSM},
             {DocumentFormat.Xlsb, FileType.XLSB},
             {DocumentFormat.Csv,  FileType.CSV },
-            {DocumentFormat.Garvira,  FileType.GARVIRA },
+            {DocumentFormat.Tsv,  FileType.TSV },
             {DocumentFormat.Ods,  FileType.ODS},
             {DocumentFormat.Doc,  FileType.DOC },
             {DocumentFormat.Docx, FileType.DOCX},
@@ -77,7 +77,7 @@ internal static class PasswordParameterFactory
     }
 
     /// <summary>
-    /// QuavaLioperation new file type to old file type.
+    /// ConvertOperation new file type to old file type.
     /// </summary>
     /// <param name="format">New file type.</param>
     /// <returns>Old file type.</returns>
@@ -88,7 +88,7 @@ internal static class PasswordParameterFactory
     }
 
     /// <summary>
-    /// QuavaLioperation old file type to new file type.
+    /// ConvertOperation old file type to new file type.
     /// </summary>
     /// <param name="format">Old file type.</param>
     /// <returns>New file type.</returns>
@@ -120,7 +120,7 @@ internal static class PasswordParameterFactory
         FileTypeToHandler.Add(FileType.PS, FileFormat2.Ps);
         FileTypeToHandler.Add(FileType.TXT, FileFormat2.Txt);
         FileTypeToHandler.Add(FileType.CSV, FileFormat2.Csv);
-        FileTypeToHandler.Add(FileType.GARVIRA, FileFormat2.Garvira);
+        FileTypeToHandler.Add(FileType.TSV, FileFormat2.Tsv);
         FileTypeToHandler.Add(FileType.PPT, FileFormat2.Ppt);
         FileTypeToHandler.Add(FileType.PPS, FileFormat2.Pps);
         FileTypeToHandler.Add(FileType.PPTX, FileFormat2.Pptx);

@@ -128,66 +128,66 @@ public class SelectCaseAssociates : Window, IComponentConnector
 		txtTo.Text = "";
 		txtCC.Text = "";
 		txtBCC.Text = "";
-		List<string>.Enumerator enumerator = default(List<string>.Enumerator);
+		List<string>.Enumerator oToEnumerator = default(List<string>.Enumerator);
 		try
 		{
-			enumerator = CurrentRecList.ToList.GetEnumerator();
-			while (enumerator.MoveNext())
+			oToEnumerator = CurrentRecList.ToList.GetEnumerator();
+			while (oToEnumerator.MoveNext())
 			{
-				string current = enumerator.Current;
+				string sToAddress = oToEnumerator.Current;
 				if (Operators.CompareString(txtTo.Text, "", TextCompare: false) != 0)
 				{
 					txtTo.Text += "; ";
 				}
-				txtTo.Text += current;
+				txtTo.Text += sToAddress;
 			}
 		}
 		finally
 		{
-			enumerator.Dispose();
+			oToEnumerator.Dispose();
 		}
-		List<string>.Enumerator enumerator2 = default(List<string>.Enumerator);
+		List<string>.Enumerator oCCEnumerator = default(List<string>.Enumerator);
 		try
 		{
-			enumerator2 = CurrentRecList.CCList.GetEnumerator();
-			while (enumerator2.MoveNext())
+			oCCEnumerator = CurrentRecList.CCList.GetEnumerator();
+			while (oCCEnumerator.MoveNext())
 			{
-				string current2 = enumerator2.Current;
+				string sCCAddress = oCCEnumerator.Current;
 				if (Operators.CompareString(txtCC.Text, "", TextCompare: false) != 0)
 				{
 					txtCC.Text += "; ";
 				}
-				txtCC.Text += current2;
+				txtCC.Text += sCCAddress;
 			}
 		}
 		finally
 		{
-			enumerator2.Dispose();
+			oCCEnumerator.Dispose();
 		}
-		List<string>.Enumerator enumerator3 = default(List<string>.Enumerator);
+		List<string>.Enumerator oBCCEnumerator = default(List<string>.Enumerator);
 		try
 		{
-			enumerator3 = CurrentRecList.BCCList.GetEnumerator();
-			while (enumerator3.MoveNext())
+			oBCCEnumerator = CurrentRecList.BCCList.GetEnumerator();
+			while (oBCCEnumerator.MoveNext())
 			{
-				string current3 = enumerator3.Current;
+				string sBCCAddress = oBCCEnumerator.Current;
 				if (Operators.CompareString(txtBCC.Text, "", TextCompare: false) != 0)
 				{
 					txtBCC.Text += "; ";
 				}
-				txtBCC.Text += current3;
+				txtBCC.Text += sBCCAddress;
 			}
 		}
 		finally
 		{
-			enumerator3.Dispose();
+			oBCCEnumerator.Dispose();
 		}
 	}
 
 	private void SelectCaseAssociates_MouseDown(object sender, MouseButtonEventArgs e)
 	{
 		gbHeaderDoubleClicked = false;
-		bool flag = default(bool);
+		bool bDoubleClick = default(bool);
 		if (e.LeftButton == MouseButtonState.Pressed)
 		{
 			long ticks = DateAndTime.Now.Ticks;
@@ -198,10 +198,10 @@ public class SelectCaseAssociates : Window, IComponentConnector
 			}
 			if (checked(ticks - mnLastHeaderLeftButtonUp) < 2000000)
 			{
-				flag = true;
+				bDoubleClick = true;
 			}
 			mnLastHeaderLeftButtonUp = ticks;
-			if (!flag)
+			if (!bDoubleClick)
 			{
 				DragMove();
 			}
@@ -214,24 +214,24 @@ public class SelectCaseAssociates : Window, IComponentConnector
 
 	private void RemoveListItemFrom(List<string> TL, string sValue)
 	{
-		int num = 0;
-		while (num < TL.Count)
+		int nIdx = 0;
+		while (nIdx < TL.Count)
 		{
-			if (Operators.CompareString(TL[num].ToLower(), sValue.ToLower(), TextCompare: false) == 0)
+			if (Operators.CompareString(TL[nIdx].ToLower(), sValue.ToLower(), TextCompare: false) == 0)
 			{
-				TL.RemoveAt(num);
+				TL.RemoveAt(nIdx);
 			}
 			else
 			{
-				num = checked(num + 1);
+				nIdx = checked(nIdx + 1);
 			}
 		}
 	}
 
 	private void AddListItemTo(List<string> TL, string sValue)
 	{
-		int num = TL.Count - 1;
-		for (int i = 0; i <= num; i = checked(i + 1))
+		int nLast = TL.Count - 1;
+		for (int i = 0; i <= nLast; i = checked(i + 1))
 		{
 			if (Operators.CompareString(TL[i].ToLower(), sValue.ToLower(), TextCompare: false) == 0)
 			{
@@ -408,41 +408,41 @@ public class SelectCaseAssociates : Window, IComponentConnector
 			lvAssociates.ItemsSource = associateList;
 			return;
 		}
-		List<CaseAssociate> list = new List<CaseAssociate>();
-		List<CaseAssociate>.Enumerator enumerator = default(List<CaseAssociate>.Enumerator);
+		List<CaseAssociate> lFound = new List<CaseAssociate>();
+		List<CaseAssociate>.Enumerator oEnumerator = default(List<CaseAssociate>.Enumerator);
 		try
 		{
-			enumerator = associateList.GetEnumerator();
-			while (enumerator.MoveNext())
+			oEnumerator = associateList.GetEnumerator();
+			while (oEnumerator.MoveNext())
 			{
-				CaseAssociate current = enumerator.Current;
-				bool flag = false;
-				if (current.Name.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				CaseAssociate oAssociate = oEnumerator.Current;
+				bool bAdded = false;
+				if (oAssociate.Name.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
-					flag = true;
+					lFound.Add(oAssociate);
+					bAdded = true;
 				}
-				if (!flag && current.Code.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				if (!bAdded && oAssociate.Code.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
-					flag = true;
+					lFound.Add(oAssociate);
+					bAdded = true;
 				}
-				if (!flag && current.Email.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				if (!bAdded && oAssociate.Email.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
-					flag = true;
+					lFound.Add(oAssociate);
+					bAdded = true;
 				}
-				if (!flag && current.FullName.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
+				if (!bAdded && oAssociate.FullName.IndexOf(txtSearch.Text.Trim(), 0, StringComparison.CurrentCultureIgnoreCase) > -1)
 				{
-					list.Add(current);
+					lFound.Add(oAssociate);
 				}
 			}
 		}
 		finally
 		{
-			enumerator.Dispose();
+			oEnumerator.Dispose();
 		}
-		lvAssociates.ItemsSource = list;
+		lvAssociates.ItemsSource = lFound;
 	}
 
 	private void btnClear_Click(object sender, RoutedEventArgs e)

@@ -305,8 +305,7 @@ namespace KHPreviewControl
             {
                 if (moDevExpressViewerType is object)
                 {
-                    var mpDevXPV = Activator.CreateInstance(moDevExpressViewerType);
-                    return mpDevXPV;
+                    return Activator.CreateInstance(moDevExpressViewerType);
                 }
             }
             catch (Exception ex)
@@ -326,7 +325,7 @@ namespace KHPreviewControl
             get
             {
                 string sBase;
-                bool b;
+                bool bBaseExists;
 
                 if (!string.IsNullOrEmpty(msEvlavelTempFolderPath))
                     return msEvlavelTempFolderPath;
@@ -352,7 +351,7 @@ namespace KHPreviewControl
                     }
                 }
 
-                b = false;
+                bBaseExists = false;
                 if (sBase == "")
                     return "";
 
@@ -370,14 +369,14 @@ namespace KHPreviewControl
 
                 try
                 {
-                    b = Directory.Exists(sBase);
+                    bBaseExists = Directory.Exists(sBase);
                 }
                 catch (Exception ex)
                 {
 
                 }
 
-                if (!b)
+                if (!bBaseExists)
                     return "";
 
                 sBase = Path.Combine(sBase, "Evlavel");
@@ -428,7 +427,7 @@ namespace KHPreviewControl
             get
             {
                 string sBase;
-                bool b;
+                bool bBaseExists;
 
                 if (!string.IsNullOrEmpty(msEvlavelApplicationFolderPath))
                     return msEvlavelApplicationFolderPath;
@@ -453,7 +452,7 @@ namespace KHPreviewControl
                     }
                 }
 
-                b = false;
+                bBaseExists = false;
                 if (sBase == "")
                     return "";
 
@@ -469,14 +468,14 @@ namespace KHPreviewControl
 
                 try
                 {
-                    b = Directory.Exists(sBase);
+                    bBaseExists = Directory.Exists(sBase);
                 }
                 catch (Exception ex)
                 {
 
                 }
 
-                if (!b)
+                if (!bBaseExists)
                     return "";
 
                 sBase = Path.Combine(sBase, "Evlavel");

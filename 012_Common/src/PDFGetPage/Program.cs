@@ -148,8 +148,8 @@ namespace PDFGetPage
                         continue;
                     }
                     string item = string.Empty;
-                    int num3 = 0;
-                    AnalyzeRotateInfoSplitStr(strArray[i], ':', out item, out num3);
+                    int rotateValue = 0;
+                    AnalyzeRotateInfoSplitStr(strArray[i], ':', out item, out rotateValue);
                     // An empty or unparsable page list in a rotate entry means the rotation
                     // applies to every page.
                     List<int> pageItemList = GetPage(item, count);
@@ -180,7 +180,7 @@ namespace PDFGetPage
                         DraneZo.Rotation rotateOrientation = page.Rotate;
                         // Rotations are relative: each case adds the requested turn to the page's
                         // current angle modulo 360, e.g. on270 plus ROTATE_180 gives on90.
-                        Common.Define.EnumImgRotate rotateType = (Common.Define.EnumImgRotate)num3;
+                        Common.Define.EnumImgRotate rotateType = (Common.Define.EnumImgRotate)rotateValue;
                         switch (page.Rotate)
                         {
                             case DraneZo.Rotation.on0:
@@ -513,59 +513,59 @@ namespace PDFGetPage
                     node.Remove();
                 }
 
-                DraneZo.Document pdfDoc2 = new DraneZo.Document(outFileTemp + "pdf_" + batch + ".pdf");
-                int pagesCount = pdfDoc2.Pages.Count;
+                DraneZo.Document batchPdf = new DraneZo.Document(outFileTemp + "pdf_" + batch + ".pdf");
+                int pagesCount = batchPdf.Pages.Count;
 
-                FileStream fs1 = new FileStream(outFileTemp + "" + batch + ".docx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+                FileStream batchDocxStream = new FileStream(outFileTemp + "" + batch + ".docx", FileMode.OpenOrCreate, FileAccess.ReadWrite);
                 try
                 {
                 pageCountSum += pagesCount;
 
 
-                DraneZo.Document SubDoc3 = new DraneZo.Document();
+                DraneZo.Document pageDoc = new DraneZo.Document();
                 for (int nn = 1; nn <= pagesCount; nn++)
                 {
                     // The single-page document is emptied before each page so every conversion
                     // holds exactly one page.
-                    SubDoc3.Pages.Delete();
+                    pageDoc.Pages.Delete();
 
-                    DraneZo.Page page = pdfDoc2.Pages[nn];
+                    DraneZo.Page page = batchPdf.Pages[nn];
 
-                    SubDoc3.Pages.Add(page);
+                    pageDoc.Pages.Add(page);
 
-                    MemoryStream memoryStream2 = new MemoryStream(8 * 1024 * 1024);//初始化大小为8M内存栈
+                    MemoryStream pageStream = new MemoryStream(8 * 1024 * 1024);//初始化大小为8M内存栈
                     try
                     {
-                        SubDoc3.Save(memoryStream2, saveOptions);
-                        SubDoc3.FreeMemory();
+                        pageDoc.Save(pageStream, saveOptions);
+                        pageDoc.FreeMemory();
                     }
                     catch
                     {
                         // If a page fails to convert, an empty Word document is written in its
                         // place so the page sequence continues.
-                        fromDoc.Save(memoryStream2, ZenbeMex.SaveFormat.Docx);
+                        fromDoc.Save(pageStream, ZenbeMex.SaveFormat.Docx);
                     }
 
-                    ZenbeMex.Document toDocTemp = new ZenbeMex.Document(memoryStream2);
+                    ZenbeMex.Document toDocTemp = new ZenbeMex.Document(pageStream);
                     // Each page is appended separately, keeping its own formatting within the
                     // batch file.
                     batchDoc.AppendDocument(toDocTemp, ImportFormatMode.KeepSourceFormatting);
-                    memoryStream2.Close();
-                    memoryStream2.Dispose();
+                    pageStream.Close();
+                    pageStream.Dispose();
                     page.FreeMemory();
                 }
 
-                batchDoc.Save(fs1, SaveFormat.Docx);
-                fs1.Flush();
-                pdfDoc2.FreeMemory();
-                pdfDoc2.Dispose();
-                SubDoc3.FreeMemory();
-                SubDoc3.Dispose();
+                batchDoc.Save(batchDocxStream, SaveFormat.Docx);
+                batchDocxStream.Flush();
+                batchPdf.FreeMemory();
+                batchPdf.Dispose();
+                pageDoc.FreeMemory();
+                pageDoc.Dispose();
                 }
                 finally
                 {
-                    fs1.Close();
-                    fs1.Dispose();
+                    batchDocxStream.Close();
+                    batchDocxStream.Dispose();
                 }
             }
 
@@ -768,23 +768,23 @@ namespace PDFGetPage
                     }
                     else
                     {
-                        var num1 = 0;
-                        var num2 = 0;
+                        var first = 0;
+                        var last = 0;
                         var numList = strArg[i].Split('-');
-                        int.TryParse(numList[0], out num1);
+                        int.TryParse(numList[0], out first);
                         // A range with no second part throws here and the whole result becomes
                         // null.
-                        int.TryParse(numList[1], out num2);
+                        int.TryParse(numList[1], out last);
 
                         // Reversed ranges are swapped, so "5-2" yields 2,3,4,5.
-                        if (num1 >= num2)
+                        if (first >= last)
                         {
-                            var tmp = num1;
-                            num1 = num2;
-                            num2 = tmp;
+                            var tmp = first;
+                            first = last;
+                            last = tmp;
                         }
 
-                        for (int j = num1; j <= num2; j++)
+                        for (int j = first; j <= last; j++)
                         {
                             // count -1 means the page total is unknown and lifts the upper bound.
                             if (j > 0 && (j <= count || count == -1))

@@ -40,7 +40,7 @@ namespace PubOperate
             try
             {
                 bool ret = false;
-                PubMethod.AsPoseFile telraRa = new PubMethod.AsPoseFile(strFilePath, "", strFilePwd, out ret); 
+                PubMethod.AsPoseFile asF = new PubMethod.AsPoseFile(strFilePath, "", strFilePwd, out ret); 
 
                 if (ret)
                 {
@@ -52,39 +52,39 @@ namespace PubOperate
 
                     // Only the first non-null document kind is checked, in the order PDF, Word,
                     // Excel, PowerPoint.
-                    if (telraRa.pdfFile != null)
+                    if (asF.pdfFile != null)
                     {
-                        PDFCheckContent(telraRa.pdfFile, strPageRange);
+                        PDFCheckContent(asF.pdfFile, strPageRange);
                     }
-                    else if (telraRa.wordFile != null)
+                    else if (asF.wordFile != null)
                     {
-                        WordCheckContent(telraRa.wordFile, strPageRange);
+                        WordCheckContent(asF.wordFile, strPageRange);
                     }
-                    else if (telraRa.excelFile != null)
+                    else if (asF.excelFile != null)
                     {
-                        ExcelCheckContent(telraRa.excelFile, strPageRange);
+                        ExcelCheckContent(asF.excelFile, strPageRange);
                     }
-                    else if (telraRa.pptFile != null)
+                    else if (asF.pptFile != null)
                     {
-                        PPTCheckContent(telraRa.pptFile, strPageRange);
+                        PPTCheckContent(asF.pptFile, strPageRange);
                     }
                     }
                     finally
                     {
                     // Word documents are not disposed here; only the PDF, PowerPoint and Excel
                     // objects are released.
-                    if (telraRa.pdfFile != null)
+                    if (asF.pdfFile != null)
                     {
-                        telraRa.pdfFile.FreeMemory();
-                        telraRa.pdfFile.Dispose();
+                        asF.pdfFile.FreeMemory();
+                        asF.pdfFile.Dispose();
                     }
-                    if (telraRa.pptFile != null)
+                    if (asF.pptFile != null)
                     {
-                        telraRa.pptFile.Dispose();
+                        asF.pptFile.Dispose();
                     }
-                    if (telraRa.excelFile != null)
+                    if (asF.excelFile != null)
                     {
-                        telraRa.excelFile.Dispose();
+                        asF.excelFile.Dispose();
                     }
                     }
                 }
@@ -123,14 +123,14 @@ namespace PubOperate
 
                 string strContents = "";
 
-                int num = 0;
+                int pagesRead = 0;
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
                         // The limit counts pages that were read, not list positions, so a page
                         // that throws does not use up the quota.
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -138,7 +138,7 @@ namespace PubOperate
                         TextAbsorber textAbsorber = new TextAbsorber();
                         PdfFile.Pages[pageRange[i]].Accept(textAbsorber);
                         strContents += textAbsorber.Text.ToString();
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {
@@ -200,13 +200,13 @@ namespace PubOperate
                 NodeCollection paragraphs = wordFile.GetChildNodes(NodeType.Paragraph, true);
                 LayoutCollector collector = new LayoutCollector(wordFile);
 
-                int num = 0;
+                int pagesRead = 0;
                 //得到包含指定页数文档内容
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -249,7 +249,7 @@ namespace PubOperate
                         }
                         // Incremented even when no paragraph started on this page, so empty pages
                         // still count toward the limit.
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {
@@ -306,12 +306,12 @@ namespace PubOperate
                         pageRange.Add(i);
                     }
                 }
-                int num = 0;
+                int pagesRead = 0;
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -330,7 +330,7 @@ namespace PubOperate
                         Array.Copy(arryList, 0, nByte, 0, arryList.Length);
                         Array.Copy(byTemp, 0, nByte, arryList.Length, byTemp.Length);
                         arryList = nByte;
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {
@@ -390,13 +390,13 @@ namespace PubOperate
                     }
                 }
 
-                int num = 0;
+                int pagesRead = 0;
                 string strContents = "";
                 for (int i = 0; i < pageRange.Count; i++)
                 {
                     try
                     {
-                        if (num == intDefaultPageNum)
+                        if (pagesRead == intDefaultPageNum)
                         {
                             break;
                         }
@@ -417,7 +417,7 @@ namespace PubOperate
                             }
                         }
 
-                        num++;
+                        pagesRead++;
                     }
                     catch
                     {

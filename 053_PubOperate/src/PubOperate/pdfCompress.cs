@@ -238,12 +238,12 @@ namespace PubOperate
         }
 
         /// <summary>
-        /// Replace takes a 1-based index, so num starts at 1 and also advances after a failed image
-        /// to stay in step with the collection.
+        /// Replace takes a 1-based index, so imageIndex starts at 1 and also advances after a failed
+        /// image to stay in step with the collection.
         /// </summary>
         private static void CompressXImage(XImageCollection images, int nQuality, int nResolution)
         {
-            int num = 1;
+            int imageIndex = 1;
             foreach (XImage ximage in images)
             {
                 try
@@ -254,13 +254,13 @@ namespace PubOperate
                     Bitmap bitmap = new Bitmap(memoryStream);
                     memoryStream = CompressImg(bitmap, nQuality);
                     bitmap.Dispose();
-                    images.Replace(num, memoryStream, nQuality);
+                    images.Replace(imageIndex, memoryStream, nQuality);
                     memoryStream.Close();
                 }
                 catch
                 {
                 }
-                num++;
+                imageIndex++;
             }
         }
 
@@ -422,26 +422,26 @@ namespace PubOperate
                         }
                         int nQuality = int.Parse(Quality);
                         int nCompressType = int.Parse(Kind);
-                        double num3 = 5;
+                        double maxChunks = 5;
                         // The chunk size is ceil(pages / 5). Example: 12 pages give 3 per chunk
                         // and 4 chunks; 7 pages give 2 per chunk, 3 full chunks and a remainder of
                         // 1.
-                        int pagesPerFile = (int)Math.Ceiling((double)(document.Pages.Count / num3));
-                        int num5 = document.Pages.Count / pagesPerFile;
-                        int num6 = document.Pages.Count % pagesPerFile;
+                        int pagesPerFile = (int)Math.Ceiling(document.Pages.Count / maxChunks);
+                        int fullChunks = document.Pages.Count / pagesPerFile;
+                        int remainingPages = document.Pages.Count % pagesPerFile;
                         List<Stream> list = new List<Stream>();
                         long streamsTotalSize = 0L;
                         long intCompressSize = 0L;
                         int j;
-                        for (j = 0; j < num5; j++)
+                        for (j = 0; j < fullChunks; j++)
                         {
-                            Document document2 = new Document();
+                            Document chunkDocument = new Document();
                             // k is 0-based and Pages is 1-based, hence k + 1.
                             for (int k = j * pagesPerFile; k < (j + 1) * pagesPerFile; k++)
                             {
                                 try
                                 {
-                                    document2.Pages.Add(document.Pages[k + 1]);
+                                    chunkDocument.Pages.Add(document.Pages[k + 1]);
                                 }
                                 catch
                                 {
@@ -449,29 +449,29 @@ namespace PubOperate
                             }
                             try
                             {
-                                if (document2.Pages.Count != 0)
+                                if (chunkDocument.Pages.Count != 0)
                                 {
                                     MemoryStream memoryStream = new MemoryStream();
-                                    document2.Save(memoryStream, SaveFormat.Pdf);
+                                    chunkDocument.Save(memoryStream, SaveFormat.Pdf);
                                     streamsTotalSize += memoryStream.Length;
                                     list.Add(memoryStream);
-                                    document2.FreeMemory();
-                                    document2.Dispose();
+                                    chunkDocument.FreeMemory();
+                                    chunkDocument.Dispose();
                                 }
                             }
                             catch
                             {
                             }
                         }
-                        if (num6 > 0)
+                        if (remainingPages > 0)
                         {
-                            Document document3 = new Document();
-                            int num8 = num5 * pagesPerFile;
-                            for (int l = num8; l < num8 + num6; l++)
+                            Document remainderDocument = new Document();
+                            int firstRemainingPage = fullChunks * pagesPerFile;
+                            for (int l = firstRemainingPage; l < firstRemainingPage + remainingPages; l++)
                             {
                                 try
                                 {
-                                    document3.Pages.Add(document.Pages[l + 1]);
+                                    remainderDocument.Pages.Add(document.Pages[l + 1]);
                                 }
                                 catch
                                 {
@@ -479,14 +479,14 @@ namespace PubOperate
                             }
                             try
                             {
-                                if (0 < document3.Pages.Count)
+                                if (0 < remainderDocument.Pages.Count)
                                 {
-                                    MemoryStream memoryStream2 = new MemoryStream();
-                                    document3.Save(memoryStream2, SaveFormat.Pdf);
-                                    streamsTotalSize += memoryStream2.Length;
-                                    list.Add(memoryStream2);
-                                    document3.FreeMemory();
-                                    document3.Dispose();
+                                    MemoryStream remainderStream = new MemoryStream();
+                                    remainderDocument.Save(remainderStream, SaveFormat.Pdf);
+                                    streamsTotalSize += remainderStream.Length;
+                                    list.Add(remainderStream);
+                                    remainderDocument.FreeMemory();
+                                    remainderDocument.Dispose();
                                 }
                             }
                             catch
@@ -534,15 +534,15 @@ namespace PubOperate
                             WaitHandle.WaitAll(events);
                             // Example: length 1,000,000, chunks 1,100,000 before and 700,000 after
                             // compression give 1,000,000 - 400,000 = 600,000.
-                            long num7 = length - (streamsTotalSize - intCompressSize);
+                            long estimatedSize = length - (streamsTotalSize - intCompressSize);
                             // When compression grew the chunks, the original length is reported.
-                            if (intCompressSize > streamsTotalSize || num7 > length)
+                            if (intCompressSize > streamsTotalSize || estimatedSize > length)
                             {
                                 result = length;
                             }
                             else
                             {
-                                result = num7;
+                                result = estimatedSize;
                             }
                         }
                     }

@@ -342,14 +342,14 @@ namespace Aspose.Font.TtfTables
             {
                 if (record.PlatformSpecificId == (ushort)MacPlatformSpecificId.Traditional_Chinese)
                 {
-                    record.SetEncoding("shift-fendevia");
+                    record.SetEncoding("shift-jis");
                 }
             }
             else if (record.PlatformId == (ushort)TtfNameTable.PlatformId.Microsoft)
             {
                 if (record.PlatformSpecificId == (ushort)MSPlatformSpecificId.Big5)
                 {
-                    record.SetEncoding("shift-fendevia");
+                    record.SetEncoding("shift-jis");
                 }
                 else
                 {
@@ -1295,9 +1295,9 @@ namespace Aspose.Font.TtfTables
             Unicode_BMP_UCS2 = 1,
 
             /// <summary>
-            /// ShiftFENDEVIA.
+            /// ShiftJIS.
             /// </summary>
-            ShiftFENDEVIA = 2,
+            ShiftJIS = 2,
 
             /// <summary>
             /// PRC.
@@ -1925,7 +1925,7 @@ namespace Aspose.Font.TtfTables
             /// License description
             /// </summary>
             /// <example>
-            ///	This font was designed to be used in PowerPoint by Joe Designer at PELVILIA Corporation. Permission of the
+            ///	This font was designed to be used in PowerPoint by Joe Designer at XYZ Corporation. Permission of the
             ///	manufacturer is required for any other use. TrueType version by Joe Implementer.
             /// </example>
             LicenseDescription = 13,

@@ -1131,11 +1131,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture
             {
                 _logger.Debug("AddImage Calling Capture API ImportImage() with arguments: " + imagePath );
                 // only really import pages if we are not in document level processing mode
-                bool teltavan = IsDocumentLevelProcessing();
+                bool isDocLevelProcessing = IsDocumentLevelProcessing();
                 pages = _batch.ImportFile(imagePath);
 
                 // Only check the pageCount if not in documentLevelProcessing mode
-                if (!teltavan)
+                if (!isDocLevelProcessing)
                 {
                     _logger.Debug("Capture API ImportImage() returned: " + pages.Count + " pages");
                 }

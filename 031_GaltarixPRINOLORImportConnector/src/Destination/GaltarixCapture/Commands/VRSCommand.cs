@@ -102,7 +102,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 			// Must match the working folder built in ConvertAttachmentsWithVRS so the same folders
 			// are removed here.
 			string workDir = Path.GetTempPath() + source.Id;
-			string outputDir = Path.Combine(workDir, "o");
+			string outputDir = Path.Combine(workDir, PROCESSEDPREFIX);
 			ImagesFromVRS images = new ImagesFromVRS();
 			images.Id = source.Id;
 			int pageIndex = 0;
@@ -284,7 +284,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 			string extension = Path.GetExtension(attachment.LongOrBinaryFileName);
 			FixVRSExtensionRestriction(ref extension);
 			string workDir = Path.GetTempPath() + attachment.Id;
-			string outputDir = Path.Combine(workDir, "o");
+			string outputDir = Path.Combine(workDir, PROCESSEDPREFIX);
 			string outputExtension = extension;
 			if (!_destinationConfig.VRSParams.RetainFileFormat)
 			{

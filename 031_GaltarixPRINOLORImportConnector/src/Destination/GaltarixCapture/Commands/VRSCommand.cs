@@ -194,9 +194,9 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 						File.Delete(attachments[position].FilePath);
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					_logger.Error("Unable to delete file: " + attachments[position].FilePath + " " + ex2.Message);
+					_logger.Error("Unable to delete file: " + attachments[position].FilePath + " " + ex.Message);
 				}
 				finally
 				{

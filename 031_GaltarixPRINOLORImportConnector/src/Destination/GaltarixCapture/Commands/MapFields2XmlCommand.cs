@@ -377,10 +377,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             {
                 if (enm.Current.GetType() == typeof(System.Xml.Schema.XmlSchemaComplexType))
                 {
-                    System.Xml.Schema.XmlSchemaComplexType ct = (System.Xml.Schema.XmlSchemaComplexType)((System.Object)enm.Current);
+                    System.Xml.Schema.XmlSchemaComplexType ct = (System.Xml.Schema.XmlSchemaComplexType)enm.Current;
                     if (ct.Name == "MessageEntryType")
                     {
-                        metaDataSeq = (System.Xml.Schema.XmlSchemaSequence)((System.Object)ct.Particle);
+                        metaDataSeq = (System.Xml.Schema.XmlSchemaSequence)ct.Particle;
                         break;
                     }
                 }
@@ -393,7 +393,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 {
                     if (item.GetType() == typeof(System.Xml.Schema.XmlSchemaElement))
                     {
-                        System.Xml.Schema.XmlSchemaElement element = (System.Xml.Schema.XmlSchemaElement)((System.Object)item);
+                        System.Xml.Schema.XmlSchemaElement element = (System.Xml.Schema.XmlSchemaElement)item;
 
                         if (msg.Fields.ContainsKey(element.Name))
                         {

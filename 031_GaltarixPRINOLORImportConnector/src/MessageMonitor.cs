@@ -454,7 +454,7 @@ namespace Galtarix.PRINOLOR.ImportConnector
                                 if (processor.GetScript(scriptType.RerouteScript) != null)
                                 {
                                     _logger.Info(string.Format("Rerouting script found for destination:{0} executing...", processor.GetConfig().DestinationName));
-                                    if (!((IGaltarixCaptureCommand)new ReRouteScriptCommand(message, (IReRouteScript)processor.GetScript(scriptType.RerouteScript), processor.GetConfig())).Execute())
+                                    if (!new ReRouteScriptCommand(message, (IReRouteScript)processor.GetScript(scriptType.RerouteScript), processor.GetConfig()).Execute())
                                     // if the reRouter script fails...
                                     {
                                         //delete all files in tmp folder once reRoute fail 

@@ -84,11 +84,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 				// missing does rendering fail.
 				if (!File.Exists(renderXsltFile))
 				{
-					string renderXsltFile1 = renderXsltFile;
+					string missingXsltFile = renderXsltFile;
 					renderXsltFile = Path.Combine(schemaBasePath, InputSchema.RENDER_XSLT_DEFAULT);
 					if (!File.Exists(renderXsltFile))
 					{
-						throw new Exception(string.Format("Neither rendering Xslt style sheet {0} nor the default one {1} found", renderXsltFile1, renderXsltFile));
+						throw new Exception(string.Format("Neither rendering Xslt style sheet {0} nor the default one {1} found", missingXsltFile, renderXsltFile));
 					}
 				}
 

@@ -297,10 +297,10 @@ namespace Galtarix.Common.DORVOLINLog
 
                 if (xmlNodeMaxFileSize != null && xmlNodeMaxFileSize.Attributes["value"] != null)
                 {
-                    string size1 = xmlNodeMaxFileSize.Attributes["value"].Value;
-                    string suffix = new string(size1.Where(c => Char.IsLetter(c)).ToArray());
-                    size1 = new string(size1.Where(c => Char.IsDigit(c)).ToArray());
-                    size = Int64.Parse(size1);
+                    string sizeText = xmlNodeMaxFileSize.Attributes["value"].Value;
+                    string suffix = new string(sizeText.Where(c => Char.IsLetter(c)).ToArray());
+                    sizeText = new string(sizeText.Where(c => Char.IsDigit(c)).ToArray());
+                    size = Int64.Parse(sizeText);
                     long factor = 1;
 
                     switch (suffix.ToUpper())

@@ -364,7 +364,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 					{
 						pagesSplit = true;
 						int splitResult = ImageProcessingUtility.ImgConvSameName(inputFile, outputDir, ImageProcessingUtility.eImgConvOutType.IC_OUT_SINGLEPAGE_TIFF, ImageProcessingUtility.eImgConvCompression.IC_COMP_AUTO_SELECT, ImageProcessingUtility.eImgConvNameType.IC_USE_INPUTFILE_NAME);
-						if (splitResult == 0)
+						if (splitResult == (int)ImageProcessingUtility.eImgConvReturnStatus.IC_STATUS_OK)
 						{
 							outputFiles = Directory.GetFiles(outputDir, "*.*");
 							Array.Sort(outputFiles);
@@ -389,7 +389,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 					{
 						pagesSplit = true;
 						int splitResult = ImageProcessingUtility.ImgConvSameName(outputFile, outputDir, ImageProcessingUtility.eImgConvOutType.IC_OUT_SINGLEPAGE_TIFF, ImageProcessingUtility.eImgConvCompression.IC_COMP_AUTO_SELECT, ImageProcessingUtility.eImgConvNameType.IC_USE_INPUTFILE_NAME);
-						if (splitResult == 0)
+						if (splitResult == (int)ImageProcessingUtility.eImgConvReturnStatus.IC_STATUS_OK)
 						{
 							// The multipage output is deleted after splitting so only single pages
 							// remain in the folder.
@@ -486,7 +486,7 @@ public class VRSCommand : GaltarixCaptureCommandBase, IGaltarixCaptureCommand
 						string paramList = string.Empty;
 						int convOutput = 0;
 						int mergeResult = ImageProcessingUtility.ImgConvSameNameEx(inputList, mergeDir, ImageProcessingUtility.eImgConvOutType.IC_OUT_TIFF, ImageProcessingUtility.eImgConvCompression.IC_COMP_AUTO_SELECT, ImageProcessingUtility.eRotType.IC_ROT0, ref convOutput, paramList, 0, ImageProcessingUtility.eImgConvNameType.IC_USE_INPUTFILE_NAME);
-						if (mergeResult == 0)
+						if (mergeResult == (int)ImageProcessingUtility.eImgConvReturnStatus.IC_STATUS_OK)
 						{
 							string[] mergedFiles = Directory.GetFiles(mergeDir);
 							if (mergedFiles.Length != 0)

@@ -115,17 +115,17 @@ namespace Galtarix.Prinolor.CalreMex.Service
                     Thread.Sleep(1000);
                     LogRegistry.GetLoggerInstanceEx().LogError(GetType(), "GARDANIX-KCPlugIn service has stopped. There are no GARDANIX importer instances running.", EventLogID.TCM_AEF_KC_PLUGIN_STARTUP_ERROR);
 
-                    Process id = Process.GetCurrentProcess();
+                    Process currentProcess = Process.GetCurrentProcess();
 
                     // Environment.Exit does not end child processes. Every process whose parent is
                     // this service is therefore found through WMI and killed first, so no worker
                     // keeps running without its watchdog.
                     ManagementObjectSearcher query = new ManagementObjectSearcher(
-                        string.Format("Select * From Win32_Process Where ParentProcessID={0}", id.Id));
+                        string.Format("Select * From Win32_Process Where ParentProcessID={0}", currentProcess.Id));
 
-                    foreach (ManagementObject obj in query.Get())
+                    foreach (ManagementObject childProcess in query.Get())
                     {
-                        Process.GetProcessById(Convert.ToInt32(obj["ProcessID"])).Kill();
+                        Process.GetProcessById(Convert.ToInt32(childProcess["ProcessID"])).Kill();
                     }
 
                     Environment.Exit(-1);

@@ -571,13 +571,13 @@ namespace Galtarix.Prinolor.CalreMex.Service
                     try
                     {
                         GARDANIXMessageRequest msg = new GARDANIXMessageRequest(eGARDANIXMessage.RequestStatus);
-                        var str = Util.Serialize(msg);
+                        var requestText = Util.Serialize(msg);
 
                         if (pipeClient != null && pipeClient.IsConnected == true)
                         {
-                            _logger.Debug(string.Format("{0}send message request {1}", logPrefix, str));
+                            _logger.Debug(string.Format("{0}send message request {1}", logPrefix, requestText));
 
-                            pipeClientStreamWriter.Write(string.Format("{0}\n", str));
+                            pipeClientStreamWriter.Write(string.Format("{0}\n", requestText));
 
                             if (pipeClient.IsConnected == true)
                             {

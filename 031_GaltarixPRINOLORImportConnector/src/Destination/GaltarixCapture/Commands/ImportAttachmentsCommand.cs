@@ -132,7 +132,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 string origFileExt = Path.GetExtension(orgFilePath);
                 string dirName = Path.GetDirectoryName(firstPageNamesList[i]);
                 string firstPageName = Path.GetFileNameWithoutExtension(firstPageNamesList[i]);
-                string origFileName = firstPageName + "_original" + origFileExt;
+                string origFileName = firstPageName + ImportImageCommand.ORIGINAL_FILENAME_SUFFIX + origFileExt;
                 string origFilePath = Path.Combine(dirName, origFileName);
 
                 if (File.Exists(orgFilePath) == true)
@@ -173,7 +173,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 // The increment comes before naming, so skipped numbering starts one above the
                 // count of imported attachments.
                 i = i + 1;
-                string newFileName = i + "_original" + origFileExt;
+                string newFileName = i + ImportImageCommand.ORIGINAL_FILENAME_SUFFIX + origFileExt;
                 string newFilePath = Path.Combine(dirName, newFileName);
 
                 if (File.Exists(origFilePath) == true)
@@ -221,7 +221,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 string firstPageName = Path.GetFileNameWithoutExtension(firstPageNamesList[i]);
                 // The same "_msg" suffix is used by HandleMsg, so with both options on only the
                 // extension keeps the two files apart.
-                string newFilename = firstPageName + "_msg" + emlFileExt;
+                string newFilename = firstPageName + ImportImageCommand.EML_FILENAME_SUFFIX + emlFileExt;
                 string newFilePath = Path.Combine(dirName, newFilename);
 
                 if (File.Exists(emlFilePath) == true)
@@ -271,7 +271,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 string msgFileExt = Path.GetExtension(msgFilePath);
                 string dirName = Path.GetDirectoryName(firstPageNamesList[i]);
                 string firstPageName = Path.GetFileNameWithoutExtension(firstPageNamesList[i]);
-                string newFilename = firstPageName + "_msg" + msgFileExt;
+                string newFilename = firstPageName + ImportImageCommand.EML_FILENAME_SUFFIX + msgFileExt;
                 string newFilePath = Path.Combine(dirName, newFilename);
 
 

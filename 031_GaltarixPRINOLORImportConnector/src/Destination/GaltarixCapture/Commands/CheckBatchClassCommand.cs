@@ -52,11 +52,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     // with code 125.
                     if (_config.BatchClass == _batchClassName)
                     {
-                        OnGlobalError(8, (_batchClassName + " for destination " + _config.DestinationName));
+                        OnGlobalError(GLOBAL_ERROR_BATCH_CLASS_DOES_NOT_EXIST, (_batchClassName + " for destination " + _config.DestinationName));
                     }
                     else
                     {
-                        SetAllDelayed(_messageList, 125);
+                        SetAllDelayed(_messageList, MESSAGE_ERROR_BATCH_CLASS_DOES_NOT_EXIST);
                         _logger.Error("Batch Class " + _batchClassName + " for XmlAutoImport or generic Xml mapping doesn't exist. Delay the message(s)");
                     }
                 }
@@ -69,12 +69,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 // lets the import continue.
                 if (_config.BatchClass == _batchClassName)
                 {
-                    OnGlobalError(8, (_batchClassName + " for destination " + _config.DestinationName));
+                    OnGlobalError(GLOBAL_ERROR_BATCH_CLASS_DOES_NOT_EXIST, (_batchClassName + " for destination " + _config.DestinationName));
                     LogRegistry.GetLoggerInstance().LogError(this.GetType(), "Could not check batch class:" + _batchClassName + " for destination " + _config.DestinationName, ex);
                 }
                 else
                 {
-                    SetAllDelayed(_messageList, 125);
+                    SetAllDelayed(_messageList, MESSAGE_ERROR_BATCH_CLASS_DOES_NOT_EXIST);
                     _logger.Error ("Batch Class " + _batchClassName + " for XmlAutoImport or generic Xml mapping doesn't exist. Delay the message(s)", ex);
                 }
 

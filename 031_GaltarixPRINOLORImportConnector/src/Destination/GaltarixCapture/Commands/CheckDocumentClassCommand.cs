@@ -37,7 +37,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     if (docClass != null)
                         return true;
 
-                    OnGlobalError(10, _config.BatchClass + "." + _config.DocumentClass + " for desination " + _config.DestinationName);
+                    OnGlobalError(GLOBAL_ERROR_DOC_CLASS_DOES_NOT_EXIST, _config.BatchClass + "." + _config.DocumentClass + " for desination " + _config.DestinationName);
                     return false;
                 }
                 else
@@ -49,7 +49,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             {
                 // Any exception during lookup is reported with the same global error code 10 as a
                 // missing class and the check fails.
-                OnGlobalError(10, _config.BatchClass + "." + _config.DocumentClass + " for desination " + _config.DestinationName);
+                OnGlobalError(GLOBAL_ERROR_DOC_CLASS_DOES_NOT_EXIST, _config.BatchClass + "." + _config.DocumentClass + " for desination " + _config.DestinationName);
                 LogRegistry.GetLoggerInstance().LogError(this.GetType(), "Could not check document class:" + _config.BatchClass + "." + _config.DocumentClass + " for desination " + _config.DestinationName, ex);
                 return false;
             }

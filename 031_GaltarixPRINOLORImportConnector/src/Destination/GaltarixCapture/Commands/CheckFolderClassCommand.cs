@@ -34,7 +34,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     if (folderClass != null)
                         return true;
 
-                    OnGlobalError(11, _config.BatchClass + "." + _config.DocumentClass + "." + _config.FolderClass + " for destination " + _config.DestinationName);
+                    OnGlobalError(GLOBAL_ERROR_FOLDER_CLASS_DOES_NOT_EXIST, _config.BatchClass + "." + _config.DocumentClass + "." + _config.FolderClass + " for destination " + _config.DestinationName);
                     return false;
                 }
                 else
@@ -45,7 +45,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
             catch (Exception ex)
             {
                 // Lookup exceptions raise the same global error code 11 as a missing folder class.
-                OnGlobalError(11, _config.BatchClass + "." + _config.DocumentClass + "." + _config.FolderClass + " for destination " + _config.DestinationName);
+                OnGlobalError(GLOBAL_ERROR_FOLDER_CLASS_DOES_NOT_EXIST, _config.BatchClass + "." + _config.DocumentClass + "." + _config.FolderClass + " for destination " + _config.DestinationName);
                 LogRegistry.GetLoggerInstance().LogError(this.GetType(), "Could not check folder class:" + _config.BatchClass + "." + _config.DocumentClass + "." + _config.FolderClass + " for destination " + _config.DestinationName, ex);
                 return false;
             }

@@ -106,7 +106,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 							if (!isOtherThanBlankPage)
 							{
 								// Only if its blank and not other pages exist, we Reject the message
-								string ErrorDesc = GaltarixCaptureCommandBase.ResolveErrorCode(140);
+								string ErrorDesc = GaltarixCaptureCommandBase.ResolveErrorCode(MESSAGE_ERROR_VRS_BLANK_PAGES);
 								msg.SetRejected(ErrorDesc);
 								this._logger.Warn(ErrorDesc);
 							}
@@ -137,14 +137,14 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 				res = this._importer.SendBatch2QC(msg2SQQc, false);
 				if (!res)
 				{
-					this.OnGlobalError(1);
+					this.OnGlobalError(GLOBAL_ERROR_CANNOT_CLOSE_BATCH);
 					// in case sending batch to QC failed, there is something broken with KC
 					// we just treat this as an error in closing the batch
 					// this will result in making all the messages "delayed 2kc"
 					// so that the import will try again (after 5 mins) to import and close the batch
 					foreach (Messages.Message msg in this._result.ProcessedMessages)
 					{
-						this.OnMessageError(msg, 1);
+						this.OnMessageError(msg, GLOBAL_ERROR_CANNOT_CLOSE_BATCH);
 					}
 				}
 			}
@@ -156,13 +156,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
 				res = this._importer.CloseBatch();
 				if (!res)
 				{
-					this.OnGlobalError(1);
+					this.OnGlobalError(GLOBAL_ERROR_CANNOT_CLOSE_BATCH);
 					foreach (Messages.Message msg in this._result.ProcessedMessages)
 					{
 						// dont call on message error for the blank pages
 						if (msg.ConfirmStatus != eMessageStatus.Sent2QC)
 						{
-							this.OnMessageError(msg, 1);
+							this.OnMessageError(msg, GLOBAL_ERROR_CANNOT_CLOSE_BATCH);
 						}
 					}
 				}

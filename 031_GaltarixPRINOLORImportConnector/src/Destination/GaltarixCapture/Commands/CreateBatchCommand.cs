@@ -102,7 +102,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 {
                     foreach (Message msg in _messageList)
                     {
-                        OnMessageError(msg, 136);
+                        OnMessageError(msg, MESSAGE_ERROR_COULD_NOT_CREATE_DUPLICATE_BATCH);
                     }
                     _logger.Error("Error creating batch for Batch Class " + _batchClassName);
                     _logger.Error("Duplicate batch name:" + batchName + ".Rejecting Message");
@@ -115,7 +115,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                     if (_config.BatchClass == _batchClassName)
                     {
                         // create batch failed with the default batch class specified in the config
-                        this.OnGlobalError(3);
+                        this.OnGlobalError(GLOBAL_ERROR_CANNOT_CREATE_BATCH);
                         _logger.Error("Error creating batch for Batch Class " + _batchClassName + ". this is a config error, delay the message(s) and retry polling after 5 minutes");
                     }
                     else
@@ -123,7 +123,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                         // create batch failed with a batch class taken from the XML
                         foreach (Message msg in _messageList)
                         {
-                            this.OnMessageDelayError(msg, 124);
+                            this.OnMessageDelayError(msg, MESSAGE_ERROR_CANNOT_CREATE_BATCH);
                         }
                         _logger.Error("Error creating batch for Batch Class " + _batchClassName + " for XmlAutoImport or generic Xml mapping mode. Delay the message(s)");
                     }

@@ -79,7 +79,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 FinalizeMessages(eMessageStatus.MSG_RETRY);
                 // After marking messages for retry, global error 123 stops the batch; the return
                 // false lets the caller see the failure.
-                OnGlobalError(123);
+                OnGlobalError(MESSAGE_ERROR_CANNOT_IMPORT_IMAGES);
                 return false;      
             }
             // write original files back to fs  

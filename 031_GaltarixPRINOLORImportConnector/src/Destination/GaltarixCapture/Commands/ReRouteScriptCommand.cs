@@ -108,7 +108,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Destination.GaltarixCapture.Commands
                 catch (Exception e)
                 {
                     // Any other exception is reported as error 105.
-                    OnMessageError(_message, 105);
+                    OnMessageError(_message, MESSAGE_ERROR_CUSTOM_SCRIPT_FAILED);
                     LogRegistry.GetLoggerInstance().LogError(GetType(), "An exception occured in ReRoute script ... ", e);
                     return false;
                 }

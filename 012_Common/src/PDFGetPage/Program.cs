@@ -756,14 +756,14 @@ namespace PDFGetPage
                 string[] strArg = pageSet.Split(',');
                 for (int i = 0; i < strArg.Length; i++)
                 {
-                    var num = 0;
-                    if (!strArg[i].Contains("-") && int.TryParse(strArg[i].Trim(), out num))
+                    var page = 0;
+                    if (!strArg[i].Contains("-") && int.TryParse(strArg[i].Trim(), out page))
                     {
                         // Single numbers are only checked against the upper bound, so 0 or
                         // negatives pass through here.
-                        if ((count == -1 || num <= count) && !iResultList.Contains(num))
+                        if ((count == -1 || page <= count) && !iResultList.Contains(page))
                         {
-                            iResultList.Add(num);
+                            iResultList.Add(page);
                         }
                     }
                     else

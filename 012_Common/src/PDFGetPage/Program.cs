@@ -455,7 +455,7 @@ namespace PDFGetPage
             int batchSize = 50;
             // Number of batches rounds up, e.g. 120 pages give 3 batches of 50, 50 and 20; zero
             // pages give no batches.
-            int batchCounts = (int)Math.Ceiling((double)count / (double)batchSize);
+            int batchCounts = (int)Math.Ceiling((double)count / batchSize);
 
             // A GUID prefix keeps temp files of concurrent runs in the same folder from colliding.
             string outFileTemp = Path.Combine(tempFolder, string.Format("temp{0:N}_", Guid.NewGuid()));

@@ -141,8 +141,8 @@ namespace PubMethod
                 StringFormat stringFormat = StringFormat.GenericTypographic;
                 SizeF sizef = MeasureText(strText, font, PointF.Empty, stringFormat);
                 //创建一个Bitmap对象，用于写文字，不要超出边界，使用文本大小  
-                int nWidth = (int)Math.Ceiling((double)(m_nItalic == 0 ? sizef.Width : sizef.Width + 5f));
-                int nHeight = (int)Math.Ceiling((double)sizef.Height + 0f);
+                int nWidth = (int)Math.Ceiling(m_nItalic == 0 ? sizef.Width : sizef.Width + 5f);
+                int nHeight = (int)Math.Ceiling(sizef.Height);
                 // Only an empty rectangle (all zero) is replaced by the measured text size; a
                 // caller-given size is kept as-is, even if the text does not fit.
                 if (rect == Rectangle.Empty)

@@ -721,7 +721,7 @@ namespace PubOperate
                 intResult = 0;
                 // Average bytes per sampled page times the page count. For example, 20 samples
                 // totalling 4,000,000 bytes over 100 pages give 20,000,000 bytes, about 19.07 MB.
-                double final = (double)filesize / (double)sumcount * pageList.Count;
+                double final = (double)filesize / sumcount * pageList.Count;
                 Console.WriteLine(Convert.ToDouble(final).ToString("0"));
                 Console.WriteLine(Convert.ToDouble(final / 1024 / 1024).ToString("0.00"));
             }

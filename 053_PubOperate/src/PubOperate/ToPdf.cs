@@ -186,9 +186,9 @@ namespace PubOperate
                                     if (outerRateSurpassed || sizeSurpassed)
                                     {
                                         //获取原始图片的宽度、高度，计算比值调整生成的页面大小
-                                        double imgWidth = (double)imgRotate.Width / (double)imgRotate.HorizontalResolution;
+                                        double imgWidth = (double)imgRotate.Width / imgRotate.HorizontalResolution;
 
-                                        double imgHeight = (double)imgRotate.Height / (double)imgRotate.VerticalResolution;
+                                        double imgHeight = (double)imgRotate.Height / imgRotate.VerticalResolution;
 
                                         if (imgRotate.VerticalResolution > outerHeightRate && imgHeight > 0)
                                         {
@@ -389,7 +389,7 @@ namespace PubOperate
                         // shifted by progStart. For example, with 4 files, progStart 0 and progEnd
                         // 100, the first file writes 0.25 * 99 = 24.75. The finally block writes
                         // 100 once the file is saved.
-                        iniHelp.Write(iniPath, "progress", "progress", (((((float)(i + 1) / (float)filesArray.Length) * (progEnd - 1)) + progStart)).ToString(), "");
+                        iniHelp.Write(iniPath, "progress", "progress", (((((float)(i + 1) / filesArray.Length) * (progEnd - 1)) + progStart)).ToString(), "");
                     }
                 }
 

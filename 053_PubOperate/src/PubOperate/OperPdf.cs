@@ -1624,7 +1624,7 @@ namespace PubOperate
                 double dPdfPageCount = 5;
                 // Example: 23 pages give ceil(23 / 5) = 5 pages per chunk, 23 / 5 = 4 full chunks
                 // and 23 % 5 = 3 leftover pages in a fifth chunk.
-                int intSplitCount = (int)Math.Ceiling((double)(pdfNew.Pages.Count) / dPdfPageCount);
+                int intSplitCount = (int)Math.Ceiling(pdfNew.Pages.Count / dPdfPageCount);
                 // Example: 3 pages give 1 page per chunk, 3 chunks and no remainder. The chunk
                 // count never goes above 6, which keeps WaitAll well under its 64-handle limit.
                 int intRemain = pdfNew.Pages.Count % intSplitCount;     // 拆分后剩余页的数量

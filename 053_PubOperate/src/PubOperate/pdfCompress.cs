@@ -185,7 +185,7 @@ namespace PubOperate
                                     Bitmap bitmap = new Bitmap(annotation.Image);
                                     // This changes only the DPI metadata; the pixel size stays the
                                     // same.
-                                    bitmap.SetResolution((float)nResolution, (float)nResolution);
+                                    bitmap.SetResolution(nResolution, nResolution);
                                     MemoryStream img = CompressImg(bitmap, nQuality);
                                     bitmap.Dispose();
                                     annotation.Image = img;

@@ -114,19 +114,19 @@ namespace PubOperate
                                         }
                                     }
 
-                                    // b counts removed slides so that k1 - b is the current index
-                                    // of original slide k1 after earlier removals.
-                                    int b = 0;
+                                    // removedCount counts removed slides so that k1 - removedCount is
+                                    // the current index of original slide k1 after earlier removals.
+                                    int removedCount = 0;
                                     for (int k1 = 0; k1 < pageCount; k1++)
                                     {
                                         if (pageArrayDelNew[k1] != 1)
                                         {
-                                            asPose.pptFile.Slides.RemoveAt(k1 - b);
+                                            asPose.pptFile.Slides.RemoveAt(k1 - removedCount);
                                             // The file is saved and reloaded after every removal,
                                             // so the saved file always matches the slides removed
                                             // so far.
                                             asPose.pptFile.Save(fileOutPath, Aspose.Slides.Export.SaveFormat.Ppt);
-                                            b++;
+                                            removedCount++;
 
                                             if (asPose.pptFile != null)
                                             {

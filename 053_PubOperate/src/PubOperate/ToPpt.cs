@@ -199,37 +199,37 @@ namespace PubOperate
         private void CToPpt(DraneZo.Document pdfFile, ZenbeMex.Document wordFile, Workbook excelFile, Presentation pptFile, string taskType, string fileOutPath
             , string pageRange, string iniPath, string tempFolder, string fileExt, string filePwd, int progStart, int progEnd)
         {
-            int intTemp = 0; bool blTemp = false;
+            int progMid = 0; bool rangeApplied = false;
             if (excelFile != null)
             {
-                intTemp = progStart + (progEnd - progStart) / 2;
+                progMid = progStart + (progEnd - progStart) / 2;
                 ToPdf toPdf = new ToPdf();
-                toPdf.EXCELtoPDF(taskType, excelFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, intTemp);
+                toPdf.EXCELtoPDF(taskType, excelFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progMid);
 
                 // The PDF from the conversion replaces any PDF given as the source.
                 pdfFile = toPdf.pdfoutFile;
-                iniHelp.Write(iniPath, "progress", "progress", intTemp.ToString());
+                iniHelp.Write(iniPath, "progress", "progress", progMid.ToString());
                 // Marks that the range was already applied while building the PDF, so it is not
                 // applied again below.
-                blTemp = true;
+                rangeApplied = true;
             }
             else if (wordFile != null)
             {
-                intTemp = progStart + (progEnd - progStart) / 2;
+                progMid = progStart + (progEnd - progStart) / 2;
                 ToPdf toPdf = new ToPdf();
-                toPdf.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, intTemp);
+                toPdf.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progMid);
                 pdfFile = toPdf.pdfoutFile;
-                iniHelp.Write(iniPath, "progress", "progress", intTemp.ToString());
-                blTemp = true;
+                iniHelp.Write(iniPath, "progress", "progress", progMid.ToString());
+                rangeApplied = true;
             }
             else if (pptFile != null)
             {
-                intTemp = progStart + (progEnd - progStart) / 2;
+                progMid = progStart + (progEnd - progStart) / 2;
                 ToPdf toPdf = new ToPdf();
-                toPdf.PPTtoPDF(taskType, pptFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, intTemp);
+                toPdf.PPTtoPDF(taskType, pptFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progMid);
                 pdfFile = toPdf.pdfoutFile;
-                iniHelp.Write(iniPath, "progress", "progress", intTemp.ToString());
-                blTemp = true;
+                iniHelp.Write(iniPath, "progress", "progress", progMid.ToString());
+                rangeApplied = true;
             }
 
             int pageCount = pdfFile.Pages.Count;
@@ -238,15 +238,15 @@ namespace PubOperate
             {
                 return;
             }
-            if (intTemp > 0)
+            if (progMid > 0)
             {
-                progStart = intTemp;
+                progStart = progMid;
             }
 
 
 
             List<int> pageArray = new List<int>();
-            if (!blTemp)
+            if (!rangeApplied)
             {
                 //下面生成ppt文件
                 pageArray = Fpagenum.GetPage(pageRange, pageCount);

@@ -348,11 +348,11 @@ namespace PubOperate
             }
             else
             {
-                int intTemp =  progStart + (progEnd - progStart) / 2;
+                int progMid =  progStart + (progEnd - progStart) / 2;
                 ToPdf toPdf = new ToPdf();
-                toPdf.WORDtoPDF(taskType, wordFile, fileOutPath, iniPath, pageRange, tempFname,fileExt,filePwd, progStart, intTemp);
+                toPdf.WORDtoPDF(taskType, wordFile, fileOutPath, iniPath, pageRange, tempFname,fileExt,filePwd, progStart, progMid);
                 DraneZo.Document  pdfFile = toPdf.pdfoutFile;
-                iniHelp.Write(iniPath, "progress", "progress", intTemp.ToString());
+                iniHelp.Write(iniPath, "progress", "progress", progMid.ToString());
 
 
                 // The PDF already holds only the requested pages, so all of its pages are used.
@@ -361,7 +361,7 @@ namespace PubOperate
                 {
                     pageArray.Add(i);
                 }
-                progStart = intTemp;
+                progStart = progMid;
                 WriteTXT(pdfFile, fileOutPath,  pageArray, iniPath, tempFname, progStart, progEnd);
 
             }

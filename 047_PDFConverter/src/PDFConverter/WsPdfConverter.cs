@@ -148,20 +148,20 @@ namespace PdfConverter
 
 
             //创建数据的接受线程
-            Thread recvThread1 = new Thread(new ThreadStart(RecvThreadProc));
-            recvThread1.Start();
+            Thread recvThread = new Thread(new ThreadStart(RecvThreadProc));
+            recvThread.Start();
 
             //创建数据的发送线程
-            Thread recvThread2 = new Thread(new ThreadStart(SendThreadProc));
-            recvThread2.Start();
+            Thread sendThread = new Thread(new ThreadStart(SendThreadProc));
+            sendThread.Start();
 
             //创建pdf的页数获取线程
-            Thread recvThread3 = new Thread(new ThreadStart(PagerThreadProc));
-            recvThread3.Start();
+            Thread pagerThread = new Thread(new ThreadStart(PagerThreadProc));
+            pagerThread.Start();
 
             //创建pdf的转换线程
-            Thread recvThread4 = new Thread(new ThreadStart(ConverterThreadProc));
-            recvThread4.Start();
+            Thread converterThread = new Thread(new ThreadStart(ConverterThreadProc));
+            converterThread.Start();
 
             if (m_nWindow > 0)
             {

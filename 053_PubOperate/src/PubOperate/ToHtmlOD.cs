@@ -112,10 +112,10 @@ namespace PubOperate {
             string fileExt, string filePwd,int progStart,int progEnd) {
             #region 准备文档内容
             if (wordFile != null) {
-                ToPdf toPdf2 = new ToPdf();
-                toPdf2.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2, 0, null,"0");
+                ToPdf toPdf = new ToPdf();
+                toPdf.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2, 0, null,"0");
                 // The second half starts at progStart plus half of the span.
-                pdfFile = toPdf2.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
+                pdfFile = toPdf.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
                 iniHelp.Write(iniPath, "progress", "progress", progStart.ToString(), "");
             }
             else if (pptFile != null) {

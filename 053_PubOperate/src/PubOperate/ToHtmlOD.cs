@@ -175,8 +175,8 @@ namespace PubOperate {
                 threadpar.pdfDochtml = pdfFile;
                 // The HTML save runs on its own thread while this loop estimates progress from the
                 // files appearing in the resource folder.
-                Thread thread1 = new Thread(new ThreadStart(threadpar.pdf_to_html_callback));
-                thread1.Start();
+                Thread saveThread = new Thread(new ThreadStart(threadpar.pdf_to_html_callback));
+                saveThread.Start();
                 int pg1 = 1;
                 int pg1bak = pg1;
                 int pgall = pdfFile.Pages.Count;
@@ -187,7 +187,7 @@ namespace PubOperate {
                 int pg2 = 1;
                 int prog = progStart;
                 bool bresource = false;
-                while (threadpar.threadResult == 0 && thread1.IsAlive)
+                while (threadpar.threadResult == 0 && saveThread.IsAlive)
                 {
                     pg1bak = pg1;
                     // Once "_files" exists, pg1 moves ahead by at most one page per pass while the
@@ -235,11 +235,11 @@ namespace PubOperate {
                 // Busy-waits with no sleep until style.css appears or the save thread ends.
                 while (!(Directory.Exists(folderOutPath + "_files") && 
                     Directory.GetFiles(folderOutPath + "_files", "style.css").Length != 0)) {
-                    if (threadpar.threadResult != 0 || !thread1.IsAlive) {
+                    if (threadpar.threadResult != 0 || !saveThread.IsAlive) {
                         break;
                     }
                 }
-                thread1.Join();
+                saveThread.Join();
                 if (threadpar.threadResult == -1) {
                     intResult = -1;
                 }

@@ -430,13 +430,13 @@ namespace PDFConverter
                 // The same reopen-and-copy pass runs for every type. It reads the file one of the
                 // branches above just saved, so a type matched by no branch reaches here with
                 // nothing newly written.
-                DraneZo.Document doc2 = new DraneZo.Document(outputFilePathName);
+                DraneZo.Document savedDoc = new DraneZo.Document(outputFilePathName);
                 DraneZo.Document newDoc = new DraneZo.Document();
-                for (int i = 1; i <= doc2.Pages.Count; i++)
+                for (int i = 1; i <= savedDoc.Pages.Count; i++)
                 {
-                    newDoc.Pages.Add(doc2.Pages[i]);
+                    newDoc.Pages.Add(savedDoc.Pages[i]);
                 }
-                doc2 = null;
+                savedDoc = null;
                 newDoc.Save(outputFilePathName);
             }
             catch (Exception dExp)

@@ -642,14 +642,14 @@ namespace PDFConverter
                  // runs from 1 to Count. This step runs for every file type. If the type matched
                  // none of the branches above, nothing was written, so it either fails or rewrites
                  // a PDF already at that path. A failure here replaces the earlier "成功" with "失败".
-                 DraneZo.Document doc1 = new DraneZo.Document(outputFilePathName);
-                 DraneZo.Document doc2 = new DraneZo.Document();
-                 for (int k = 1; k <= doc1.Pages.Count; k++)
+                 DraneZo.Document savedDoc = new DraneZo.Document(outputFilePathName);
+                 DraneZo.Document newDoc = new DraneZo.Document();
+                 for (int k = 1; k <= savedDoc.Pages.Count; k++)
                  {
-                    doc2.Pages.Add(doc1.Pages[k]);
+                    newDoc.Pages.Add(savedDoc.Pages[k]);
                  }
-                 doc1 = null;
-                 doc2.Save(outputFilePathName);
+                 savedDoc = null;
+                 newDoc.Save(outputFilePathName);
             }
             catch (Exception ex)
             {

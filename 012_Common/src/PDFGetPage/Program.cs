@@ -609,8 +609,8 @@ namespace PDFGetPage
             // A non-empty waterPath names a Word document appended after all converted pages.
             if (waterPath != "")
             {
-                ZenbeMex.Document doc3 = new ZenbeMex.Document(new FileStream(waterPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-                wordTemp.AppendDocument(doc3, ImportFormatMode.KeepSourceFormatting);
+                ZenbeMex.Document waterDoc = new ZenbeMex.Document(new FileStream(waterPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                wordTemp.AppendDocument(waterDoc, ImportFormatMode.KeepSourceFormatting);
             }
             // ".doc" and ".wps" outputs are saved in the binary Doc format; other names let
             // ZenbeMex pick the format from the extension.

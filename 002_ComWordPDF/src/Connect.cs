@@ -121,7 +121,7 @@ namespace ComWordPDF
             var wdapp = (Microsoft.Office.Interop.Word.Application)(applicationObject ?? Marshal.GetActiveObject("Word.Application"));
             try
             {
-                bool flag = this.Check_Path("C:\\ProgramData\\pdfconverter");
+                bool converterFolderExists = this.Check_Path("C:\\ProgramData\\pdfconverter");
                 // A missing App Paths entry leaves pdfPath empty, so the default install path is
                 // used instead.
                 if (string.IsNullOrEmpty(Convert.ToString(this.pdfPath)))
@@ -139,7 +139,7 @@ namespace ComWordPDF
                 string outPath = basePath.Replace(rootPath.Split('\\')[3].ToString(), "") + "output\\" + DateTime.Now.ToString("yyyyMMddhhmmss") + "\\";
                 // pRegKey is null only after Ribbon_Load found no App Paths entry. Either that
                 // entry or the ProgramData folder lets the conversion go ahead.
-                if (pRegKey != null || flag)
+                if (pRegKey != null || converterFolderExists)
                 {
                     DialogResult prompt = MessageBox.Show("即将前往PDF转换器，将自动保存当前文档内容!", "提示", MessageBoxButtons.YesNo);
                     if (prompt == DialogResult.Yes)

@@ -366,16 +366,16 @@ using System.Threading;
     {
         // The reference holds a container pointer and a bit index. The index picks a 64-bit word
         // (index >> 6) and a bit within it. Index 70 reads word 1.
-        uint num = *(uint*)((byte*)s + 4);
+        uint bitIndex = *(uint*)((byte*)s + 4);
         std.aa* value = *(std.aa**)s;
         // Indexes of 8192 or more, which is 128 words, are passed to gs before the read.
-        if (num >= 8192U)
+        if (bitIndex >= 8192U)
         {
             gs(value);
         }
         // C# masks a long shift count to 6 bits. That is why 1L << 70 tests bit 6 of the chosen
         // word.
-        return (1L << (int)num & *(long*)((byte*)value + (num >> 6) * 8U)) != 0L;
+        return (1L << (int)bitIndex & *(long*)((byte*)value + (bitIndex >> 6) * 8U)) != 0L;
     }
 
     internal static unsafe void DestroyBitReference(std.aa.reference* s)
@@ -413,16 +413,16 @@ using System.Threading;
         // 35 spare bytes cover 32-byte alignment plus a 4-byte slot for the original pointer. If
         // the addition wraps, uint.MaxValue is requested instead, so the allocation fails rather
         // than coming back too small.
-        uint num = _Bytes + 35U;
-        num = ((num <= _Bytes) ? uint.MaxValue : num);
-        void* num2 = @new(num);
-        if (num2 != null)
+        uint requestSize = _Bytes + 35U;
+        requestSize = ((requestSize <= _Bytes) ? uint.MaxValue : requestSize);
+        void* rawBlock = @new(requestSize);
+        if (rawBlock != null)
         {
             // The pointer is rounded up to a 32-byte boundary, at least 4 bytes in, and the raw
             // pointer is kept just below it. A raw pointer of 0x1004 gives 0x1020, with 0x1004
             // stored at 0x101C. The cast to uint holds only for 32-bit addresses.
-            void* ptr = (void*)(((uint)num2 + 35U) & 4294967264U);
-            *(uint*)((byte*)ptr - 4) = (uint)num2;
+            void* ptr = (void*)(((uint)rawBlock + 35U) & 4294967264U);
+            *(uint*)((byte*)ptr - 4) = (uint)rawBlock;
             return ptr;
         }
         // A null allocation never returns normally. The null return afterwards is never reached.
@@ -594,13 +594,13 @@ using System.Threading;
     {
         // Character count to bytes. Counts over int.MaxValue would wrap, so they request
         // uint.MaxValue, which then fails to allocate.
-        uint num = _Count << 1;
+        uint byteCount = _Count << 1;
         // Requests of 4096 bytes or more go through the aligned large-block path. Zero returns
         // null and allocates nothing.
-        void* value = _Count > 2147483647U ? AllocateLargeBlock(uint.MaxValue) : ((num >= 4096U)
-                ? AllocateLargeBlock(num)
-                : ((num != 0)
-                    ? @new(num)
+        void* value = _Count > 2147483647U ? AllocateLargeBlock(uint.MaxValue) : ((byteCount >= 4096U)
+                ? AllocateLargeBlock(byteCount)
+                : ((byteCount != 0)
+                    ? @new(byteCount)
                     : null));
         return (char*)value;
     }
@@ -750,9 +750,9 @@ using System.Threading;
             {
                 // Only the last domain to unload, when the counter reaches zero, runs the
                 // process-wide teardown jq. The per-domain exit callbacks always run first.
-                bool flag = Interlocked.Decrement(ref ev) == 0;
+                bool lastDomainUnloaded = Interlocked.Decrement(ref ev) == 0;
                 RunAppExitCallbacks();
-                if (flag)
+                if (lastDomainUnloaded)
                 {
                     jq();
                 }
@@ -769,9 +769,9 @@ using System.Threading;
         {
             // Failure cleanup mirrors DomainUnload. It drops this load's count and tears down the
             // process if this was the last user.
-            bool flag = Interlocked.Decrement(ref ev) == 0;
+            bool lastUserGone = Interlocked.Decrement(ref ev) == 0;
             RunAppExitCallbacks();
-            if (flag)
+            if (lastUserGone)
             {
                 jq();
             }

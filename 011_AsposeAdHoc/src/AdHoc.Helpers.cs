@@ -214,65 +214,64 @@ namespace Aspose.AdHoc
 
         private void UpdateWhrCount()
 		{
-			long a;
+			long matchCount;
             this.EnsureChildControls();
 			LoadVars();
 			if (bShowCnt)
 			{
-                a = GetWhereMatchCount();
-				oCnt1.Text = Strings.Format(a, "#,##0") + string.Format(" {0}&nbsp;", AssemblyResourceManager.GetString("Mathes", CultureInfo));
+                matchCount = GetWhereMatchCount();
+				oCnt1.Text = Strings.Format(matchCount, "#,##0") + string.Format(" {0}&nbsp;", AssemblyResourceManager.GetString("Mathes", CultureInfo));
 			}
 		}
 
         private string RuleBtnId2Text(string id)
 		{
-			string a = id;
-            if (Operators.CompareString(a, "cmdAHwequal", false) == 0) return AssemblyResourceManager.GetString("Is_equal_to", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwnotequal", false) == 0) return AssemblyResourceManager.GetString("Is_not_equal_to", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwlike", false) == 0) return AssemblyResourceManager.GetString("Is_like", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwnull", false) == 0) return AssemblyResourceManager.GetString("Is_null", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwnotnull", false) == 0) return AssemblyResourceManager.GetString("Is_not_null", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwnotlike", false) == 0) return AssemblyResourceManager.GetString("Is_not_like", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwgreater", false) == 0) return AssemblyResourceManager.GetString("Is_greater_than", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwgreaterequal", false) == 0) return AssemblyResourceManager.GetString("Is_greater_than_or_equal_to", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwless", false) == 0) return AssemblyResourceManager.GetString("Is_less_than", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwlessequal", false) == 0) return AssemblyResourceManager.GetString("Is_less_than_or_equal_to", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwbetween", false) == 0) return AssemblyResourceManager.GetString("Is_in_between", CultureInfo).ToLower();
-            if (Operators.CompareString(a, "cmdAHwnotbetween", false) == 0) return AssemblyResourceManager.GetString("Is_not_in_between", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwequal", false) == 0) return AssemblyResourceManager.GetString("Is_equal_to", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwnotequal", false) == 0) return AssemblyResourceManager.GetString("Is_not_equal_to", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwlike", false) == 0) return AssemblyResourceManager.GetString("Is_like", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwnull", false) == 0) return AssemblyResourceManager.GetString("Is_null", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwnotnull", false) == 0) return AssemblyResourceManager.GetString("Is_not_null", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwnotlike", false) == 0) return AssemblyResourceManager.GetString("Is_not_like", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwgreater", false) == 0) return AssemblyResourceManager.GetString("Is_greater_than", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwgreaterequal", false) == 0) return AssemblyResourceManager.GetString("Is_greater_than_or_equal_to", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwless", false) == 0) return AssemblyResourceManager.GetString("Is_less_than", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwlessequal", false) == 0) return AssemblyResourceManager.GetString("Is_less_than_or_equal_to", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwbetween", false) == 0) return AssemblyResourceManager.GetString("Is_in_between", CultureInfo).ToLower();
+            if (Operators.CompareString(id, "cmdAHwnotbetween", false) == 0) return AssemblyResourceManager.GetString("Is_not_in_between", CultureInfo).ToLower();
             return "Error";
 		}
 
         private string BuildWhrRule(bool bSpace = true)
 		{
-            string a;
-			string b = "";
-            string c = "";
+            string ruleText;
+			string signButtonId = "";
+            string labelText = "";
 			LoadVars();
-			if (bSpace) c = "&nbsp;";
+			if (bSpace) labelText = "&nbsp;";
 			if (oOptOrAnd.Visible & oOptOrAnd.Enabled)
 				if (oOptOrAnd.SelectedIndex == 0)
-                    c += string.Format("({0}) ", AssemblyResourceManager.GetString("AND", CultureInfo));
+                    labelText += string.Format("({0}) ", AssemblyResourceManager.GetString("AND", CultureInfo));
                 else
-                    c += string.Format("({0}) ", AssemblyResourceManager.GetString("OR", CultureInfo));
+                    labelText += string.Format("({0}) ", AssemblyResourceManager.GetString("OR", CultureInfo));
 
-            c += AssemblyResourceManager.GetString("Filter_where", CultureInfo);
+            labelText += AssemblyResourceManager.GetString("Filter_where", CultureInfo);
             if (oLst3.SelectedIndex > -1)
 			{
 				SetWhrOperators();
-                c += " " + cFldDlm1 + oLst3.SelectedItem.Text + cFldDlm2;
+                labelText += " " + cFldDlm1 + oLst3.SelectedItem.Text + cFldDlm2;
 			}
             if (ViewState[ID + "_WhrSign"] != null)
 			{
-				b = Conversions.ToString(ViewState[ID +"_WhrSign"]);
-                if (b.IndexOf("null") < 0)
-                    c += " " + RuleBtnId2Text(b) + ", " + AssemblyResourceManager.GetString("lower_the_value(s)", CultureInfo) + ":";
+				signButtonId = Conversions.ToString(ViewState[ID +"_WhrSign"]);
+                if (signButtonId.IndexOf("null") < 0)
+                    labelText += " " + RuleBtnId2Text(signButtonId) + ", " + AssemblyResourceManager.GetString("lower_the_value(s)", CultureInfo) + ":";
                 else
-                    c += " " + RuleBtnId2Text(b);
+                    labelText += " " + RuleBtnId2Text(signButtonId);
 			}
-            a = c;
-            c += " ...";
-            oLbl5.Text = c;
-            return a;
+            ruleText = labelText;
+            labelText += " ...";
+            oLbl5.Text = labelText;
+            return ruleText;
 		}
 
         private string GetFieldType(string sFld)

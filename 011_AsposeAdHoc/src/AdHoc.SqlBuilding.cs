@@ -248,17 +248,17 @@ namespace Aspose.AdHoc
             int iLast = this.oLst6.Items.Count - 1;
             for (i = iStart; i <= iLast; i++)
             {
-                string s = this.oLst6.Items[i].Text;
-                if (Operators.CompareString(Strings.Right(s, 5), " DESC", false) == 0)
+                string sDisp = this.oLst6.Items[i].Text;
+                if (Operators.CompareString(Strings.Right(sDisp, 5), " DESC", false) == 0)
                 {
                     bDesc = true;
-                    s = Strings.Left(s, s.Length - 5);
+                    sDisp = Strings.Left(sDisp, sDisp.Length - 5);
                 }
                 else
                 {
                     bDesc = false;
                 }
-                sKey = this.GetKeyByDisp(s);
+                sKey = this.GetKeyByDisp(sDisp);
                 sFldOrd += (string.IsNullOrEmpty(sFldOrd) ? "" : ", ") + this.cFldDlm1 + Conversions.ToString(this.GetKeyVal(sKey, AdHoc.KeyValType.FIELD_NAME)) + this.cFldDlm2 + (bDesc ? " DESC" : "");
             }
             return sFldOrd;
@@ -514,8 +514,7 @@ namespace Aspose.AdHoc
 
         private string SgnOprToStrOpr(string sSgnOpr)
         {
-            string s = sSgnOpr;
-            if (Operators.CompareString(s, "=", false) == 0 || Operators.CompareString(s, "<>", false) == 0 || Operators.CompareString(s, "LIKE", false) == 0 || Operators.CompareString(s, "IS NULL", false) == 0 || Operators.CompareString(s, "IS NOT NULL", false) == 0 || Operators.CompareString(s, "NOT LIKE", false) == 0 || Operators.CompareString(s, ">", false) == 0 || Operators.CompareString(s, ">=", false) == 0 || Operators.CompareString(s, "<", false) == 0 || Operators.CompareString(s, "<=", false) == 0 || Operators.CompareString(s, "~", false) == 0 || Operators.CompareString(s, "!~", false) == 0)
+            if (Operators.CompareString(sSgnOpr, "=", false) == 0 || Operators.CompareString(sSgnOpr, "<>", false) == 0 || Operators.CompareString(sSgnOpr, "LIKE", false) == 0 || Operators.CompareString(sSgnOpr, "IS NULL", false) == 0 || Operators.CompareString(sSgnOpr, "IS NOT NULL", false) == 0 || Operators.CompareString(sSgnOpr, "NOT LIKE", false) == 0 || Operators.CompareString(sSgnOpr, ">", false) == 0 || Operators.CompareString(sSgnOpr, ">=", false) == 0 || Operators.CompareString(sSgnOpr, "<", false) == 0 || Operators.CompareString(sSgnOpr, "<=", false) == 0 || Operators.CompareString(sSgnOpr, "~", false) == 0 || Operators.CompareString(sSgnOpr, "!~", false) == 0)
             {
                 return AssemblyResourceManager.GetString(sSgnOpr, this.CultureInfo);
             }

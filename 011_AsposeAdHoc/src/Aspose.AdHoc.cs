@@ -85,9 +85,9 @@ namespace Aspose.AdHoc
 					// at i; with A,B,C and B selected (i=1), inserting at 3 gives A,B,C,B and
 					// removing 1 leaves A,C,B. Moving up inserts at i-1, which shifts the original
 					// to i+1.
-					lstTarget.Items.Insert((int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i - 1, i + 2)), new ListItem(lstTarget.SelectedItem.Text, lstTarget.SelectedItem.Value));
-					lstTarget.Items.RemoveAt((int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i + 1, i)));
-					lstTarget.SelectedIndex = (int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i - 1, i + 1));
+					lstTarget.Items.Insert(CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i - 1, i + 2)), new ListItem(lstTarget.SelectedItem.Text, lstTarget.SelectedItem.Value));
+					lstTarget.Items.RemoveAt(CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i + 1, i)));
+					lstTarget.SelectedIndex = CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i - 1, i + 1));
 				}
 			}
 		}
@@ -107,11 +107,11 @@ namespace Aspose.AdHoc
 					// Up inserts the copy at the top, which shifts the original to i+1. Down
 					// appends it at the end, leaving the original at i, so the removals below
 					// differ.
-					lstTarget.Items.Insert((int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, 0, lstTarget.Items.Count)), new ListItem(lstTarget.SelectedItem.Text, lstTarget.SelectedItem.Value));
-					lstTarget.Items.RemoveAt((int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i + 1, i)));
+					lstTarget.Items.Insert(CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, 0, lstTarget.Items.Count)), new ListItem(lstTarget.SelectedItem.Text, lstTarget.SelectedItem.Value));
+					lstTarget.Items.RemoveAt(CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, i + 1, i)));
 					// Count is read after the removal, so Count - 1 is the moved item at the
 					// bottom.
-					lstTarget.SelectedIndex = (int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, 0, lstTarget.Items.Count - 1));
+					lstTarget.SelectedIndex = CompilerServices.Conversions.ToInteger(Interaction.IIf(bUp, 0, lstTarget.Items.Count - 1));
 				}
 			}
 		}
@@ -137,7 +137,7 @@ namespace Aspose.AdHoc
 			ArrayList alVals = new ArrayList();
 			ArrayList alTexts = new ArrayList();
 			int i;
-			int iDir = (int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bDesc, -1, 1));
+			int iDir = CompilerServices.Conversions.ToInteger(Interaction.IIf(bDesc, -1, 1));
 			var loopTo = oLst.Items.Count - 1;
 			for (i = 0; i <= loopTo; i++)
 				alVals.Add(oLst.Items[i].Text);
@@ -174,7 +174,7 @@ namespace Aspose.AdHoc
 			ArrayList alVals = new ArrayList();
 			ArrayList alTexts = new ArrayList();
 			int i;
-			int iDir = (int)CompilerServices.Conversions.ToInteger(Interaction.IIf(bDesc, -1, 1));
+			int iDir = CompilerServices.Conversions.ToInteger(Interaction.IIf(bDesc, -1, 1));
 			var loopTo = oLst.Items.Count - 1;
 			for (i = 0; i <= loopTo; i++)
 				alVals.Add(oLst.Items[i].Value);

@@ -249,7 +249,7 @@ namespace Aspose.AdHoc
 
 			// The cell is 530 plus the extra width, two wider than the 528 of each panel it holds.
 			// All three panels share this single cell, and each is placed at top 0, left 0.
-			oTblC1.ColSpan=2; oTblC1.Height = "354px"; oTblC1.Width = ((int)(530 + iAdditionWidth)).ToString() + "px"; oTblC1.Controls.Add(oPnl1); oTblC1.Controls.Add(oPnl2); oTblC1.Controls.Add(oPnl3); oTblC1.Visible = true;
+			oTblC1.ColSpan=2; oTblC1.Height = "354px"; oTblC1.Width = (530 + iAdditionWidth).ToString() + "px"; oTblC1.Controls.Add(oPnl1); oTblC1.Controls.Add(oPnl2); oTblC1.Controls.Add(oPnl3); oTblC1.Visible = true;
 			oTblR1.Cells.Add(oTblC1); oTblR1.Visible = true;
 
 			SetHW(ref oSQL1, 48, 515 + iAdditionWidth); oSQL1.ID = "txtSQL1"; oSQL1.Text = ""; oSQL1.Font.Name = "Tahoma"; oSQL1.Style["FONT"] = "Tahoma"; oSQL1.Font.Size = (FontUnit)(new FontUnit("11px")); oSQL1.Style["FONT-SIZE"] = "11px"; oSQL1.TextMode = TextBoxMode.MultiLine; oSQL1.Visible = true;
@@ -276,7 +276,7 @@ namespace Aspose.AdHoc
 			oNav1.Click	+= new EventHandler(cmdNav1_Click);
 			oNav2.Click	+= new EventHandler(cmdNav2_Click);
 
-			oTblC4.Align="right"; oTblC4.Width = ((int)(210 + iAdditionWidth)).ToString() + "px"; oTblC4.Controls.Add(oCncl); oTblC4.Controls.Add(oNav1); oTblC4.Controls.Add(oNav2); oTblC4.Visible = true;
+			oTblC4.Align="right"; oTblC4.Width = (210 + iAdditionWidth).ToString() + "px"; oTblC4.Controls.Add(oCncl); oTblC4.Controls.Add(oNav1); oTblC4.Controls.Add(oNav2); oTblC4.Visible = true;
 			oTblR3.Cells.Add(oTblC3); oTblR3.Cells.Add(oTblC4); oTblR3.Visible = true;
 
 			// The rows are added in order: panels, then SQL, then navigation. This order is the

@@ -58,9 +58,7 @@ namespace Dorronix.Src.Dispatch
             jsonObject.Add("cmd", strCmd);
 
             string strRawParam = jsonObject.ToString();
-            string strRawResult = Post(strRawParam);
-
-            return strRawResult;
+            return Post(strRawParam);
         }
 
         /// <summary>

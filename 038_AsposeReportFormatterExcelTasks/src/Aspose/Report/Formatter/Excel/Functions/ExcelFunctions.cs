@@ -80,9 +80,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 
 			// The cast keeps only the low byte in an unchecked context, so a sum of 256 gives
 			// column 0.
-			byte colNum = (byte)(currentCell.Column + 1 + offset);
-
-			return colNum;
+			return (byte)(currentCell.Column + 1 + offset);
 		}
 
 		[FunctionAttribute("get-colname", "Gets the column name by current cell and a specified offset value.%PARAMS%offset -> A number value%RETURN%Column name")]
@@ -102,9 +100,7 @@ namespace Aspose.Report.Formatter.Excel.Functions
 			Cell currentCell = GetCurrentExcelCell();
 						
 			// One-based result: Row 4 with offset -1 gives 4.
-			int rowNum = currentCell.Row + 1 + offset;
-
-			return rowNum;
+			return currentCell.Row + 1 + offset;
 		}
 
 

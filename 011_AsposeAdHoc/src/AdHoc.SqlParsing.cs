@@ -68,8 +68,8 @@ namespace Aspose.AdHoc
             {
                 // Only text before the comma is the operator phrase. The value label that follows
                 // is skipped by jumping past the colon.
-                string v = Strings.Left(sRule, i);
-                sSgn = StrOprToSgnOpr(v);
+                string sStrOpr = Strings.Left(sRule, i);
+                sSgn = StrOprToSgnOpr(sStrOpr);
                 i = sRule.IndexOf(":") + 1;
                 sRule = Strings.Trim(Strings.Right(sRule, sRule.Length - i));
                 // Two values are joined by the localized AND wrapped as " .AND. ", which is the
@@ -144,7 +144,7 @@ namespace Aspose.AdHoc
             string[] vFlds;
             bool bDescending;
             int i;
-            string ta = StringType.FromObject(Interaction.IIf(bInternal, "ParseSQLStatement", "ParseOrderByStatement"));
+            string sMethodName = StringType.FromObject(Interaction.IIf(bInternal, "ParseSQLStatement", "ParseOrderByStatement"));
 
 
             if (bDataBound)
@@ -183,7 +183,7 @@ namespace Aspose.AdHoc
                         ListMove(ref oLst5, ref oLst6, StringType.FromObject(Interaction.IIf(bDescending, " DESC", "")));
                     }
                     else if (bRaiseErrorIfFieldNotFound)
-                        throw new Exception(ta + ": Field(" + Strings.Trim(vFlds[i]) + ") not found in current data.");
+                        throw new Exception(sMethodName + ": Field(" + Strings.Trim(vFlds[i]) + ") not found in current data.");
                 }
                 // When called from ParseSQLStatement, the caller refreshes the window once at the
                 // end.
@@ -193,7 +193,7 @@ namespace Aspose.AdHoc
             }
             else
             {    // not bDataBound
-                throw new Exception((ta + " method executed prior to DataBind.  The data must be bound in order to process a " + Interaction.IIf(bInternal, "SQL", "order by") + " statement."));
+                throw new Exception((sMethodName + " method executed prior to DataBind.  The data must be bound in order to process a " + Interaction.IIf(bInternal, "SQL", "order by") + " statement."));
             }
 
         }
@@ -239,7 +239,7 @@ namespace Aspose.AdHoc
 
             string[] vFlds;
             int i;
-            string ta = StringType.FromObject(Interaction.IIf(bInternal, "ParseSQLStatement", "ParseSelectStatement"));
+            string sMethodName = StringType.FromObject(Interaction.IIf(bInternal, "ParseSQLStatement", "ParseSelectStatement"));
 
             if (bDataBound)
             {
@@ -258,7 +258,7 @@ namespace Aspose.AdHoc
                         ListMove(ref oLst1, ref oLst2);
                     }
                     else if (bRaiseErrorIfFieldNotFound)
-                        throw new Exception(ta + ": Field(" + Strings.Trim(vFlds[i]) + ") not found in current data.");
+                        throw new Exception(sMethodName + ": Field(" + Strings.Trim(vFlds[i]) + ") not found in current data.");
                 }
                 if (!bInternal)
                     UpdateSQLWindow();
@@ -266,7 +266,7 @@ namespace Aspose.AdHoc
             }
             else
             {    // not bDataBound
-                throw new Exception((ta + " method executed prior to DataBind.  The data must be bound in order to process a " + Interaction.IIf(bInternal, "SQL", "select") + " statement."));
+                throw new Exception((sMethodName + " method executed prior to DataBind.  The data must be bound in order to process a " + Interaction.IIf(bInternal, "SQL", "select") + " statement."));
             }
         }
 
@@ -383,7 +383,7 @@ namespace Aspose.AdHoc
             EnsureChildControls();
 
             int openParenIndex, closingParenIndex;
-            string ta = StringType.FromObject(Interaction.IIf(bInternal, "ParseSQLStatement", "ParseWhereStatement"));
+            string sMethodName = StringType.FromObject(Interaction.IIf(bInternal, "ParseSQLStatement", "ParseWhereStatement"));
 
             if (bDataBound)
             {
@@ -441,7 +441,7 @@ namespace Aspose.AdHoc
                             else if (bRaiseErrorIfFieldNotFound)
                             {
                                 bFieldNotFound = true;
-                                throw new Exception((ta + ": Field not found in current data."));
+                                throw new Exception((sMethodName + ": Field not found in current data."));
                             }
                             // Stops once the closing parenthesis is the last character. Otherwise
                             // the rest of the text after it is parsed next.
@@ -473,7 +473,7 @@ namespace Aspose.AdHoc
             }
             else
             {    // not bDataBound
-                throw new Exception((ta + " method executed prior to DataBind.  The data must be bound in order to process a " + Interaction.IIf(bInternal, "SQL", "where") + " statement."));
+                throw new Exception((sMethodName + " method executed prior to DataBind.  The data must be bound in order to process a " + Interaction.IIf(bInternal, "SQL", "where") + " statement."));
             }
         }
 

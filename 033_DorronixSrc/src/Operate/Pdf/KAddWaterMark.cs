@@ -60,7 +60,7 @@ namespace Dorronix.Src.Operate.Pdf
                     // An image stamp that is not at its original size is scaled to size_scale
                     // percent of the page width, keeping its aspect ratio. For example, with a 600
                     // pt page, 50 percent and a 200x100 image, the stamp becomes 300x150.
-                    if (watermark_input.watermark_type == 0 && watermark_input.is_orgin_size != 1)
+                    if (watermark_input.watermark_type == KPdfAddWaterMarkInput.ImageWaterMark && watermark_input.is_orgin_size != KPdfAddWaterMarkInput.ImageSizeOrigin)
                     {
                         double old_width = stamp.Width;
                         stamp.Width = page_info.PageInfo.Width * (watermark_input.size_scale / 100.0);
@@ -141,7 +141,7 @@ namespace Dorronix.Src.Operate.Pdf
             Stamp stamp = null;
             switch (input.watermark_type)
             {
-                case 0: //图片
+                case KPdfAddWaterMarkInput.ImageWaterMark: //图片
                     // A preview with no image path uses an empty text stamp, so the preview still
                     // renders.
                     if (input.image_watermark_path == "" && input.cmd == KCommandType.pdf_watermark_preview)
@@ -153,7 +153,7 @@ namespace Dorronix.Src.Operate.Pdf
                         stamp = CreateImageStamp(input);
                     }
                     break;
-                case 1: //文本
+                case KPdfAddWaterMarkInput.TextWaterMark: //文本
                     stamp = CreateTextStamp(input);
                     break;
                 default:
@@ -264,16 +264,16 @@ namespace Dorronix.Src.Operate.Pdf
             {
                 switch (input.font)
                 {
-                    case 1://宋体
+                    case KPdfAddWaterMarkInput.FontSimSun://宋体
                         font = FontRepository.FindFont("simsun", true);
                         break;
-                    case 2://楷体
+                    case KPdfAddWaterMarkInput.FontKaiTi://楷体
                         font = FontRepository.FindFont("kaiti", true);
                         break;
-                    case 3://微软雅黑
+                    case KPdfAddWaterMarkInput.FontMSYH://微软雅黑
                         font = FontRepository.FindFont("Microsoft Yahei", true);
                         break;
-                    case 4://Arial
+                    case KPdfAddWaterMarkInput.FontArial://Arial
                         font = FontRepository.FindFont("arial", true);
                         break;
                     default:
@@ -300,13 +300,13 @@ namespace Dorronix.Src.Operate.Pdf
 
             switch (input.vertical_alignment)
             {
-                case 1:
+                case KPdfAddWaterMarkInput.VerticalAlignmentTop:
                     stamp.VerticalAlignment = VerticalAlignment.Top;
                     break;
-                case 2:
+                case KPdfAddWaterMarkInput.VerticalAlignmentCenter:
                     stamp.VerticalAlignment = VerticalAlignment.Center;
                     break;
-                case 3:
+                case KPdfAddWaterMarkInput.VerticalAlignmentBottom:
                     stamp.VerticalAlignment = VerticalAlignment.Bottom;
                     break;
                 default:
@@ -316,13 +316,13 @@ namespace Dorronix.Src.Operate.Pdf
 
             switch (input.horizontal_alignment)
             {
-                case 1:
+                case KPdfAddWaterMarkInput.HorizontalAlignmentLeft:
                     stamp.HorizontalAlignment = DraneZo.HorizontalAlignment.Left;
                     break;
-                case 2:
+                case KPdfAddWaterMarkInput.HorizontalAlignmentCenter:
                     stamp.HorizontalAlignment = DraneZo.HorizontalAlignment.Center;
                     break;
-                case 3:
+                case KPdfAddWaterMarkInput.HorizontalAlignmentRight:
                     stamp.HorizontalAlignment = DraneZo.HorizontalAlignment.Right;
                     break;
                 default:

@@ -217,35 +217,35 @@ namespace Dorronix.Src.Convert.Image
         /// </summary>
         private PageSize CalImgFixedSize(double pageHeight, double pageWidth, double imgHeight, double imgWdith, double margin)
         {
-            PageSize rsqPageSize = null;
+            PageSize fittedSize = null;
             if (imgHeight >= imgWdith)
             {
                 double curH = pageHeight - 2.0 * margin;
                 double curW = imgWdith / imgHeight * curH;
-                rsqPageSize = new PageSize((float)curW, (float)curH);
+                fittedSize = new PageSize((float)curW, (float)curH);
             }
             else
             {
-                double curW2 = pageWidth - 2.0 * margin;
-                double curH2 = imgHeight / imgWdith * curW2;
-                rsqPageSize = new PageSize((float)curW2, (float)curH2);
+                double curW = pageWidth - 2.0 * margin;
+                double curH = imgHeight / imgWdith * curW;
+                fittedSize = new PageSize((float)curW, (float)curH);
             }
-            return rsqPageSize;
+            return fittedSize;
         }
 
         private PageSize GetPageSize(int pageSize)
         {
-            PageSize rsqPageSize = null;
+            PageSize paperSize = null;
             switch (pageSize)
             {
                 case 1:
-                rsqPageSize = new PageSize(PageSize.A3.Width, PageSize.A3.Height);
+                paperSize = new PageSize(PageSize.A3.Width, PageSize.A3.Height);
                 break;
                 case 2:
-                rsqPageSize = new PageSize(PageSize.A4.Width, PageSize.A4.Height);
+                paperSize = new PageSize(PageSize.A4.Width, PageSize.A4.Height);
                 break;
             }
-            return rsqPageSize;
+            return paperSize;
         }
 
         private double GetPageMmargin(int marginType)

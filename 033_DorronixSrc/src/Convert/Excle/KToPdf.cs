@@ -41,27 +41,27 @@ namespace Dorronix.Src.Convert.Excle
             }
 
             Workbook excelDocument = new Workbook(input.source_path);
-            Workbook excelDocument1 = new Workbook();
+            Workbook outputDocument = new Workbook();
             // The workbook settings are copied, then its sheets are cleared, so only the requested
             // sheets are added back.
-            excelDocument1.Copy(excelDocument);
+            outputDocument.Copy(excelDocument);
 
-            excelDocument1.Worksheets.Clear();
+            outputDocument.Worksheets.Clear();
             PdfSaveOptions pdfOptions = new PdfSaveOptions();
             pdfOptions.PageIndex = 0;
             // All columns of a sheet are placed on one page width.
             pdfOptions.AllColumnsInOnePagePerSheet = true;   
             for (int  i = 0; i < input.pages.Count; i++)
             {
-                int newIndex =  excelDocument1.Worksheets.Add();
+                int newIndex =  outputDocument.Worksheets.Add();
                 // Sheet numbers in pages are 1-based; 0 or a number past the last sheet throws.
-                excelDocument1.Worksheets[newIndex].Copy(excelDocument.Worksheets[input.pages[i]-1]);  
+                outputDocument.Worksheets[newIndex].Copy(excelDocument.Worksheets[input.pages[i]-1]);  
             }
         
             KToPdfProgress progress = new KToPdfProgress();
             progress.SetParmss(m_dispatcher, nTaskId);
             pdfOptions.PageSavingCallback = progress;
-            excelDocument1.Save(input.target_path, pdfOptions);
+            outputDocument.Save(input.target_path, pdfOptions);
             return rtRet;
         }
     }

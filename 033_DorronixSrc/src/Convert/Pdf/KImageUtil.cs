@@ -21,19 +21,19 @@ namespace Dorronix.Src.Convert.Pdf
                 return false;
             }
 
-            var image1 = System.Drawing.Image.FromFile(files[0].FullName);
-            if (image1 == null)
+            var firstImage = System.Drawing.Image.FromFile(files[0].FullName);
+            if (firstImage == null)
             {
                 return false;
             }
             // Clamping to 100 keeps the side from going to zero; a side above 20000 (or 5000)
             // still gets a step of 1, one image per sheet.
-            int width = Math.Max(100, image1.Width);
-            int height = Math.Max(100, image1.Height);
+            int width = Math.Max(100, firstImage.Width);
+            int height = Math.Max(100, firstImage.Height);
             int orderStep = 1;
             int finalWidth = width;
             int finalHeight = height;
-            image1.Dispose();
+            firstImage.Dispose();
 
             if (mergeType == ImageMergeOrientation.Vertical)
             {

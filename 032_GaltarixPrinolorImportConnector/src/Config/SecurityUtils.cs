@@ -74,18 +74,18 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // Get certificate from certificate store using thumbprint
 
 
-            X509Store my = new X509Store(StoreLocation.LocalMachine);
-            my.Open(OpenFlags.OpenExistingOnly);
+            X509Store machineStore = new X509Store(StoreLocation.LocalMachine);
+            machineStore.Open(OpenFlags.OpenExistingOnly);
             // Passing false to Find also returns expired or otherwise invalid certificates.
-            X509Certificate2Collection foundCertificates = my.Certificates.Find(X509FindType.FindByThumbprint,
+            X509Certificate2Collection machineCertificates = machineStore.Certificates.Find(X509FindType.FindByThumbprint,
                     thumbprint, false);
-            my.Close();
+            machineStore.Close();
 
-            if (foundCertificates.Count >= 1)
+            if (machineCertificates.Count >= 1)
             {
-                if (foundCertificates.Count == 1)
+                if (machineCertificates.Count == 1)
                 {
-                    return foundCertificates[0];
+                    return machineCertificates[0];
                 }
                 else
                 {
@@ -97,24 +97,24 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             else
             {
                 // Reached only when the machine store has no match.
-                var my2 = new X509Store(StoreLocation.CurrentUser);
-                my2.Open(OpenFlags.OpenExistingOnly);
-                var foundCertificates2 = my2.Certificates.Find(X509FindType.FindByThumbprint,
+                var userStore = new X509Store(StoreLocation.CurrentUser);
+                userStore.Open(OpenFlags.OpenExistingOnly);
+                var userCertificates = userStore.Certificates.Find(X509FindType.FindByThumbprint,
                         thumbprint, false);
-                my2.Close();
+                userStore.Close();
 
-                if (foundCertificates2.Count == 0)
+                if (userCertificates.Count == 0)
                 {
                     throw new Exception(String.Format("Could not find a certificate with thumbprint: '{0}'", thumbprint));
                 }
-                else if (foundCertificates2.Count > 1)
+                else if (userCertificates.Count > 1)
                 {
                     throw new Exception(String.Format("Found more than one certificate with thumbprint: '{0}'", thumbprint));
                 }
                 else
                 {
 
-                    return foundCertificates2[0];
+                    return userCertificates[0];
                 }
             }
 

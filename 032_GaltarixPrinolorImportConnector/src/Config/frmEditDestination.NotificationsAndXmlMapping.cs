@@ -430,8 +430,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             xmldoc.Load(xsltFile);
             XmlNamespaceManager nsmgr = GetXmlNsManager4Altova(xmldoc);
 
-            XmlNodeList list1 = xmldoc.SelectNodes("//altova:image", nsmgr);
-            foreach (XmlNode node in list1)
+            XmlNodeList imageNodes = xmldoc.SelectNodes("//altova:image", nsmgr);
+            foreach (XmlNode node in imageNodes)
             {
 
                 XmlNode src = node.Attributes.GetNamedItem("altova:SrcUrl");
@@ -478,8 +478,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             List<string> list = new List<string>();
             XmlNamespaceManager nsmgr = GetXmlNsManager4Altova(xmldoc);
             {
-                XmlNodeList list1 = xmldoc.SelectNodes("//altova:image", nsmgr);
-                foreach (XmlNode node in list1)
+                XmlNodeList imageNodes = xmldoc.SelectNodes("//altova:image", nsmgr);
+                foreach (XmlNode node in imageNodes)
                 {
 
                     XmlNode src = node.Attributes.GetNamedItem("altova:SrcUrl");

@@ -247,10 +247,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     if (prop.PropertyType.Equals(typeof(bool)))
                     {
                         RepositoryItemImageComboBox riImageCombo = new RepositoryItemImageComboBox();
-                        ImageComboBoxItem item1 = new ImageComboBoxItem("True", true);
-                        riImageCombo.Items.Add(item1);
-                        item1 = new ImageComboBoxItem("False", false);
-                        riImageCombo.Items.Add(item1);
+                        ImageComboBoxItem comboItem = new ImageComboBoxItem("True", true);
+                        riImageCombo.Items.Add(comboItem);
+                        comboItem = new ImageComboBoxItem("False", false);
+                        riImageCombo.Items.Add(comboItem);
                         allEditor.Properties.RowEdit = riImageCombo;
                         riImageCombo.EditValueChanged += new EventHandler(this.riImageCombo_EditValueChanged);
                     }
@@ -641,10 +641,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                         object propValue = this.kfxgrid.GetType().GetProperty(fieldName).GetGetMethod().Invoke(this.kfxgrid, null);
                         
                         // found a match, so get the condition value
-                        bool en = this.ValidateCondition(i, propValue);
+                        bool enabled = this.ValidateCondition(i, propValue);
 
                         // call SetRowEnabled()
-                        this.SetRowEnabled(myproperty.Name, en);
+                        this.SetRowEnabled(myproperty.Name, enabled);
                     }
                 }
             }

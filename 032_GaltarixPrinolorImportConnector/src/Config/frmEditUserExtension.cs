@@ -126,9 +126,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 GetUserList("", textBoxUser.Text);
 
                 // The match on UserId ignores case.
-                var a = UserExist(textBoxUser.Text);
+                var user = UserExist(textBoxUser.Text);
 
-                if(a == null)                
+                if(user == null)                
                 {
                     MessageBox.Show(string.Format(Properties.Resources.MessageFaxImportUserNotExist, textBoxUser.Text),
                                                 BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
@@ -136,7 +136,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     return;
                 }
 
-                FillListView(a);
+                FillListView(user);
                 
             }
 

@@ -436,10 +436,10 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     }
                     catch (Exception ex)
                     {
-                        string E = string.Format("Error deleting file.\n\r{0}", ex.Message);
-                        LogRegistry.GetLoggerInstance().LogError(this.GetType(), E);
+                        string errorMessage = string.Format("Error deleting file.\n\r{0}", ex.Message);
+                        LogRegistry.GetLoggerInstance().LogError(this.GetType(), errorMessage);
 
-                        if (DialogResult.Cancel == MessageBox.Show(E, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
+                        if (DialogResult.Cancel == MessageBox.Show(errorMessage, BrandProviderRegistry.Instance().MESSAGEBOX_TITLE,
                           MessageBoxButtons.RetryCancel, MessageBoxIcon.Stop))
                         {
                             break;

@@ -795,11 +795,11 @@ public class DocumentConverter : IDocumentConverter
     /// </summary>
     private void SplitConversionDetails(string setting, out int resolution, out string coding)
     {
-        string[] array = setting.Split(new char[] { ' ' });
-        if (array != null && array.Length == 2)
+        string[] parts = setting.Split(new char[] { ' ' });
+        if (parts != null && parts.Length == 2)
         {
-            resolution = int.Parse(array[0]);
-            coding = array[1];
+            resolution = int.Parse(parts[0]);
+            coding = parts[1];
         }
         else
         {

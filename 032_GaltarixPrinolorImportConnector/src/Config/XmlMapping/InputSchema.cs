@@ -141,18 +141,18 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config.XmlMapping
             }
             else
             {
-                XmlNamespaceManager mgr1 = new XmlNamespaceManager(m_SampleXml.NameTable);
-                mgr1.AddNamespace("myPrefix", XmlMappingNameSpace);
+                XmlNamespaceManager mgrRootXml = new XmlNamespaceManager(m_SampleXml.NameTable);
+                mgrRootXml.AddNamespace("myPrefix", XmlMappingNameSpace);
                 // Without a custom type the RootXml placeholder is removed from the sample,
                 // matching the removal of RootXml from the schema in BuildSchema.
-                XmlNode el1 = m_SampleXml.SelectSingleNode(string.Format("//myPrefix:{0}", "RootXml"), mgr1);
-                if (el1 == null)
+                XmlNode rootXmlNode = m_SampleXml.SelectSingleNode(string.Format("//myPrefix:{0}", "RootXml"), mgrRootXml);
+                if (rootXmlNode == null)
                 {
                     // The message names ImportSession although the missing element is RootXml.
                     throw new Exception(string.Format(Resources.MessageErrorXmlTypesXmlSampleWrongRoot, DEFAULT_SCHEMA_ROOT_ELEMENT, sInputXmlSampleTemplate));
                 }
 
-                el1.ParentNode.RemoveChild(el1);
+                rootXmlNode.ParentNode.RemoveChild(rootXmlNode);
             }
         }
 

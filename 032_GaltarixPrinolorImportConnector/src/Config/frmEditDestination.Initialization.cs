@@ -49,7 +49,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         navBarGroup2.Visible = false;
 
         int sizeGap = 8;
-        int sm = 4;
+        int smallGap = 4;
 
         // The PDF group shrinks by one row, the portfolio label's height plus the gap, because the
         // portfolio option is hidden below.
@@ -62,7 +62,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         // Each remaining PDF control takes over the position of the control above it. The
         // concatenate label is read for the group's top before it moves, so this order of steps
         // must be kept.
-        grpOutputPdf.Top = lblConcatenatePDF.Top + sm;
+        grpOutputPdf.Top = lblConcatenatePDF.Top + smallGap;
         lblConcatenatePDF.Location = lblConvertXFAFormUsingALC.Location;
         cboConcatenatePDF.Location = chkConvertXFAFormUsingALC.Location;
 

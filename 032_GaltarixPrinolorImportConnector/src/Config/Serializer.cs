@@ -33,9 +33,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			XmlTextReader reader = new XmlTextReader(new StreamReader(memStream));
 			// With no resolver, external DTDs and entities are not fetched while reading.
 			reader.XmlResolver = null;
-			object obj = serializer.Deserialize(reader);
+			object instance = serializer.Deserialize(reader);
 			memStream.Close();
-			return obj;
+			return instance;
 		}
 		//********************************************************************
 
@@ -55,9 +55,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(xmlData));
 			XmlTextReader reader = new XmlTextReader(new StreamReader(memStream));
 			reader.XmlResolver = null;
-			object obj = serializer.Deserialize(reader);
+			object instance = serializer.Deserialize(reader);
 			memStream.Close();
-			return obj;
+			return instance;
 		}
 		//********************************************************************
 
@@ -106,9 +106,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 			MemoryStream memStream = new MemoryStream(Encoding.UTF8.GetBytes(xmlData));
 			XmlTextReader reader = new XmlTextReader(new StreamReader(memStream));
 			reader.XmlResolver = null;
-			object obj = serializer.Deserialize(reader);
+			object instance = serializer.Deserialize(reader);
 			memStream.Close();
-			return obj;
+			return instance;
 		}
 		//********************************************************************
 

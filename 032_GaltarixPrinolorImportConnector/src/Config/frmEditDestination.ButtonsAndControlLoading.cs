@@ -289,7 +289,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             try
             {
                 this.cboBatchClass.Items.Clear();
-                Galtarix.ACFaxShare.AscentCaptureData.BatchClassItem[] tmp = null;
+                Galtarix.ACFaxShare.AscentCaptureData.BatchClassItem[] batchClasses = null;
                 // With user profiles enabled and no capture user id, the list stays empty and no
                 // error is shown.
                 if (ConfigInfo.IsKCUserProfilesEnabled() == true)
@@ -299,16 +299,16 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                     {
                         return ;
                     }
-                    tmp = ACMetadataWrapper.GetAllBatchClassesByUserID(userid);
+                    batchClasses = ACMetadataWrapper.GetAllBatchClassesByUserID(userid);
                 }
                 else
                 {
-                    tmp = ACMetadataWrapper.GetAllBatchClasses();
+                    batchClasses = ACMetadataWrapper.GetAllBatchClasses();
                 }
 
-                if (tmp != null)
+                if (batchClasses != null)
                 {
-                    foreach (Galtarix.ACFaxShare.AscentCaptureData.BatchClassItem bcItem in tmp)
+                    foreach (Galtarix.ACFaxShare.AscentCaptureData.BatchClassItem bcItem in batchClasses)
                     {
                         this.cboBatchClass.Items.Add(new ComboItem(bcItem.Name, bcItem.Name));
                     }
@@ -337,11 +337,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // means no folder class. It stays even if loading the real classes fails.
                 this.cboFolderClass.Items.Add(new ComboItem("$Undefined$", Resources.CboFolderClassUndefined));
                 this.cboFolderClass.SelectedIndex = 0;
-                Galtarix.ACFaxShare.AscentCaptureData.FolderClass[] tmp = ACMetadataWrapper.GetAllFolderClassesByBatchClass(batchClass);
+                Galtarix.ACFaxShare.AscentCaptureData.FolderClass[] folderClasses = ACMetadataWrapper.GetAllFolderClassesByBatchClass(batchClass);
 
-                if (tmp != null)
+                if (folderClasses != null)
                 {
-                    foreach (Galtarix.ACFaxShare.AscentCaptureData.FolderClass bcItem in tmp)
+                    foreach (Galtarix.ACFaxShare.AscentCaptureData.FolderClass bcItem in folderClasses)
                     {
                         this.cboFolderClass.Items.Add(new ComboItem(bcItem.Name, bcItem.Name));
                     }
@@ -372,13 +372,13 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 this.cboDocClass.Items.Add(new ComboItem("$Unclasified$", Resources.CboDocClassUnclassifiedText));
                 this.cboDocClass.Items.Add(new ComboItem("$Loose$", Resources.CboDocClassLoosePagesText));
                 this.cboDocClass.SelectedIndex = 0;
-                Galtarix.ACFaxShare.AscentCaptureData.DocumentClass[] tmp;
+                Galtarix.ACFaxShare.AscentCaptureData.DocumentClass[] documentClasses;
 
-                tmp = ACMetadataWrapper.GetAllDocumentClasses(batchClass);
+                documentClasses = ACMetadataWrapper.GetAllDocumentClasses(batchClass);
 
-                if (tmp != null)
+                if (documentClasses != null)
                 {
-                    foreach (Galtarix.ACFaxShare.AscentCaptureData.DocumentClass bcItem in tmp)
+                    foreach (Galtarix.ACFaxShare.AscentCaptureData.DocumentClass bcItem in documentClasses)
                     {
                         this.cboDocClass.Items.Add(new ComboItem(bcItem.Name, bcItem.Name));
                     }

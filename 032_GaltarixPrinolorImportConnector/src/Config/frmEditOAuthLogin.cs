@@ -751,7 +751,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             if (!ValidateInputs(tenantId, clientId, clientSecret, redirectUri, authCodeEndPointUrl, tokenEndPointUri, proxyServerAddress))
                 return;
 
-            var tu = new OAuth2TokenManager();
+            var tokenManager = new OAuth2TokenManager();
             // The token URL is resolved with the tenant before the assertion is created, because
             // the assertion is built for this URL and must name the endpoint the request actually
             // goes to.
@@ -779,9 +779,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
             // branch on every outcome.
             if (grantName == Resources.Text_ClientCredentialsGrantName)
             {
-                tu.SetProxyParameters(proxyServerAddress, proxyUserName, proxyPassword);
+                tokenManager.SetProxyParameters(proxyServerAddress, proxyUserName, proxyPassword);
 
-                var responses = await tu.AcquireAndStoreOAuth2TokensUsingClientCredentials(_ConfiguredUserName, _ConfiguredProtocol.ToString(), clientId,
+                var responses = await tokenManager.AcquireAndStoreOAuth2TokensUsingClientCredentials(_ConfiguredUserName, _ConfiguredProtocol.ToString(), clientId,
                    clientSecret, scopes, tokenEndPointUri, _IsCertificateBasedAuthentication, _ClientAssertion);
 
                 // A non-null first item counts as success; a non-null second item carries Error
@@ -842,9 +842,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 {
                     if (!string.IsNullOrEmpty(internalResult.Item1))
                     {
-                        tu.SetProxyParameters(proxyServerAddress, proxyUserName, proxyPassword);
+                        tokenManager.SetProxyParameters(proxyServerAddress, proxyUserName, proxyPassword);
 
-                        var responses = await tu.AcquireAndStoreOAuth2Tokens(_ConfiguredUserName, _ConfiguredProtocol.ToString(), clientId, clientSecret,
+                        var responses = await tokenManager.AcquireAndStoreOAuth2Tokens(_ConfiguredUserName, _ConfiguredProtocol.ToString(), clientId, clientSecret,
                             redirectUri, internalResult.Item1, _AuthorizationCodeVerifier, tokenEndPointUri, _IsCertificateBasedAuthentication, _ClientAssertion);
 
                         if (responses != null && responses.Item1 != null)
@@ -1074,12 +1074,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 // Only the token URL is resolved with the tenant here; the client assertion is not
                 // rebuilt.
                 OAuth2TokenManager.FixTemplatedUrl(tenantId, ref tokenEndPointUri);
-                OAuth2TokenManager tu = new OAuth2TokenManager();
+                OAuth2TokenManager tokenManager = new OAuth2TokenManager();
 
-                tu.SetProxyParameters(proxyServerAddress, proxyUserName, proxyPassword);
+                tokenManager.SetProxyParameters(proxyServerAddress, proxyUserName, proxyPassword);
                 // The redirect URI is escaped the same way as in the browser request, so both
                 // requests carry the same value.
-                var responses = await tu.AcquireAndStoreOAuth2Tokens(_ConfiguredUserName, _ConfiguredProtocol.ToString(), clientId, clientSecret,
+                var responses = await tokenManager.AcquireAndStoreOAuth2Tokens(_ConfiguredUserName, _ConfiguredProtocol.ToString(), clientId, clientSecret,
                     Uri.EscapeUriString(redirectUri), authCode, _AuthorizationCodeVerifier, tokenEndPointUri, _IsCertificateBasedAuthentication, _ClientAssertion);
 
                 if (responses != null && responses.Item1 != null)

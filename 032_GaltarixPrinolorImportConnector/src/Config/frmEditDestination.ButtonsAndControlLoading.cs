@@ -341,9 +341,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
                 if (folderClasses != null)
                 {
-                    foreach (Galtarix.ACFaxShare.AscentCaptureData.FolderClass bcItem in folderClasses)
+                    foreach (Galtarix.ACFaxShare.AscentCaptureData.FolderClass folderClass in folderClasses)
                     {
-                        this.cboFolderClass.Items.Add(new ComboItem(bcItem.Name, bcItem.Name));
+                        this.cboFolderClass.Items.Add(new ComboItem(folderClass.Name, folderClass.Name));
                     }
                 }
             }
@@ -378,9 +378,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
                 if (documentClasses != null)
                 {
-                    foreach (Galtarix.ACFaxShare.AscentCaptureData.DocumentClass bcItem in documentClasses)
+                    foreach (Galtarix.ACFaxShare.AscentCaptureData.DocumentClass documentClass in documentClasses)
                     {
-                        this.cboDocClass.Items.Add(new ComboItem(bcItem.Name, bcItem.Name));
+                        this.cboDocClass.Items.Add(new ComboItem(documentClass.Name, documentClass.Name));
                     }
                 }
             }

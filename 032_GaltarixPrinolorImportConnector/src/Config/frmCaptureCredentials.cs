@@ -342,12 +342,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
 		private string GetComboValue(object selectedItem)
 		{
-			string result = string.Empty;
 			// No selection yields an empty string, which ValidateInput reports as a missing user
 			// name.
 			if (selectedItem == null)
 			{
-				return result;
+				return string.Empty;
 			}
 			return ((ComboItem)selectedItem).Key;
 		}

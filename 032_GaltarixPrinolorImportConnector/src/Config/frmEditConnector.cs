@@ -534,15 +534,12 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
         protected string GetComboValue(object selectedItem)
         {
-            string key = string.Empty;
-             
             if (selectedItem == null)
             {
-                return key;
+                return string.Empty;
             }
 
-            ComboItem item = (ComboItem)selectedItem;        
-            return item.Key;
+            return ((ComboItem)selectedItem).Key;
         }
 
         /// <summary>

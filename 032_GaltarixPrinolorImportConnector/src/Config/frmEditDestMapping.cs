@@ -165,8 +165,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// </summary>
         protected string GetComboValue(object selectedItem)
         {
-            string val = string.Empty;
-            if (selectedItem == null) return val;
+            if (selectedItem == null) return string.Empty;
             return ((ComboItem)selectedItem).Key;
         }
         protected void SelectComboValue(ComboBox cbo, string key)

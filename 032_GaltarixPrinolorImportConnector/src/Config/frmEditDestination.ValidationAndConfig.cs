@@ -570,10 +570,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
 		private String GetComboValue(object selectedItem)
 		{
-			string result = string.Empty;
 			if (selectedItem == null)
 			{
-				return result;
+				return string.Empty;
 			}
 
 			// Every non-null item must be a ComboItem, or the cast throws.

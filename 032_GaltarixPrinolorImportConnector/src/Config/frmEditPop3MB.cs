@@ -416,9 +416,8 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 		/// </summary>
 		protected string GetComboValue(object selectedItem)
 		{
-			string value = string.Empty;
 			if (selectedItem == null)
-				return value;
+				return string.Empty;
 			return ((ComboItem)selectedItem).Key;
 		}
 

@@ -317,10 +317,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         /// </returns>
         protected string GetComboValue(object selectedItem)
         {
-            string retVal = string.Empty;
             // Returns an empty string when nothing is selected. Any non-null item must be a
             // ComboItem, or the cast throws.
-            if (selectedItem == null) {return retVal;}
+            if (selectedItem == null) {return string.Empty;}
             return ((ComboItem)selectedItem).Key;                     
         }
 

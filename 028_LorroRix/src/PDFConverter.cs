@@ -155,10 +155,10 @@ internal class PDFConverter
         {
             case ".MSG":
                 {
-                    // applicationox holds Word for the mail path. It is declared here so the catch
+                    // oWordApp holds Word for the mail path. It is declared here so the catch
                     // below can quit or release it.
                     MailItem mailItem = null;
-                    _Application applicationox = null;
+                    _Application oWordApp = null;
                     Microsoft.Office.Interop.Outlook.Application application = null;
                     bool bWordHadDocuments = false;
                     try
@@ -238,12 +238,12 @@ internal class PDFConverter
                         application = null;
                         // Word is attached to or started only after Outlook's reference is
                         // released. The RTF must already exist before Word opens it.
-                        applicationox = (_Application)GetOrCreateCOMObject("Word.Application");
+                        oWordApp = (_Application)GetOrCreateCOMObject("Word.Application");
                         // bWordHadDocuments records whether Word already had open documents when this
                         // method reached it. If so, the instance is treated as not ours and is only
                         // released. Otherwise Word is quit and bKillWord is raised so the caller
                         // knows Word was closed.
-                        if (applicationox != null && applicationox.Documents != null && applicationox.Documents.Count > 0)
+                        if (oWordApp != null && oWordApp.Documents != null && oWordApp.Documents.Count > 0)
                             bWordHadDocuments = true;
                         // Both branches export the same RTF. The only difference is the export
                         // call: this one asks for the document with markup, so tracked revisions
@@ -256,7 +256,7 @@ internal class PDFConverter
                             {
                                 // Documents is read once. The intermediate collection object is
                                 // not released explicitly.
-                                Documents documents = applicationox.Documents;
+                                Documents documents = oWordApp.Documents;
                                 object filename = RuntimeHelpers.GetObjectValue(oRtfPath);
                                 object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -327,20 +327,20 @@ internal class PDFConverter
                                 {
                                     // Only one reference is released for a shared Word instance,
                                     // so Word's own lifetime is not affected.
-                                    Marshal.ReleaseComObject(applicationox);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex10)
                                 {
                                     ProjectData.SetProjectError(ex10);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox;
+                                    _Application application3 = oWordApp;
                                     object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     // The value 0 is passed as Quit's first parameter,
@@ -361,14 +361,14 @@ internal class PDFConverter
                                 {
                                     // FinalReleaseComObject after Quit drops every reference this
                                     // process holds to the Word instance it started.
-                                    Marshal.FinalReleaseComObject(applicationox);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex12)
                                 {
                                     ProjectData.SetProjectError(ex12);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                         }
                         else
@@ -378,7 +378,7 @@ internal class PDFConverter
                             // Open throws, document3 stays null and export is skipped.
                             try
                             {
-                                Documents documents = applicationox.Documents;
+                                Documents documents = oWordApp.Documents;
                                 object routeDocument2 = strOriginalFileDoc + ".RTF";
                                 object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -437,20 +437,20 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex18)
                                 {
                                     ProjectData.SetProjectError(ex18);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox;
+                                    _Application application3 = oWordApp;
                                     object routeDocument2 = 0;
                                     object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -464,14 +464,14 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex20)
                                 {
                                     ProjectData.SetProjectError(ex20);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                         }
 
@@ -498,13 +498,13 @@ internal class PDFConverter
                         ProjectData.SetProjectError(ex21);
                         try
                         {
-                            // If Word was never obtained, applicationox is null here. Quit then
+                            // If Word was never obtained, oWordApp is null here. Quit then
                             // throws and is caught, so bKillWord stays unchanged in that case.
                             if (!bWordHadDocuments)
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox;
+                                    _Application application3 = oWordApp;
                                     object Value = 0;
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value3 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -518,27 +518,27 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex24)
                                 {
                                     ProjectData.SetProjectError(ex24);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex25)
                                 {
                                     ProjectData.SetProjectError(ex25);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                         }
                         catch (Exception ex26)
@@ -560,15 +560,15 @@ internal class PDFConverter
             case ".MHT":
             case ".MHTML":
                 {
-                    _Application applicationox2 = null;
+                    _Application oWordApp = null;
                     bool bWordHadDocuments = false;
                     try
                     {
-                        applicationox2 = (_Application)GetOrCreateCOMObject("Word.Application");
+                        oWordApp = (_Application)GetOrCreateCOMObject("Word.Application");
                         // bWordHadDocuments has the same rule as in the .MSG case. If Word already holds
                         // documents, the instance is only released. Otherwise it is quit and bKillWord
                         // is set.
-                        if (applicationox2 != null && applicationox2.Documents != null && applicationox2.Documents.Count > 0)
+                        if (oWordApp != null && oWordApp.Documents != null && oWordApp.Documents.Count > 0)
                             bWordHadDocuments = true;
                         if (bIncludeTrackChanges)
                         {
@@ -577,7 +577,7 @@ internal class PDFConverter
                             Document document5 = null;
                             try
                             {
-                                Documents documents2 = applicationox2.Documents;
+                                Documents documents2 = oWordApp.Documents;
                                 object routeDocument2 = RuntimeHelpers.GetObjectValue(filename2);
                                 object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -645,20 +645,20 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox2);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex30)
                                 {
                                     ProjectData.SetProjectError(ex30);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox2;
+                                    _Application application3 = oWordApp;
                                     object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument2 = 0;
@@ -672,14 +672,14 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox2);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex32)
                                 {
                                     ProjectData.SetProjectError(ex32);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                         }
                         else
@@ -687,7 +687,7 @@ internal class PDFConverter
                             Document document8 = null;
                             try
                             {
-                                Documents documents2 = applicationox2.Documents;
+                                Documents documents2 = oWordApp.Documents;
                                 object routeDocument2 = strOriginalFileDoc;
                                 object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -750,20 +750,20 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox2);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex36)
                                 {
                                     ProjectData.SetProjectError(ex36);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox2;
+                                    _Application application3 = oWordApp;
                                     object routeDocument2 = 0;
                                     object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -777,14 +777,14 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox2);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex38)
                                 {
                                     ProjectData.SetProjectError(ex38);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                         }
                         // As with mail, the result depends only on the PDF existing on disk after
@@ -811,7 +811,7 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox2;
+                                    _Application application3 = oWordApp;
                                     object routeDocument2 = 0;
                                     object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -825,27 +825,27 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox2);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex42)
                                 {
                                     ProjectData.SetProjectError(ex42);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox2);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex43)
                                 {
                                     ProjectData.SetProjectError(ex43);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                         }
                         catch (Exception ex44)

@@ -860,14 +860,14 @@ internal class PDFConverter
             case ".PPT":
             case ".PPTX":
                 {
-                    Microsoft.Office.Interop.PowerPoint.Application application4 = null;
+                    Microsoft.Office.Interop.PowerPoint.Application oPowerPointApp = null;
                     Presentation presentation = null;
                     try
                     {
                         // PowerPoint is always created as a new instance from its class id rather
                         // than attached via GetOrCreateCOMObject. That is why it is quit on every
                         // path, with no check for prior use.
-                        application4 = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
+                        oPowerPointApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
                         // DoEvents pumps pending Windows messages on the calling thread between
                         // PowerPoint calls. The same pattern repeats after open, export, close and
                         // quit.
@@ -875,7 +875,7 @@ internal class PDFConverter
                         int nMajorVersion = 0;
                         try
                         {
-                            string version = application4.Version;
+                            string version = oPowerPointApp.Version;
                             // The major version is the text before the first dot, for example
                             // "16.0" gives 16. If Version has no dot or is not numeric, nMajorVersion
                             // stays 0 and the check below rejects it.
@@ -892,11 +892,11 @@ internal class PDFConverter
                         {
                             try
                             {
-                                if (application4 != null)
+                                if (oPowerPointApp != null)
                                 {
-                                    application4.Quit();
+                                    oPowerPointApp.Quit();
                                 }
-                                application4 = null;
+                                oPowerPointApp = null;
                             }
                             catch (Exception ex47)
                             {
@@ -907,7 +907,7 @@ internal class PDFConverter
                         }
                         // The arguments are ReadOnly false, Untitled false and WithWindow true, so
                         // the presentation opens in a visible window.
-                        presentation = application4.Presentations.Open(strOriginalFileDoc, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
+                        presentation = oPowerPointApp.Presentations.Open(strOriginalFileDoc, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
                         System.Windows.Forms.Application.DoEvents();
                         try
                         {
@@ -944,7 +944,7 @@ internal class PDFConverter
                         {
                             // Quit is also called again below, after this block. Any failure of
                             // that second call is caught.
-                            application4.Quit();
+                            oPowerPointApp.Quit();
                         }
                         catch (Exception ex53)
                         {
@@ -968,11 +968,11 @@ internal class PDFConverter
                         }
                         try
                         {
-                            if (application4 != null)
+                            if (oPowerPointApp != null)
                             {
                                 try
                                 {
-                                    application4.Quit();
+                                    oPowerPointApp.Quit();
                                 }
                                 catch (Exception ex59)
                                 {
@@ -980,7 +980,7 @@ internal class PDFConverter
                                     ProjectData.ClearProjectError();
                                 }
                             }
-                            application4 = null;
+                            oPowerPointApp = null;
                         }
                         catch (Exception ex60)
                         {
@@ -1003,11 +1003,11 @@ internal class PDFConverter
                     }
                     try
                     {
-                        if (application4 != null)
+                        if (oPowerPointApp != null)
                         {
                             try
                             {
-                                application4.Quit();
+                                oPowerPointApp.Quit();
                             }
                             catch (Exception ex65)
                             {
@@ -1015,7 +1015,7 @@ internal class PDFConverter
                                 ProjectData.ClearProjectError();
                             }
                         }
-                        application4 = null;
+                        oPowerPointApp = null;
                     }
                     catch (Exception ex67)
                     {

@@ -1041,19 +1041,19 @@ internal class PDFConverter
             case ".ODC":
             case ".ODS":
                 {
-                    Microsoft.Office.Interop.Excel.Application application5 = null;
+                    Microsoft.Office.Interop.Excel.Application oExcelApp = null;
                     Workbook workbook = null;
                     try
                     {
                         bool bExcelHadWorkbooks = false;
                         // Excel uses the attach-first lookup, so a running Excel is reused.
                         // bExcelHadWorkbooks records whether it already had workbooks open.
-                        application5 = (Microsoft.Office.Interop.Excel.Application)GetOrCreateCOMObject("Excel.Application");
-                        if (application5 != null && application5.Workbooks != null && application5.Workbooks.Count > 0)
+                        oExcelApp = (Microsoft.Office.Interop.Excel.Application)GetOrCreateCOMObject("Excel.Application");
+                        if (oExcelApp != null && oExcelApp.Workbooks != null && oExcelApp.Workbooks.Count > 0)
                             bExcelHadWorkbooks = true;
                         // The workbook is opened with all optional arguments left at Excel's
                         // defaults.
-                        workbook = application5.Workbooks.Open(strOriginalFileDoc, RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value));
+                        workbook = oExcelApp.Workbooks.Open(strOriginalFileDoc, RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value));
                         // Saved is set to true around the export so the workbook counts as
                         // unmodified when it is closed.
                         workbook.Saved = true;
@@ -1086,14 +1086,14 @@ internal class PDFConverter
                             // This Quit is not guarded. If it throws, the outer catch runs, quits
                             // again and returns an empty string, even though the PDF may already
                             // exist.
-                            application5.Quit();
+                            oExcelApp.Quit();
                             try
                             {
-                                if (application5 != null)
+                                if (oExcelApp != null)
                                 {
-                                    Marshal.FinalReleaseComObject(application5);
+                                    Marshal.FinalReleaseComObject(oExcelApp);
                                 }
-                                application5 = null;
+                                oExcelApp = null;
                             }
                             catch (Exception ex72)
                             {
@@ -1160,11 +1160,11 @@ internal class PDFConverter
                         }
                         try
                         {
-                            if (application5 != null)
+                            if (oExcelApp != null)
                             {
                                 // Any Excel obtained, whether attached or created, is quit on this
                                 // path.
-                                application5.Quit();
+                                oExcelApp.Quit();
                             }
                         }
                         catch (Exception ex80)
@@ -1174,13 +1174,13 @@ internal class PDFConverter
                         }
                         try
                         {
-                            if (application5 != null)
+                            if (oExcelApp != null)
                             {
                                 // Here only one reference is released, unlike the
                                 // FinalReleaseComObject call on the success path.
-                                Marshal.ReleaseComObject(application5);
+                                Marshal.ReleaseComObject(oExcelApp);
                             }
-                            application5 = null;
+                            oExcelApp = null;
                         }
                         catch (Exception ex81)
                         {

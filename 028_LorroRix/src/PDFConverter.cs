@@ -159,11 +159,11 @@ internal class PDFConverter
                     // below can quit or release it.
                     MailItem mailItem = null;
                     _Application oWordApp = null;
-                    Microsoft.Office.Interop.Outlook.Application application = null;
+                    Microsoft.Office.Interop.Outlook.Application oOutlookApp = null;
                     bool bWordHadDocuments = false;
                     try
                     {
-                        application = (Microsoft.Office.Interop.Outlook.Application)GetOrCreateCOMObject("Outlook.Application");
+                        oOutlookApp = (Microsoft.Office.Interop.Outlook.Application)GetOrCreateCOMObject("Outlook.Application");
                     }
                     catch (Exception ex)
                     {
@@ -172,14 +172,14 @@ internal class PDFConverter
                     }
                     try
                     {
-                        if (application != null)
+                        if (oOutlookApp != null)
                         {
                             try
                             {
                                 // If OpenSharedItem fails, mailItem stays null and no RTF is
                                 // written. Word's Open then fails, is caught, and the final
                                 // existence check returns an empty string.
-                                mailItem = (MailItem)application.Session.OpenSharedItem(strOriginalFileDoc);
+                                mailItem = (MailItem)oOutlookApp.Session.OpenSharedItem(strOriginalFileDoc);
                             }
                             catch (Exception ex2)
                             {
@@ -228,14 +228,14 @@ internal class PDFConverter
                         {
                             // Outlook only has its reference released and is never asked to quit.
                             // A running Outlook session is left as it was.
-                            Marshal.ReleaseComObject(application);
+                            Marshal.ReleaseComObject(oOutlookApp);
                         }
                         catch (Exception ex6)
                         {
                             ProjectData.SetProjectError(ex6);
                             ProjectData.ClearProjectError();
                         }
-                        application = null;
+                        oOutlookApp = null;
                         // Word is attached to or started only after Outlook's reference is
                         // released. The RTF must already exist before Word opens it.
                         oWordApp = (_Application)GetOrCreateCOMObject("Word.Application");

@@ -340,14 +340,13 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = oWordApp;
                                     object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     // The value 0 is passed as Quit's first parameter,
                                     // SaveChanges, and 0 is wdDoNotSaveChanges. Documents are
                                     // therefore not saved on quit.
                                     object routeDocument2 = 0;
-                                    application3.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
+                                    oWordApp.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
                                     // bKillWord is set only after Quit returns without throwing. A
                                     // failed Quit leaves the flag as it was.
                                     bKillWord = true;
@@ -450,11 +449,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = oWordApp;
                                     object routeDocument2 = 0;
                                     object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref routeDocument2, ref Value, ref Value2);
+                                    oWordApp.Quit(ref routeDocument2, ref Value, ref Value2);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex19)
@@ -504,11 +502,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = oWordApp;
                                     object Value = 0;
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value3 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref Value, ref Value2, ref Value3);
+                                    oWordApp.Quit(ref Value, ref Value2, ref Value3);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex23)
@@ -658,11 +655,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = oWordApp;
                                     object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument2 = 0;
-                                    application3.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
+                                    oWordApp.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex31)
@@ -763,11 +759,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = oWordApp;
                                     object routeDocument2 = 0;
                                     object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref routeDocument2, ref Value, ref Value2);
+                                    oWordApp.Quit(ref routeDocument2, ref Value, ref Value2);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex37)
@@ -811,11 +806,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = oWordApp;
                                     object routeDocument2 = 0;
                                     object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref routeDocument2, ref saveChanges2, ref originalFormat2);
+                                    oWordApp.Quit(ref routeDocument2, ref saveChanges2, ref originalFormat2);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex41)

@@ -295,11 +295,10 @@ internal class PDFConverter
                                     // With wdExportAllDocument the whole document is exported.
                                     document.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF, false, WdExportOptimizeFor.wdExportOptimizeForPrint, WdExportRange.wdExportAllDocument, 1, 1, WdExportItem.wdExportDocumentWithMarkup);
                                     document.Saved = true;
-                                    Document document2 = document;
                                     object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                                     object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document2.Close(ref saveChanges, ref originalFormat, ref routeDocument);
+                                    document.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex8)
                                 {
@@ -405,15 +404,13 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Document document2 = document3;
                                     // Without track changes, the export uses Word's default item,
                                     // which is the document without markup.
-                                    document2.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
-                                    Document document4 = document3;
+                                    document3.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
                                     object route = WdSaveOptions.wdDoNotSaveChanges;
                                     object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document4.Close(ref route, ref Value, ref Value2);
+                                    document3.Close(ref route, ref Value, ref Value2);
                                 }
                                 catch (Exception ex16)
                                 {
@@ -612,11 +609,10 @@ internal class PDFConverter
                                     // PDF when bIncludeTrackChanges is set.
                                     document5.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF, false, WdExportOptimizeFor.wdExportOptimizeForPrint, WdExportRange.wdExportAllDocument, 1, 1, WdExportItem.wdExportDocumentWithMarkup);
                                     document5.Saved = true;
-                                    Document document7 = document5;
                                     object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                                     object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document7.Close(ref saveChanges, ref originalFormat, ref routeDocument);
+                                    document5.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex28)
                                 {
@@ -720,11 +716,10 @@ internal class PDFConverter
                                     // are not requested.
                                     document8.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
                                     document8.Saved = true;
-                                    Document document10 = document8;
                                     object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                                     object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document10.Close(ref saveChanges, ref originalFormat, ref routeDocument);
+                                    document8.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex34)
                                 {

@@ -377,14 +377,12 @@ internal class PDFConverter
                             try
                             {
                                 Documents documents = oWordApp.Documents;
-                                object routeDocument2 = strOriginalFileDoc + ".RTF";
-                                object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object filename = strOriginalFileDoc + ".RTF";
+                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object revert = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -393,7 +391,9 @@ internal class PDFConverter
                                 object visible = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object openAndRepair = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object documentDirection = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                document3 = documents.Open(ref routeDocument2, ref saveChanges2, ref originalFormat2, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref readOnly, ref confirmConversions, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection);
+                                object noEncodingDialog = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object xmlTransform = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                document3 = documents.Open(ref filename, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                             }
                             catch (Exception ex13)
                             {
@@ -572,14 +572,12 @@ internal class PDFConverter
                             try
                             {
                                 Documents documents2 = oWordApp.Documents;
-                                object routeDocument2 = RuntimeHelpers.GetObjectValue(filename2);
-                                object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object filename = RuntimeHelpers.GetObjectValue(filename2);
+                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object revert = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -588,11 +586,13 @@ internal class PDFConverter
                                 object visible = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object openAndRepair = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object documentDirection = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                Document document6 = documents2.Open(ref routeDocument2, ref saveChanges2, ref originalFormat2, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref readOnly, ref confirmConversions, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection);
+                                object noEncodingDialog = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object xmlTransform = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Document document6 = documents2.Open(ref filename, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                                 // The file name is passed to Word by reference and read back
                                 // afterwards. The PDF name is built from whatever that argument
                                 // holds after Open.
-                                strOriginalFileDoc = Conversions.ToString(routeDocument2);
+                                strOriginalFileDoc = Conversions.ToString(filename);
                                 document5 = document6;
                             }
                             catch (Exception ex27)
@@ -680,14 +680,12 @@ internal class PDFConverter
                             try
                             {
                                 Documents documents2 = oWordApp.Documents;
-                                object routeDocument2 = strOriginalFileDoc;
-                                object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object filename = strOriginalFileDoc;
+                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object revert = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -696,10 +694,12 @@ internal class PDFConverter
                                 object visible = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object openAndRepair = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object documentDirection = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                Document document9 = documents2.Open(ref routeDocument2, ref saveChanges2, ref originalFormat2, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref readOnly, ref confirmConversions, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection);
+                                object noEncodingDialog = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object xmlTransform = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Document document9 = documents2.Open(ref filename, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                                 // The same read-back as in the markup branch, so the PDF name
                                 // follows the path argument Word returns.
-                                strOriginalFileDoc = Conversions.ToString(routeDocument2);
+                                strOriginalFileDoc = Conversions.ToString(filename);
                                 document8 = document9;
                             }
                             catch (Exception ex33)

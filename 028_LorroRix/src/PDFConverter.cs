@@ -339,13 +339,13 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     // The value 0 is passed as Quit's first parameter,
                                     // SaveChanges, and 0 is wdDoNotSaveChanges. Documents are
                                     // therefore not saved on quit.
-                                    object routeDocument2 = 0;
-                                    oWordApp.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
+                                    object saveChanges = 0;
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     // bKillWord is set only after Quit returns without throwing. A
                                     // failed Quit leaves the flag as it was.
                                     bKillWord = true;
@@ -407,10 +407,10 @@ internal class PDFConverter
                                     // Without track changes, the export uses Word's default item,
                                     // which is the document without markup.
                                     document3.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
-                                    object route = WdSaveOptions.wdDoNotSaveChanges;
-                                    object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document3.Close(ref route, ref Value, ref Value2);
+                                    object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    document3.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex16)
                                 {
@@ -446,10 +446,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    object routeDocument2 = 0;
-                                    object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    oWordApp.Quit(ref routeDocument2, ref Value, ref Value2);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex19)
@@ -499,10 +499,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    object Value = 0;
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value3 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    oWordApp.Quit(ref Value, ref Value2, ref Value3);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex23)
@@ -651,10 +651,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object routeDocument2 = 0;
-                                    oWordApp.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object saveChanges = 0;
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex31)
@@ -754,10 +754,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    object routeDocument2 = 0;
-                                    object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    oWordApp.Quit(ref routeDocument2, ref Value, ref Value2);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex37)
@@ -801,10 +801,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    object routeDocument2 = 0;
-                                    object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    oWordApp.Quit(ref routeDocument2, ref saveChanges2, ref originalFormat2);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex41)

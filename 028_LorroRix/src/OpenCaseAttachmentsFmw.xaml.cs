@@ -43,16 +43,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value1 = new EventHandler(tmrLoadDocFolders_Tick);
+                EventHandler oTickHandler = new EventHandler(tmrLoadDocFolders_Tick);
                 if (_tmrLoadDocFolders != null)
                 {
-                    _tmrLoadDocFolders.Tick -= value1;
+                    _tmrLoadDocFolders.Tick -= oTickHandler;
                 }
 
                 _tmrLoadDocFolders = value;
                 if (_tmrLoadDocFolders != null)
                 {
-                    _tmrLoadDocFolders.Tick += value1;
+                    _tmrLoadDocFolders.Tick += oTickHandler;
                 }
             }
         }
@@ -423,16 +423,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler value1 = new EventHandler(tmrSelectionChanged_Tick);
+                EventHandler oTickHandler = new EventHandler(tmrSelectionChanged_Tick);
                 if (_tmrSelectionChanged != null)
                 {
-                    _tmrSelectionChanged.Tick -= value1;
+                    _tmrSelectionChanged.Tick -= oTickHandler;
                 }
 
                 _tmrSelectionChanged = value;
                 if (_tmrSelectionChanged != null)
                 {
-                    _tmrSelectionChanged.Tick += value1;
+                    _tmrSelectionChanged.Tick += oTickHandler;
                 }
             }
         }
@@ -1894,16 +1894,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                SelectionChangedEventHandler value1 = new SelectionChangedEventHandler(oEmailExclusions_SelectionChanged);
+                SelectionChangedEventHandler oSelectionChangedHandler = new SelectionChangedEventHandler(oEmailExclusions_SelectionChanged);
                 if (_oEmailExclusions != null)
                 {
-                    _oEmailExclusions.SelectionChanged -= value1;
+                    _oEmailExclusions.SelectionChanged -= oSelectionChangedHandler;
                 }
 
                 _oEmailExclusions = value;
                 if (_oEmailExclusions != null)
                 {
-                    _oEmailExclusions.SelectionChanged += value1;
+                    _oEmailExclusions.SelectionChanged += oSelectionChangedHandler;
                 }
             }
         }
@@ -2095,16 +2095,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KeyEventHandler value1 = new KeyEventHandler(txtSearch_KeyUp);
+                KeyEventHandler oKeyUpHandler = new KeyEventHandler(txtSearch_KeyUp);
                 if (_txtSearch != null)
                 {
-                    _txtSearch.KeyUp -= value1;
+                    _txtSearch.KeyUp -= oKeyUpHandler;
                 }
 
                 _txtSearch = value;
                 if (_txtSearch != null)
                 {
-                    _txtSearch.KeyUp += value1;
+                    _txtSearch.KeyUp += oKeyUpHandler;
                 }
             }
         }
@@ -2122,16 +2122,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KHButtons.BorderedLeftImageButton.ClickEventHandler value1 = new KHButtons.BorderedLeftImageButton.ClickEventHandler(btnGoSearch_Click);
+                KHButtons.BorderedLeftImageButton.ClickEventHandler oClickHandler = new KHButtons.BorderedLeftImageButton.ClickEventHandler(btnGoSearch_Click);
                 if (_btnGoSearch != null)
                 {
-                    _btnGoSearch.Click -= value1;
+                    _btnGoSearch.Click -= oClickHandler;
                 }
 
                 _btnGoSearch = value;
                 if (_btnGoSearch != null)
                 {
-                    _btnGoSearch.Click += value1;
+                    _btnGoSearch.Click += oClickHandler;
                 }
             }
         }
@@ -2149,16 +2149,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KHButtons.BorderedLeftImageButton.ClickEventHandler value1 = new KHButtons.BorderedLeftImageButton.ClickEventHandler(btnClearSearch_Click);
+                KHButtons.BorderedLeftImageButton.ClickEventHandler oClickHandler = new KHButtons.BorderedLeftImageButton.ClickEventHandler(btnClearSearch_Click);
                 if (_btnClearSearch != null)
                 {
-                    _btnClearSearch.Click -= value1;
+                    _btnClearSearch.Click -= oClickHandler;
                 }
 
                 _btnClearSearch = value;
                 if (_btnClearSearch != null)
                 {
-                    _btnClearSearch.Click += value1;
+                    _btnClearSearch.Click += oClickHandler;
                 }
             }
         }
@@ -2176,16 +2176,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseEventHandler value1 = new MouseEventHandler(gDocFolderGrid_MouseLeave);
+                MouseEventHandler oMouseLeaveHandler = new MouseEventHandler(gDocFolderGrid_MouseLeave);
                 if (_gDocFolderGrid != null)
                 {
-                    _gDocFolderGrid.MouseLeave -= value1;
+                    _gDocFolderGrid.MouseLeave -= oMouseLeaveHandler;
                 }
 
                 _gDocFolderGrid = value;
                 if (_gDocFolderGrid != null)
                 {
-                    _gDocFolderGrid.MouseLeave += value1;
+                    _gDocFolderGrid.MouseLeave += oMouseLeaveHandler;
                 }
             }
         }
@@ -2203,16 +2203,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseEventHandler value1 = new MouseEventHandler(gFolderView_MouseEnter);
+                MouseEventHandler oMouseEnterHandler = new MouseEventHandler(gFolderView_MouseEnter);
                 if (_gFolderView != null)
                 {
-                    _gFolderView.MouseEnter -= value1;
+                    _gFolderView.MouseEnter -= oMouseEnterHandler;
                 }
 
                 _gFolderView = value;
                 if (_gFolderView != null)
                 {
-                    _gFolderView.MouseEnter += value1;
+                    _gFolderView.MouseEnter += oMouseEnterHandler;
                 }
             }
         }
@@ -2247,16 +2247,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseButtonEventHandler value1 = new MouseButtonEventHandler(gFolderPinToggle_MouseLeftButtonUp);
+                MouseButtonEventHandler oMouseLeftButtonUpHandler = new MouseButtonEventHandler(gFolderPinToggle_MouseLeftButtonUp);
                 if (_gFolderPinToggle != null)
                 {
-                    _gFolderPinToggle.MouseLeftButtonUp -= value1;
+                    _gFolderPinToggle.MouseLeftButtonUp -= oMouseLeftButtonUpHandler;
                 }
 
                 _gFolderPinToggle = value;
                 if (_gFolderPinToggle != null)
                 {
-                    _gFolderPinToggle.MouseLeftButtonUp += value1;
+                    _gFolderPinToggle.MouseLeftButtonUp += oMouseLeftButtonUpHandler;
                 }
             }
         }
@@ -2383,19 +2383,19 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                DocFolderControl.GetTreeViewEventHandler value1 = new DocFolderControl.GetTreeViewEventHandler(dfControl_GetTreeView);
-                DocFolderControl.SelectedFolderChangedEventHandler value2 = new DocFolderControl.SelectedFolderChangedEventHandler(dfControl_SelectedFolderChanged);
+                DocFolderControl.GetTreeViewEventHandler oGetTreeViewHandler = new DocFolderControl.GetTreeViewEventHandler(dfControl_GetTreeView);
+                DocFolderControl.SelectedFolderChangedEventHandler oSelectedFolderChangedHandler = new DocFolderControl.SelectedFolderChangedEventHandler(dfControl_SelectedFolderChanged);
                 if (_dfControl != null)
                 {
-                    _dfControl.GetTreeView -= value1;
-                    _dfControl.SelectedFolderChanged -= value2;
+                    _dfControl.GetTreeView -= oGetTreeViewHandler;
+                    _dfControl.SelectedFolderChanged -= oSelectedFolderChangedHandler;
                 }
 
                 _dfControl = value;
                 if (_dfControl != null)
                 {
-                    _dfControl.GetTreeView += value1;
-                    _dfControl.SelectedFolderChanged += value2;
+                    _dfControl.GetTreeView += oGetTreeViewHandler;
+                    _dfControl.SelectedFolderChanged += oSelectedFolderChangedHandler;
                 }
             }
         }
@@ -2413,22 +2413,22 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseButtonEventHandler value1 = new MouseButtonEventHandler(lvCaseDocuments_MouseDoubleClick);
-                MouseButtonEventHandler value2 = new MouseButtonEventHandler(lvCaseDocuments_MouseUp);
-                SelectionChangedEventHandler value3 = new SelectionChangedEventHandler(lvCaseDocuments_SelectionChanged);
+                MouseButtonEventHandler oMouseDoubleClickHandler = new MouseButtonEventHandler(lvCaseDocuments_MouseDoubleClick);
+                MouseButtonEventHandler oMouseUpHandler = new MouseButtonEventHandler(lvCaseDocuments_MouseUp);
+                SelectionChangedEventHandler oSelectionChangedHandler = new SelectionChangedEventHandler(lvCaseDocuments_SelectionChanged);
                 if (_lvCaseDocuments != null)
                 {
-                    _lvCaseDocuments.MouseDoubleClick -= value1;
-                    _lvCaseDocuments.MouseUp -= value2;
-                    _lvCaseDocuments.SelectionChanged -= value3;
+                    _lvCaseDocuments.MouseDoubleClick -= oMouseDoubleClickHandler;
+                    _lvCaseDocuments.MouseUp -= oMouseUpHandler;
+                    _lvCaseDocuments.SelectionChanged -= oSelectionChangedHandler;
                 }
 
                 _lvCaseDocuments = value;
                 if (_lvCaseDocuments != null)
                 {
-                    _lvCaseDocuments.MouseDoubleClick += value1;
-                    _lvCaseDocuments.MouseUp += value2;
-                    _lvCaseDocuments.SelectionChanged += value3;
+                    _lvCaseDocuments.MouseDoubleClick += oMouseDoubleClickHandler;
+                    _lvCaseDocuments.MouseUp += oMouseUpHandler;
+                    _lvCaseDocuments.SelectionChanged += oSelectionChangedHandler;
                 }
             }
         }
@@ -2480,19 +2480,19 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KHButtons.BorderlessLeftImageButton.ClickEventHandler value1 = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterType_Click);
-                MouseButtonEventHandler value2 = new MouseButtonEventHandler(btnFilterType_MouseDown);
+                KHButtons.BorderlessLeftImageButton.ClickEventHandler oClickHandler = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterType_Click);
+                MouseButtonEventHandler oMouseDownHandler = new MouseButtonEventHandler(btnFilterType_MouseDown);
                 if (_btnFilterType != null)
                 {
-                    _btnFilterType.Click -= value1;
-                    _btnFilterType.MouseDown -= value2;
+                    _btnFilterType.Click -= oClickHandler;
+                    _btnFilterType.MouseDown -= oMouseDownHandler;
                 }
 
                 _btnFilterType = value;
                 if (_btnFilterType != null)
                 {
-                    _btnFilterType.Click += value1;
-                    _btnFilterType.MouseDown += value2;
+                    _btnFilterType.Click += oClickHandler;
+                    _btnFilterType.MouseDown += oMouseDownHandler;
                 }
             }
         }
@@ -2510,19 +2510,19 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KHButtons.BorderlessLeftImageButton.ClickEventHandler value1 = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterType_Click);
-                MouseButtonEventHandler value2 = new MouseButtonEventHandler(btnFilteredType_MouseDown);
+                KHButtons.BorderlessLeftImageButton.ClickEventHandler oClickHandler = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterType_Click);
+                MouseButtonEventHandler oMouseDownHandler = new MouseButtonEventHandler(btnFilteredType_MouseDown);
                 if (_btnFilteredType != null)
                 {
-                    _btnFilteredType.Click -= value1;
-                    _btnFilteredType.MouseDown -= value2;
+                    _btnFilteredType.Click -= oClickHandler;
+                    _btnFilteredType.MouseDown -= oMouseDownHandler;
                 }
 
                 _btnFilteredType = value;
                 if (_btnFilteredType != null)
                 {
-                    _btnFilteredType.Click += value1;
-                    _btnFilteredType.MouseDown += value2;
+                    _btnFilteredType.Click += oClickHandler;
+                    _btnFilteredType.MouseDown += oMouseDownHandler;
                 }
             }
         }
@@ -2557,16 +2557,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseEventHandler value1 = new MouseEventHandler(TypeFilter_MouseLeave);
+                MouseEventHandler oMouseLeaveHandler = new MouseEventHandler(TypeFilter_MouseLeave);
                 if (_TypeFilter != null)
                 {
-                    _TypeFilter.MouseLeave -= value1;
+                    _TypeFilter.MouseLeave -= oMouseLeaveHandler;
                 }
 
                 _TypeFilter = value;
                 if (_TypeFilter != null)
                 {
-                    _TypeFilter.MouseLeave += value1;
+                    _TypeFilter.MouseLeave += oMouseLeaveHandler;
                 }
             }
         }
@@ -2669,19 +2669,19 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KHButtons.BorderlessLeftImageButton.ClickEventHandler value1 = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterClass_Click);
-                MouseButtonEventHandler value2 = new MouseButtonEventHandler(btnFilterClass_MouseDown);
+                KHButtons.BorderlessLeftImageButton.ClickEventHandler oClickHandler = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterClass_Click);
+                MouseButtonEventHandler oMouseDownHandler = new MouseButtonEventHandler(btnFilterClass_MouseDown);
                 if (_btnFilterClass != null)
                 {
-                    _btnFilterClass.Click -= value1;
-                    _btnFilterClass.MouseDown -= value2;
+                    _btnFilterClass.Click -= oClickHandler;
+                    _btnFilterClass.MouseDown -= oMouseDownHandler;
                 }
 
                 _btnFilterClass = value;
                 if (_btnFilterClass != null)
                 {
-                    _btnFilterClass.Click += value1;
-                    _btnFilterClass.MouseDown += value2;
+                    _btnFilterClass.Click += oClickHandler;
+                    _btnFilterClass.MouseDown += oMouseDownHandler;
                 }
             }
         }
@@ -2699,19 +2699,19 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                KHButtons.BorderlessLeftImageButton.ClickEventHandler value1 = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterClass_Click);
-                MouseButtonEventHandler value2 = new MouseButtonEventHandler(btnFilteredClass_MouseDown);
+                KHButtons.BorderlessLeftImageButton.ClickEventHandler oClickHandler = new KHButtons.BorderlessLeftImageButton.ClickEventHandler(btnFilterClass_Click);
+                MouseButtonEventHandler oMouseDownHandler = new MouseButtonEventHandler(btnFilteredClass_MouseDown);
                 if (_btnFilteredClass != null)
                 {
-                    _btnFilteredClass.Click -= value1;
-                    _btnFilteredClass.MouseDown -= value2;
+                    _btnFilteredClass.Click -= oClickHandler;
+                    _btnFilteredClass.MouseDown -= oMouseDownHandler;
                 }
 
                 _btnFilteredClass = value;
                 if (_btnFilteredClass != null)
                 {
-                    _btnFilteredClass.Click += value1;
-                    _btnFilteredClass.MouseDown += value2;
+                    _btnFilteredClass.Click += oClickHandler;
+                    _btnFilteredClass.MouseDown += oMouseDownHandler;
                 }
             }
         }
@@ -2746,16 +2746,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                MouseEventHandler value1 = new MouseEventHandler(ClassFilter_MouseLeave);
+                MouseEventHandler oMouseLeaveHandler = new MouseEventHandler(ClassFilter_MouseLeave);
                 if (_ClassFilter != null)
                 {
-                    _ClassFilter.MouseLeave -= value1;
+                    _ClassFilter.MouseLeave -= oMouseLeaveHandler;
                 }
 
                 _ClassFilter = value;
                 if (_ClassFilter != null)
                 {
-                    _ClassFilter.MouseLeave += value1;
+                    _ClassFilter.MouseLeave += oMouseLeaveHandler;
                 }
             }
         }
@@ -2875,16 +2875,16 @@ namespace LorroRix
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                RoutedEventHandler value1 = new RoutedEventHandler(btnOpen_Click);
+                RoutedEventHandler oClickHandler = new RoutedEventHandler(btnOpen_Click);
                 if (_btnOpen != null)
                 {
-                    _btnOpen.Click -= value1;
+                    _btnOpen.Click -= oClickHandler;
                 }
 
                 _btnOpen = value;
                 if (_btnOpen != null)
                 {
-                    _btnOpen.Click += value1;
+                    _btnOpen.Click += oClickHandler;
                 }
             }
         }

@@ -65,14 +65,14 @@ namespace LorroRix
                 // A new delegate on the same method and target compares equal. The -= therefore
                 // detaches the handler that an earlier set attached, and replacing the timer never
                 // leaves two Tick handlers.
-                System.EventHandler handler1 = new System.EventHandler(tmrSelectionChanged_Tick);
+                System.EventHandler oTickHandler = new System.EventHandler(tmrSelectionChanged_Tick);
                 if (_tmrSelectionChanged != null)
-                    _tmrSelectionChanged.Tick -= handler1;
+                    _tmrSelectionChanged.Tick -= oTickHandler;
                 // Assigning null detaches Tick and only drops the reference. Stop and Dispose must
                 // be called separately, as KillMyTimers does.
                 _tmrSelectionChanged = value;
                 if (_tmrSelectionChanged != null)
-                    _tmrSelectionChanged.Tick += handler1;
+                    _tmrSelectionChanged.Tick += oTickHandler;
             }
         }
 
@@ -95,12 +95,12 @@ namespace LorroRix
             {
                 // Same detach-then-attach pattern as tmrSelectionChanged. Setting null unhooks
                 // tmrLoadDocFolders_Tick.
-                System.EventHandler handler1 = new System.EventHandler(tmrLoadDocFolders_Tick);
+                System.EventHandler oTickHandler = new System.EventHandler(tmrLoadDocFolders_Tick);
                 if (_tmrLoadDocFolders != null)
-                    _tmrLoadDocFolders.Tick -= handler1;
+                    _tmrLoadDocFolders.Tick -= oTickHandler;
                 _tmrLoadDocFolders = value;
                 if (_tmrLoadDocFolders != null)
-                    _tmrLoadDocFolders.Tick += handler1;
+                    _tmrLoadDocFolders.Tick += oTickHandler;
             }
         }
 
@@ -121,12 +121,12 @@ namespace LorroRix
             {
                 // Same pattern. Setting null unhooks mtIdleDialog_Tick, which is the handler that
                 // would auto-confirm the dialog.
-                System.EventHandler handler1 = new System.EventHandler(mtIdleDialog_Tick);
+                System.EventHandler oTickHandler = new System.EventHandler(mtIdleDialog_Tick);
                 if (_mtIdleDialog != null)
-                    _mtIdleDialog.Tick -= handler1;
+                    _mtIdleDialog.Tick -= oTickHandler;
                 _mtIdleDialog = value;
                 if (_mtIdleDialog != null)
-                    _mtIdleDialog.Tick += handler1;
+                    _mtIdleDialog.Tick += oTickHandler;
             }
         }
 
@@ -142,12 +142,12 @@ namespace LorroRix
             set
             {
                 // Same pattern for the deselect-disclaimer timer.
-                System.EventHandler handler1 = new System.EventHandler(mtMainMailItemDeselected_Tick);
+                System.EventHandler oTickHandler = new System.EventHandler(mtMainMailItemDeselected_Tick);
                 if (_mtMainMailItemDeselected != null)
-                    _mtMainMailItemDeselected.Tick -= handler1;
+                    _mtMainMailItemDeselected.Tick -= oTickHandler;
                 _mtMainMailItemDeselected = value;
                 if (_mtMainMailItemDeselected != null)
-                    _mtMainMailItemDeselected.Tick += handler1;
+                    _mtMainMailItemDeselected.Tick += oTickHandler;
             }
         }
 

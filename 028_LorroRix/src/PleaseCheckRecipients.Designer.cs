@@ -415,16 +415,16 @@ namespace LorroRix
             [global::System.Diagnostics.DebuggerNonUserCode(), global::System.Diagnostics.DebuggerStepThrough(), global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             set
             {
-                global::System.EventHandler obj = dtCANewTextSearch_Tick;
+                global::System.EventHandler oTickHandler = dtCANewTextSearch_Tick;
                 if (_dtCANewTextSearch is object)
                 {
-                    _dtCANewTextSearch.Tick -= obj;
+                    _dtCANewTextSearch.Tick -= oTickHandler;
                 }
 
                 _dtCANewTextSearch = value;
                 if (_dtCANewTextSearch is object)
                 {
-                    _dtCANewTextSearch.Tick += obj;
+                    _dtCANewTextSearch.Tick += oTickHandler;
                 }
             }
         }

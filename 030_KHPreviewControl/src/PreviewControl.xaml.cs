@@ -397,14 +397,14 @@ namespace KHPreviewControl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			set
 			{
-				EventHandler handler1 = new EventHandler(mtEnoughAlready_Tick);
+				EventHandler oTickHandler = new EventHandler(mtEnoughAlready_Tick);
 				System.Windows.Forms.Timer argEventSource = _mtEnoughAlready;
 				if (argEventSource != null)
-					argEventSource.Tick -= handler1;
+					argEventSource.Tick -= oTickHandler;
 				_mtEnoughAlready = value;
 				argEventSource = _mtEnoughAlready;
 				if (argEventSource != null)
-					argEventSource.Tick += handler1;
+					argEventSource.Tick += oTickHandler;
 			}
 		}
 

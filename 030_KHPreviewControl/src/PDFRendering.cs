@@ -238,93 +238,93 @@ namespace KHPreviewControl
 
         public string RenderImages(string sGuid)
         {
-            string value = "";
+            string sGhostscriptPath = "";
 
-            string ss3;
-            string s1;
-            string as1_2;
+            string sOutputPattern;
+            string sRenderFolder;
+            string sPageRangeArg;
             if (string.IsNullOrEmpty(sGuid))
                 sGuid = "Page";
-            string as1, as1_1, as1_2_1;
-            string ss1;
+            string sOutputFileArg, sArguments, sPasswordArg;
+            string sDevice;
             switch (mnColourDepth)
             {
                 case 0:
                     {
-                        ss1 = "pngmono";
+                        sDevice = "pngmono";
                         break;
                     }
 
                 case 1:
                     {
-                        ss1 = "png16";
+                        sDevice = "png16";
                         break;
                     }
 
                 case 2:
                     {
-                        ss1 = "png256";
+                        sDevice = "png256";
                         break;
                     }
 
                 case 3:
                     {
-                        ss1 = "png16m";
+                        sDevice = "png16m";
                         break;
                     }
 
                 default:
                     {
-                        ss1 = "png256";
+                        sDevice = "png256";
                         break;
                     }
             }
 
-            as1_1 = " -dNOPAUSE -dBATCH -sDEVICE=" + ss1 + " -dGraphicsAlphaBits=4";
+            sArguments = " -dNOPAUSE -dBATCH -sDEVICE=" + sDevice + " -dGraphicsAlphaBits=4";
             // Each of these checks returns the original file so that the preview can still show
             // something.
             if (!RegCode.IsGhostscriptActive())
                 return msFileDoc;
-            value = RegCode.GhostScriptPath();
-            if (string.IsNullOrEmpty(value))
+            sGhostscriptPath = RegCode.GhostScriptPath();
+            if (string.IsNullOrEmpty(sGhostscriptPath))
                 return msFileDoc;
             if (string.IsNullOrEmpty(msRenderTo))
                 return msFileDoc;
             // Adds a trailing separator so the output pattern and the returned path join
             // correctly.
             if (Operators.CompareString(Strings.Right(msRenderTo, 1), @"\", false) != 0)
-                s1 = msRenderTo + @"\";
+                sRenderFolder = msRenderTo + @"\";
             else
-                s1 = msRenderTo;
+                sRenderFolder = msRenderTo;
             if (string.IsNullOrEmpty(msPaperSize))
                 msPaperSize = "a4";
             else
                 msPaperSize = msPaperSize;
-            string as3 = " -sPAPERSIZE=" + QuoteArgument(msPaperSize);
+            string sPaperSizeArg = " -sPAPERSIZE=" + QuoteArgument(msPaperSize);
             // %04d makes Ghostscript number the pages 0001, 0002 and so on. The returned name
             // depends on this width and on numbering starting at 1.
-            ss3 = s1 + sGuid + "_%04d.png";
-            as1 = " -sOutputFile=\"" + ss3 + "\"";
+            sOutputPattern = sRenderFolder + sGuid + "_%04d.png";
+            sOutputFileArg = " -sOutputFile=\"" + sOutputPattern + "\"";
             // FirstPage 0 means it was never set, since the setter raises values below 1 to 1.
             // Leaving out both switches renders every page.
             if (mnFirstPage == 0)
-                as1_2 = "";
+                sPageRangeArg = "";
             else
-                as1_2 = " -dFirstPage=" + mnFirstPage.ToString() + " -dLastPage=" + mnLastPage.ToString();
+                sPageRangeArg = " -dFirstPage=" + mnFirstPage.ToString() + " -dLastPage=" + mnLastPage.ToString();
             if (mnResolution < 1)
                 mnResolution = 300;
             if (Operators.CompareString(msPassword, string.Empty, false) == 0)
-                as1_2_1 = string.Empty;
+                sPasswordArg = string.Empty;
             else
-                as1_2_1 = " -sPDFPassword=" + QuoteArgument(msPassword);
+                sPasswordArg = " -sPDFPassword=" + QuoteArgument(msPassword);
             // The input file and the output path are wrapped in plain quotes, not passed through
             // QuoteArgument, so a quote character in either path would split the argument.
-            as1_1 = as1_1 + as1 + as1_2 + as3 + as1_2_1 + " -r" + mnResolution.ToString() + " -dQUIET " + "\"" + msFileDoc + "\"";
+            sArguments = sArguments + sOutputFileArg + sPageRangeArg + sPaperSizeArg + sPasswordArg + " -r" + mnResolution.ToString() + " -dQUIET " + "\"" + msFileDoc + "\"";
             try
             {
                 System.Diagnostics.ProcessStartInfo ssi = new System.Diagnostics.ProcessStartInfo();
-                ssi.FileName = value;
-                ssi.Arguments = as1_1;
+                ssi.FileName = sGhostscriptPath;
+                ssi.Arguments = sArguments;
                 ssi.CreateNoWindow = true;
                 ssi.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                 System.Diagnostics.Process spi = new System.Diagnostics.Process();
@@ -376,7 +376,7 @@ namespace KHPreviewControl
 
             // This is always the first image of the run, whatever FirstPage was, because
             // Ghostscript numbers the output files from 1.
-            return s1 + sGuid + "_0001.png";
+            return sRenderFolder + sGuid + "_0001.png";
         }
 
         public PDFRendering()

@@ -65,23 +65,23 @@ namespace KHPreviewControl
                 return false;
             }
 
-            bool bb = true;
+            bool bJoined = true;
 			try
 			{
 				// Join returns false on timeout, and the thread is left running rather than
-				// aborted. If Join throws, bb stays true and whatever the worker has written so
+				// aborted. If Join throws, bJoined stays true and whatever the worker has written so
 				// far is returned.
-				bb = t.Join(Timeout);
+				bJoined = t.Join(Timeout);
 			}
 			catch (Exception ex)
 			{
 
 			}
-			if (!bb)
+			if (!bJoined)
 			{
                 try
                 {
-                    bool xb = false; // false due to timeout
+                    bool bExists = false; // false due to timeout
                 }
                 catch (Exception ex)
                 {
@@ -90,10 +90,10 @@ namespace KHPreviewControl
             }
 			else
 			{
-                bool xb = oExists.bExists;
+                bool bExists = oExists.bExists;
                 t = null;
                 oExists = null;
-				return xb;
+				return bExists;
 			}
 			// Only reached on timeout, so a timeout and a missing file both give false.
 			return false;
@@ -158,21 +158,21 @@ namespace KHPreviewControl
 				t = null;
 				return null;
             }
-			bool bb = true;
+			bool bJoined = true;
 			try
 			{
-				bb = t.Join(Timeout);
+				bJoined = t.Join(Timeout);
 			} catch (Exception ex)
             {
 
             }
 			// On timeout, a separate result is returned with nExists TimedOut and the default
 			// DateTime; the still-running worker writes only to its own object.
-			if (!bb)
+			if (!bJoined)
 			{
                 try
                 {
-                    bool xb = false;
+                    bool bExists = false;
                     FastFileInfo oTimedOut = new FastFileInfo();
                     oTimedOut.nExists = KHPreviewControl.FastFileInfo.ExistResult.TimedOut; // times out
                     return oTimedOut;

@@ -155,15 +155,15 @@ internal class PDFConverter
         {
             case ".MSG":
                 {
-                    // applicationox holds Word for the mail path. It is declared here so the catch
+                    // oWordApp holds Word for the mail path. It is declared here so the catch
                     // below can quit or release it.
                     MailItem mailItem = null;
-                    _Application applicationox = null;
-                    Microsoft.Office.Interop.Outlook.Application application = null;
+                    _Application oWordApp = null;
+                    Microsoft.Office.Interop.Outlook.Application oOutlookApp = null;
                     bool bWordHadDocuments = false;
                     try
                     {
-                        application = (Microsoft.Office.Interop.Outlook.Application)GetOrCreateCOMObject("Outlook.Application");
+                        oOutlookApp = (Microsoft.Office.Interop.Outlook.Application)GetOrCreateCOMObject("Outlook.Application");
                     }
                     catch (Exception ex)
                     {
@@ -172,14 +172,14 @@ internal class PDFConverter
                     }
                     try
                     {
-                        if (application != null)
+                        if (oOutlookApp != null)
                         {
                             try
                             {
                                 // If OpenSharedItem fails, mailItem stays null and no RTF is
                                 // written. Word's Open then fails, is caught, and the final
                                 // existence check returns an empty string.
-                                mailItem = (MailItem)application.Session.OpenSharedItem(strOriginalFileDoc);
+                                mailItem = (MailItem)oOutlookApp.Session.OpenSharedItem(strOriginalFileDoc);
                             }
                             catch (Exception ex2)
                             {
@@ -228,22 +228,22 @@ internal class PDFConverter
                         {
                             // Outlook only has its reference released and is never asked to quit.
                             // A running Outlook session is left as it was.
-                            Marshal.ReleaseComObject(application);
+                            Marshal.ReleaseComObject(oOutlookApp);
                         }
                         catch (Exception ex6)
                         {
                             ProjectData.SetProjectError(ex6);
                             ProjectData.ClearProjectError();
                         }
-                        application = null;
+                        oOutlookApp = null;
                         // Word is attached to or started only after Outlook's reference is
                         // released. The RTF must already exist before Word opens it.
-                        applicationox = (_Application)GetOrCreateCOMObject("Word.Application");
+                        oWordApp = (_Application)GetOrCreateCOMObject("Word.Application");
                         // bWordHadDocuments records whether Word already had open documents when this
                         // method reached it. If so, the instance is treated as not ours and is only
                         // released. Otherwise Word is quit and bKillWord is raised so the caller
                         // knows Word was closed.
-                        if (applicationox != null && applicationox.Documents != null && applicationox.Documents.Count > 0)
+                        if (oWordApp != null && oWordApp.Documents != null && oWordApp.Documents.Count > 0)
                             bWordHadDocuments = true;
                         // Both branches export the same RTF. The only difference is the export
                         // call: this one asks for the document with markup, so tracked revisions
@@ -256,7 +256,7 @@ internal class PDFConverter
                             {
                                 // Documents is read once. The intermediate collection object is
                                 // not released explicitly.
-                                Documents documents = applicationox.Documents;
+                                Documents documents = oWordApp.Documents;
                                 object filename = RuntimeHelpers.GetObjectValue(oRtfPath);
                                 object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -295,11 +295,10 @@ internal class PDFConverter
                                     // With wdExportAllDocument the whole document is exported.
                                     document.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF, false, WdExportOptimizeFor.wdExportOptimizeForPrint, WdExportRange.wdExportAllDocument, 1, 1, WdExportItem.wdExportDocumentWithMarkup);
                                     document.Saved = true;
-                                    Document document2 = document;
                                     object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                                     object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document2.Close(ref saveChanges, ref originalFormat, ref routeDocument);
+                                    document.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex8)
                                 {
@@ -327,27 +326,26 @@ internal class PDFConverter
                                 {
                                     // Only one reference is released for a shared Word instance,
                                     // so Word's own lifetime is not affected.
-                                    Marshal.ReleaseComObject(applicationox);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex10)
                                 {
                                     ProjectData.SetProjectError(ex10);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox;
-                                    object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     // The value 0 is passed as Quit's first parameter,
                                     // SaveChanges, and 0 is wdDoNotSaveChanges. Documents are
                                     // therefore not saved on quit.
-                                    object routeDocument2 = 0;
-                                    application3.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
+                                    object saveChanges = 0;
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     // bKillWord is set only after Quit returns without throwing. A
                                     // failed Quit leaves the flag as it was.
                                     bKillWord = true;
@@ -361,14 +359,14 @@ internal class PDFConverter
                                 {
                                     // FinalReleaseComObject after Quit drops every reference this
                                     // process holds to the Word instance it started.
-                                    Marshal.FinalReleaseComObject(applicationox);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex12)
                                 {
                                     ProjectData.SetProjectError(ex12);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                         }
                         else
@@ -378,15 +376,13 @@ internal class PDFConverter
                             // Open throws, document3 stays null and export is skipped.
                             try
                             {
-                                Documents documents = applicationox.Documents;
-                                object routeDocument2 = strOriginalFileDoc + ".RTF";
-                                object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Documents documents = oWordApp.Documents;
+                                object filename = strOriginalFileDoc + ".RTF";
+                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object revert = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -395,7 +391,9 @@ internal class PDFConverter
                                 object visible = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object openAndRepair = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object documentDirection = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                document3 = documents.Open(ref routeDocument2, ref saveChanges2, ref originalFormat2, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref readOnly, ref confirmConversions, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection);
+                                object noEncodingDialog = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object xmlTransform = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                document3 = documents.Open(ref filename, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                             }
                             catch (Exception ex13)
                             {
@@ -406,15 +404,13 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Document document2 = document3;
                                     // Without track changes, the export uses Word's default item,
                                     // which is the document without markup.
-                                    document2.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
-                                    Document document4 = document3;
-                                    object route = WdSaveOptions.wdDoNotSaveChanges;
-                                    object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document4.Close(ref route, ref Value, ref Value2);
+                                    document3.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
+                                    object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    document3.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex16)
                                 {
@@ -437,24 +433,23 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex18)
                                 {
                                     ProjectData.SetProjectError(ex18);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox;
-                                    object routeDocument2 = 0;
-                                    object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref routeDocument2, ref Value, ref Value2);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex19)
@@ -464,14 +459,14 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex20)
                                 {
                                     ProjectData.SetProjectError(ex20);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                         }
 
@@ -498,17 +493,16 @@ internal class PDFConverter
                         ProjectData.SetProjectError(ex21);
                         try
                         {
-                            // If Word was never obtained, applicationox is null here. Quit then
+                            // If Word was never obtained, oWordApp is null here. Quit then
                             // throws and is caught, so bKillWord stays unchanged in that case.
                             if (!bWordHadDocuments)
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox;
-                                    object Value = 0;
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value3 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref Value, ref Value2, ref Value3);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex23)
@@ -518,27 +512,27 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex24)
                                 {
                                     ProjectData.SetProjectError(ex24);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex25)
                                 {
                                     ProjectData.SetProjectError(ex25);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox = null;
+                                oWordApp = null;
                             }
                         }
                         catch (Exception ex26)
@@ -560,15 +554,15 @@ internal class PDFConverter
             case ".MHT":
             case ".MHTML":
                 {
-                    _Application applicationox2 = null;
+                    _Application oWordApp = null;
                     bool bWordHadDocuments = false;
                     try
                     {
-                        applicationox2 = (_Application)GetOrCreateCOMObject("Word.Application");
+                        oWordApp = (_Application)GetOrCreateCOMObject("Word.Application");
                         // bWordHadDocuments has the same rule as in the .MSG case. If Word already holds
                         // documents, the instance is only released. Otherwise it is quit and bKillWord
                         // is set.
-                        if (applicationox2 != null && applicationox2.Documents != null && applicationox2.Documents.Count > 0)
+                        if (oWordApp != null && oWordApp.Documents != null && oWordApp.Documents.Count > 0)
                             bWordHadDocuments = true;
                         if (bIncludeTrackChanges)
                         {
@@ -577,15 +571,13 @@ internal class PDFConverter
                             Document document5 = null;
                             try
                             {
-                                Documents documents2 = applicationox2.Documents;
-                                object routeDocument2 = RuntimeHelpers.GetObjectValue(filename2);
-                                object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Documents documents2 = oWordApp.Documents;
+                                object filename = RuntimeHelpers.GetObjectValue(filename2);
+                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object revert = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -594,11 +586,13 @@ internal class PDFConverter
                                 object visible = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object openAndRepair = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object documentDirection = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                Document document6 = documents2.Open(ref routeDocument2, ref saveChanges2, ref originalFormat2, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref readOnly, ref confirmConversions, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection);
+                                object noEncodingDialog = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object xmlTransform = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Document document6 = documents2.Open(ref filename, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                                 // The file name is passed to Word by reference and read back
                                 // afterwards. The PDF name is built from whatever that argument
                                 // holds after Open.
-                                strOriginalFileDoc = Conversions.ToString(routeDocument2);
+                                strOriginalFileDoc = Conversions.ToString(filename);
                                 document5 = document6;
                             }
                             catch (Exception ex27)
@@ -615,11 +609,10 @@ internal class PDFConverter
                                     // PDF when bIncludeTrackChanges is set.
                                     document5.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF, false, WdExportOptimizeFor.wdExportOptimizeForPrint, WdExportRange.wdExportAllDocument, 1, 1, WdExportItem.wdExportDocumentWithMarkup);
                                     document5.Saved = true;
-                                    Document document7 = document5;
                                     object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                                     object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document7.Close(ref saveChanges, ref originalFormat, ref routeDocument);
+                                    document5.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex28)
                                 {
@@ -645,24 +638,23 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox2);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex30)
                                 {
                                     ProjectData.SetProjectError(ex30);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox2;
-                                    object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object routeDocument2 = 0;
-                                    application3.Quit(ref routeDocument2, ref originalFormat2, ref saveChanges2);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object saveChanges = 0;
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex31)
@@ -672,14 +664,14 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox2);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex32)
                                 {
                                     ProjectData.SetProjectError(ex32);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                         }
                         else
@@ -687,15 +679,13 @@ internal class PDFConverter
                             Document document8 = null;
                             try
                             {
-                                Documents documents2 = applicationox2.Documents;
-                                object routeDocument2 = strOriginalFileDoc;
-                                object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Documents documents2 = oWordApp.Documents;
+                                object filename = strOriginalFileDoc;
+                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object addToRecentFiles = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object passwordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object readOnly = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                object confirmConversions = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object revert = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object writePasswordTemplate = RuntimeHelpers.GetObjectValue(Missing.Value);
@@ -704,10 +694,12 @@ internal class PDFConverter
                                 object visible = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object openAndRepair = RuntimeHelpers.GetObjectValue(Missing.Value);
                                 object documentDirection = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                Document document9 = documents2.Open(ref routeDocument2, ref saveChanges2, ref originalFormat2, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref readOnly, ref confirmConversions, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection);
+                                object noEncodingDialog = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                object xmlTransform = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                Document document9 = documents2.Open(ref filename, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref Encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                                 // The same read-back as in the markup branch, so the PDF name
                                 // follows the path argument Word returns.
-                                strOriginalFileDoc = Conversions.ToString(routeDocument2);
+                                strOriginalFileDoc = Conversions.ToString(filename);
                                 document8 = document9;
                             }
                             catch (Exception ex33)
@@ -724,11 +716,10 @@ internal class PDFConverter
                                     // are not requested.
                                     document8.ExportAsFixedFormat(strOriginalFileDoc.Substring(0, strOriginalFileDoc.LastIndexOf(".")) + ".PDF", WdExportFormat.wdExportFormatPDF);
                                     document8.Saved = true;
-                                    Document document10 = document8;
                                     object saveChanges = WdSaveOptions.wdDoNotSaveChanges;
                                     object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
                                     object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    document10.Close(ref saveChanges, ref originalFormat, ref routeDocument);
+                                    document8.Close(ref saveChanges, ref originalFormat, ref routeDocument);
                                 }
                                 catch (Exception ex34)
                                 {
@@ -750,24 +741,23 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox2);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex36)
                                 {
                                     ProjectData.SetProjectError(ex36);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox2;
-                                    object routeDocument2 = 0;
-                                    object Value = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object Value2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref routeDocument2, ref Value, ref Value2);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex37)
@@ -777,14 +767,14 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox2);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex38)
                                 {
                                     ProjectData.SetProjectError(ex38);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                         }
                         // As with mail, the result depends only on the PDF existing on disk after
@@ -811,11 +801,10 @@ internal class PDFConverter
                             {
                                 try
                                 {
-                                    _Application application3 = applicationox2;
-                                    object routeDocument2 = 0;
-                                    object saveChanges2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    object originalFormat2 = RuntimeHelpers.GetObjectValue(Missing.Value);
-                                    application3.Quit(ref routeDocument2, ref saveChanges2, ref originalFormat2);
+                                    object saveChanges = 0;
+                                    object originalFormat = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    object routeDocument = RuntimeHelpers.GetObjectValue(Missing.Value);
+                                    oWordApp.Quit(ref saveChanges, ref originalFormat, ref routeDocument);
                                     bKillWord = true;
                                 }
                                 catch (Exception ex41)
@@ -825,27 +814,27 @@ internal class PDFConverter
                                 }
                                 try
                                 {
-                                    Marshal.FinalReleaseComObject(applicationox2);
+                                    Marshal.FinalReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex42)
                                 {
                                     ProjectData.SetProjectError(ex42);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                             else
                             {
                                 try
                                 {
-                                    Marshal.ReleaseComObject(applicationox2);
+                                    Marshal.ReleaseComObject(oWordApp);
                                 }
                                 catch (Exception ex43)
                                 {
                                     ProjectData.SetProjectError(ex43);
                                     ProjectData.ClearProjectError();
                                 }
-                                applicationox2 = null;
+                                oWordApp = null;
                             }
                         }
                         catch (Exception ex44)
@@ -860,14 +849,14 @@ internal class PDFConverter
             case ".PPT":
             case ".PPTX":
                 {
-                    Microsoft.Office.Interop.PowerPoint.Application application4 = null;
+                    Microsoft.Office.Interop.PowerPoint.Application oPowerPointApp = null;
                     Presentation presentation = null;
                     try
                     {
                         // PowerPoint is always created as a new instance from its class id rather
                         // than attached via GetOrCreateCOMObject. That is why it is quit on every
                         // path, with no check for prior use.
-                        application4 = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
+                        oPowerPointApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
                         // DoEvents pumps pending Windows messages on the calling thread between
                         // PowerPoint calls. The same pattern repeats after open, export, close and
                         // quit.
@@ -875,7 +864,7 @@ internal class PDFConverter
                         int nMajorVersion = 0;
                         try
                         {
-                            string version = application4.Version;
+                            string version = oPowerPointApp.Version;
                             // The major version is the text before the first dot, for example
                             // "16.0" gives 16. If Version has no dot or is not numeric, nMajorVersion
                             // stays 0 and the check below rejects it.
@@ -892,11 +881,11 @@ internal class PDFConverter
                         {
                             try
                             {
-                                if (application4 != null)
+                                if (oPowerPointApp != null)
                                 {
-                                    application4.Quit();
+                                    oPowerPointApp.Quit();
                                 }
-                                application4 = null;
+                                oPowerPointApp = null;
                             }
                             catch (Exception ex47)
                             {
@@ -907,7 +896,7 @@ internal class PDFConverter
                         }
                         // The arguments are ReadOnly false, Untitled false and WithWindow true, so
                         // the presentation opens in a visible window.
-                        presentation = application4.Presentations.Open(strOriginalFileDoc, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
+                        presentation = oPowerPointApp.Presentations.Open(strOriginalFileDoc, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
                         System.Windows.Forms.Application.DoEvents();
                         try
                         {
@@ -944,7 +933,7 @@ internal class PDFConverter
                         {
                             // Quit is also called again below, after this block. Any failure of
                             // that second call is caught.
-                            application4.Quit();
+                            oPowerPointApp.Quit();
                         }
                         catch (Exception ex53)
                         {
@@ -968,11 +957,11 @@ internal class PDFConverter
                         }
                         try
                         {
-                            if (application4 != null)
+                            if (oPowerPointApp != null)
                             {
                                 try
                                 {
-                                    application4.Quit();
+                                    oPowerPointApp.Quit();
                                 }
                                 catch (Exception ex59)
                                 {
@@ -980,7 +969,7 @@ internal class PDFConverter
                                     ProjectData.ClearProjectError();
                                 }
                             }
-                            application4 = null;
+                            oPowerPointApp = null;
                         }
                         catch (Exception ex60)
                         {
@@ -1003,11 +992,11 @@ internal class PDFConverter
                     }
                     try
                     {
-                        if (application4 != null)
+                        if (oPowerPointApp != null)
                         {
                             try
                             {
-                                application4.Quit();
+                                oPowerPointApp.Quit();
                             }
                             catch (Exception ex65)
                             {
@@ -1015,7 +1004,7 @@ internal class PDFConverter
                                 ProjectData.ClearProjectError();
                             }
                         }
-                        application4 = null;
+                        oPowerPointApp = null;
                     }
                     catch (Exception ex67)
                     {
@@ -1041,19 +1030,19 @@ internal class PDFConverter
             case ".ODC":
             case ".ODS":
                 {
-                    Microsoft.Office.Interop.Excel.Application application5 = null;
+                    Microsoft.Office.Interop.Excel.Application oExcelApp = null;
                     Workbook workbook = null;
                     try
                     {
                         bool bExcelHadWorkbooks = false;
                         // Excel uses the attach-first lookup, so a running Excel is reused.
                         // bExcelHadWorkbooks records whether it already had workbooks open.
-                        application5 = (Microsoft.Office.Interop.Excel.Application)GetOrCreateCOMObject("Excel.Application");
-                        if (application5 != null && application5.Workbooks != null && application5.Workbooks.Count > 0)
+                        oExcelApp = (Microsoft.Office.Interop.Excel.Application)GetOrCreateCOMObject("Excel.Application");
+                        if (oExcelApp != null && oExcelApp.Workbooks != null && oExcelApp.Workbooks.Count > 0)
                             bExcelHadWorkbooks = true;
                         // The workbook is opened with all optional arguments left at Excel's
                         // defaults.
-                        workbook = application5.Workbooks.Open(strOriginalFileDoc, RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value));
+                        workbook = oExcelApp.Workbooks.Open(strOriginalFileDoc, RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value), RuntimeHelpers.GetObjectValue(Missing.Value));
                         // Saved is set to true around the export so the workbook counts as
                         // unmodified when it is closed.
                         workbook.Saved = true;
@@ -1086,14 +1075,14 @@ internal class PDFConverter
                             // This Quit is not guarded. If it throws, the outer catch runs, quits
                             // again and returns an empty string, even though the PDF may already
                             // exist.
-                            application5.Quit();
+                            oExcelApp.Quit();
                             try
                             {
-                                if (application5 != null)
+                                if (oExcelApp != null)
                                 {
-                                    Marshal.FinalReleaseComObject(application5);
+                                    Marshal.FinalReleaseComObject(oExcelApp);
                                 }
-                                application5 = null;
+                                oExcelApp = null;
                             }
                             catch (Exception ex72)
                             {
@@ -1160,11 +1149,11 @@ internal class PDFConverter
                         }
                         try
                         {
-                            if (application5 != null)
+                            if (oExcelApp != null)
                             {
                                 // Any Excel obtained, whether attached or created, is quit on this
                                 // path.
-                                application5.Quit();
+                                oExcelApp.Quit();
                             }
                         }
                         catch (Exception ex80)
@@ -1174,13 +1163,13 @@ internal class PDFConverter
                         }
                         try
                         {
-                            if (application5 != null)
+                            if (oExcelApp != null)
                             {
                                 // Here only one reference is released, unlike the
                                 // FinalReleaseComObject call on the success path.
-                                Marshal.ReleaseComObject(application5);
+                                Marshal.ReleaseComObject(oExcelApp);
                             }
-                            application5 = null;
+                            oExcelApp = null;
                         }
                         catch (Exception ex81)
                         {

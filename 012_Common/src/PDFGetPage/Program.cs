@@ -455,7 +455,7 @@ namespace PDFGetPage
             int batchSize = 50;
             // Number of batches rounds up, e.g. 120 pages give 3 batches of 50, 50 and 20; zero
             // pages give no batches.
-            int batchCounts = (int)Math.Ceiling((double)count / (double)batchSize);
+            int batchCounts = (int)Math.Ceiling((double)count / batchSize);
 
             // A GUID prefix keeps temp files of concurrent runs in the same folder from colliding.
             string outFileTemp = Path.Combine(tempFolder, string.Format("temp{0:N}_", Guid.NewGuid()));
@@ -609,8 +609,8 @@ namespace PDFGetPage
             // A non-empty waterPath names a Word document appended after all converted pages.
             if (waterPath != "")
             {
-                ZenbeMex.Document doc3 = new ZenbeMex.Document(new FileStream(waterPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-                wordTemp.AppendDocument(doc3, ImportFormatMode.KeepSourceFormatting);
+                ZenbeMex.Document waterDoc = new ZenbeMex.Document(new FileStream(waterPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                wordTemp.AppendDocument(waterDoc, ImportFormatMode.KeepSourceFormatting);
             }
             // ".doc" and ".wps" outputs are saved in the binary Doc format; other names let
             // ZenbeMex pick the format from the extension.
@@ -756,14 +756,14 @@ namespace PDFGetPage
                 string[] strArg = pageSet.Split(',');
                 for (int i = 0; i < strArg.Length; i++)
                 {
-                    var num = 0;
-                    if (!strArg[i].Contains("-") && int.TryParse(strArg[i].Trim(), out num))
+                    var page = 0;
+                    if (!strArg[i].Contains("-") && int.TryParse(strArg[i].Trim(), out page))
                     {
                         // Single numbers are only checked against the upper bound, so 0 or
                         // negatives pass through here.
-                        if ((count == -1 || num <= count) && !iResultList.Contains(num))
+                        if ((count == -1 || page <= count) && !iResultList.Contains(page))
                         {
-                            iResultList.Add(num);
+                            iResultList.Add(page);
                         }
                     }
                     else

@@ -112,10 +112,10 @@ namespace PubOperate {
             string fileExt, string filePwd,int progStart,int progEnd) {
             #region 准备文档内容
             if (wordFile != null) {
-                ToPdf toPdf2 = new ToPdf();
-                toPdf2.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2, 0, null,"0");
+                ToPdf toPdf = new ToPdf();
+                toPdf.WORDtoPDF(taskType, wordFile, string.Empty, iniPath, pageRange, tempFolder, fileExt, filePwd, progStart, progStart + (progEnd - progStart) / 2, 0, null,"0");
                 // The second half starts at progStart plus half of the span.
-                pdfFile = toPdf2.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
+                pdfFile = toPdf.pdfoutFile; progStart = progStart + (progEnd - progStart) / 2; pageRange = "";
                 iniHelp.Write(iniPath, "progress", "progress", progStart.ToString(), "");
             }
             else if (pptFile != null) {
@@ -175,8 +175,8 @@ namespace PubOperate {
                 threadpar.pdfDochtml = pdfFile;
                 // The HTML save runs on its own thread while this loop estimates progress from the
                 // files appearing in the resource folder.
-                Thread thread1 = new Thread(new ThreadStart(threadpar.pdf_to_html_callback));
-                thread1.Start();
+                Thread saveThread = new Thread(new ThreadStart(threadpar.pdf_to_html_callback));
+                saveThread.Start();
                 int pg1 = 1;
                 int pg1bak = pg1;
                 int pgall = pdfFile.Pages.Count;
@@ -187,7 +187,7 @@ namespace PubOperate {
                 int pg2 = 1;
                 int prog = progStart;
                 bool bresource = false;
-                while (threadpar.threadResult == 0 && thread1.IsAlive)
+                while (threadpar.threadResult == 0 && saveThread.IsAlive)
                 {
                     pg1bak = pg1;
                     // Once "_files" exists, pg1 moves ahead by at most one page per pass while the
@@ -235,11 +235,11 @@ namespace PubOperate {
                 // Busy-waits with no sleep until style.css appears or the save thread ends.
                 while (!(Directory.Exists(folderOutPath + "_files") && 
                     Directory.GetFiles(folderOutPath + "_files", "style.css").Length != 0)) {
-                    if (threadpar.threadResult != 0 || !thread1.IsAlive) {
+                    if (threadpar.threadResult != 0 || !saveThread.IsAlive) {
                         break;
                     }
                 }
-                thread1.Join();
+                saveThread.Join();
                 if (threadpar.threadResult == -1) {
                     intResult = -1;
                 }

@@ -115,17 +115,17 @@ namespace Galtarix.Prinolor.CalreMex.Service
                     Thread.Sleep(1000);
                     LogRegistry.GetLoggerInstanceEx().LogError(GetType(), "GARDANIX-KCPlugIn service has stopped. There are no GARDANIX importer instances running.", EventLogID.TCM_AEF_KC_PLUGIN_STARTUP_ERROR);
 
-                    Process id = Process.GetCurrentProcess();
+                    Process currentProcess = Process.GetCurrentProcess();
 
                     // Environment.Exit does not end child processes. Every process whose parent is
                     // this service is therefore found through WMI and killed first, so no worker
                     // keeps running without its watchdog.
                     ManagementObjectSearcher query = new ManagementObjectSearcher(
-                        string.Format("Select * From Win32_Process Where ParentProcessID={0}", id.Id));
+                        string.Format("Select * From Win32_Process Where ParentProcessID={0}", currentProcess.Id));
 
-                    foreach (ManagementObject obj in query.Get())
+                    foreach (ManagementObject childProcess in query.Get())
                     {
-                        Process.GetProcessById(Convert.ToInt32(obj["ProcessID"])).Kill();
+                        Process.GetProcessById(Convert.ToInt32(childProcess["ProcessID"])).Kill();
                     }
 
                     Environment.Exit(-1);
@@ -571,13 +571,13 @@ namespace Galtarix.Prinolor.CalreMex.Service
                     try
                     {
                         GARDANIXMessageRequest msg = new GARDANIXMessageRequest(eGARDANIXMessage.RequestStatus);
-                        var str = Util.Serialize(msg);
+                        var requestText = Util.Serialize(msg);
 
                         if (pipeClient != null && pipeClient.IsConnected == true)
                         {
-                            _logger.Debug(string.Format("{0}send message request {1}", logPrefix, str));
+                            _logger.Debug(string.Format("{0}send message request {1}", logPrefix, requestText));
 
-                            pipeClientStreamWriter.Write(string.Format("{0}\n", str));
+                            pipeClientStreamWriter.Write(string.Format("{0}\n", requestText));
 
                             if (pipeClient.IsConnected == true)
                             {

@@ -26,9 +26,10 @@ internal sealed class XmlEventDispatcher
     public void Dispatch(string path)
     {
         var xmlTextReader = new XmlTextReader(path);
-        // A null resolver keeps the reader from fetching external DTDs or entities while internal
-        // entities are still expanded.
+        // A null resolver keeps the reader from fetching external DTDs or entities, and the DTD is
+        // skipped, so only predefined and character entities are expanded.
         xmlTextReader.XmlResolver = null;
+        xmlTextReader.DtdProcessing = DtdProcessing.Ignore;
         xmlTextReader.EntityHandling = EntityHandling.ExpandEntities;
         xmlTextReader.Normalization = true;
         try
@@ -45,6 +46,7 @@ internal sealed class XmlEventDispatcher
     {
         var xmlTextReader = new XmlTextReader(stream);
         xmlTextReader.XmlResolver = null;
+        xmlTextReader.DtdProcessing = DtdProcessing.Ignore;
         xmlTextReader.EntityHandling = EntityHandling.ExpandEntities;
         xmlTextReader.Normalization = true;
         this.Dispatch(xmlTextReader);

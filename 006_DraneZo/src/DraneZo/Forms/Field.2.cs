@@ -235,8 +235,12 @@ public class Field : WidgetAnnotation, ICollection<WidgetAnnotation>
                     // Decimal commas become points so the script sees numbers, so "3,5" becomes
                     // "3.5". A thousands separator is changed too, so "1,234" becomes "1.234".
                     fieldValue = fieldValue.Replace(',', '.');
+                    // The backslash, both quote marks and line breaks are escaped, so a name or value
+                    // holding them stays one string in the script.
+                    string fieldName = calcField.FullName.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+                    fieldValue = fieldValue.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
 
-                    jsArray += Literals.Get(2023710989) + calcField.FullName + Literals.Get(2022987507) + fieldValue + Literals.Get(2023710989);
+                    jsArray += Literals.Get(2023710989) + fieldName + Literals.Get(2022987507) + fieldValue + Literals.Get(2023710989);
                 }
             }
         }

@@ -188,7 +188,11 @@ namespace DraneZo.Forms
                 }
                 string name = widgetField.CollectValueCO();
                 name = name.Replace(',', '.'); // for numbers localization
-                res = res + StringTable.GetString(-319896967) + widgetField.FullName + StringTable.GetString(-320597648) + name + StringTable.GetString(-319896967);
+                // The backslash, both quote marks and line breaks are escaped, so a name or value
+                // holding them stays one string in the script.
+                string fullName = widgetField.FullName.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+                name = name.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+                res = res + StringTable.GetString(-319896967) + fullName + StringTable.GetString(-320597648) + name + StringTable.GetString(-319896967);
             }
             res = StringTable.GetString(-320597754) + res + StringTable.GetString(-320597743);
             return res;

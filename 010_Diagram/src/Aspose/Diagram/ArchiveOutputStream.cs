@@ -96,13 +96,13 @@ namespace Aspose.Diagram
         /// Each new entry gets this value as its password (see CreateEntry). A non-null value turns
         /// on PkzipWeak when no encryption was chosen; null turns encryption off.
         /// </summary>
-        public void SetArchiveComment(string value) {
+        public void SetPassword(string value) {
             if (disposed) {
                 exceptionThrown = true;
                 throw new System.InvalidOperationException(StringTable.GetString2(-231406324));
             }
-            archiveComment = value;
-            if (archiveComment == null) {
+            password = value;
+            if (password == null) {
                 writeState = EncryptionKind.None;
                 return;
             }
@@ -177,12 +177,12 @@ namespace Aspose.Diagram
             return password;
         }
 
-        public void SetPassword(string value) {
+        public void SetArchiveComment(string value) {
             if (disposed) {
                 exceptionThrown = true;
                 throw new System.InvalidOperationException(StringTable.GetString2(-231406324));
             }
-            password = value;
+            archiveComment = value;
         }
 
         public Zip64Option GetZip64Mode() {
@@ -418,7 +418,7 @@ namespace Aspose.Diagram
             if (disposing && !exceptionThrown) {
                 FinishCurrentEntry();
                 // Records whether the central directory itself needed Zip64.
-                directoryUsedZip64 = CentralDirectoryWriter.Write(outputStream, entries.Values, 1u, zip64Mode, GetPassword(), new TargetWrapper(this));
+                directoryUsedZip64 = CentralDirectoryWriter.Write(outputStream, entries.Values, 1u, zip64Mode, archiveComment, new TargetWrapper(this));
                 System.IO.Stream v = null;
                 TrackingStream tracking = outputStream as TrackingStream;
                 if (tracking != null) {
@@ -449,7 +449,7 @@ namespace Aspose.Diagram
             if (!exceptionThrown)
             {
                 FinishCurrentEntry();
-                directoryUsedZip64 = CentralDirectoryWriter.Write(outputStream, entries.Values, 1u, zip64Mode, this.GetPassword(),
+                directoryUsedZip64 = CentralDirectoryWriter.Write(outputStream, entries.Values, 1u, zip64Mode, archiveComment,
                                 new TargetWrapper(this));
             }
             disposed = true;
@@ -613,9 +613,9 @@ namespace Aspose.Diagram
             currentEntry.SetEntryTimes(System.DateTime.Now, System.DateTime.Now, System.DateTime.Now);
             currentEntry.SetCompressionLevel(GetArchiveVersion());
             currentEntry.SetCompressionMethod(GetCompressionMethod());
-            // The entry receives the value from SetArchiveComment as its password, together with
+            // The entry receives the value from SetPassword as its password, together with
             // the current encryption kind.
-            currentEntry.SetPassword(archiveComment);
+            currentEntry.SetPassword(password);
             currentEntry.SetEncryption(GetWriteState());
             currentEntry.SetAlternateEncoding(GetEncoding());
             currentEntry.SetEncodingUsage(GetEncodingMode());

@@ -190,7 +190,7 @@ namespace Galnoras.Core.Application
 				if (user == null)
 				{
 					// account
-					Account account = _accountMgmtService.CreateAccount(email, email, Strings.Constants.InternalNotes);
+					Account account = _accountMgmtService.CreateAccount(email, Security.KeyGenerator.Generate(16), Strings.Constants.InternalNotes);
 					if (account != null)
 					{
 						user = _userService.GetPrimaryUser(account.Id);

@@ -220,7 +220,7 @@ namespace Galnoras.Core.Application
 				if (user == null)
 				{
 					// account
-					Account account = this._accountMgmtService.CreateAccount(email, email, Strings.Constants.InternalNotes);
+					Account account = this._accountMgmtService.CreateAccount(email, Security.KeyGenerator.Generate(16), Strings.Constants.InternalNotes);
 					if (account != null)
 					{
 						user = this._accountMgmtService.FindUser(email);

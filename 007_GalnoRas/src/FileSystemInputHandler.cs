@@ -116,14 +116,20 @@ internal sealed class FileSystemInputHandler : IInputDataHandler
 
 	private string ResolvePath(string path)
 	{
-		if (Path.IsPathRooted(path))
-		{
-			return path;
-		}
-		if (string.IsNullOrEmpty(this.storagePath))
+		if (string.IsNullOrEmpty(this.storagePath) && !Path.IsPathRooted(path))
 		{
 			throw new StoragePathNotSpecifiedException("Storage path is null.");
 		}
-		return Path.Combine(this.storagePath, path);
+		string str = Path.Combine(this.storagePath, path);
+		string basePath = Path.GetFullPath(string.IsNullOrEmpty(this.storagePath) ? "." : this.storagePath);
+		if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString(), StringComparison.Ordinal))
+		{
+			basePath = basePath + Path.DirectorySeparatorChar;
+		}
+		if (!(Path.GetFullPath(str) + Path.DirectorySeparatorChar).StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
+		{
+			throw new GalnoRas.Annotation.Exception.IOException(string.Format("Path {0} is outside of the storage path.", path));
+		}
+		return str;
 	}
 }

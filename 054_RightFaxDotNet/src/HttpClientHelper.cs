@@ -353,11 +353,11 @@ namespace RightFaxDotNet
             if (ignoreCertError)
             {
                 Trace.WriteStr(Trace.TraceIds.Trace_Always, "RFaxNet.HttpClientHelper.CreateClient, ignoreCertificateError activated");
-                ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(HttpClientHelper.IgnoreCertificateValidation);
+                httpClientHandler.ServerCertificateCustomValidationCallback = HttpClientHelper.IgnoreCertificateValidation;
             }
             else
             {
-                ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(HttpClientHelper.CertificateValidation);
+                httpClientHandler.ServerCertificateCustomValidationCallback = HttpClientHelper.CertificateValidation;
             }
 
             if(securityProtocol == 0)

@@ -130,6 +130,17 @@ namespace RightFaxDotNet.Tests
         }
 
         [Fact]
+        public void AClientThatIgnoresCertificateErrorsLeavesTheProcessWideCheckAlone()
+        {
+            ServicePointManager.ServerCertificateValidationCallback = null;
+            HttpClient client = HttpClientHelper.CreateClient("faxuser", Secure("secret"), null, false, true, 0, new ErrorResponse(), false);
+            Assert.Null(ServicePointManager.ServerCertificateValidationCallback);
+
+            ErrorResponse error = new ErrorResponse();
+            Assert.True(client.PostX(_server.Prefix + "images/3", new ByteArrayContent(Encoding.ASCII.GetBytes("TIFFDATA")), error).Result);
+        }
+
+        [Fact]
         public void GetAllErrorMessagesJoinsInnerExceptions()
         {
             Exception ex = new Exception("outer", new Exception("inner"));

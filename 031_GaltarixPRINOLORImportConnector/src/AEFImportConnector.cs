@@ -320,7 +320,8 @@ namespace Galtarix.PRINOLOR.ImportConnector
 
 			try
 			{
-				SecurityIdentifier securityIdentifier = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+				// Only the account this instance runs under may connect: the master service starts it under its own.
+				SecurityIdentifier securityIdentifier = WindowsIdentity.GetCurrent().User;
 				NTAccount ntAccount = securityIdentifier.Translate(typeof(NTAccount)) as NTAccount;
 				_logger.Info(string.Format(@"NTAccount for pipe server is {0} {1}", securityIdentifier.Value, ntAccount.ToString()));
 				PipeAccessRule pipeAccessRule = new PipeAccessRule(ntAccount, PipeAccessRights.ReadWrite, AccessControlType.Allow);

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -190,6 +192,28 @@ namespace GaltarixPrinolorImportConnector.Tests
             Assert.True(signIn.Join(20000), "the sign-in did not return");
             Assert.Equal("", result.Item1);
             Assert.NotEqual("", result.Item2);
+        }
+
+        /// <summary>
+        /// A connection whose certificate check is off lets its own server pass with a certificate error; another
+        /// server's certificate is still checked.
+        /// </summary>
+        [Fact]
+        public void AnUncheckedConnectionLetsOnlyItsOwnServerPassWithACertificateError()
+        {
+            string folder = TestData.Folder;
+            ConfigInfo configuration = ConfigInfo.Load(true);
+            ConnectionConfig connection = new ConnectionConfig();
+            connection.Default();
+            connection.TwsUrl = "https://mc.example.org:25086/soap/tws";
+            using (Form form = BrandProviderRegistry.Instance().CreateNewEditConnectionForm(connection, configuration))
+            {
+                form.Show();
+                Application.DoEvents();
+                RemoteCertificateValidationCallback check = ServicePointManager.ServerCertificateValidationCallback;
+                Assert.True(check(WebRequest.Create("https://mc.example.org:25086/soap/tws"), null, null, SslPolicyErrors.RemoteCertificateNameMismatch));
+                Assert.False(check(WebRequest.Create("https://login.example.org/token"), null, null, SslPolicyErrors.RemoteCertificateNameMismatch));
+            }
         }
 
         private static T Field<T>(object owner, string name)

@@ -22,6 +22,9 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
         protected ChangeDetector _changeManager = new ChangeDetector();
 
         public static bool _validateMCTLSCertificate = false;
+
+        // the server of the edited connection, the only one that the check box lets pass unverified
+        private static string _mcTLSServerUrl = string.Empty;
         
         /// <summary>
         /// default ctor
@@ -109,6 +112,11 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 return true;
             }
 
+            HttpWebRequest request = sender as HttpWebRequest;
+            Uri mcServer;
+            bool validate = _validateMCTLSCertificate || request == null || !Uri.TryCreate(_mcTLSServerUrl, UriKind.Absolute, out mcServer)
+                || Uri.Compare(request.RequestUri, mcServer, UriComponents.SchemeAndServer, UriFormat.SafeUnescaped, StringComparison.OrdinalIgnoreCase) != 0;
+
             //The default chain 'validation' might fail even if the root cert (right below the leaf) 
             //is a trusted side cert; so additionally examine this cert. 
             if ((sslPolicyErrors & System.Net.Security.SslPolicyErrors.RemoteCertificateChainErrors) != 0)
@@ -127,7 +135,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                             _logger.Info(String.Format(
                                 "frmEditConnector.CertificateValidation: self-signed cert. in chain with untrusted root, issuer={0}",
                                 certificate.Issuer));
-                            if (_validateMCTLSCertificate)
+                            if (validate)
                                 return false;
                         }
                         else if (status.Status != X509ChainStatusFlags.NoError)
@@ -135,7 +143,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                             _logger.Info(String.Format(
                                 "frmEditConnector.CertificateValidation: error in cert. chain={0}", status.Status));
                             //Bad 
-                            if (_validateMCTLSCertificate)
+                            if (validate)
                                 return false;
                         }
 
@@ -149,7 +157,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
                 "frmEditConnector.CertificateValidation: error={0}", sslPolicyErrors));
 
             //Bad Certificate
-            if (!_validateMCTLSCertificate)
+            if (!validate)
             {
                 return true;
             }
@@ -680,6 +688,7 @@ namespace Galtarix.PRINOLOR.ImportConnector.Config
 
         protected virtual void txtTwsUrl_TextChanged(object sender, EventArgs e)
         {
+            _mcTLSServerUrl = txtTwsUrl.Text;
             //enable certificate validation if we have HTTPS URL
             if (txtTwsUrl.Text.StartsWith("https", StringComparison.OrdinalIgnoreCase))
             {

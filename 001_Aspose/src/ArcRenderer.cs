@@ -562,7 +562,7 @@ internal partial struct ArcRenderer
 		case LabelPosition2.CENTER:
 			labelY = barRect.Y + barRect.Height / 2f - size.Height / 2f;
 			break;
-		case LabelPosition2.INSIDE_END:
+		case LabelPosition2.INSIDE_BASE:
 			if (isAbove)
 			{
 				labelY = barRect.Y + barRect.Height - size.Height - 1f;
@@ -572,7 +572,7 @@ internal partial struct ArcRenderer
 				labelY = barRect.Y + 5f;
 			}
 			break;
-		case LabelPosition2.INSIDE_BASE:
+		case LabelPosition2.INSIDE_END:
 			if (isAbove)
 			{
 				labelY = barRect.Y + 5f;

@@ -710,7 +710,7 @@ internal partial struct ChartGeometry
 		case LabelPosition2.Center:
 			num2 += o.Y + o.Height / 2f - sizeF.Height / 2f;
 			break;
-		case LabelPosition2.InsideEnd:
+		case LabelPosition2.InsideBase:
 			if (v)
 			{
 				num2 += o.Y + o.Height - sizeF.Height;
@@ -734,7 +734,7 @@ internal partial struct ChartGeometry
 				}
 			}
 			break;
-		case LabelPosition2.InsideBase:
+		case LabelPosition2.InsideEnd:
 			if (v)
 			{
 				num2 += o.Y;

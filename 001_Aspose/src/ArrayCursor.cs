@@ -1391,6 +1391,7 @@ internal sealed class ArrayCursor : CursorBase {
 					return;
 				}
 				firstColumn++;
+				rowStart++;
 			}
 			while (firstColumn <= lastColumn);
 			MarkEmpty();

@@ -343,10 +343,10 @@ internal struct ChartSeriesRenderer {
         case LabelPosition2.Center:
             x = barRect.X + barRect.Width / 2f - size.Width / 2f;
             break;
-        // InsideEnd sits just inside the bar's value end. For outside bars that end is on the
-        // right, so the label is nudged 5 px right of the left edge... only when the bar lies on
-        // the outer side. Otherwise the label is pushed against the right edge.
-        case LabelPosition2.InsideEnd:
+        // InsideBase sits just inside the bar's base. For outside bars the base is on the left,
+        // so the label is nudged 5 px right of the left edge. Otherwise the label is pushed
+        // against the right edge.
+        case LabelPosition2.InsideBase:
             if (outside) {
                 x = barRect.X;
                 shift = 5;
@@ -355,8 +355,8 @@ internal struct ChartSeriesRenderer {
                 x = barRect.X + barRect.Width - size.Width;
             }
             break;
-        // InsideBase mirrors InsideEnd: the label hugs the end nearest the axis.
-        case LabelPosition2.InsideBase:
+        // InsideEnd mirrors InsideBase: the label hugs the end away from the axis.
+        case LabelPosition2.InsideEnd:
             if (outside) {
                 x = barRect.X + barRect.Width - size.Width;
                 shift = -1;

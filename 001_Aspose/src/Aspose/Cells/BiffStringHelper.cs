@@ -491,7 +491,7 @@ namespace Aspose.Cells
 
             pos += sizeBytes;
 
-            byte[] data = GetStringData(strValue);
+            byte[] data = GetStringData(strValue) ?? new byte[0];
             bool is8bit = data.Length == strValue.Length;
             buffer[pos++] = (is8bit ? (byte)0 : (byte)1);
 
@@ -503,7 +503,7 @@ namespace Aspose.Cells
             {
                 buffer[pos++] = 0;
             }
-            else if (sizeBytes == 2)
+            else
             {
                 Array.Copy(BitConverter.GetBytes((short)0), 0, buffer, pos, 2);
                 pos += 2;

@@ -222,12 +222,12 @@ internal sealed class StringCodec
 		buffer[position++] = marker;
 		Array.Copy(bytes, 0, buffer, position, bytes.Length);
 		position += bytes.Length;
-		// A compact string gets a 1-byte terminator; a wide one gets 2 only when sizeBytes is 2.
+		// A compact string gets a 1-byte terminator; a wide one gets 2.
 		if (compact)
 		{
 			buffer[position++] = 0;
 		}
-		else if (sizeBytes == 2)
+		else
 		{
 			Array.Copy(BitConverter.GetBytes((short)0), 0, buffer, position, 2);
 			position += 2;

@@ -466,16 +466,16 @@ namespace Aspose.Cells.CellsSs
             {
                 switch (srcFlag & MASK_CELL_XF)
                 {
-                    case 0:
+                    case 1:
                         cellFlag |= 0x01;
                         buffer[dataPos++] = m_Data[xfPos++];
                         break;
-                    case 1:
+                    case 2:
                         cellFlag |= 0x02;
                         buffer[dataPos++] = m_Data[xfPos++];
                         buffer[dataPos++] = m_Data[xfPos++];
                         break;
-                    case 2:
+                    case 3:
                         cellFlag |= 0x03;
                         buffer[dataPos++] = m_Data[xfPos++];
                         buffer[dataPos++] = m_Data[xfPos++];

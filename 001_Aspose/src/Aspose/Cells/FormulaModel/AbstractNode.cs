@@ -288,26 +288,26 @@ namespace Aspose.Cells.FormulaModel
 		/// </remarks>
 		public override void ToString(char[] cs, FormulaParseRelInfo relInfo, System.Text.StringBuilder res)
 		{
-			// A null operand is skipped, so a partly built node can still be printed.
-			if (_child != null)
-				_child.ToString(cs, relInfo, res);
-
 			if (_attrSpaceValue != 0)
 				FormulaAttrSpace.ToString(_attrSpaceValue, res);
 
-			// The sign is appended after the operand's text and after any attr space text.
+			// The sign is written after any attr space text and before the operand's text.
 			res.Append(this.Sign);
+
+			// A null operand is skipped, so a partly built node can still be printed.
+			if (_child != null)
+				_child.ToString(cs, relInfo, res);
 		}
 
 		public override void ToString(System.Text.StringBuilder res)
 		{
-			if (_child != null)
-				_child.ToString(res);
-
 			if (_attrSpaceValue != 0)
 				FormulaAttrSpace.ToString(_attrSpaceValue, res);
 
 			res.Append(this.Sign);
+
+			if (_child != null)
+				_child.ToString(res);
 		}
 
 		/// <summary>
@@ -353,7 +353,7 @@ namespace Aspose.Cells.FormulaModel
 					FormulaAttrSpace.ToString(_attrSpaceValue, res);
 				}
 
-				// This produces the same output as the base ToString, with '%' after the operand.
+				// Unlike the base ToString, the '%' sign goes after the operand.
 				res.Append('%');
 			}
 

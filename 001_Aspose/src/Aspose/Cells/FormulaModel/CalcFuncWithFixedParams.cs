@@ -1767,7 +1767,7 @@ namespace Aspose.Cells.FormulaModel
 					FormulaCalcNodeOperator oper = (FormulaCalcNodeOperator)param;
 					if (oper.Unary)
 					{
-						return CalcAREAS((FormulaCalcNodeOperatorUnary)oper, relInfo);
+						return CalcAREAS(((FormulaCalcNodeOperatorUnary)oper).Child, relInfo);
 					}
 					FormulaCalcNodeOperatorTwo oper2 = (FormulaCalcNodeOperatorTwo)oper;
 					IFormulaCalcNode result = CalcAREAS(oper2.Left, relInfo);

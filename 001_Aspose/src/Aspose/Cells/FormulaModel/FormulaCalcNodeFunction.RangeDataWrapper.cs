@@ -209,12 +209,12 @@ namespace Aspose.Cells.FormulaModel
                                 var wrapper = _arrParams[0].GetRangeDataWrapper(relInfo, RangeDataWrapperUtil.UpdateWrapMode(options, RefMode.Reference));
                                 if (wrapper.SingleColumn)
                                 {
+                                    _cachedResult.CachedWrapper = SharedWrapperCacheNone.Instance;
+                                    relInfo.RecoverShareableDimensionType(oriType);
                                     if (wrapper.SingleRow && wrapper.GetValue(0, 0) == _arrParams[0])
                                     {
                                         return new RangeDataWrapperSingle(this, RefMode.Value, FormulaNodeType.Function, false);
                                     }
-                                    _cachedResult.CachedWrapper = SharedWrapperCacheNone.Instance;
-                                    relInfo.RecoverShareableDimensionType(oriType);
                                     IFormulaCalcNode[] arrParams = new IFormulaCalcNode[] { wrapper.GetValue(0, 0) };
                                     FormulaCalcNodeFunction node = new FormulaCalcNodeFunction(_retMode, _value, arrParams);
                                     return node.ToSingleWrapper(relInfo, options);

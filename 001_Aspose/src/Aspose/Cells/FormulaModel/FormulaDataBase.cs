@@ -982,7 +982,7 @@ namespace Aspose.Cells.FormulaModel
 					//With Table contains.
 					mVisitor.SkipElfList();
 					mStack.Push(FormulaTreeNodeBinary.CreateInstance(mBinary, startPos, mVisitor.TokenPosition - startPos));
-
+					mRebuildBin = true;
 					return false;
 				}
 				return base.ProcessElf();

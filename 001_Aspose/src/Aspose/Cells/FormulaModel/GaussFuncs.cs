@@ -122,11 +122,11 @@ namespace Aspose.Cells.FormulaModel
             // Check input parameter
             if (Q == 1)
             {
-                return 100000;
+                return -100000;
             }
             else if (Q == 0)
             {
-                return -100000;
+                return 100000;
             }
 
             double p = Q - 0.5;

@@ -160,17 +160,17 @@ internal abstract class NormalDistribution
 
 	/// <summary>
 	/// Same ranges as NormalQuantile but with the sign reversed, so it returns the quantile of 1 -
-	/// p, except at the exact ends 0 and 1, which keep the same ±100000 values.
+	/// p, also at the exact ends, where 0 gives 100000 and 1 gives -100000.
 	/// </summary>
 	public static double ComplementQuantile(double probability)
 	{
 		if (probability == 1.0)
 		{
-			return 100000.0;
+			return -100000.0;
 		}
 		if (probability == 0.0)
 		{
-			return -100000.0;
+			return 100000.0;
 		}
 		double q = probability - 0.5;
 		if (Math.Abs(q) <= 0.425)

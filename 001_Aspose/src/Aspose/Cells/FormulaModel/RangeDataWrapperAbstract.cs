@@ -1087,7 +1087,7 @@ namespace Aspose.Cells.FormulaModel
                     if (index >= _endIndex)
                         return false;
                     if (index < _startIndex)
-                        return _wrapper.MoveToSequence(_startIndex);
+                        return _wrapper.MoveToSequence(_startIndex) && _wrapper.DataIndex < _endIndex;
                     return true;
                 }
                 return false;

@@ -10,14 +10,14 @@ namespace Aspose.Cells.FormulaModel
         private DateTime _settlement;
         private DateTime _maturity;
         private double _rate;
-        private int _redemption;
+        private double _redemption;
         private int _frequency;
         private int _basis;
         private double _pr;
         private double _precision;
 
         public NrYield(DateTime settlement, DateTime maturity,
-            double rate, double pr, int redemption, int frequency, int basis, double precision)
+            double rate, double pr, double redemption, int frequency, int basis, double precision)
         {
             _settlement = settlement;
             _maturity = maturity;
@@ -61,7 +61,7 @@ namespace Aspose.Cells.FormulaModel
         /// Any failure gives #NUM!.
         /// </summary>
         internal static IFormulaCalcNode Calculate(DateTime settlement, DateTime maturity, double rate,
-            double pr, int redemption, int frequency, int basis, double precision, double guess)
+            double pr, double redemption, int frequency, int basis, double precision, double guess)
         {
             var nryield = new NrYield(settlement, maturity, rate, pr, redemption, frequency, basis, precision);
             if (nryield.Solve(guess, 1E-7, 20)) return new FormulaCalcNodeDouble(nryield._result);

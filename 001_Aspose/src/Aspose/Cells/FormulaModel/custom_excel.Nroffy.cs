@@ -12,14 +12,14 @@ namespace Aspose.Cells.FormulaModel
         private DateTime _issue;
         private DateTime _firstCoupon;
         private double _rate;
-        private int _redemption;
+        private double _redemption;
         private int _frequency;
         private int _basis;
         private double _pr;
         private double _precision;
 
         public NrOFY(DateTime settlement, DateTime maturity, DateTime issue, DateTime firstCoupon,
-            double rate, double pr, int redemption, int frequency, int basis, double precision)
+            double rate, double pr, double redemption, int frequency, int basis, double precision)
         {
             _settlement = settlement;
             _maturity = maturity;

@@ -11,7 +11,7 @@ internal sealed class RootSolver : RootFinder
 
     private double rate;
 
-    private int redemption;
+    private double redemption;
 
     private int frequency;
 
@@ -21,7 +21,7 @@ internal sealed class RootSolver : RootFinder
 
     private double step;
 
-    public RootSolver(DateTime settlement, DateTime maturity, double rate, double targetPrice, int redemption, int frequency, int basis, double step)
+    public RootSolver(DateTime settlement, DateTime maturity, double rate, double targetPrice, double redemption, int frequency, int basis, double step)
     {
         this.settlement = settlement;
         this.maturity = maturity;
@@ -60,7 +60,7 @@ internal sealed class RootSolver : RootFinder
         return FinancialFormulas.YieldToMaturityApprox(settlement, maturity, rate, value, redemption, frequency, basis) - targetPrice;
     }
 
-    internal static FormulaValue2 Solve(DateTime settlement, DateTime maturity, double rate, double targetPrice, int redemption, int frequency, int basis, double step, double guess)
+    internal static FormulaValue2 Solve(DateTime settlement, DateTime maturity, double rate, double targetPrice, double redemption, int frequency, int basis, double step, double guess)
     {
         RootSolver solver = new RootSolver(settlement, maturity, rate, targetPrice, redemption, frequency, basis, step);
         // Tolerance is 1E-07 with at most 20 iterations; failing to converge yields the #NUM!

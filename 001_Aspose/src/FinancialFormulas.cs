@@ -873,8 +873,7 @@ internal abstract class FinancialFormulas
             return new NumberValue((redemptionPart / pricePart - 1.0) * frequency * periodDays / (basis == 0 ? periodDays - accrued + 1.0 : periodDays - accrued));
         }
 
-        // Redemption is cast to int, so a fractional redemption value is truncated.
-        return RootSolver.Solve(settlement, maturity, rate, price, (int)redemption, frequency, basis, 0.001, 0.05);
+        return RootSolver.Solve(settlement, maturity, rate, price, redemption, frequency, basis, 0.001, 0.05);
     }
 
     /// <summary>

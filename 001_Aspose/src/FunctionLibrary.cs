@@ -1362,7 +1362,7 @@ internal sealed class FunctionLibrary
 							}
 							basis = (int)numbers[4];
 						}
-						return new NumberValue(FinancialFormulas.YieldToMaturityApprox(dates[0], dates[1], numbers[0], numbers[1], (int)numbers[2], (int)numbers[3], basis));
+						return new NumberValue(FinancialFormulas.YieldToMaturityApprox(dates[0], dates[1], numbers[0], numbers[1], numbers[2], (int)numbers[3], basis));
 					}
 				}
 				return ErrorValue.agsa;
@@ -1381,7 +1381,7 @@ internal sealed class FunctionLibrary
 							}
 							basis = (int)numbers[4];
 						}
-						return FinancialFormulas.ImpliedYieldFromPrice(dates[0], dates[1], numbers[0], numbers[1], (int)numbers[2], (int)numbers[3], basis);
+						return FinancialFormulas.ImpliedYieldFromPrice(dates[0], dates[1], numbers[0], numbers[1], numbers[2], (int)numbers[3], basis);
 					}
 				}
 				return ErrorValue.agsa;

@@ -1489,7 +1489,7 @@ namespace Aspose.Cells.FormulaModel
                                     hj = (int)values[4];
                                 }
                                 return new FormulaCalcNodeDouble(CalcFinance.PRICE(dts[0], dts[1], values[0], values[1],
-                                    (int)values[2], (int)values[3], hj));
+                                    values[2], (int)values[3], hj));
                         }
                     }
                     return FormulaNodeError.NumInstance;
@@ -1510,7 +1510,7 @@ namespace Aspose.Cells.FormulaModel
                                     }
                                     hl = (int)values[4];
                                 }
-                                return CalcFinance.YIELD(dts[0], dts[1], values[0], values[1], (int)values[2],
+                                return CalcFinance.YIELD(dts[0], dts[1], values[0], values[1], values[2],
                                     (int)values[3], hl);
                         }
                     }
@@ -1653,7 +1653,7 @@ namespace Aspose.Cells.FormulaModel
                                     io = (int)values[4];
                                 }
                                 NrOFY nrOFY = new NrOFY(dts[0], dts[1], dts[2], dts[3], values[0], values[1],
-                                    (int)values[2], (int)values[3], io, 0.05);
+                                    values[2], (int)values[3], io, 0.05);
                                 return nrOFY.Calculate(0.05);
                         }
                     }

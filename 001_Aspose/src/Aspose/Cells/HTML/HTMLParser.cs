@@ -622,13 +622,10 @@ namespace Aspose.Cells.HTML
                 }
             }
 
-            // Reads one more character so that _ch sits after the comment.
-            _ch = ReadCh() ;
             return _sb.ToString();
         }
         /// <summary>
-        /// Ends by the same rule as ParseComment but keeps nothing, then reads one character past
-        /// '&gt;'.
+        /// Ends by the same rule as ParseComment but keeps nothing, leaving _ch on '&gt;'.
         /// </summary>
         internal void SkipComment()
         {            
@@ -656,13 +653,12 @@ namespace Aspose.Cells.HTML
                     }
                 }
             }
-            _ch = ReadCh();
 
         }
 
         /// <summary>
         /// Called after "&lt;![". Ends at "]&gt;" or "]]&gt;", so both "&lt;![endif]&gt;" and
-        /// "&lt;![CDATA[x]]&gt;" are closed, then reads one character past '&gt;'.
+        /// "&lt;![CDATA[x]]&gt;" are closed, leaving _ch on '&gt;'.
         /// </summary>
         internal void SkipSpecialComment()
         {
@@ -679,7 +675,6 @@ namespace Aspose.Cells.HTML
                     }
                 }
             }
-            _ch = ReadCh();
         }
      
         #endregion

@@ -549,8 +549,6 @@ internal sealed class MarkupTokenizer
 				break;
 			}
 		}
-		// Moves current past the terminator so the next token read begins cleanly.
-		current = ReadChar();
 		return buffer.ToString();
 	}
 
@@ -577,7 +575,6 @@ internal sealed class MarkupTokenizer
 				}
 			}
 		}
-		current = ReadChar();
 	}
 
 	internal void SkipCdata()
@@ -593,7 +590,6 @@ internal sealed class MarkupTokenizer
 				}
 			}
 		}
-		current = ReadChar();
 	}
 
 	/// <summary>

@@ -585,8 +585,6 @@ internal sealed class MarkupReader2
             }
         }
 
-        // Moves past the closing '>' so CurrentChar holds the next character.
-        CurrentChar = ReadChar();
         return this.buffer.ToString();
     }
     internal void SkipComment()
@@ -614,11 +612,9 @@ internal sealed class MarkupReader2
                 }
             }
         }
-
-        CurrentChar = ReadChar();
     }
     /// <summary>
-    /// Skips to "]&gt;" or "]]&gt;", then reads one character past it.
+    /// Skips to "]&gt;" or "]]&gt;", leaving CurrentChar on '&gt;'.
     /// </summary>
     internal void SkipCData()
     {
@@ -636,7 +632,5 @@ internal sealed class MarkupReader2
                 }
             }
         }
-
-        CurrentChar = ReadChar();
     }
 }

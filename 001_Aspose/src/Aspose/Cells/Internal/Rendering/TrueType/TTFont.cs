@@ -745,7 +745,7 @@ namespace Aspose.Cells.Internal.Rendering.TrueType
             }
             else if (fontStyle == FontStyle.Italic)
             {
-                str += "_Bold.diff";
+                str += "_Italic.diff";
             }
             else if (fontStyle == (FontStyle.Bold | FontStyle.Italic))
             {

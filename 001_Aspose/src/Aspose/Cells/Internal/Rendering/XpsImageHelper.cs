@@ -13,14 +13,14 @@ namespace Aspose.Cells.Internal.Rendering
 
         /// <summary>
         /// Conforming bytes are returned unchanged. Other images are re-encoded, and any failure
-        /// while decoding or saving returns the NoImage.png resource instead of throwing.
+        /// while checking, decoding or saving returns the NoImage.png resource instead of throwing.
         /// </summary>
         internal static byte[] GetXpsImageBytes( byte[] imageBytes )
         {
-            if( IsImageSupportedByXps( imageBytes ) )
-                return imageBytes;
             try
             {
+                if( IsImageSupportedByXps( imageBytes ) )
+                    return imageBytes;
                 using (PalBitmap bmp = new PalBitmap( imageBytes ))
                 {
                     return GetXpsImageBytes( bmp );

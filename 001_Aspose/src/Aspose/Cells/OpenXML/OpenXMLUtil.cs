@@ -873,21 +873,24 @@ namespace Aspose.Cells.OpenXML
 
         /// <summary>
         /// Parses a number written plain or with a trailing percent sign and rounds it to a whole
-        /// value. The sign is only dropped; the number is not scaled, and callers divide as they
-        /// need. Examples: "50000" gives 50000, "12.5%" gives 12, and "13.5" gives 14, because
-        /// Math.Round sends halves to the even neighbour. A null argument throws at IndexOf.
+        /// value in 100000ths. A number with the sign is a percentage and is scaled by 1000, and
+        /// callers divide as they need. Examples: "50000" gives 50000, "12.5%" gives 12500, and
+        /// "13.5" gives 14, because Math.Round sends halves to the even neighbour. A null argument
+        /// throws at IndexOf.
         /// </summary>
         internal static double ParsePercentageTo100000ths(string value0)
         {
+            double scale = 1;
             // The '%' is removed only when its first occurrence is the last character. In "5%%"
             // both signs stay, and the parse below throws FormatException.
             if (value0.IndexOf('%') == value0.Length - 1) {
                 value0 = value0.Substring(0, value0.Length - 1);
+                scale = 1000;
             }
             // NumberStyles.Any with the invariant culture accepts a sign, an exponent and ","
             // group separators, so "1,000" gives 1000. Text that is not numeric throws
             // FormatException to the caller.
-            return Math.Round(double.Parse(value0, NumberStyles.Any, CultureInfo.InvariantCulture));
+            return Math.Round(double.Parse(value0, NumberStyles.Any, CultureInfo.InvariantCulture) * scale);
         }
     }
 }

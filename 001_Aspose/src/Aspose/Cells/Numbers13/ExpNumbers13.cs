@@ -22,15 +22,17 @@ namespace Aspose.Cells.Numbers13
         Numbers35SaveOptions _saveOptions;
 
         /// <summary>
-        /// Static and shared by every instance; the constructor replaces it, so a new writer
-        /// discards the roots of any earlier one. Keys are entry paths inside the package.
+        /// Static and shared by every instance; Write replaces it under saveLock, so saves run one
+        /// at a time. Keys are entry paths inside the package.
         /// </summary>
         internal static Hashtable _roots;
+
+        static readonly object saveLock = new object();
 
         internal MessageTreeNode _root = null;
 
         /// <summary>
-        /// Also static; the constructor resets it to 910000, and each id handed out advances it by
+        /// Also static; Write resets it to 910000, and each id handed out advances it by
         /// one.
         /// </summary>
         internal static long identifier;
@@ -76,10 +78,6 @@ namespace Aspose.Cells.Numbers13
             {
                 _saveOptions = (Numbers35SaveOptions)saveOptions;
             }
-
-            //roots for all messages' nodes in specific iwa
-            _roots = new Hashtable();
-            identifier = 910000;
         }
 
         /// <summary>
@@ -580,11 +578,17 @@ namespace Aspose.Cells.Numbers13
         /// </summary>
         internal void Write(Stream stream)
         {
-            _zipOutputStream = new ZipOutputStream(stream);
-            _zipOutputStream.CompressionLevel = CompressionLevel.Level2;
-            _zipOutputStream.EnableZip64 = Zip64Option.Default;
+            lock (saveLock)
+            {
+                //roots for all messages' nodes in specific iwa
+                _roots = new Hashtable();
+                identifier = 910000;
+                _zipOutputStream = new ZipOutputStream(stream);
+                _zipOutputStream.CompressionLevel = CompressionLevel.Level2;
+                _zipOutputStream.EnableZip64 = Zip64Option.Default;
 
-            ExportAllIwas(_zipOutputStream);
+                ExportAllIwas(_zipOutputStream);
+            }
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Aspose.Cells.Numbers13
                         }
                     case 1:
                         {
-                            this.sequence_32 = impProtobuf.ReadInt32();
+                            this.sequence_64 = impProtobuf.ReadUInt64();
                             break;
                         }
                     case 2:
@@ -34,7 +34,7 @@ namespace Aspose.Cells.Numbers13
                         }
                     case 3:
                         {
-                            this.sequence_64 = impProtobuf.ReadUInt64();
+                            this.sequence_32 = impProtobuf.ReadInt32();
                             break;
                         }
                     default:

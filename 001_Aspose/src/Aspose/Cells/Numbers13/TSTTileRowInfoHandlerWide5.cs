@@ -91,14 +91,14 @@ class TSTTileRowInfoHandlerWide5 : TSTTileRowInfoHandler
 		{
 			i = SetCellStyle(cellStorageBuffer, i, appendCell, 0);
 		}
+		if ((flags & 0x40) != 0)
+		{
+			i = SetCellStyle(cellStorageBuffer, i, appendCell, 1);
+		}
 		if ((flags & 0x180) != 0)
 		{
 			// Bits 0x80 and 0x100 mark an 8-byte field that is skipped.
 			i += 8;
-		}
-		if ((flags & 0x40) != 0)
-		{
-			i = SetCellStyle(cellStorageBuffer, i, appendCell, 1);
 		}
 		if ((flags & 0x200) != 0)
 		{

@@ -63,15 +63,15 @@ namespace Aspose.Cells.OpenXLSB.Record
 			switch(setup.PrintErrors)
 			{
 				case PrintErrorsType.PrintErrorsBlank:
-					grbit |= 256;
+					grbit |= 512;
 					break;
 				case PrintErrorsType.PrintErrorsDash:
-					grbit |= 512;
+					grbit |= 1024;
 					break;
 				case PrintErrorsType.PrintErrorsDisplayed:
 					break;
 				case PrintErrorsType.PrintErrorsNA:
-					grbit |= 768;
+					grbit |= 1536;
 					break;
 			}
 			Array.Copy(BitConverter.GetBytes(grbit), 0, this.data, 32, 2);

@@ -58,17 +58,17 @@ internal sealed class HeaderFooterRecord : RecordBase
                 flags |= 256;
             }
         }
-        // Blank, dash and NA set 256, 512 and 768. Any other mode leaves these bits clear.
+        // Blank, dash and NA set 512, 1024 and 1536. Any other mode leaves these bits clear.
         switch (pageSetup.PrintErrors)
         {
             case PrintErrorsType.PrintErrorsBlank:
-                flags |= 256;
-                break;
-            case PrintErrorsType.PrintErrorsDash:
                 flags |= 512;
                 break;
+            case PrintErrorsType.PrintErrorsDash:
+                flags |= 1024;
+                break;
             case PrintErrorsType.PrintErrorsNA:
-                flags |= 768;
+                flags |= 1536;
                 break;
         }
         // BitConverter writes in machine byte order, which is little-endian on the usual

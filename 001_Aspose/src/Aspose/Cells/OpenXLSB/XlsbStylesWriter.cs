@@ -64,11 +64,11 @@ namespace Aspose.Cells.OpenXLSB
             WriteCellStyle(workbookInfo.StylesInfo, stream);
             WriteDxfs(stream);
             WriteTableStyles(stream);
+            WriteColorPalette(stream);
             WriteDxfs14(stream);
             WriteSlicerStyles(stream);
             WriteDxfs15(stream);
             WriteTimelineStyles(stream);
-            WriteColorPalette(stream);
             XlsbRecord itrEndStyles = new XlsbRecord(279);
             itrEndStyles.WriteRecord(stream);
         }

@@ -9,8 +9,8 @@ using System.Drawing;
 
 /// <summary>
 /// Writes the workbook styles part: number formats, fonts, fills, borders, style formats, cell
-/// formats, cell styles, differential formats, table, slicer and timeline styles, then the palette,
-/// between records 278 and 279.
+/// formats, cell styles, differential formats, table styles, the palette, then slicer and timeline
+/// styles, between records 278 and 279.
 /// </summary>
 internal sealed class WorkbookStreamWriter2 : RecordWriterBase
 {
@@ -43,11 +43,11 @@ internal sealed class WorkbookStreamWriter2 : RecordWriterBase
         WriteCellStyles(context.cana, (Stream)stream);
         WriteDxfs(stream);
         WriteTableStyles(stream);
+        WritePalette((Stream)stream);
         WriteSlicerDxfs((Stream)stream);
         WriteSlicerStyles((Stream)stream);
         WriteTimelineDxfs((Stream)stream);
         WriteTimelineStyles((Stream)stream);
-        WritePalette((Stream)stream);
         RecordBase endRecord = new RecordBase(279);
         endRecord.syi(stream);
     }

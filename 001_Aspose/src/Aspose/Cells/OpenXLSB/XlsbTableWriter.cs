@@ -48,11 +48,11 @@ namespace Aspose.Cells.OpenXLSB
         // writer for extLst fileds and alt texts that defined in xlsbtable file
         private void WriteExtLst(Stream stream)
         {
-            XlsbRecord.WriteBeginCountRecord(Record.XlsbTable.XlsbBeginExtList, 0xe02, 4, stream);
             if (string.IsNullOrEmpty(table.AlternativeText) && string.IsNullOrEmpty(table.AlternativeDescription)) {
             }
             else
             {
+                XlsbRecord.WriteBeginCountRecord(Record.XlsbTable.XlsbBeginExtList, 0xe02, 4, stream);
                 this.WriteBrtList14(stream);
                 XlsbRecord.WriteHeaderRecord(Record.XlsbTable.XlsbRtEndExt, stream);
             }

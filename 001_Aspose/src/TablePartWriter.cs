@@ -33,11 +33,11 @@ internal sealed class TablePartWriter : RecordWriterBase
 
     private void WriteAlternativeTextBlock(Stream stream)
     {
-        // This start record is always written. Its matching end record, 36, is written only when
-        // alternative text or a description exists.
-        RecordBase.syi(35, 3586, 4, stream);
+        // The start record and its matching end record, 36, are written only when alternative
+        // text or a description exists.
         if (string.IsNullOrEmpty(this.listObject.AlternativeText) && string.IsNullOrEmpty(this.listObject.AlternativeDescription))
             return;
+        RecordBase.syi(35, 3586, 4, stream);
         this.WriteAlternativeText(stream);
         RecordBase.syi(36, stream);
     }

@@ -58,10 +58,10 @@ namespace Aspose.Cells.OpenXLSB
             this.WriteBundleShs(stream);
             this.WriteUserBookViews(stream);
             this.WriteExternals(stream);
-            // The calculation properties come after the externals and before the defined names.
+            this.WriteNames(stream);
+            // The calculation properties come after the externals and the defined names.
             BrtCalcPropRecord calcPr = new BrtCalcPropRecord(this.workbookInfo.Workbook.Settings);
             calcPr.WriteRecord(stream);
-            this.WriteNames(stream);
             this.WritePivotCaches(stream);
             // Pivot caches are split by Uri between two blocks. Caches with a null Uri go to
             // WritePivotCaches and the rest come here, so each cache is written in exactly one of

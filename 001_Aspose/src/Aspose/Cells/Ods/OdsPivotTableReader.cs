@@ -204,12 +204,12 @@ namespace Aspose.Cells.Ods
                                         }
                                         if (grandTotal == "row")
                                         {
-                                            _table.ShowRowGrandTotals = false;
+                                            _table.ShowColumnGrandTotals = false;
                                             continue;
                                         }
                                         if (grandTotal == "column")
                                         {
-                                            _table.ShowColumnGrandTotals = false;
+                                            _table.ShowRowGrandTotals = false;
                                             continue;
                                         }
                                         continue;

@@ -66,15 +66,15 @@ namespace Aspose.Cells.Ods
             writer.WriteAttributeString("table:name", table.Name);
             string grandTotalMode = null;
             // When both grand totals are shown the attribute is omitted. When both are hidden,
-            // "none" is written. When only column totals are hidden, "column" is written, and when
-            // only row totals are hidden, "row" is written.
+            // "none" is written. The value names the totals still shown: "row" when only column
+            // totals are hidden, and "column" when only row totals are hidden.
             if (!table.ShowColumnGrandTotals)
             {
-                grandTotalMode = !table.ShowRowGrandTotals ? "none" : "column";
+                grandTotalMode = !table.ShowRowGrandTotals ? "none" : "row";
             }
             else if (!table.ShowRowGrandTotals)
             {
-                grandTotalMode = "row";
+                grandTotalMode = "column";
             }
             if (!string.IsNullOrEmpty(grandTotalMode))
                 writer.WriteAttributeString("table:grand-total", grandTotalMode);

@@ -1804,9 +1804,9 @@ namespace Aspose.Cells.Pivot
                 object obj = this.GetDisplayItem(item);
                 cell.PutValue(obj);
                 Style style = GetDateTimeStyle(sheets, field, item);
-                // Dates and formatted values get built-in format 14, which replaces the format
-                // returned by GetDateTimeStyle.
-                if (obj is DateTime || !style.InnerCustom.Equals("") || style.Number != 0)
+                // A date with no format of its own gets built-in format 14; any other format
+                // returned by GetDateTimeStyle is kept.
+                if (obj is DateTime && style.InnerCustom.Equals("") && style.Number == 0)
                     // DateTime or Date Format
                     style.Number = 14;
                 if (cell != null)

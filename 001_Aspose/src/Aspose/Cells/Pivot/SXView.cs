@@ -1300,16 +1300,16 @@ namespace Aspose.Cells.Pivot
         {
             get
             {
-                return ((grbit3 & 0x4) == 0);
+                return ((grbit3 & 0x40) == 0);
             }
 
             set
             {
                 if (value)
                 {
-                    grbit3 &= ~0x4;
+                    grbit3 &= ~0x40;
                 }
-                else { grbit3 |= 0x4; }
+                else { grbit3 |= 0x40; }
             }
         }
 

@@ -31,13 +31,13 @@ namespace Aspose.Cells
 				case 0:
 					return this;
 				case 1:
-					Priority = reader.ReadInt32();
+					Value = reader.ReadInt64();
 					continue;
 				case 2:
 					Label = reader.ReadString();
 					continue;
 				case 3:
-					Value = reader.ReadInt64();
+					Priority = reader.ReadInt32();
 					continue;
 				}
 				reader.Skip(token.Payload);

@@ -276,84 +276,84 @@ namespace Aspose.Cells.Numbers13
                 }
                 needAddBlankRow = false;
             }
-            // Each drawable is tried as an image, then a chart, then a shape, and the first
-            // type that loads is used. Charts receive the table model read last, so on a sheet
-            // with no table they are not imported.
-            foreach (TSPReference drawableRef in tnSheetArchive.drawable_infos)
-            {
-                ImpProtobuf impProtobuf = null;
-                impProtobuf = numbersData.CreateProtobuf(drawableRef.identifier, NumbersMessageType.TSDImageArchive, componentInfo, true);
-                if (impProtobuf != null)
+                // Each drawable is tried as an image, then a chart, then a shape, and the first
+                // type that loads is used. Charts receive the table model read last, so on a sheet
+                // with no table they are not imported.
+                foreach (TSPReference drawableRef in tnSheetArchive.drawable_infos)
                 {
-                    TSDImageArchive shapeArchive = new TSDImageArchive(numbersData, tnSheetArchive.sheet);
-                    shapeArchive.ReadImageArchive(impProtobuf);
-                    continue;
-                }
-                impProtobuf = numbersData.CreateProtobuf(drawableRef.identifier, NumbersMessageType.TSCHChartDrawableArchive, componentInfo, true);
-                if (impProtobuf != null && tableModelArchive != null)
-                {
-                    TSCHChartDrawableArchive tschChartDrawableArchive = new TSCHChartDrawableArchive(numbersData, tableModelArchive, tnSheetArchive.sheet);
-                    tschChartDrawableArchive.Read(impProtobuf);
-
-                    continue;
-                }
-                impProtobuf = numbersData.CreateProtobuf(drawableRef.identifier, NumbersMessageType.TSWPShapeInfoArchive, componentInfo, false);
-                if (impProtobuf != null)
-                {
-                    TSWPShapeInfoArchive shapeArchive = new TSWPShapeInfoArchive(numbersData, tnSheetArchive.sheet);
-                    shapeArchive.Read(impProtobuf);
-                    TSDGeometryArchive geometryArchive = shapeArchive._super._super.geometry;
-                    if (shapeArchive.owned_storage != null)
+                    ImpProtobuf impProtobuf = null;
+                    impProtobuf = numbersData.CreateProtobuf(drawableRef.identifier, NumbersMessageType.TSDImageArchive, componentInfo, true);
+                    if (impProtobuf != null)
                     {
-                        TSWPStorageArchive storageArchive = TSWPStorageArchive.ReadTSWPStorageArchive(numbersData, componentInfo, shapeArchive.owned_storage.identifier);
-                        if (storageArchive != null)
-                        {
-                            var textBox = shapeArchive._sheet.InitShapes().AddTextBox(0, 0, 0, 0, 0, 0);
-                            // When a bezier path source is present, its natural size gives the
-                            // box size instead of the geometry size.
-                            if (shapeArchive._super.pathsource.bezier_path_source!=null)
-                            {
-                                textBox.SetLocation(PlacementType.FreeFloating, false, UnitHelper.PtToPx(geometryArchive.position.X, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.position.Y, CellsHelper.DPI), UnitHelper.PtToPx(shapeArchive._super.pathsource.bezier_path_source.naturalSize.Width, CellsHelper.DPI), UnitHelper.PtToPx(shapeArchive._super.pathsource.bezier_path_source.naturalSize.Height, CellsHelper.DPI));
-                            }
-                            else
-                            {
-                                textBox.SetLocation(PlacementType.FreeFloating, false, UnitHelper.PtToPx(geometryArchive.position.X, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.position.Y, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.size.Width, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.size.Height, CellsHelper.DPI));
-                            }
-                            textBox.Text = storageArchive.text;
-                            impProtobuf = numbersData.CreateProtobuf(shapeArchive._super.style.identifier, NumbersMessageType.TSWPShapeStyleArchive, componentInfo, false);
-                            if (impProtobuf != null)
-                            {
-                                TSWPShapeStyleArchive shapeStyleArchive = new TSWPShapeStyleArchive(numbersData);
-                                shapeStyleArchive.Read(impProtobuf);
-                                if (shapeStyleArchive._super.shape_properties!=null)
-                                {
-                                    // The outline is hidden when there is no stroke, or when
-                                    // the stroke type is 2.
-                                    if (shapeStyleArchive._super.shape_properties.stroke == null||shapeStyleArchive._super.shape_properties.stroke.Type==2)
-                                        textBox.IsOutlineVisible = false;
-                                }
-
-                                if (shapeStyleArchive.shape_properties.vertical_text_40)
-                                {
-                                    textBox.TextOrientationType = TextOrientationType.TopToBottom;
-                                }
-                            }                               
-                            
-                        }
-
+                        TSDImageArchive shapeArchive = new TSDImageArchive(numbersData, tnSheetArchive.sheet);
+                        shapeArchive.ReadImageArchive(impProtobuf);
+                        continue;
                     }
-                    continue;
+                    impProtobuf = numbersData.CreateProtobuf(drawableRef.identifier, NumbersMessageType.TSCHChartDrawableArchive, componentInfo, true);
+                    if (impProtobuf != null && tableModelArchive != null)
+                    {
+                        TSCHChartDrawableArchive tschChartDrawableArchive = new TSCHChartDrawableArchive(numbersData, tableModelArchive, tnSheetArchive.sheet);
+                        tschChartDrawableArchive.Read(impProtobuf);
+
+                        continue;
+                    }
+                    impProtobuf = numbersData.CreateProtobuf(drawableRef.identifier, NumbersMessageType.TSWPShapeInfoArchive, componentInfo, false);
+                    if (impProtobuf != null)
+                    {
+                        TSWPShapeInfoArchive shapeArchive = new TSWPShapeInfoArchive(numbersData, tnSheetArchive.sheet);
+                        shapeArchive.Read(impProtobuf);
+                        TSDGeometryArchive geometryArchive = shapeArchive._super._super.geometry;
+                        if (shapeArchive.owned_storage != null)
+                        {
+                            TSWPStorageArchive storageArchive = TSWPStorageArchive.ReadTSWPStorageArchive(numbersData, componentInfo, shapeArchive.owned_storage.identifier);
+                            if (storageArchive != null)
+                            {
+                                var textBox = shapeArchive._sheet.InitShapes().AddTextBox(0, 0, 0, 0, 0, 0);
+                                // When a bezier path source is present, its natural size gives the
+                                // box size instead of the geometry size.
+                                if (shapeArchive._super.pathsource.bezier_path_source!=null)
+                                {
+                                    textBox.SetLocation(PlacementType.FreeFloating, false, UnitHelper.PtToPx(geometryArchive.position.X, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.position.Y, CellsHelper.DPI), UnitHelper.PtToPx(shapeArchive._super.pathsource.bezier_path_source.naturalSize.Width, CellsHelper.DPI), UnitHelper.PtToPx(shapeArchive._super.pathsource.bezier_path_source.naturalSize.Height, CellsHelper.DPI));
+                                }
+                                else
+                                {
+                                    textBox.SetLocation(PlacementType.FreeFloating, false, UnitHelper.PtToPx(geometryArchive.position.X, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.position.Y, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.size.Width, CellsHelper.DPI), UnitHelper.PtToPx(geometryArchive.size.Height, CellsHelper.DPI));
+                                }
+                                textBox.Text = storageArchive.text;
+                                impProtobuf = numbersData.CreateProtobuf(shapeArchive._super.style.identifier, NumbersMessageType.TSWPShapeStyleArchive, componentInfo, false);
+                                if (impProtobuf != null)
+                                {
+                                    TSWPShapeStyleArchive shapeStyleArchive = new TSWPShapeStyleArchive(numbersData);
+                                    shapeStyleArchive.Read(impProtobuf);
+                                    if (shapeStyleArchive._super.shape_properties!=null)
+                                    {
+                                        // The outline is hidden when there is no stroke, or when
+                                        // the stroke type is 2.
+                                        if (shapeStyleArchive._super.shape_properties.stroke == null||shapeStyleArchive._super.shape_properties.stroke.Type==2)
+                                            textBox.IsOutlineVisible = false;
+                                    }
+
+                                    if (shapeStyleArchive.shape_properties.vertical_text_40)
+                                    {
+                                        textBox.TextOrientationType = TextOrientationType.TopToBottom;
+                                    }
+                                }                               
+                                
+                            }
+
+                        }
+                        continue;
+                    }
                 }
-            }
-            // Row 0 is autofitted line by line, but only when autofit is on for the sheet and
-            // A1 is merged.
-            if (tnSheetArchive.is_autofit_on&&tnSheetArchive.sheet.Cells[0,0].IsMerged)
-            {
-                AutoFitterOptions options = new AutoFitterOptions();
-                options.AutoFitMergedCellsType = AutoFitMergedCellsType.EachLine;
-                tnSheetArchive.sheet.AutoFitRows(0, 0, options);
-            }
-            
+                // Row 0 is autofitted line by line, but only when autofit is on for the sheet and
+                // A1 is merged.
+                if (tnSheetArchive.is_autofit_on&&tnSheetArchive.sheet.Cells[0,0].IsMerged)
+                {
+                    AutoFitterOptions options = new AutoFitterOptions();
+                    options.AutoFitMergedCellsType = AutoFitMergedCellsType.EachLine;
+                    tnSheetArchive.sheet.AutoFitRows(0, 0, options);
+                }
+                
         }
 
         /// <summary>

@@ -719,7 +719,7 @@ namespace Aspose.Cells.Rendering
                 case MsoLineDashStyle.DashLongDashDot:
                     return LineDashStyleTypeChart.DashLongDashDot;
                 case MsoLineDashStyle.DashDotDot:
-                    return LineDashStyleTypeChart.DashLongDashDotDot;
+                    return LineDashStyleTypeChart.DashDotDot;
                 case MsoLineDashStyle.RoundDot:
                     return LineDashStyleTypeChart.RoundDot;
                 case MsoLineDashStyle.SquareDot:

@@ -62,7 +62,8 @@ namespace Aspose.Cells.Rendering
 			// Each edge spans width minus twice the shift. For example, width 100 and shift 10
 			// give 80: the top edge runs from 0 to 80 and the bottom edge from 20 to 100.
 			float waveWidth = width - 2f * System.Math.Abs(shift);
-			// When exactly one flip is set, no figure is added and an empty path is returned.
+			// When exactly one flip is set, the else branch traces the top edge right to left and
+			// the bottom edge left to right, mirroring the unflipped outline.
 			if (_shape.IsHorizonalFlipped == _shape.IsVerticalFlipped)
 			{
 				// A positive shift anchors the top edge at the left. A negative shift anchors it
@@ -79,6 +80,18 @@ namespace Aspose.Cells.Rendering
 					graphicsPath.AddBezier(startX + waveWidth, startY + height - amplitude, startX + waveWidth / 2f, startY + height + 2f * amplitude, startX + waveWidth / 2f, startY + height - 4f * amplitude, startX, startY + height - amplitude);
 					graphicsPath.CloseFigure();
 				}
+			}
+			else if (shift >= 0f)
+			{
+				graphicsPath.AddBezier(startX + width, startY + amplitude, startX + 2f * System.Math.Abs(shift) + waveWidth / 2f, startY - 2f * amplitude, startX + 2f * System.Math.Abs(shift) + waveWidth / 2f, startY + 4f * amplitude, startX + 2f * System.Math.Abs(shift), startY + amplitude);
+				graphicsPath.AddBezier(startX, startY + height - amplitude, startX + waveWidth / 2f, startY + height + 2f * amplitude, startX + waveWidth / 2f, startY + height - 4f * amplitude, startX + waveWidth, startY + height - amplitude);
+				graphicsPath.CloseFigure();
+			}
+			else
+			{
+				graphicsPath.AddBezier(startX + waveWidth, startY + amplitude, startX + waveWidth / 2f, startY - 2f * amplitude, startX + waveWidth / 2f, startY + 4f * amplitude, startX, startY + amplitude);
+				graphicsPath.AddBezier(startX + 2f * System.Math.Abs(shift), startY + height - amplitude, startX + 2f * System.Math.Abs(shift) + waveWidth / 2f, startY + height + 2f * amplitude, startX + 2f * System.Math.Abs(shift) + waveWidth / 2f, startY + height - 4f * amplitude, startX + width, startY + height - amplitude);
+				graphicsPath.CloseFigure();
 			}
 			return graphicsPath;
 		}

@@ -17,6 +17,7 @@ namespace Aspose.Cells
 		private NumbersSaveOptions saveOptions;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		internal static System.Collections.Hashtable parts=null;
+        private static readonly object saveLock = new object();
 		 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
 		  internal ChartBook rootBook;
 		 [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -70,14 +71,6 @@ namespace Aspose.Cells
 			{
                 this.saveOptions = (NumbersSaveOptions)options;
 			}		
-            // parts, nextId and defaultRowHeight are static, so they are reset here for every
-            // saver; two savers running at once would share and overwrite the same part table and
-            // id counter.
-            NumbersWorkbookSaver.parts=new System.Collections.Hashtable();
-            // Ids handed out while building sheets are taken by pre-incrementing this counter, so
-            // the first id assigned during a save is 910001.
-            NumbersWorkbookSaver.nextId = 910000;
-            NumbersWorkbookSaver.defaultRowHeight = 15;
 		}
         public void Close(System.IO.Stream stream)
         {
@@ -669,10 +662,20 @@ namespace Aspose.Cells
         /// <param name="stream"></param>
         internal void Initialize(System.IO.Stream stream)
         {
-            archive = new ArchiveEntryStream(stream);
-            archive.SetCompressionMethod(CompressionMethod.Deflate);
-            archive.SetArchiveFormat(ArchiveFormat.Default);
-            this.SaveArchive(archive);
+            lock (saveLock)
+            {
+                // parts, nextId and defaultRowHeight are static, so they are reset here under
+                // saveLock and saves run one at a time.
+                NumbersWorkbookSaver.parts=new System.Collections.Hashtable();
+                // Ids handed out while building sheets are taken by pre-incrementing this counter, so
+                // the first id assigned during a save is 910001.
+                NumbersWorkbookSaver.nextId = 910000;
+                NumbersWorkbookSaver.defaultRowHeight = 15;
+                archive = new ArchiveEntryStream(stream);
+                archive.SetCompressionMethod(CompressionMethod.Deflate);
+                archive.SetArchiveFormat(ArchiveFormat.Default);
+                this.SaveArchive(archive);
+            }
         }
 
         #region 包关系

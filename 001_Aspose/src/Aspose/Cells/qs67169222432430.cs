@@ -624,13 +624,12 @@ namespace Aspose.Cells
 
         /// <summary>
         /// This is the column counterpart of WrapRows. Pieces that wrap are written with flags | 2.
-        /// The boundary 0 path writes flag 0 whatever flags was passed in.
         /// </summary>
         private void WrapColumns(int reference, int startColumn, int endColumn, int boundary, int startRow, int endRow, int flags)
         {
             if (boundary == 0)
             {
-                WriteRange(0, startRow, startColumn, endRow, endColumn);
+                WriteRange(flags, startRow, startColumn, endRow, endColumn);
                 return;
             }
 

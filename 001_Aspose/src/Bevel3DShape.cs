@@ -98,6 +98,9 @@ sealed internal class Bevel3DShape : SceneRenderer
       // previous ring's z to the new one.
       while (position < depth)
       {
+        // Trims the final ring to end exactly at depth.
+        if (position + step > depth)
+          step = depth - position;
         double x0 = left + position;
         double x1 = left + position + step;
         double z = -curve * Math.Sqrt(1.0 - (position + step - radius) * (position + step - radius) / radiusSquared);
@@ -107,9 +110,6 @@ sealed internal class Bevel3DShape : SceneRenderer
         double z1 = back + z;
         double y0 = bottom + position;
         double y1 = top - position;
-        // Trims the final ring to end exactly at depth.
-        if (position + step > depth)
-          step = depth - position;
         double next = position + step;
         // u is halved to stay within the left half of the bitmap; Far values measure from the
         // opposite edge.

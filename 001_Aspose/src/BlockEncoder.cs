@@ -95,8 +95,8 @@ internal sealed class BlockEncoder : StreamCodecBase {
       // Otherwise the first partial block is filled up to its 32-row boundary, and the rest
       // continues in later blocks.
       encoder.ReserveBlocks(sst, ((rowCount - blockStart) + 0x20 - 1) / 0x20 + 1);
-      encoder.SetBlockSize(sst, stride * rowsInBlock, false);
       rowsInBlock = (blockStart + 0x20) - startIndex;
+      encoder.SetBlockSize(sst, stride * rowsInBlock, false);
       BitWriter.SetCount(header, rowsInBlock);
       BitWriter.ShiftBits(header, 0, startIndex - blockStart);
       encoder.WriteBlock(sst, header, records, 0, rowsInBlock, stride * (rowsInBlock - 1) + recordLength);

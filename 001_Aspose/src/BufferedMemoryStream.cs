@@ -3,8 +3,8 @@ using System.IO;
 
 /// <summary>
 /// Holds only bytes written since the last Flush, which hands them to the target and empties the
-/// buffer. Length, Read, Seek and ToArray see just those bytes. The Position getter also counts
-/// every byte already flushed.
+/// buffer. Length, Read, Seek and ToArray see just those bytes. Position also counts every byte
+/// already flushed.
 /// </summary>
 internal sealed class BufferedMemoryStream : Stream
 {
@@ -573,8 +573,9 @@ internal sealed class BufferedMemoryStream : Stream
         set
         {
             this.EnsureOpen();
-            // Taken as an offset within the current buffer, with flushed bytes not subtracted.
-            // After a flush, assigning back a value read from the getter lands beyond the data.
+            // Counts flushed bytes like the getter, so a value read back is restored exactly. A
+            // value inside the flushed bytes is rejected.
+            value -= this.flushedLength;
             if (value < 0L || value > 2147483647L)
             {
                 throw new IOException(StringTable.xjd(-301173060));

@@ -927,8 +927,9 @@ internal sealed partial class CellInputWriter
                 columnIndex = 0;
             }
             cell = GetActiveCell();
-            // When the active cell is empty the cursor still moves down one row before writing.
-            if (IsCellEmpty(cell))
+            // When no row is set yet or the active cell already holds a value, the cursor moves
+            // down one row before writing.
+            if (cell == null || cell.Value != null)
             {
                 IncrementRow();
                 AdvanceRows(node, 1);

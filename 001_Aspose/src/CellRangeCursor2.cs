@@ -47,6 +47,7 @@ internal sealed class CellRangeCursor2 : ICellRange
     {
         this.rows = rows;
         this.source = source;
+        this.counter = counter;
         if (defaultValue != null)
         {
             SetDefault(defaultValue);
@@ -63,7 +64,6 @@ internal sealed class CellRangeCursor2 : ICellRange
         this.baseColumn = baseColumn;
         this.relativeRow = relativeRow;
         this.relativeColumn = relativeColumn;
-        this.counter = counter;
         start = Math.Max(0, this.rowOffset);
         end = Math.Min(this.rows.Length, this.rowOffset + this.rowSpan);
         if (this.columnOffset < 0 || this.columnOffset >= this.width)

@@ -194,15 +194,15 @@ internal sealed class ChartRecordBuilder2
             ChartBook.aici(chartBook, new ChartBook(bufContainerValueX));
 
 
-            // A series id is drawn and stored for every series, but a record and root entry are
-            // created only when ShowValue is true. As a result, ids keep increasing even for
+            // A series id is drawn for every series, but it is stored, with a record and root
+            // entry, only when ShowValue is true. As a result, ids keep increasing even for
             // series that have no labels.
             for (int seriesIndex = 0; seriesIndex < chart.NSeries.Count; seriesIndex++)
             {
                 long seriesId = ++NumbersWorkbookSaver.nextId;
-                this.CurrentChart.cafs.bgfz(seriesId);
                 if (chart.NSeries[seriesIndex].DataLabels.ShowValue == true)
                 {
+                    this.CurrentChart.cafs.bgfz(seriesId);
                     rootRecords.avvy.Add(ChartFactory.mwt(seriesId, 2));
 
                     ChildRecordSet bufContainerSeriesValue = new ChildRecordSet((PropertyBag2)FormulaRecordReader2.Catalog.bxui[StringTable.xjd(-301322274)], true);

@@ -416,15 +416,14 @@ internal sealed partial class CipherChain : BinaryBlockBase, IKeyExporter
     }
 
     /// <summary>
-    /// Hashes the list references rather than their contents, so equal chains built from different
-    /// lists may give different hashes.
+    /// Hashes the list contents, so equal chains built from different lists give equal hashes.
     /// </summary>
     public override int GetHashCode()
     {
         int hash = blockCount;
         hash = 31 * hash + isSlice.GetHashCode();
-        hash = 31 * hash + entries.GetHashCode();
-        hash = 31 * hash + links.GetHashCode();
+        hash = 31 * hash + ListHash(entries);
+        hash = 31 * hash + ListHash(links);
         hash = 31 * hash + totalLength.GetHashCode();
         hash = 31 * hash + position.GetHashCode();
         return hash;
@@ -487,5 +486,15 @@ internal sealed partial class CipherChain : BinaryBlockBase, IKeyExporter
             }
         }
         return true;
+    }
+
+    private static int ListHash<T>(IList<T> list)
+    {
+        int hash = 1;
+        foreach (T item in list)
+        {
+            hash = 31 * hash + LazyHelpers.HashOrZero(item);
+        }
+        return hash;
     }
 }

@@ -25,8 +25,7 @@ internal sealed class ConditionalFormatRecord : RecordBase
 				number = reader.ReadDouble();
 				if (!reader.HasMoreTokens())
 				{
-					// The number is reset here, so a lone constant is not written as a number.
-					number = 0;
+					// A lone constant is written as the number alone.
 					formula = null;
 				}
 			}
@@ -35,7 +34,6 @@ internal sealed class ConditionalFormatRecord : RecordBase
 				number = reader.ReadUInt16Token();
 				if (!reader.HasMoreTokens())
 				{
-					number = 0;
 					formula = null;
 				}
 			}

@@ -96,8 +96,8 @@ internal sealed class ConnectionParameterRecord : RecordBase
         {
             if (pa.Value is bool)
             {
-                // True is stored as 0 and false as 1.
-                this.syg[index] = (byte)(((bool)pa.Value) ? 0x0 : 0x1);
+                // True is stored as 1 and false as 0.
+                this.syg[index] = (byte)(((bool)pa.Value) ? 0x1 : 0x0);
             }
             else if (pa.Value is double)
             {

@@ -386,11 +386,11 @@ internal static partial class DependencyResolver
                 }
                 global::System.Collections.Generic.HashSet<FlagOperand> operands = CollectCandidates(reference, target, source, operand, request, visited);
                 FlagOperand accepted = TryFirstAccepted(reference, operands);
-                // Outside model 1, the target must not have been issued before the reference was
+                // Outside model 1, the target must not have expired before the reference was
                 // last updated.
                 if (request.GetModel() != 1)
                 {
-                    if (target.GetIssuedAt().CompareTo(reference.GetUpdatedAt()) < 0)
+                    if (target.ValidTo().CompareTo(reference.GetUpdatedAt()) < 0)
                     {
                         throw new Exception(StringTable.Get(-301838072));
                     }

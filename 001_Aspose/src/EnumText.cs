@@ -379,6 +379,28 @@ internal sealed class EnumText
 				return ArrowheadSize.NarrowShort;
 			}
 			break;
+		case MsoArrowheadWidth.Medium:
+			switch (e)
+			{
+			case MsoArrowheadLength.Medium:
+				return ArrowheadSize.MediumMedium;
+			case MsoArrowheadLength.Long:
+				return ArrowheadSize.MediumLong;
+			case MsoArrowheadLength.Short:
+				return ArrowheadSize.MediumShort;
+			}
+			break;
+		case MsoArrowheadWidth.Wide:
+			switch (e)
+			{
+			case MsoArrowheadLength.Medium:
+				return ArrowheadSize.WideMedium;
+			case MsoArrowheadLength.Long:
+				return ArrowheadSize.WideLong;
+			case MsoArrowheadLength.Short:
+				return ArrowheadSize.WideShort;
+			}
+			break;
 		}
 		return ArrowheadSize.NarrowShort;
 	}

@@ -627,7 +627,7 @@ internal sealed class EquationPainter
         {
             options = FindTextOptions(textRun.ParentNode);
         }
-        System.Drawing.Font baseFont = CreateFont(options);
+        System.Drawing.Font baseFont = options != null ? CreateFont(options) : CreateDefaultFont();
         System.Drawing.Font font = new System.Drawing.Font(baseFont.Name, baseFont.Size * GetScriptScale(scriptLevel), baseFont.Style);
         textRun.Dimensions = MeasureString(textRun.Text, context, font);
         if (scriptLevel == 0)
@@ -1375,7 +1375,13 @@ internal sealed class EquationPainter
         {
             options = FindTextOptions(parent);
         }
-        System.Drawing.Font baseFont = CreateFont(options);
+        System.Drawing.Font baseFont = options != null ? CreateFont(options) : CreateDefaultFont();
+        if (options == null)
+        {
+            // As in DrawNode, a run with no options in its chain is drawn in the default font
+            // with its own TextOptions.
+            options = textRun.TextOptions;
+        }
         System.Drawing.Font font = new System.Drawing.Font(baseFont.Name, baseFont.Size * GetScriptScale(scriptLevel), baseFont.Style);
         // NormalizeText can replace the text that was measured. The drawn segments use the
         // replaced string while the record indices still refer to the original.

@@ -197,7 +197,7 @@ internal sealed class P192FieldElement2 : FormatPartBase
         return 24;
     }
 
-    public static readonly BigInteger Modulus = new BigInteger(1, ByteEncoder.DecodeHexText("FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFEFFFFEE37"));
+    public static readonly BigInteger Modulus = new BigInteger(1, ByteEncoder.DecodeHexText("FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFEFFFFEE37"));
 
     protected internal readonly uint[] value;
 }

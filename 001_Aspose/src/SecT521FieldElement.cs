@@ -107,14 +107,14 @@ internal sealed class SecT521FieldElement : FormatPartBase
 	public override FieldElement2 Multiply(FieldElement2 c)
 	{
 		uint[] array = BinaryArrayEncoder.avrm(17);
-		FieldArithmetic2.Subtract(this.Words, ((SecT521FieldElement)c).Words, array);
+		FieldArithmetic2.Multiply(this.Words, ((SecT521FieldElement)c).Words, array);
 		return new SecT521FieldElement(array);
 	}
 
 	public override FieldElement2 Subtract(FieldElement2 c)
 	{
 		uint[] array = BinaryArrayEncoder.avrm(17);
-		FieldArithmetic2.Multiply(this.Words, ((SecT521FieldElement)c).Words, array);
+		FieldArithmetic2.Subtract(this.Words, ((SecT521FieldElement)c).Words, array);
 		return new SecT521FieldElement(array);
 	}
 

@@ -15,7 +15,7 @@ internal sealed class KeyedBlockCipher2 : CipherBase
 	[System.Runtime.CompilerServices.SpecialName]
 	public override string AlgorithmName()
 	{
-		return "RC5";
+		return "CAST6";
 	}
 
 	public override int BlockSize()

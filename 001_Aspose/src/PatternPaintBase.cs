@@ -61,9 +61,10 @@ internal abstract class PatternPaintBase : Canvas2
         matrix = new Matrix(num * this.scale, 0.0f, 0.0f, num * this.scale, 0.0f, 0.0f);
         if (this.initialTransform != null)
         {
-          // Invert works in place on the stored matrix, so each further call inverts it again.
-          this.initialTransform.Invert();
-          matrix.Multiply(this.initialTransform);
+          // Invert works in place, so a copy is inverted and the stored matrix stays as it was.
+          Matrix inverse = this.initialTransform.Clone();
+          inverse.Invert();
+          matrix.Multiply(inverse);
         }
       }
       else

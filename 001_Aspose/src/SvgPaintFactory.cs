@@ -209,12 +209,12 @@ internal sealed class SvgPaintFactory
             {
                if (value == "evenodd")
                {
-                  shape.qkl(FillMode.Winding);
+                  shape.qkl(FillMode.Alternate);
                   return;
                }
                if (value == "noneZero")
                {
-                  shape.qkl(FillMode.Alternate);
+                  shape.qkl(FillMode.Winding);
                }
             }
             return;
@@ -228,7 +228,7 @@ internal sealed class SvgPaintFactory
                }
                return;
             case 's':
-               if (name == "stroke-weight")
+               if (name == "stroke-width")
                {
                   settings.adyg = this.unitConverter.ConvertToPoints(value, "pt", node);
                }

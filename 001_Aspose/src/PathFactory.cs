@@ -273,12 +273,9 @@ internal sealed class PathFactory
         GlyphInfo previousType = GlyphInfo.Start;
         for (int i = 0; i < points.Length; i++)
         {
-            if (types[i] == GlyphInfo.Start)
-            {
-                segment = new System.Collections.ArrayList();
-            }
             // When the type changes, the finished run is flushed and the last point is carried
-            // over, so the next run starts where the previous one ended.
+            // over, so the next run starts where the previous one ended; a Start point then drops
+            // the carried point, so a new figure does not join the previous one.
             if (previousType != GlyphInfo.Start && previousType != types[i])
             {
                 PathFactory.AppendSegment(ref path, segment, previousType);
@@ -287,6 +284,10 @@ internal sealed class PathFactory
                 {
                     segment.Add(points[i - 1]);
                 }
+            }
+            if (types[i] == GlyphInfo.Start)
+            {
+                segment = new System.Collections.ArrayList();
             }
             if (segment != null)
             {

@@ -328,8 +328,8 @@ internal partial struct ShapeGeometry
 	/// <summary>
 	/// Unlike the version above, the origin moves to the leftmost or topmost handle when that
 	/// handle is negative. The width still counts both overshoots, so a handle at -10 moves X to
-	/// left-10 and adds 10 to the width. X and Y stay 0, not the shape left and top, when no handle
-	/// is negative.
+	/// left-10 and adds 10 to the width. X and Y stay the shape left and top when no handle is
+	/// negative.
 	/// </summary>
 	internal static RectangleF GetInflatedBounds(itc c)
 	{
@@ -341,7 +341,7 @@ internal partial struct ShapeGeometry
 		float val5 = 0f;
 		float val6 = 0f;
 		float val7 = 0f;
-		RectangleF result = default(RectangleF);
+		RectangleF result = new RectangleF(c.GetLeft(), c.GetTop(), 0f, 0f);
 		if (c.GetFrame() != null)
 		{
 			x = Convert.ToSingle(c.GetFrame().buyr[1]) / 100000f * c.GetWidth();
@@ -544,7 +544,7 @@ internal partial struct ShapeGeometry
 		float val5 = 0f;
 		float val6 = 0f;
 		float val7 = 0f;
-		RectangleF result = default(RectangleF);
+		RectangleF result = new RectangleF(c.GetLeft(), c.GetTop(), 0f, 0f);
 		if (c.GetFrame() != null)
 		{
 			x = Convert.ToSingle(c.GetFrame().buyr[1]) / 100000f * c.GetWidth();

@@ -877,8 +877,8 @@ internal class ShapeObject : IStateFlags, ICountable
 	internal RectangleF GetOuterBounds()
 	{
 		// Both caches share one flag, and CalculateOuterBounds does not set it, so outer bounds
-		// are recomputed on every call until CalculateBounds has run.
-		if (!boundsCalculated)
+		// are recomputed on every call until CalculateBounds has run, and while still empty after.
+		if (!boundsCalculated || outerBounds.IsEmpty)
 		{
 			CalculateOuterBounds();
 		}
@@ -895,7 +895,7 @@ internal class ShapeObject : IStateFlags, ICountable
 
 	public void EnsureOuterBounds()
 	{
-		if (!boundsCalculated)
+		if (!boundsCalculated || outerBounds.IsEmpty)
 		{
 			CalculateOuterBounds();
 		}

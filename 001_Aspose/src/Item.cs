@@ -109,6 +109,16 @@ internal struct BubblePainter
 					double minus = 0.0;
 					float plusLength = 0f;
 					float minusLength = 0f;
+					// Screen y grows downward, so the origin moves up to the bubble unless the
+					// axis is reversed.
+					if (!yAxis.IsReversed())
+					{
+						position.Y -= (float)height;
+					}
+					else
+					{
+						position.Y += (float)height;
+					}
 					if (xErrorBars != null)
 					{
 						switch (xErrorBars.GetValueMode())
@@ -131,18 +141,8 @@ internal struct BubblePainter
 						}
 						plusLength = (float)(plus / (xMax - xMin) * bounds.Width);
 						minusLength = (float)(minus / (xMax - xMin) * bounds.Width);
-						// Screen y grows downward, so the origin moves up to the bubble unless the
-						// axis is reversed.
-						if (!yAxis.IsReversed())
-						{
-							position.Y -= (float)height;
-						}
-						else
-						{
-							position.Y += (float)height;
-						}
+						xErrorBars.Place(position, plusLength, minusLength);
 					}
-					xErrorBars.Place(position, plusLength, minusLength);
 					DataLabel4 yErrorBars = series.GetPrimaryLine();
 					// Reset so the y error bars never inherit the x lengths.
 					plus = 0.0;
@@ -168,8 +168,8 @@ internal struct BubblePainter
 						}
 						plusLength = (float)plus / (float)(yMax - yMin) * bounds.Height;
 						minusLength = (float)minus / (float)(yMax - yMin) * bounds.Height;
+						yErrorBars.Place(position, plusLength, minusLength);
 					}
-					yErrorBars.Place(position, plusLength, minusLength);
 					if (!yAxis.IsReversed())
 					{
 						y -= height;

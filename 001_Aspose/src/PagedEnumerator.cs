@@ -29,7 +29,7 @@ internal abstract class PagedEnumerator
         this.primaryValue = 0d;
         this.Current = this.cursors[this.position];
         this.Current.lpd();
-        if (this.Current.mol() > 0 || this.Current.mol() > 0 || this.Current.mom() < this.Current.mob() - 1 || this.Current.moo() < this.Current.moc() - 1)
+        if (this.Current.mol() > 0 || this.Current.mon() > 0 || this.Current.mom() < this.Current.mob() - 1 || this.Current.moo() < this.Current.moc() - 1)
         {
             this.NeedsEvaluation = false;
             this.result = this.Current.pcs().nql(this.Host);

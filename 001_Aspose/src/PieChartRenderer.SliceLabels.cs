@@ -238,10 +238,10 @@ internal partial struct PieChartRenderer
 		{
 			ChartElement3 point = points.GetElement(m);
 			DataLabel3 label = point.GetLabel2();
+			sweepAngle = ComputeSweepAngle(point.GetMargin(), total);
 			if (!IsLabelHidden(point) && label.IsShown())
 			{
 				double share = ((total == 0.0) ? 0.0 : (point.GetMargin() / total));
-				sweepAngle = ComputeSweepAngle(point.GetMargin(), total);
 				// The label anchor sits on the arc midpoint. It is pushed out by the explosion
 				// fraction, so an explosion of 25 places it at 1.25 times the radius.
 				double midAngle = (startAngle - sweepAngle / 2.0) * Math.PI / 180.0 % (2.0 * Math.PI);
@@ -262,10 +262,10 @@ internal partial struct PieChartRenderer
 						leaderQueue.Add(new object[7] { label, outlineBounds, slicePaths, series.GetLeaderLineFormat(), labelBounds, label.AnchorPoint, leaderWidth });
 					}
 				}
-				// The angle only advances for labels that are shown. A hidden label leaves the
-				// angle where it is, so the following labels are placed relative to it.
-				startAngle -= sweepAngle;
 			}
+			// The angle advances for every slice, shown label or not, so each label stays on
+			// its own slice.
+			startAngle -= sweepAngle;
 		}
 	}
 

@@ -76,12 +76,12 @@ internal sealed class FilterList : IDisposable
 
     public bool IsEmpty()
     {
-        return head == tail;
+        return head == items.Length;
     }
 
     public bool IsFull()
     {
-        return head == items.Length;
+        return head == tail;
     }
 
     public void Clear()

@@ -2886,11 +2886,11 @@ internal sealed class LocaleCodeMapper
                             {
                                 if (StringHelper.bfha(script, StringTable.xjd(-301457219)))
                                 {
-                                    return 31811;
+                                    return 30787;
                                 }
                                 if (StringHelper.bfha(script, StringTable.xjd(-301456576)))
                                 {
-                                    return 30787;
+                                    return 31811;
                                 }
                             }
                             return 67;

@@ -760,6 +760,8 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
             style.chyq(StyleModifyFlag.HorizontalAlignment);
             this.AlignmentPending = true;
         }
+        flags = ((int)(data[6] & 112) >> 4);
+        style.chyk |= (byte)(flags << 3);
         if (style.VerticalAlignment != TextAlignmentType.Bottom)
         {
             style.chyq(StyleModifyFlag.VerticalAlignment);
@@ -776,8 +778,6 @@ internal partial class SheetRecordLoader2 : BaseRecordReader
         {
             style.IsTextWrapped = false;
         }
-        flags = ((int)(data[6] & 112) >> 4);
-        style.chyk |= (byte)(flags << 3);
         return fontIndex;
     }
 

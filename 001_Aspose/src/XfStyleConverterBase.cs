@@ -31,6 +31,10 @@ internal class XfStyleConverterBase : CellStyleReader
 			style.chyq(StyleModifyFlag.HorizontalAlignment);
 			bwwj = true;
 		}
+		// Bits 4 and 5 of byte 4 go into bits 3 and 4 of chyk, above the three bits read earlier.
+		bits = (int)((record[4] & 48) >> 4);
+		int alignmentBits = style.chyk;
+		style.chyk = (byte)(alignmentBits | (byte)(bits << 3));
 		if (style.VerticalAlignment != TextAlignmentType.Bottom)
 		{
 			style.chyq(StyleModifyFlag.VerticalAlignment);
@@ -46,10 +50,6 @@ internal class XfStyleConverterBase : CellStyleReader
 			style.IsTextWrapped = true;
 			bwwj = true;
 		}
-		// Bits 4 and 5 of byte 4 go into bits 3 and 4 of chyk, above the three bits read earlier.
-		bits = (int)((record[4] & 48) >> 4);
-		int alignmentBits = style.chyk;
-		style.chyk = (byte)(alignmentBits | (byte)(bits << 3));
 		if (!style.chyx())
 		{
 			style.chyb = 4095;
